@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ChannelManager
+{
+    public static class IEnumerableExtensions
+    {
+        /// <summary>
+        /// Returns null, not an empty list, for a null source. With _allowNull false, null items
+        /// are skipped.
+        /// </summary>
+        public static List<T> ToList<T>(this IEnumerable<T> _source, bool _allowNull)
+        {
+            List<T> retVal = null;
+
+            if (_source != null)
+            {
+                // Count() enumerates the source once just to size the list, and the items are then
+                // enumerated again.
+                retVal = new List<T>(_source.Count());
+
+                foreach (var source in _source)
+                {
+                    if (_allowNull
+                        || !ReferenceEquals(source, null))
+                    {
+                        retVal.Add(source);
+                    }
+                }
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// A null sequence is treated as empty, so the call does nothing.
+        /// </summary>
+        public static void ForEach<T>(this IEnumerable<T> _source, Action<T> _action)
+        {
+            if (_source != null)
+            {
+                foreach (var item in _source)
+                {
+                    _action(item);
+                }
+            }
+        }
+
+        /// <summary>
+        /// FirstOrDefault compared with null: when T is a value type, a matching item equal to
+        /// default(T) still counts as found.
+        /// </summary>
+        public static bool Contains<T>(this IEnumerable<T> _source, Func<T, bool> _predicate)
+        {
+            var retVal = false;
+
+            if (_source != null)
+            {
+                retVal = _source.FirstOrDefault(_predicate) != null;
+            }
+
+            return retVal;
+        }
+    }
+}

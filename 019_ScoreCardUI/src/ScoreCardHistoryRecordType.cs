@@ -1,0 +1,17 @@
+namespace ScoreCardUI
+{
+    /// <summary>
+    /// Kinds of scorecard history records.
+    /// </summary>
+    public enum ScoreCardHistoryRecordType
+    {
+        Created,
+        Changed,
+        GlobalHeader,
+        BlockHeader,
+        BlockParameterInfo,
+        GlobalParameterInfo,
+        AddComment,
+        DeleteComment
+    }
+}

@@ -1,0 +1,10 @@
+namespace SettingsManager
+{
+    public enum Protocol
+    {
+        Undefined,
+        Tcp,
+        Http,
+        Ipc
+    }
+}

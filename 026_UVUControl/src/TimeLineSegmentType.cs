@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+using RENRIZA.Common;
+
+namespace UVUControl {
+	/// <summary>
+	/// Kinds of segment drawn on the timeline ruler.
+	/// </summary>
+	public enum TimeLineSegmentType {
+		Video,
+		Audio
+	}
+}

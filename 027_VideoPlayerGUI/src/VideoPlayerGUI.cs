@@ -1,0 +1,14 @@
+using System.Windows.Forms;
+using UVStream;
+using UVStream.UVShow;
+using Utils;
+using NetUIResources.WindowsControls;
+
+namespace VideoPlayerGUI
+{
+    /// <summary>
+    /// Same shape as VideoPlayerEvents.delegateOnRequestPause but a separate type, so handlers of
+    /// one cannot be assigned to the other directly.
+    /// </summary>
+    public delegate void VideoPlayerRequestPause(bool pause);
+}
