@@ -1,0 +1,15 @@
+#!/usr/bin/env bash
+# Brings MariaDB up on this machine and loads db/*.sql (in name order) when they are not loaded yet.
+# Used by .ci/run and by the README's commands.
+set -e
+here=$(cd "$(dirname "$0")" && pwd)
+if ! mysqladmin ping --silent >/dev/null 2>&1; then
+  service mariadb start >/dev/null 2>&1 || service mysql start >/dev/null 2>&1 || (mysqld_safe >/dev/null 2>&1 &)
+  for i in $(seq 60); do mysqladmin ping --silent >/dev/null 2>&1 && break; sleep 1; done
+fi
+sum=$(cat "$here"/*.sql 2>/dev/null | md5sum | cut -d' ' -f1)
+loaded=$(mysql -N -e "SELECT Value FROM setup.Loaded" 2>/dev/null || true)
+if [ "$sum" != "$loaded" ]; then
+  for f in "$here"/*.sql; do [ -e "$f" ] && mysql < "$f"; done
+  mysql -e "CREATE DATABASE IF NOT EXISTS setup; CREATE OR REPLACE TABLE setup.Loaded (Value varchar(64)); INSERT INTO setup.Loaded VALUES ('$sum');"
+fi
