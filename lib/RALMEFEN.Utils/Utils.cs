@@ -1,0 +1,9 @@
+namespace RALMEFEN.Utils
+{
+    /// <summary>
+    /// General helpers. 023 names the class through an alias; none of its members are called yet.
+    /// </summary>
+    public static class Utils
+    {
+    }
+}
