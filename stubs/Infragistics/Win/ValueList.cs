@@ -1,0 +1,66 @@
+// Stand-in for Infragistics.Win.ValueList / ValueListItem / ValueListsCollection: lists of data values with
+// display text and picture that editors and grid columns map their values through.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Infragistics.Win
+{
+    public interface IValueList
+    {
+        /// <summary>The display text of the item holding the value, or null.</summary>
+        string GetText(object dataValue);
+    }
+
+    public class ValueListItem : Shared.SubObjectBase
+    {
+        Appearance m_Appearance;
+        public ValueListItem() { }
+        public ValueListItem(object dataValue) { DataValue = dataValue; }
+        public ValueListItem(object dataValue, string displayText) { DataValue = dataValue; DisplayText = displayText; }
+        public object DataValue { get; set; }
+        public string DisplayText { get; set; }
+        public string ForceApplyResources { get; set; }
+        public Appearance Appearance { get { return m_Appearance ?? (m_Appearance = new Appearance()); } set { m_Appearance = value; } }
+        public bool HasAppearance { get { return m_Appearance != null; } }
+        public override string ToString() { return DisplayText ?? (DataValue != null ? DataValue.ToString() : string.Empty); }
+    }
+
+    public class ValueListItemsCollection : List<ValueListItem>
+    {
+        public ValueListItem Add(object dataValue, string displayText)
+        {
+            var item = new ValueListItem(dataValue, displayText);
+            Add(item);
+            return item;
+        }
+        public ValueListItem Add(object dataValue) { return Add(dataValue, dataValue != null ? dataValue.ToString() : null); }
+        public ValueListItem ValueListItemFromValue(object dataValue) { return this.FirstOrDefault(i => Equals(i.DataValue, dataValue)); }
+    }
+
+    public class ValueList : Shared.KeyedSubObjectBase, IValueList
+    {
+        readonly ValueListItemsCollection m_Items = new ValueListItemsCollection();
+        public ValueList() { }
+        public ValueList(string key) { Key = key; }
+        public ValueListItemsCollection ValueListItems { get { return m_Items; } }
+        public ValueListDisplayStyle DisplayStyle { get; set; }
+        public string GetText(object dataValue)
+        {
+            ValueListItem item = m_Items.ValueListItemFromValue(dataValue);
+            return item != null ? item.ToString() : null;
+        }
+    }
+
+    public class ValueListsCollection : List<ValueList>
+    {
+        public ValueList this[string key] { get { return this.FirstOrDefault(v => v.Key == key); } }
+        public ValueList Add(string key)
+        {
+            var list = new ValueList(key);
+            Add(list);
+            return list;
+        }
+        public int IndexOf(string key) { return FindIndex(v => v.Key == key); }
+        public bool Exists(string key) { return IndexOf(key) >= 0; }
+    }
+}
