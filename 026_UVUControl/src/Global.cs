@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using RENRIZA.Common;
 
 namespace UVUControl {
 	public delegate void DelegateOnMouseUp(CtrlBase ctrl, Rectangle client, Point pt);

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Player;
-using Player.Commands;
 
 namespace UVUControl {
 	enum PlayerCmdType {

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using RENRIZA.Common;
 
 namespace UVUControl {
 	/// <summary>
