@@ -98,10 +98,12 @@ namespace Infragistics.Win
                 case ButtonBase b:
                     if (image != null) b.Image = image;
                     if (align.HasValue) b.TextAlign = align.Value;
+                    if (ImageAlign.HasValue) b.ImageAlign = ImageAlign.Value;
                     break;
                 case Label l:
                     if (image != null) l.Image = image;
                     if (align.HasValue) l.TextAlign = align.Value;
+                    if (ImageAlign.HasValue) l.ImageAlign = ImageAlign.Value;
                     break;
                 case TextBox t:
                     if (m_TextHAlign == HAlign.Center) t.TextAlign = HorizontalAlignment.Center;
@@ -109,6 +111,16 @@ namespace Infragistics.Win
                     else if (m_TextHAlign == HAlign.Left) t.TextAlign = HorizontalAlignment.Left;
                     break;
             }
+        }
+
+        ContentAlignment? ImageAlign { get { return ToContentAlignment(ImageHAlign, ImageVAlign); } }
+
+        /// <summary>Applies the appearance to the control now and whenever a value of it changes.</summary>
+        internal static void Watch(Control control, Appearance appearance)
+        {
+            if (appearance == null) return;
+            appearance.Changed += (s, e) => appearance.ApplyTo(control);
+            appearance.ApplyTo(control);
         }
 
         internal static ContentAlignment? ToContentAlignment(HAlign h, VAlign v)

@@ -18,6 +18,8 @@ namespace Infragistics.Win
         public ValueListItem(object dataValue) { DataValue = dataValue; }
         public ValueListItem(object dataValue, string displayText) { DataValue = dataValue; DisplayText = displayText; }
         public object DataValue { get; set; }
+        /// <summary>The object of the bound list this item was made from.</summary>
+        public object ListObject { get; internal set; }
         public string DisplayText { get; set; }
         public string ForceApplyResources { get; set; }
         public Appearance Appearance { get { return m_Appearance ?? (m_Appearance = new Appearance()); } set { m_Appearance = value; } }
@@ -25,8 +27,14 @@ namespace Infragistics.Win
         public override string ToString() { return DisplayText ?? (DataValue != null ? DataValue.ToString() : string.Empty); }
     }
 
-    public class ValueListItemsCollection : List<ValueListItem>
+    public class ValueListItemsCollection : System.Collections.ObjectModel.Collection<ValueListItem>
     {
+        /// <summary>Raised when items are added or removed, so that a control shows them again.</summary>
+        internal event System.EventHandler Changed;
+        protected override void InsertItem(int index, ValueListItem item) { base.InsertItem(index, item); Changed?.Invoke(this, System.EventArgs.Empty); }
+        protected override void RemoveItem(int index) { base.RemoveItem(index); Changed?.Invoke(this, System.EventArgs.Empty); }
+        protected override void ClearItems() { base.ClearItems(); Changed?.Invoke(this, System.EventArgs.Empty); }
+        public void AddRange(ValueListItem[] items) { foreach (ValueListItem item in items) Add(item); }
         public ValueListItem Add(object dataValue, string displayText)
         {
             var item = new ValueListItem(dataValue, displayText);
