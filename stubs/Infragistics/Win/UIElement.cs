@@ -21,6 +21,7 @@ namespace Infragistics.Win
         public UIElement Parent { get; private set; }
         public Rectangle Rect { get; set; }
         public Rectangle RectInsideBorders { get { return Rect; } }
+        public Rectangle ClipRect { get { return Rect; } }
         public virtual object Context { get; set; }
         public UIElementsCollection ChildElements { get { return m_ChildElements; } }
         public bool HasChildElements { get { return m_ChildElements.Count > 0; } }
