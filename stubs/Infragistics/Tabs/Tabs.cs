@@ -65,6 +65,14 @@ namespace Infragistics.Win.UltraWinTabControl
         public bool Selected { get { return Owner != null && Owner.SelectedTab == this; } set { if (value && Owner != null) Owner.SelectedTab = this; } }
         public bool Active { get { return Selected; } set { Selected = value; } }
 
+        /// <summary>Hides the tab unless TabClosing cancels.</summary>
+        public void Close()
+        {
+            var args = new TabClosingEventArgs(this);
+            Owner?.OnTabClosing(args);
+            if (!args.Cancel) Visible = false;
+        }
+
         /// <summary>The page of the tab; a tab strip's tabs have none of their own and show its shared page.</summary>
         public UltraTabPageControl TabPage
         {
@@ -262,6 +270,8 @@ namespace Infragistics.Win.UltraWinTabControl
             SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs(previous, tab));
             ActiveTabChanged?.Invoke(this, new ActiveTabChangedEventArgs(previous, tab));
         }
+
+        internal void OnTabClosing(TabClosingEventArgs e) { TabClosing?.Invoke(this, e); }
 
         void ShowSharedPage()
         {
