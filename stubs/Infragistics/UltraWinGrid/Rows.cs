@@ -1,0 +1,283 @@
+// Stands in for the Infragistics UltraWinGrid rows: RowsCollection, UltraGridRow, cells, the Selected
+// collections and the UI elements that ElementFromPoint hands back.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	public class RowsCollection : IEnumerable<UltraGridRow>
+	{
+		readonly UltraGridLayout m_layout;
+		List<UltraGridRow> m_rows = new List<UltraGridRow>();
+		internal RowsCollection(UltraGridLayout layout) { m_layout = layout; }
+
+		public int Count => m_rows.Count;
+		public UltraGridRow this[int index] => m_rows[index];
+		public UltraGridRow[] All => m_rows.ToArray();
+		public int VisibleRowCount => m_rows.Count(r => !r.Hidden);
+		public int FilteredInNonGroupByRowCount => VisibleRowCount;
+		public UltraGridBand Band => m_layout.Bands.Count > 0 ? m_layout.Bands[0] : null;
+		public UltraGridRow GetRowWithListIndex(int listIndex) => m_rows.FirstOrDefault(r => r.ListIndex == listIndex);
+		public UltraGridRow GetRowAtVisibleIndex(int index) => m_rows.Where(r => !r.Hidden).ElementAtOrDefault(index);
+		public int IndexOf(UltraGridRow row) => m_rows.IndexOf(row);
+		public void CollapseAll(bool recursive) { }
+		public void ExpandAll(bool recursive) { }
+
+		public void Refresh(RefreshRow action)
+		{
+			if (action == RefreshRow.ReloadData && m_layout.List != null) { Build(m_layout.List, Band); return; }
+			if (action == RefreshRow.FireInitializeRow) foreach (UltraGridRow r in m_rows) m_layout.Host.OnInitializeRow(r, true);
+			m_layout.Host.OnRowsChanged();
+		}
+
+		/// <summary>Makes one row per list item, keeping the row objects of items still there; raises InitializeRow for each.</summary>
+		internal void Build(IList list, UltraGridBand band)
+		{
+			var old = new Dictionary<object, UltraGridRow>();
+			foreach (UltraGridRow r in m_rows) if (r.ListObject != null && !old.ContainsKey(r.ListObject)) old[r.ListObject] = r;
+			var rows = new List<UltraGridRow>(list.Count);
+			var kept = new HashSet<UltraGridRow>();
+			for (int i = 0; i < list.Count; i++)
+			{
+				object item = list[i];
+				UltraGridRow row = null;
+				if (item != null && old.TryGetValue(item, out row)) { old.Remove(item); kept.Add(row); }
+				else row = new UltraGridRow(band, item);
+				row.ListIndex = i;
+				rows.Add(row);
+			}
+			m_rows = rows;
+			foreach (UltraGridRow r in old.Values) r.Removed();
+			foreach (UltraGridRow r in rows) m_layout.Host.OnInitializeRow(r, kept.Contains(r));
+			Sort();
+		}
+
+		internal void SetRows(List<UltraGridRow> rows) { m_rows = rows; }
+
+		/// <summary>Orders the rows by the band's sorted columns (stable), then tells the host.</summary>
+		internal void Sort()
+		{
+			UltraGridBand band = Band;
+			if (band != null && band.SortedColumns.Count > 0)
+			{
+				var keys = band.SortedColumns.ToList();
+				IOrderedEnumerable<UltraGridRow> ordered = null;
+				foreach (UltraGridColumn c in keys)
+				{
+					IComparer cmp = c.SortComparer != null ? (IComparer)new CellComparer(c.SortComparer) : new ValueComparer(c, m_layout.Override.SortComparisonType);
+					Func<UltraGridRow, UltraGridCell> key = r => r.Cells[c];
+					var typed = Comparer<UltraGridCell>.Create((a, b) => cmp.Compare(a, b));
+					bool desc = band.SortedColumns.IsDescending(c);
+					ordered = ordered == null ? (desc ? m_rows.OrderByDescending(key, typed) : m_rows.OrderBy(key, typed))
+						: (desc ? ordered.ThenByDescending(key, typed) : ordered.ThenBy(key, typed));
+				}
+				m_rows = ordered.ThenBy(r => r.ListIndex).ToList();
+			}
+			else
+				m_rows = m_rows.OrderBy(r => r.ListIndex).ToList();
+			m_layout.Host.OnRowsChanged();
+		}
+
+		class CellComparer : IComparer
+		{
+			readonly IComparer m_inner;
+			public CellComparer(IComparer inner) { m_inner = inner; }
+			public int Compare(object x, object y) => m_inner.Compare(x, y);
+		}
+
+		class ValueComparer : IComparer
+		{
+			readonly StringComparer m_strings;
+			public ValueComparer(UltraGridColumn c, SortComparisonType layoutType)
+			{
+				SortComparisonType t = c.SortComparisonType != SortComparisonType.Default ? c.SortComparisonType : layoutType;
+				m_strings = t == SortComparisonType.CaseSensitive ? StringComparer.CurrentCulture : StringComparer.CurrentCultureIgnoreCase;
+			}
+			public int Compare(object x, object y)
+			{
+				object a = ((UltraGridCell)x).Value, b = ((UltraGridCell)y).Value;
+				if (a == DBNull.Value) a = null;
+				if (b == DBNull.Value) b = null;
+				if (a == null || b == null) return a == null ? (b == null ? 0 : -1) : 1;
+				if (a is string sa && b is string sb) return m_strings.Compare(sa, sb);
+				if (a is IComparable ca && a.GetType() == b.GetType()) return ca.CompareTo(b);
+				return m_strings.Compare(a.ToString(), b.ToString());
+			}
+		}
+
+		public IEnumerator<UltraGridRow> GetEnumerator() => m_rows.GetEnumerator();
+		IEnumerator IEnumerable.GetEnumerator() => m_rows.GetEnumerator();
+	}
+
+	public class UltraGridRow
+	{
+		bool m_hidden;
+		internal UltraGridRow(UltraGridBand band, object listObject)
+		{
+			Band = band;
+			ListObject = listObject;
+			Cells = new CellsCollection(this);
+		}
+		internal UltraGridLayout Layout => Band.Layout;
+		internal bool IsRemoved;
+		internal void Removed() { IsRemoved = true; Selected = false; if (Layout.Host.ActiveRow == this) Layout.Host.ActiveRow = null; }
+
+		public UltraGridBand Band { get; }
+		public object ListObject { get; }
+		public int ListIndex { get; internal set; }
+		public int Index => Layout.Rows.IndexOf(this);
+		public int VisibleIndex => Layout.Rows.Where(r => !r.Hidden).ToList().IndexOf(this);
+		public CellsCollection Cells { get; }
+		public UltraGridRow ParentRow => null;
+		public bool IsDataRow => true;
+		public bool IsGroupByRow => false;
+		public bool IsFilteredOut => false;
+		public bool HasChild() => false;
+		public List<UltraGridRow> ChildBands => new List<UltraGridRow>();
+		public bool Fixed { get; set; }
+		public bool Expanded { get; set; }
+		public int Height { get; set; }
+		public object Tag { get; set; }
+		public Appearance Appearance { get; set; } = new Appearance();
+		public bool Hidden { get => m_hidden; set { m_hidden = value; Layout?.Host.OnRowsChanged(); } }
+		public bool Activated => Layout.Host.ActiveRow == this;
+		public bool Selected { get => Layout.Host.IsRowSelected(this); set => Layout.Host.SelectRow(this, value); }
+		public bool Activate() { Layout.Host.ActiveRow = this; return true; }
+		public void ExpandAll() { Expanded = true; }
+		public void CollapseAll() { Expanded = false; }
+		public bool Update() => true;
+		public void Refresh() { Layout.Host.OnRowsChanged(); }
+		public void Refresh(RefreshRow action)
+		{
+			if (action == RefreshRow.FireInitializeRow) Layout.Host.OnInitializeRow(this, true);
+			Refresh();
+		}
+		public bool Delete() { return (Layout.Host as UltraGrid)?.DeleteRows(new[] { this }, false) ?? false; }
+	}
+
+	public class CellsCollection : IEnumerable<UltraGridCell>
+	{
+		readonly UltraGridRow m_row;
+		readonly Dictionary<UltraGridColumn, UltraGridCell> m_cells = new Dictionary<UltraGridColumn, UltraGridCell>();
+		internal CellsCollection(UltraGridRow row) { m_row = row; }
+		public int Count => m_row.Band.Columns.Count;
+		public UltraGridCell this[UltraGridColumn column]
+		{
+			get
+			{
+				if (column == null) throw new ArgumentNullException(nameof(column));
+				if (!m_cells.TryGetValue(column, out UltraGridCell c)) m_cells[column] = c = new UltraGridCell(m_row, column);
+				return c;
+			}
+		}
+		public UltraGridCell this[string key] => this[m_row.Band.Columns[key] ?? throw new ArgumentException("No column " + key, nameof(key))];
+		public UltraGridCell this[int index] => this[m_row.Band.Columns[index]];
+		public bool Exists(string key) => m_row.Band.Columns.Exists(key);
+		public IEnumerator<UltraGridCell> GetEnumerator() => m_row.Band.Columns.Select(c => this[c]).GetEnumerator();
+		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+	}
+
+	public class UltraGridCell
+	{
+		object m_value;
+		internal UltraGridCell(UltraGridRow row, UltraGridColumn column) { Row = row; Column = column; }
+		public UltraGridRow Row { get; }
+		public UltraGridColumn Column { get; }
+		public UltraGridBand Band => Column.Band;
+		public Appearance Appearance { get; set; } = new Appearance();
+		public Activation Activation { get; set; }
+		public object Tag { get; set; }
+		public string ToolTipText { get; set; }
+		public IValueList ValueList { get; set; }
+		public bool Selected { get; set; }
+
+		/// <summary>A bound cell reads and writes its list item's property; an unbound cell keeps its own value.</summary>
+		public object Value
+		{
+			get => Column.Property != null && Row.ListObject != null ? Column.Property.GetValue(Row.ListObject) : m_value ?? Column.DefaultCellValue;
+			set
+			{
+				if (Column.Property != null && Row.ListObject != null)
+				{
+					if (Column.Property.IsReadOnly) return;
+					Column.Property.SetValue(Row.ListObject, value);
+				}
+				else m_value = value;
+				if (Row.Layout.Host is UltraGrid g) g.OnCellUpdated(this);
+			}
+		}
+
+		/// <summary>The text shown: the value list item's text where a value list maps the value, else the formatted value.</summary>
+		public string Text
+		{
+			get
+			{
+				object v = Value;
+				if ((ValueList ?? Column.ValueList) is ValueList vl)
+				{
+					ValueListItem item = vl.ValueListItems.FirstOrDefault(i => Equals(i.DataValue, v) || (i.DataValue != null && v != null && i.DataValue.ToString() == v.ToString()));
+					if (item != null) return item.DisplayText;
+				}
+				if (v == null || v == DBNull.Value) return Column.NullText ?? "";
+				return !string.IsNullOrEmpty(Column.Format) && v is IFormattable f ? f.ToString(Column.Format, null) : v.ToString();
+			}
+		}
+		public void Activate() { Row.Activate(); }
+		public void CancelUpdate() { }
+		public void Refresh() { Row.Refresh(); }
+	}
+
+	/// <summary>The selected rows, cells and columns of a grid.</summary>
+	public class Selected
+	{
+		internal Selected(UltraGrid grid) { Rows = new SelectedRowsCollection(grid); }
+		public SelectedRowsCollection Rows { get; }
+		public List<UltraGridCell> Cells { get; } = new List<UltraGridCell>();
+		public List<ColumnHeader> Columns { get; } = new List<ColumnHeader>();
+	}
+
+	public class SelectedRowsCollection : IEnumerable<UltraGridRow>
+	{
+		readonly UltraGrid m_grid;
+		readonly List<UltraGridRow> m_rows = new List<UltraGridRow>();
+		internal SelectedRowsCollection(UltraGrid grid) { m_grid = grid; }
+		public int Count => m_rows.Count;
+		public UltraGridRow this[int index] => m_rows[index];
+		public UltraGridRow[] All => m_rows.ToArray();
+		public bool Contains(UltraGridRow row) => m_rows.Contains(row);
+		public void CopyTo(UltraGridRow[] array, int index) => m_rows.CopyTo(array, index);
+		public int Add(UltraGridRow row) { if (!m_rows.Contains(row)) m_rows.Add(row); m_grid?.OnSelectionChanged(); return m_rows.IndexOf(row); }
+		public void AddRange(UltraGridRow[] rows) { foreach (UltraGridRow r in rows) if (!m_rows.Contains(r)) m_rows.Add(r); m_grid?.OnSelectionChanged(); }
+		public void Remove(UltraGridRow row) { m_rows.Remove(row); m_grid?.OnSelectionChanged(); }
+		public void Clear() { m_rows.Clear(); m_grid?.OnSelectionChanged(); }
+		internal void Set(IEnumerable<UltraGridRow> rows) { m_rows.Clear(); m_rows.AddRange(rows); }
+		public IEnumerator<UltraGridRow> GetEnumerator() => m_rows.ToList().GetEnumerator();
+		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+	}
+
+	#region UI elements
+	public class RowUIElement : UIElement
+	{
+		public RowUIElement(UIElement parent, UltraGridRow row) : base(parent, row) { Row = row; }
+		public UltraGridRow Row { get; }
+	}
+
+	public class CellUIElement : UIElement
+	{
+		public CellUIElement(UIElement parent, UltraGridCell cell) : base(parent, cell) { Cell = cell; }
+		public UltraGridCell Cell { get; }
+		public override object GetContext(Type type) => type == typeof(UltraGridColumn) ? Cell.Column : base.GetContext(type);
+	}
+
+	public class HeaderUIElement : UIElement
+	{
+		public HeaderUIElement(UIElement parent, ColumnHeader header) : base(parent, header) { Header = header; }
+		public ColumnHeader Header { get; }
+		public override object GetContext(Type type) => type == typeof(UltraGridColumn) ? Header.Column : base.GetContext(type);
+	}
+	#endregion
+}
