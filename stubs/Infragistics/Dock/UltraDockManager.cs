@@ -56,6 +56,7 @@ namespace Infragistics.Win.UltraWinDock
 
         public Control Control { get; set; }
         public Rectangle OriginalControlBounds { get; set; }
+        public bool IsVisible { get { return !m_Closed; } }
 
         /// <summary>A closed pane hides its control (and its docking window).</summary>
         public override bool Closed

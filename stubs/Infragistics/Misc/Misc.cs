@@ -21,7 +21,7 @@ namespace Infragistics.Win.Misc
         public UIElementButtonStyle ButtonStyle { get; set; }
         public bool ShowFocusRect { get; set; }
         public bool ShowOutline { get; set; }
-        public bool UseHotTracking { get; set; }
+        public DefaultableBoolean UseHotTracking { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
         public Size ImageSize { get; set; }
         public Color BackColorInternal { get { return BackColor; } set { BackColor = value; } }
@@ -35,7 +35,7 @@ namespace Infragistics.Win.Misc
         public SplitButtonDisplayStyle Style { get; set; }
         public string PopupItemKey { get; set; }
         public object PopupItemProvider { get; set; }
-        public bool RightAlignPopup { get; set; }
+        public DefaultableBoolean RightAlignPopup { get; set; }
 
         public object PopupItem
         {
@@ -67,7 +67,7 @@ namespace Infragistics.Win.Misc
             set { m_BorderStyleOuter = value; BorderStyle = value == UIElementBorderStyle.None || value == UIElementBorderStyle.Default ? BorderStyle.None : BorderStyle.FixedSingle; }
         }
         UIElementBorderStyle m_BorderStyleOuter;
-        public bool UseHotTracking { get; set; }
+        public DefaultableBoolean UseHotTracking { get; set; }
         public DefaultableBoolean UseFlatMode { get; set; }
         public bool WrapText { get; set; } = true;
         public Color BackColorInternal { get { return BackColor; } set { BackColor = value; } }

@@ -18,6 +18,7 @@ namespace Infragistics.Win.UltraWinTabs
     public class TabItemUIElement : UIElement
     {
         public TabItemUIElement(UIElement parent, object tab) : base(parent, tab) { }
+        public object TabItem { get { return Context; } }
     }
 
     public class TabHeaderAreaUIElement : UIElement
@@ -59,7 +60,20 @@ namespace Infragistics.Win.UltraWinTabControl
         public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { m_Appearance = value; value.Changed += (s, e) => Owner?.SyncPages(); } }
         public UltraTabControlBase TabControl { get { return Owner; } }
         public int Index { get { return Owner != null ? Owner.Tabs.IndexOf(this) : -1; } }
-        public int VisibleIndex { get { return Owner != null ? Owner.Tabs.Where(t => t.Visible).ToList().IndexOf(this) : -1; } }
+        /// <summary>The place among the visible tabs; setting it moves the tab there.</summary>
+        public int VisibleIndex
+        {
+            get { return Owner != null ? Owner.VisibleTabs.IndexOf(this) : -1; }
+            set { if (Owner != null) Reposition(Owner.VisibleTabs.ElementAtOrDefault(value), RelativePosition.Before); }
+        }
+
+        /// <summary>Moves the tab before or after another; with none, to the start or the end.</summary>
+        public void Reposition(UltraTab relativeTab, RelativePosition position)
+        {
+            UltraTabsCollection tabs = Owner?.Tabs;
+            if (tabs == null || relativeTab == this) return;
+            tabs.Move(this, relativeTab, position);
+        }
         public bool Visible { get { return m_Visible; } set { m_Visible = value; Owner?.SyncPages(); } }
         public bool Enabled { get { return m_Enabled; } set { m_Enabled = value; if (m_TabPage != null) m_TabPage.Enabled = value; } }
         public bool Selected { get { return Owner != null && Owner.SelectedTab == this; } set { if (value && Owner != null) Owner.SelectedTab = this; } }
@@ -114,6 +128,14 @@ namespace Infragistics.Win.UltraWinTabControl
         public void AddRange(UltraTab[] tabs) { foreach (UltraTab t in tabs) Add(t); }
         public void Remove(string key) { Remove(this[key]); }
 
+        internal void Move(UltraTab tab, UltraTab relativeTab, RelativePosition position)
+        {
+            Items.Remove(tab);
+            int at = relativeTab == null ? (position == RelativePosition.After ? Count : 0) : IndexOf(relativeTab) + (position == RelativePosition.After ? 1 : 0);
+            Items.Insert(at, tab);
+            m_Owner.SyncPages();
+        }
+
         protected override void InsertItem(int index, UltraTab item) { item.Owner = m_Owner; base.InsertItem(index, item); m_Owner.SyncPages(); }
         protected override void RemoveItem(int index) { this[index].Owner = null; base.RemoveItem(index); m_Owner.SyncPages(); }
         protected override void ClearItems() { foreach (UltraTab t in this) t.Owner = null; base.ClearItems(); m_Owner.SyncPages(); }
@@ -141,8 +163,10 @@ namespace Infragistics.Win.UltraWinTabControl
 
     public class TabMovedEventArgs : EventArgs
     {
-        public TabMovedEventArgs(UltraTab tab) { Tab = tab; }
+        public TabMovedEventArgs(UltraTab tab, UltraTab relativeTab, RelativePosition position) { Tab = tab; RelativeTab = relativeTab; Position = position; }
         public UltraTab Tab { get; private set; }
+        public UltraTab RelativeTab { get; private set; }
+        public RelativePosition Position { get; private set; }
     }
 
     public delegate void SelectedTabChangedEventHandler(object sender, SelectedTabChangedEventArgs e);
@@ -164,6 +188,29 @@ namespace Infragistics.Win.UltraWinTabControl
         public UltraTabsCollection Tabs { get; private set; }
         public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { m_Appearance = value; Appearance.Watch(this, value); } }
         public Appearance ActiveTabAppearance { get; set; }
+        public Appearance CloseButtonAppearance { get; set; } = new Appearance();
+        public DefaultableBoolean UseHotTracking { get; set; }
+        public bool AllowTabClosing { get; set; }
+        public List<UltraTab> VisibleTabs { get { return Tabs.Where(t => t.Visible).ToList(); } }
+
+        /// <summary>The element tree of the tab headers: one TabItemUIElement per visible tab, at its header.</summary>
+        public UIElement UIElement
+        {
+            get
+            {
+                var root = new UltraTabControlUIElement(this);
+                var header = new TabHeaderAreaUIElement(root);
+                root.ChildElements.Add(header);
+                foreach (TabPage page in TabPages)
+                    if (page is UltraTabPageControl p && p.Tab != null)
+                    {
+                        Rectangle r = GetTabRect(TabPages.IndexOf(page));
+                        header.Rect = Rectangle.Union(header.Rect, r);
+                        header.ChildElements.Add(new TabItemUIElement(header, p.Tab) { Rect = r });
+                    }
+                return root;
+            }
+        }
         public bool AllowTabMoving { get; set; }
         public DefaultableBoolean ShowTabListButton { get; set; }
         public new bool ShowToolTips { get { return base.ShowToolTips; } set { base.ShowToolTips = value; } }

@@ -81,7 +81,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         protected ToolBase(string key) { Key = key; m_SharedProps = new SharedProps(this); }
 
-        internal ToolsCollection Collection;
+        internal ToolsCollectionBase Collection;
         public UltraToolbarsManager ToolbarsManager { get { return Collection != null ? Collection.Manager : null; } }
 
         /// <summary>The tool of this key in the manager's Tools, which keeps the shared state; else this tool.</summary>
@@ -266,11 +266,16 @@ namespace Infragistics.Win.UltraWinToolbars
         public new OptionSet this[string key] { get { return Contains(key) ? base[key] : null; } }
     }
 
+    public class ToolsCollection : ToolsCollectionBase
+    {
+        internal ToolsCollection(object owner) : base(owner) { }
+    }
+
     /// <summary>The tools of a manager, toolbar or popup menu, by key.</summary>
-    public class ToolsCollection : Collection<ToolBase>
+    public abstract class ToolsCollectionBase : Collection<ToolBase>
     {
         readonly object m_Owner;
-        internal ToolsCollection(object owner) { m_Owner = owner; }
+        internal ToolsCollectionBase(object owner) { m_Owner = owner; }
 
         internal UltraToolbarsManager Manager
         {
@@ -344,7 +349,13 @@ namespace Infragistics.Win.UltraWinToolbars
         public bool Cancel { get; set; }
     }
 
+    public class BeforeToolbarListDropdownEventArgs : System.ComponentModel.CancelEventArgs
+    {
+        public bool ShowCustomizeMenuItem { get; set; } = true;
+    }
+
     public delegate void ToolEventHandler(object sender, ToolEventArgs e);
+    public delegate void BeforeToolbarListDropdownEventHandler(object sender, BeforeToolbarListDropdownEventArgs e);
     public delegate void ToolClickEventHandler(object sender, ToolClickEventArgs e);
     public delegate void BeforeToolDropdownEventHandler(object sender, BeforeToolDropdownEventArgs e);
 }

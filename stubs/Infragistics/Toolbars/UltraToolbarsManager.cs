@@ -89,6 +89,8 @@ namespace Infragistics.Win.UltraWinToolbars
         public event ToolEventHandler ToolValueChanged;
         public event ToolEventHandler AfterToolActivate;
         public event BeforeToolDropdownEventHandler BeforeToolDropdown;
+        /// <summary>Raised before the list of toolbars would drop down; there is no such list here.</summary>
+        public event BeforeToolbarListDropdownEventHandler BeforeToolbarListDropdown;
 
         public void BeginInit() { m_Initializing = true; }
         public void EndInit() { m_Initializing = false; OnToolsChanged(); }

@@ -12,6 +12,10 @@ namespace Infragistics.Win
 
         public ToolTip(Control control) { m_Control = control; }
         public string ToolTipText { get; set; }
+        public string ToolTipTitle { get; set; }
+        public ToolTipImage ToolTipImage { get; set; }
+        public ToolTipDisplayStyle DisplayStyle { get; set; }
+        public int AutoPopDelay { get; set; } = 5000;
         public bool Disposed { get; private set; }
 
         public void Show(Point screenPoint) { Show(screenPoint, true); }
@@ -19,7 +23,10 @@ namespace Infragistics.Win
         {
             if (m_Control == null || m_Control.IsDisposed) return;
             Point p = m_Control.PointToClient(screenPoint);
-            if (autoHide) m_Tip.Show(ToolTipText ?? string.Empty, m_Control, p, 5000);
+            m_Tip.ToolTipTitle = ToolTipTitle ?? string.Empty;
+            m_Tip.ToolTipIcon = ToolTipImage == ToolTipImage.Info ? ToolTipIcon.Info : ToolTipImage == ToolTipImage.Warning ? ToolTipIcon.Warning : ToolTipImage == ToolTipImage.Error ? ToolTipIcon.Error : ToolTipIcon.None;
+            m_Tip.IsBalloon = DisplayStyle == ToolTipDisplayStyle.BalloonTip;
+            if (autoHide) m_Tip.Show(ToolTipText ?? string.Empty, m_Control, p, AutoPopDelay);
             else m_Tip.Show(ToolTipText ?? string.Empty, m_Control, p);
         }
         public void Hide() { if (m_Control != null && !m_Control.IsDisposed) m_Tip.Hide(m_Control); }
