@@ -27,6 +27,8 @@ namespace Infragistics.Win
         public bool HasChildElements { get { return m_ChildElements.Count > 0; } }
         public AppearanceBase Appearance { get; set; }
         public event UIElementEventHandler ElementClick;
+        /// <summary>The element the mouse last entered, kept on the root element.</summary>
+        public virtual UIElement LastElementEntered { get; set; }
 
         /// <summary>The control this element belongs to (the context of the root element).</summary>
         public virtual Control Control
@@ -40,7 +42,7 @@ namespace Infragistics.Win
         }
 
         /// <summary>The nearest context of the given type, from this element up.</summary>
-        public object GetContext(Type type) { return GetContext(type, true); }
+        public virtual object GetContext(Type type) { return GetContext(type, true); }
         public object GetContext(Type type, bool checkParentElementContexts)
         {
             for (UIElement e = this; e != null; e = checkParentElementContexts ? e.Parent : null)
@@ -68,7 +70,7 @@ namespace Infragistics.Win
         }
 
         /// <summary>The deepest element whose rectangle holds the point.</summary>
-        public UIElement ElementFromPoint(Point point)
+        public virtual UIElement ElementFromPoint(Point point)
         {
             if (!Rect.Contains(point)) return null;
             for (int i = m_ChildElements.Count - 1; i >= 0; i--)
