@@ -219,6 +219,7 @@ namespace Infragistics.Win.UltraWinToolbars
         internal void Fill(ToolStripItemCollection items)
         {
             ToolbarsManager?.OnBeforeToolDropdown(this);
+            foreach (ToolStripItem old in items.Cast<ToolStripItem>().ToList()) old.Dispose();
             items.Clear();
             foreach (ToolBase tool in Tools)
             {
@@ -316,20 +317,23 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             item.Collection = this;
             base.InsertItem(index, item);
-            Manager?.OnToolsChanged();
+            OnChanged();
         }
 
         protected override void RemoveItem(int index)
         {
             base.RemoveItem(index);
-            Manager?.OnToolsChanged();
+            OnChanged();
         }
 
         protected override void ClearItems()
         {
             base.ClearItems();
-            Manager?.OnToolsChanged();
+            OnChanged();
         }
+
+        /// <summary>A toolbar's strip is built again; menus are built each time they open.</summary>
+        void OnChanged() { if (m_Owner is UltraToolbar) Manager?.OnToolsChanged(); }
     }
 
     public class ToolEventArgs : EventArgs

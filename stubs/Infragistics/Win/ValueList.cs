@@ -34,14 +34,18 @@ namespace Infragistics.Win
         protected override void InsertItem(int index, ValueListItem item) { base.InsertItem(index, item); Changed?.Invoke(this, System.EventArgs.Empty); }
         protected override void RemoveItem(int index) { base.RemoveItem(index); Changed?.Invoke(this, System.EventArgs.Empty); }
         protected override void ClearItems() { base.ClearItems(); Changed?.Invoke(this, System.EventArgs.Empty); }
-        public void AddRange(ValueListItem[] items) { foreach (ValueListItem item in items) Add(item); }
+        public void AddRange(ValueListItem[] items) { foreach (ValueListItem item in items) base.Add(item); }
         public ValueListItem Add(object dataValue, string displayText)
         {
             var item = new ValueListItem(dataValue, displayText);
-            Add(item);
+            base.Add(item);
             return item;
         }
-        public ValueListItem Add(object dataValue) { return Add(dataValue, dataValue != null ? dataValue.ToString() : null); }
+        public ValueListItem Add(object dataValue)
+        {
+            if (dataValue is ValueListItem item) { base.Add(item); return item; }
+            return Add(dataValue, dataValue != null ? dataValue.ToString() : null);
+        }
         public ValueListItem ValueListItemFromValue(object dataValue) { return this.FirstOrDefault(i => Equals(i.DataValue, dataValue)); }
     }
 
