@@ -37,9 +37,6 @@ namespace Infragistics.Win.UltraWinEditors
 
     public class ValidationErrorEventArgs : EventArgs
     {
-        public ValidationErrorEventArgs(string errorMessage) { ErrorMessage = errorMessage; }
-        public string ErrorMessage { get; set; }
-        public bool RetainFocus { get; set; }
     }
 
     /// <summary>A text box; the right-hand editor buttons show as small buttons inside it.</summary>
@@ -267,9 +264,7 @@ namespace Infragistics.Win.UltraWinEditors
             decimal typed;
             if (decimal.TryParse(Text, out typed) && (typed < Minimum || typed > Maximum))
             {
-                var args = new ValidationErrorEventArgs(string.Format("{0} .. {1}", MinValue, MaxValue));
-                ValidationError?.Invoke(this, args);
-                e.Cancel = args.RetainFocus;
+                ValidationError?.Invoke(this, new ValidationErrorEventArgs());
             }
             base.OnValidating(e);
         }
@@ -293,15 +288,13 @@ namespace Infragistics.Win.UltraWinEditors
     }
 
     /// <summary>A set of radio buttons, one per item; Value is the data value of the checked one.</summary>
-    public class UltraOptionSet : FlowLayoutPanel, ISupportInitialize, IProvidesEmbeddableEditor
+    public class UltraOptionSet : FlowLayoutPanel, ISupportInitialize
     {
         readonly ValueListItemsCollection m_Items = new ValueListItemsCollection();
-        readonly OptionSetEditor m_Editor = new OptionSetEditor();
 
         public UltraOptionSet() { m_Items.Changed += (s, e) => ShowItems(); }
 
         public ValueListItemsCollection Items { get { return m_Items; } }
-        public EmbeddableEditorBase Editor { get { return m_Editor; } }
         public event EventHandler ValueChanged;
         public void BeginInit() { }
         public void EndInit() { }
@@ -322,7 +315,5 @@ namespace Infragistics.Win.UltraWinEditors
                 Controls.Add(r);
             }
         }
-
-        class OptionSetEditor : EmbeddableEditorBase { }
     }
 }

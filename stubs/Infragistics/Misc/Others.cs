@@ -11,10 +11,9 @@ namespace Infragistics.Win.UltraWinProgressBar
 {
     public enum ProgressBarStyle { Default, Continuous, Segmented, SegmentedPartial }
 
-    public class UltraProgressBar : ProgressBar, IProvidesEmbeddableEditor
+    public class UltraProgressBar : ProgressBar
     {
         Appearance m_Appearance, m_FillAppearance;
-        ProgressBarEditor m_Editor;
 
         public new int Value { get { return base.Value; } set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); ValueChanged?.Invoke(this, EventArgs.Empty); } }
         public new ProgressBarStyle Style { get; set; }
@@ -25,12 +24,6 @@ namespace Infragistics.Win.UltraWinProgressBar
         public DefaultableBoolean UseFlatMode { get; set; }
         public bool TextVisible { get; set; }
         public event EventHandler ValueChanged;
-
-        /// <summary>The editor a grid column shows this bar's look with.</summary>
-        public EmbeddableEditorBase Editor
-        {
-            get { return m_Editor ?? (m_Editor = new ProgressBarEditor { Maximum = Maximum, Style = Style, FillAppearance = FillAppearance }); }
-        }
     }
 
     /// <summary>A progress bar drawn in grid cells: the cell's value against Minimum..Maximum.</summary>
@@ -49,7 +42,6 @@ namespace Infragistics.Win.UltraWinListBar
     {
         public string Text { get; set; }
         public int LargeImageIndex { get; set; } = -1;
-        public int SmallImageIndex { get; set; } = -1;
         public Appearance Appearance { get; set; } = new Appearance();
     }
 

@@ -150,8 +150,7 @@ namespace Infragistics.Win.UltraWinTabControl
 
     public class ActiveTabChangedEventArgs : EventArgs
     {
-        public ActiveTabChangedEventArgs(UltraTab previous, UltraTab tab) { PreviousActiveTab = previous; Tab = tab; }
-        public UltraTab PreviousActiveTab { get; private set; }
+        public ActiveTabChangedEventArgs(UltraTab tab) { Tab = tab; }
         public UltraTab Tab { get; private set; }
     }
 
@@ -163,10 +162,8 @@ namespace Infragistics.Win.UltraWinTabControl
 
     public class TabMovedEventArgs : EventArgs
     {
-        public TabMovedEventArgs(UltraTab tab, UltraTab relativeTab, RelativePosition position) { Tab = tab; RelativeTab = relativeTab; Position = position; }
+        public TabMovedEventArgs(UltraTab tab, UltraTab relativeTab, RelativePosition position) { Tab = tab; }
         public UltraTab Tab { get; private set; }
-        public UltraTab RelativeTab { get; private set; }
-        public RelativePosition Position { get; private set; }
     }
 
     public delegate void SelectedTabChangedEventHandler(object sender, SelectedTabChangedEventArgs e);
@@ -315,7 +312,7 @@ namespace Infragistics.Win.UltraWinTabControl
             m_SelectedTab = tab;
             ShowSharedPage();
             SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs(previous, tab));
-            ActiveTabChanged?.Invoke(this, new ActiveTabChangedEventArgs(previous, tab));
+            ActiveTabChanged?.Invoke(this, new ActiveTabChangedEventArgs(tab));
         }
 
         internal void OnTabClosing(TabClosingEventArgs e) { TabClosing?.Invoke(this, e); }

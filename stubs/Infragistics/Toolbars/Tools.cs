@@ -58,8 +58,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                var manager = Owner.ToolbarsManager;
-                return (AppearancesSmall.Appearance.GetImage(manager?.ImageListSmall) ?? AppearancesLarge.Appearance.GetImage(manager?.ImageListLarge));
+                return AppearancesSmall.Appearance.GetImage(null) ?? AppearancesLarge.Appearance.GetImage(null);
             }
         }
 
@@ -99,7 +98,6 @@ namespace Infragistics.Win.UltraWinToolbars
         public SharedProps SharedPropsInternal { get { return SharedProps; } }
         public InstanceProps InstanceProps { get; } = new InstanceProps();
         public string ForceApplyResources { get; set; }
-        public string CaptionResolved { get { return SharedProps.Caption ?? Key; } }
 
         /// <summary>A new instance of this tool (same key and kind) for another toolbar or menu.</summary>
         internal virtual ToolBase CreateInstance() { return (ToolBase)Activator.CreateInstance(GetType(), Key); }
@@ -153,7 +151,7 @@ namespace Infragistics.Win.UltraWinToolbars
         public StateButtonTool(string key) : this(key, "") { }
         public StateButtonTool(string key, string optionSetKey) : base(key) { OptionSetKey = optionSetKey; }
 
-        public string OptionSetKey { get; set; }
+        internal string OptionSetKey { get; private set; }
         public StateButtonMenuDisplayStyle MenuDisplayStyle { get; set; }
 
         internal override ToolBase CreateInstance() { return new StateButtonTool(Key, OptionSetKey); }
@@ -184,10 +182,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         internal override void OnItemClick()
         {
-            var root = (StateButtonTool)Root;
-            UltraToolbarsManager manager = ToolbarsManager;
-            OptionSet set = manager != null && !string.IsNullOrEmpty(root.OptionSetKey) ? manager.OptionSets[root.OptionSetKey] : null;
-            if (!Checked || set == null || set.AllowAllUp) Checked = !Checked;
+            Checked = !Checked;
             base.OnItemClick();
         }
     }
@@ -258,13 +253,11 @@ namespace Infragistics.Win.UltraWinToolbars
     public class OptionSet : Shared.KeyedSubObjectBase
     {
         public OptionSet(string key) { Key = key; }
-        public bool AllowAllUp { get; set; } = true;
     }
 
     public class OptionSetsCollection : KeyedCollection<string, OptionSet>
     {
         protected override string GetKeyForItem(OptionSet item) { return item.Key; }
-        public new OptionSet this[string key] { get { return Contains(key) ? base[key] : null; } }
     }
 
     public class ToolsCollection : ToolsCollectionBase

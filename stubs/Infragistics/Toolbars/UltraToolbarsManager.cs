@@ -78,8 +78,6 @@ namespace Infragistics.Win.UltraWinToolbars
         public int ShowFullMenusDelay { get; set; }
         public bool HideToolbars { get { return m_HideToolbars; } set { m_HideToolbars = value; OnToolsChanged(); } }
         public Color ImageTransparentColor { get; set; }
-        public ImageList ImageListSmall { get; set; }
-        public ImageList ImageListLarge { get; set; }
         public RuntimeCustomizationOptions RuntimeCustomizationOptions { get; set; }
         public DefaultableBoolean ShowMenuShadows { get; set; }
         public bool ShowShortcutsInToolTips { get; set; }

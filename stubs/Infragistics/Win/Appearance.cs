@@ -9,21 +9,19 @@ namespace Infragistics.Win
     public class FontData
     {
         internal event EventHandler Changed;
-        string m_Name; float m_Size; DefaultableBoolean m_Bold, m_Italic, m_Underline;
+        string m_Name; float m_Size; DefaultableBoolean m_Bold, m_Italic;
         public string Name { get { return m_Name; } set { m_Name = value; Changed?.Invoke(this, EventArgs.Empty); } }
         public float SizeInPoints { get { return m_Size; } set { m_Size = value; Changed?.Invoke(this, EventArgs.Empty); } }
         public DefaultableBoolean Bold { get { return m_Bold; } set { m_Bold = value; Changed?.Invoke(this, EventArgs.Empty); } }
         public DefaultableBoolean Italic { get { return m_Italic; } set { m_Italic = value; Changed?.Invoke(this, EventArgs.Empty); } }
-        public DefaultableBoolean Underline { get { return m_Underline; } set { m_Underline = value; Changed?.Invoke(this, EventArgs.Empty); } }
 
         /// <summary>The given font with the values set here laid over it.</summary>
         internal Font Apply(Font baseFont)
         {
-            if (m_Name == null && m_Size <= 0 && m_Bold == 0 && m_Italic == 0 && m_Underline == 0) return baseFont;
+            if (m_Name == null && m_Size <= 0 && m_Bold == 0 && m_Italic == 0) return baseFont;
             FontStyle style = baseFont.Style;
             if (m_Bold != 0) style = m_Bold == DefaultableBoolean.True ? style | FontStyle.Bold : style & ~FontStyle.Bold;
             if (m_Italic != 0) style = m_Italic == DefaultableBoolean.True ? style | FontStyle.Italic : style & ~FontStyle.Italic;
-            if (m_Underline != 0) style = m_Underline == DefaultableBoolean.True ? style | FontStyle.Underline : style & ~FontStyle.Underline;
             return new Font(m_Name ?? baseFont.FontFamily.Name, m_Size > 0 ? m_Size : baseFont.SizeInPoints, style);
         }
     }

@@ -21,28 +21,15 @@ namespace Infragistics.Win
     public abstract class EmbeddableEditorBase
     {
         protected EmbeddableEditorBase() { }
-        protected EmbeddableEditorBase(DefaultEditorOwner owner) { DefaultOwner = owner; }
-        public DefaultEditorOwner DefaultOwner { get; private set; }
+        protected EmbeddableEditorBase(DefaultEditorOwner owner) { }
         /// <summary>The value being edited.</summary>
         public virtual object Value { get; set; }
         public bool IsInEditMode { get; internal set; }
     }
 
-    public class EditorWithText : EmbeddableEditorBase
-    {
-        public EditorWithText() { }
-        public EditorWithText(DefaultEditorOwner owner) : base(owner) { }
-    }
-
-    public class ColorPickerEditor : EditorWithText
+    public class ColorPickerEditor : EmbeddableEditorBase
     {
         public ColorPickerEditor() { }
         public ColorPickerEditor(DefaultEditorOwner owner) : base(owner) { }
-    }
-
-    /// <summary>A control that gives an editor for grid cells.</summary>
-    public interface IProvidesEmbeddableEditor
-    {
-        EmbeddableEditorBase Editor { get; }
     }
 }

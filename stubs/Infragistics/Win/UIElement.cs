@@ -90,18 +90,6 @@ namespace Infragistics.Win
         public string Text { get; set; }
     }
 
-    public class TextUIElement : UIElement
-    {
-        public TextUIElement(UIElement parent, string text) : base(parent) { Text = text; }
-        public string Text { get; set; }
-    }
-
-    public class ImageUIElement : UIElement
-    {
-        public ImageUIElement(UIElement parent, Image image) : base(parent) { Image = image; }
-        public Image Image { get; set; }
-    }
-
     /// <summary>The root element of a control: its whole client area, with the control as context.</summary>
     public class ControlUIElementBase : UIElement
     {
@@ -121,7 +109,6 @@ namespace Infragistics.Win
         public UIElementDrawParams(UIElement element, Graphics graphics) : this() { Element = element; Graphics = graphics; }
         public UIElement Element { get; private set; }
         public Graphics Graphics { get; private set; }
-        public AppearanceBase AppearanceData { get { return Element != null ? Element.Appearance : null; } }
     }
 
     public interface IUIElementDrawFilter

@@ -7,8 +7,6 @@ namespace Infragistics.Win
 {
     public interface IValueList
     {
-        /// <summary>The display text of the item holding the value, or null.</summary>
-        string GetText(object dataValue);
     }
 
     public class ValueListItem : Shared.SubObjectBase
@@ -23,7 +21,6 @@ namespace Infragistics.Win
         public string DisplayText { get; set; }
         public string ForceApplyResources { get; set; }
         public Appearance Appearance { get { return m_Appearance ?? (m_Appearance = new Appearance()); } set { m_Appearance = value; } }
-        public bool HasAppearance { get { return m_Appearance != null; } }
         public override string ToString() { return DisplayText ?? (DataValue != null ? DataValue.ToString() : string.Empty); }
     }
 
@@ -46,7 +43,7 @@ namespace Infragistics.Win
             if (dataValue is ValueListItem item) { base.Add(item); return item; }
             return Add(dataValue, dataValue != null ? dataValue.ToString() : null);
         }
-        public ValueListItem ValueListItemFromValue(object dataValue) { return this.FirstOrDefault(i => Equals(i.DataValue, dataValue)); }
+        internal ValueListItem ValueListItemFromValue(object dataValue) { return this.FirstOrDefault(i => Equals(i.DataValue, dataValue)); }
     }
 
     public class ValueList : Shared.KeyedSubObjectBase, IValueList
@@ -56,11 +53,6 @@ namespace Infragistics.Win
         public ValueList(string key) { Key = key; }
         public ValueListItemsCollection ValueListItems { get { return m_Items; } }
         public ValueListDisplayStyle DisplayStyle { get; set; }
-        public string GetText(object dataValue)
-        {
-            ValueListItem item = m_Items.ValueListItemFromValue(dataValue);
-            return item != null ? item.ToString() : null;
-        }
     }
 
     public class ValueListsCollection : List<ValueList>
