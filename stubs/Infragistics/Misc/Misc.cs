@@ -25,8 +25,6 @@ namespace Infragistics.Win.Misc
         public DefaultableBoolean UseOsThemes { get; set; }
         public Size ImageSize { get; set; }
         public Color BackColorInternal { get { return BackColor; } set { BackColor = value; } }
-        public IUIElementDrawFilter DrawFilter { get; set; }
-        public IUIElementCreationFilter CreationFilter { get; set; }
     }
 
     /// <summary>A button that shows a popup menu of a toolbars manager when pressed.</summary>
@@ -71,8 +69,6 @@ namespace Infragistics.Win.Misc
         public DefaultableBoolean UseFlatMode { get; set; }
         public bool WrapText { get; set; } = true;
         public Color BackColorInternal { get { return BackColor; } set { BackColor = value; } }
-        public IUIElementDrawFilter DrawFilter { get; set; }
-        public IUIElementCreationFilter CreationFilter { get; set; }
     }
 
     /// <summary>The element of a label drawn inside another control's element tree.</summary>

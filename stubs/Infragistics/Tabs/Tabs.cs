@@ -221,8 +221,6 @@ namespace Infragistics.Win.UltraWinTabControl
         public TabLayoutStyle TabLayoutStyle { get; set; }
         public TabCloseButtonVisibility TabCloseButtonVisibility { get; set; }
         public TabCloseButtonLocation CloseButtonLocation { get; set; }
-        public IUIElementCreationFilter CreationFilter { get; set; }
-        public IUIElementDrawFilter DrawFilter { get; set; }
         public Control.ControlCollection SharedControls { get { return SharedControlsPage.Controls; } }
 
         public UltraTabSharedControlsPage SharedControlsPage

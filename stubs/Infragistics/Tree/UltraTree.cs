@@ -155,8 +155,6 @@ namespace Infragistics.Win.UltraWinTree
         public List<Override> NodeLevelOverrides { get; } = new List<Override>();
         public UltraTreeColumnSettings ColumnSettings { get; } = new UltraTreeColumnSettings();
         public ScrollBounds ScrollBounds { get; set; }
-        public IUIElementCreationFilter CreationFilter { get; set; }
-        public IUIElementDrawFilter DrawFilter { get; set; }
         public new event AfterNodeSelectEventHandler AfterSelect;
         public event AfterNodeChangedEventHandler AfterActivate;
         public new event AfterNodeChangedEventHandler AfterCheck;
