@@ -167,6 +167,9 @@ namespace Infragistics.Win.UltraWinDock
             pane.Control.Visible = !pane.Closed;
             DockableWindow window = Ancestor<DockableWindow>(pane.Control);
             if (window != null) window.Visible = window.Controls.Cast<Control>().Any(c => ControlPanes.All(p => p.Control != c || !p.Closed));
+            // The docking area gives its room back when all its panes are closed.
+            WindowDockingArea area = Ancestor<WindowDockingArea>(pane.Control);
+            if (area != null) area.Visible = ControlPanes.Any(p => !p.Closed && Ancestor<WindowDockingArea>(p.Control) == area);
         }
 
         /// <summary>Tells of a pane's change; its visibility change is the innermost trigger.</summary>
