@@ -58,8 +58,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                var manager = Owner.ToolbarsManager;
-                return (AppearancesSmall.Appearance.GetImage(manager?.ImageListSmall) ?? AppearancesLarge.Appearance.GetImage(manager?.ImageListLarge));
+                return AppearancesSmall.Appearance.GetImage(null) ?? AppearancesLarge.Appearance.GetImage(null);
             }
         }
 
@@ -81,7 +80,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         protected ToolBase(string key) { Key = key; m_SharedProps = new SharedProps(this); }
 
-        internal ToolsCollection Collection;
+        internal ToolsCollectionBase Collection;
         public UltraToolbarsManager ToolbarsManager { get { return Collection != null ? Collection.Manager : null; } }
 
         /// <summary>The tool of this key in the manager's Tools, which keeps the shared state; else this tool.</summary>
@@ -99,7 +98,6 @@ namespace Infragistics.Win.UltraWinToolbars
         public SharedProps SharedPropsInternal { get { return SharedProps; } }
         public InstanceProps InstanceProps { get; } = new InstanceProps();
         public string ForceApplyResources { get; set; }
-        public string CaptionResolved { get { return SharedProps.Caption ?? Key; } }
 
         /// <summary>A new instance of this tool (same key and kind) for another toolbar or menu.</summary>
         internal virtual ToolBase CreateInstance() { return (ToolBase)Activator.CreateInstance(GetType(), Key); }
@@ -153,7 +151,7 @@ namespace Infragistics.Win.UltraWinToolbars
         public StateButtonTool(string key) : this(key, "") { }
         public StateButtonTool(string key, string optionSetKey) : base(key) { OptionSetKey = optionSetKey; }
 
-        public string OptionSetKey { get; set; }
+        internal string OptionSetKey { get; private set; }
         public StateButtonMenuDisplayStyle MenuDisplayStyle { get; set; }
 
         internal override ToolBase CreateInstance() { return new StateButtonTool(Key, OptionSetKey); }
@@ -184,10 +182,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         internal override void OnItemClick()
         {
-            var root = (StateButtonTool)Root;
-            UltraToolbarsManager manager = ToolbarsManager;
-            OptionSet set = manager != null && !string.IsNullOrEmpty(root.OptionSetKey) ? manager.OptionSets[root.OptionSetKey] : null;
-            if (!Checked || set == null || set.AllowAllUp) Checked = !Checked;
+            Checked = !Checked;
             base.OnItemClick();
         }
     }
@@ -219,6 +214,7 @@ namespace Infragistics.Win.UltraWinToolbars
         internal void Fill(ToolStripItemCollection items)
         {
             ToolbarsManager?.OnBeforeToolDropdown(this);
+            foreach (ToolStripItem old in items.Cast<ToolStripItem>().ToList()) old.Dispose();
             items.Clear();
             foreach (ToolBase tool in Tools)
             {
@@ -257,20 +253,23 @@ namespace Infragistics.Win.UltraWinToolbars
     public class OptionSet : Shared.KeyedSubObjectBase
     {
         public OptionSet(string key) { Key = key; }
-        public bool AllowAllUp { get; set; } = true;
     }
 
     public class OptionSetsCollection : KeyedCollection<string, OptionSet>
     {
         protected override string GetKeyForItem(OptionSet item) { return item.Key; }
-        public new OptionSet this[string key] { get { return Contains(key) ? base[key] : null; } }
+    }
+
+    public class ToolsCollection : ToolsCollectionBase
+    {
+        internal ToolsCollection(object owner) : base(owner) { }
     }
 
     /// <summary>The tools of a manager, toolbar or popup menu, by key.</summary>
-    public class ToolsCollection : Collection<ToolBase>
+    public abstract class ToolsCollectionBase : Collection<ToolBase>
     {
         readonly object m_Owner;
-        internal ToolsCollection(object owner) { m_Owner = owner; }
+        internal ToolsCollectionBase(object owner) { m_Owner = owner; }
 
         internal UltraToolbarsManager Manager
         {
@@ -311,20 +310,23 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             item.Collection = this;
             base.InsertItem(index, item);
-            Manager?.OnToolsChanged();
+            OnChanged();
         }
 
         protected override void RemoveItem(int index)
         {
             base.RemoveItem(index);
-            Manager?.OnToolsChanged();
+            OnChanged();
         }
 
         protected override void ClearItems()
         {
             base.ClearItems();
-            Manager?.OnToolsChanged();
+            OnChanged();
         }
+
+        /// <summary>A toolbar's strip is built again; menus are built each time they open.</summary>
+        void OnChanged() { if (m_Owner is UltraToolbar) Manager?.OnToolsChanged(); }
     }
 
     public class ToolEventArgs : EventArgs
@@ -344,7 +346,13 @@ namespace Infragistics.Win.UltraWinToolbars
         public bool Cancel { get; set; }
     }
 
+    public class BeforeToolbarListDropdownEventArgs : System.ComponentModel.CancelEventArgs
+    {
+        public bool ShowCustomizeMenuItem { get; set; } = true;
+    }
+
     public delegate void ToolEventHandler(object sender, ToolEventArgs e);
+    public delegate void BeforeToolbarListDropdownEventHandler(object sender, BeforeToolbarListDropdownEventArgs e);
     public delegate void ToolClickEventHandler(object sender, ToolClickEventArgs e);
     public delegate void BeforeToolDropdownEventHandler(object sender, BeforeToolDropdownEventArgs e);
 }

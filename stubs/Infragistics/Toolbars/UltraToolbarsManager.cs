@@ -78,8 +78,6 @@ namespace Infragistics.Win.UltraWinToolbars
         public int ShowFullMenusDelay { get; set; }
         public bool HideToolbars { get { return m_HideToolbars; } set { m_HideToolbars = value; OnToolsChanged(); } }
         public Color ImageTransparentColor { get; set; }
-        public ImageList ImageListSmall { get; set; }
-        public ImageList ImageListLarge { get; set; }
         public RuntimeCustomizationOptions RuntimeCustomizationOptions { get; set; }
         public DefaultableBoolean ShowMenuShadows { get; set; }
         public bool ShowShortcutsInToolTips { get; set; }
@@ -89,6 +87,8 @@ namespace Infragistics.Win.UltraWinToolbars
         public event ToolEventHandler ToolValueChanged;
         public event ToolEventHandler AfterToolActivate;
         public event BeforeToolDropdownEventHandler BeforeToolDropdown;
+        /// <summary>Raised before the list of toolbars would drop down; there is no such list here.</summary>
+        public event BeforeToolbarListDropdownEventHandler BeforeToolbarListDropdown;
 
         public void BeginInit() { m_Initializing = true; }
         public void EndInit() { m_Initializing = false; OnToolsChanged(); }
