@@ -59,10 +59,11 @@ namespace Infragistics.Win.UltraWinToolbars
         public ToolsCollection NonInheritedTools { get; private set; }
     }
 
-    public class UltraToolbarsManager : Component, ISupportInitialize
+    public class UltraToolbarsManager : Component, ISupportInitialize, IMessageFilter
     {
         readonly List<UltraToolbarsDockArea> m_DockAreas = new List<UltraToolbarsDockArea>();
         bool m_Initializing, m_HideToolbars;
+        Control m_Container;
 
         public UltraToolbarsManager() { Tools = new ToolsCollection(this); Toolbars = new ToolbarsCollection(this); MiniToolbar = new MiniToolbar(this); }
         public UltraToolbarsManager(IContainer container) : this() { container?.Add(this); }
@@ -73,7 +74,12 @@ namespace Infragistics.Win.UltraWinToolbars
         public MiniToolbar MiniToolbar { get; private set; }
         public ToolbarSettings ToolbarSettings { get; } = new ToolbarSettings();
         public int DesignerFlags { get; set; }
-        public Control DockWithinContainer { get; set; }
+        /// <summary>The control whose keys the tools' shortcuts answer to.</summary>
+        public Control DockWithinContainer
+        {
+            get { return m_Container; }
+            set { if (m_Container == null && value != null) Application.AddMessageFilter(this); m_Container = value; }
+        }
         public Type DockWithinContainerBaseType { get; set; }
         public int ShowFullMenusDelay { get; set; }
         public bool HideToolbars { get { return m_HideToolbars; } set { m_HideToolbars = value; OnToolsChanged(); } }
@@ -103,6 +109,26 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             AfterToolActivate?.Invoke(this, new ToolEventArgs(tool));
             BeforeToolDropdown?.Invoke(this, new BeforeToolDropdownEventArgs(tool));
+        }
+
+        /// <summary>A key pressed inside the container clicks the enabled, visible tool that has it as shortcut.</summary>
+        public bool PreFilterMessage(ref Message m)
+        {
+            const int WM_KEYDOWN = 0x100, WM_SYSKEYDOWN = 0x104;
+            if ((m.Msg != WM_KEYDOWN && m.Msg != WM_SYSKEYDOWN) || m_Container == null || m_Container.IsDisposed) return false;
+            Control target = Control.FromChildHandle(m.HWnd);
+            if (target == null || (target != m_Container && !m_Container.Contains(target))) return false;
+            Keys key = ((Keys)(int)m.WParam & Keys.KeyCode) | Control.ModifierKeys;
+            ToolBase tool = Tools.FirstOrDefault(t => t.SharedProps.Shortcut != Shortcut.None && (Keys)t.SharedProps.Shortcut == key && t.SharedProps.Enabled && t.SharedProps.Visible);
+            if (tool == null) return false;
+            tool.OnItemClick();
+            return true;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) Application.RemoveMessageFilter(this);
+            base.Dispose(disposing);
         }
 
         internal void AddDockArea(UltraToolbarsDockArea area) { if (!m_DockAreas.Contains(area)) m_DockAreas.Add(area); OnToolsChanged(); }
