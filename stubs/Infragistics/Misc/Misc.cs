@@ -147,7 +147,6 @@ namespace Infragistics.Win.Misc
     {
         public UltraGridBagLayoutManager() { }
         public UltraGridBagLayoutManager(IContainer container) { container?.Add(this); }
-        public Control ContainerControl { get; set; }
         public void BeginInit() { }
         public void EndInit() { }
     }

@@ -85,7 +85,8 @@ namespace Infragistics.Win
         internal void ApplyTo(Control control)
         {
             if (control == null) return;
-            if (!m_BackColor.IsEmpty) control.BackColor = m_BackColor;
+            // Controls that cannot show a see-through back colour keep their own.
+            if (!m_BackColor.IsEmpty && (m_BackColor.A == 255 || control is ButtonBase || control is Label || control is Panel || control is GroupBox)) control.BackColor = m_BackColor;
             if (!m_ForeColor.IsEmpty) control.ForeColor = m_ForeColor;
             Font f = m_FontData.Apply(control.Font);
             if (f != control.Font) control.Font = f;
