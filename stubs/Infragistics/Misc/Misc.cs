@@ -18,8 +18,21 @@ namespace Infragistics.Win.Misc
         public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { m_Appearance = value; Appearance.Watch(this, value); } }
         public Appearance HotTrackAppearance { get; set; }
         public Appearance PressedAppearance { get; set; }
-        public UIElementButtonStyle ButtonStyle { get; set; }
         public bool ShowFocusRect { get; set; }
+
+        /// <summary>Flat styles show as a flat button, the borderless ones without a border.</summary>
+        public UIElementButtonStyle ButtonStyle
+        {
+            get { return m_ButtonStyle; }
+            set
+            {
+                m_ButtonStyle = value;
+                bool borderless = value == UIElementButtonStyle.FlatBorderless || value == UIElementButtonStyle.Borderless;
+                FlatStyle = borderless || value == UIElementButtonStyle.Flat ? FlatStyle.Flat : FlatStyle.Standard;
+                FlatAppearance.BorderSize = borderless ? 0 : 1;
+            }
+        }
+        UIElementButtonStyle m_ButtonStyle;
         public bool ShowOutline { get; set; }
         public DefaultableBoolean UseHotTracking { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
