@@ -13,8 +13,10 @@ namespace Infragistics.Win.UltraWinGrid
 	public enum ColumnSizingArea { Default, HeadersOnly, CellsOnly, EntireColumn }
 	public enum ColumnStyle { Default, Edit, DropDownList, IntegerPositive, CheckBox, Button, Color }
 	public enum EmptyRowStyle { AlignWithDataRows, ExtendFirstCell, HideRowSelector, PrefixWithEmptyCell }
+	public enum FilterOperandStyle { Default, None, Edit, DropDownList, Combo }
 	public enum FixedRowStyle { Default, Top, Bottom }
 	public enum GroupByMode { Default, Text, Value }
+	public enum GroupByBoxStyle { Full, Compact }
 	public enum HeaderClickAction { Default, Select, SortSingle, SortMulti, ExternalSortSingle, ExternalSortMulti }
 	public enum HeaderPlacement { Default, RepeatOnBreak, FixedOnTop, OncePerGroupedRowIsland, OncePerRowIsland }
 	public enum PerformAutoSizeType { None, VisibleRows, AllRowsInBand }

@@ -20,7 +20,7 @@ namespace Infragistics.Win.UltraWinGrid
 		bool IsRowSelected(UltraGridRow row);
 		void SelectRow(UltraGridRow row, bool selected);
 		UltraGridRow ActiveRow { get; set; }
-		UIElement ElementFromPoint(UIElement parent, Point point);
+		UIElement CreateUIElement();
 	}
 
 	public class UltraGridLayout : IDisposable
@@ -36,7 +36,6 @@ namespace Infragistics.Win.UltraWinGrid
 			Host = host;
 			Bands = new BandsCollection(this);
 			Rows = new RowsCollection(this);
-			UIElement = new LayoutUIElement(this);
 		}
 
 		public BandsCollection Bands { get; }
@@ -46,7 +45,9 @@ namespace Infragistics.Win.UltraWinGrid
 		public ValueListsCollection ValueLists { get; } = new ValueListsCollection();
 		public GroupByBox GroupByBox { get; } = new GroupByBox();
 		public EmptyRowSettings EmptyRowSettings { get; } = new EmptyRowSettings();
-		public UIElement UIElement { get; }
+		/// <summary>The elements now shown, built anew at each call.</summary>
+		public UltraGridUIElement UIElement => (UltraGridUIElement)Host.CreateUIElement();
+		public UltraGridBase Grid => Host as UltraGridBase;
 		public List<RowScrollRegion> RowScrollRegions { get; } = new List<RowScrollRegion> { new RowScrollRegion() };
 		public Appearance Appearance { get; set; } = new Appearance();
 		public AutoFitStyle AutoFitStyle { get; set; }
@@ -87,7 +88,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (Bands.Count == 0) Bands.Add(new UltraGridBand(m_dataMember));
 			Bands[0].BindProperties(ListBindingHelper.GetListItemProperties(m_list));
 			Host.OnInitializeLayout(this);
-			Rows.Build(m_list, Bands[0]);
+			Rows.Build(m_list);
 		}
 
 		internal void Rebind() { Bind(m_dataSource, m_dataMember); }
@@ -101,16 +102,9 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted)
 				Bands[0].BindProperties(ListBindingHelper.GetListItemProperties(m_list));
-			Rows.Build(m_list, Bands[0]);
+			Rows.Build(m_list);
 		}
 		#endregion
-
-		class LayoutUIElement : UIElement
-		{
-			readonly UltraGridLayout m_layout;
-			public LayoutUIElement(UltraGridLayout layout) : base(null, layout) { m_layout = layout; }
-			public override UIElement ElementFromPoint(Point point) => m_layout.Host.ElementFromPoint(this, point) ?? this;
-		}
 	}
 
 	public class UltraGridOverride
@@ -164,6 +158,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class GroupByBox
 	{
+		public GroupByBoxStyle Style { get; set; }
 		public Appearance Appearance { get; set; } = new Appearance();
 		public Appearance PromptAppearance { get; set; } = new Appearance();
 		public Appearance BandLabelAppearance { get; set; } = new Appearance();
@@ -180,7 +175,9 @@ namespace Infragistics.Win.UltraWinGrid
 	public class RowScrollRegion
 	{
 		internal UltraGrid Grid;
-		public List<UltraGridRow> VisibleRows => Grid == null ? new List<UltraGridRow>() : Grid.GetVisibleRows();
+		public VisibleRowsCollection VisibleRows { get { var rows = new VisibleRowsCollection(); if (Grid != null) rows.AddRange(Grid.GetVisibleRows().Select(r => new VisibleRow(r))); return rows; } }
+		/// <summary>The first row shown; setting it scrolls the grid.</summary>
+		public UltraGridRow FirstRow { get => Grid?.GetVisibleRows().FirstOrDefault(); set => Grid?.ScrollRowIntoView(value); }
 		public void ScrollRowIntoView(UltraGridRow row) { Grid?.ScrollRowIntoView(row); }
 	}
 
@@ -198,14 +195,22 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class UltraGridBand
 	{
-		public UltraGridBand(string key, int parentIndex = -1) { Key = key; Columns = new ColumnsCollection(this); SortedColumns = new SortedColumnsCollection(this); }
+		readonly int m_parentIndex;
+		public UltraGridBand(string key, int parentIndex = -1) { Key = key; m_parentIndex = parentIndex; Columns = new ColumnsCollection(this); SortedColumns = new SortedColumnsCollection(this); }
 		internal UltraGridLayout Layout;
+		/// <summary>The list property of the parent band's items that this band's rows come from.</summary>
+		internal PropertyDescriptor ChildProperty;
+		public UltraGridBand ParentBand => m_parentIndex >= 0 && Layout != null ? Layout.Bands[m_parentIndex] : null;
 		public string Key { get; }
 		public int Index { get; internal set; }
 		public ColumnsCollection Columns { get; }
 		public SortedColumnsCollection SortedColumns { get; }
 		public bool HasSortedColumns => SortedColumns.Count > 0;
 		public bool CardView { get; set; }
+		public bool HeaderVisible { get; set; }
+		public bool ColHeadersVisible { get; set; } = true;
+		public bool Expandable { get; set; } = true;
+		public string ScrollTipField { get; set; }
 		public bool Hidden { get; set; }
 		public RowLayoutStyle RowLayoutStyle { get; set; }
 		public UltraGridOverride Override { get; } = new UltraGridOverride();
@@ -217,7 +222,13 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			foreach (PropertyDescriptor pd in props)
 			{
-				if (typeof(IList).IsAssignableFrom(pd.PropertyType) && pd.PropertyType != typeof(byte[])) continue;
+				if (typeof(IList).IsAssignableFrom(pd.PropertyType) && pd.PropertyType != typeof(byte[]))
+				{
+					UltraGridBand child = Layout.Bands[pd.Name];
+					if (child == null) Layout.Bands.Add(child = new UltraGridBand(pd.Name, Index));
+					child.ChildProperty = pd;
+					continue;
+				}
 				UltraGridColumn c = Columns[pd.Name] ?? Columns.Add(pd.Name);
 				c.Property = pd;
 			}
@@ -288,7 +299,15 @@ namespace Infragistics.Win.UltraWinGrid
 		public string NullText { get; set; }
 		public object Tag { get; set; }
 		public object DefaultCellValue { get; set; }
-		public Type DataType => Property?.PropertyType ?? typeof(object);
+		Type m_dataType;
+		public Type DataType { get => m_dataType ?? Property?.PropertyType ?? typeof(object); set { m_dataType = value; Changed(); } }
+		public char PromptChar { get; set; }
+		public object MinValue { get; set; }
+		public object MaxValue { get; set; }
+		public string MaskInput { get; set; }
+		public Infragistics.Win.UltraWinMaskedEdit.MaskMode MaskDisplayMode { get; set; }
+		public Infragistics.Win.UltraWinMaskedEdit.MaskMode MaskDataMode { get; set; }
+		public FilterOperandStyle FilterOperandStyle { get; set; }
 		public bool IsBound => Property != null;
 		public IValueList ValueList { get => m_valueList; set { m_valueList = value; Changed(); } }
 		public ColumnStyle Style { get => m_style; set { m_style = value; Changed(); } }
@@ -373,6 +392,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public void Add(UltraGridColumn column, bool descending) => Insert(m_columns.Count, column, descending);
 		public void Add(UltraGridColumn column, bool descending, bool groupBy) => Add(column, descending);
 		public void Add(string key, bool descending) => Add(m_band.Columns[key], descending);
+		public void Add(string key, bool descending, bool groupBy) => Add(m_band.Columns[key], descending);
 		public void Insert(int index, UltraGridColumn column, bool descending)
 		{
 			m_columns.Remove(column);
@@ -398,7 +418,11 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			if (!m_live) return;
 			foreach (UltraGridColumn c in m_columns) c.SetSortIndicator(IsDescending(c) ? SortIndicator.Descending : SortIndicator.Ascending);
-			if (m_band.Layout != null && m_band.Index == 0) m_band.Layout.Rows.Sort();
+			UltraGridLayout layout = m_band.Layout;
+			if (layout == null) return;
+			if (m_band.Index == 0) { layout.Rows.Sort(); return; }
+			foreach (UltraGridRow r in layout.Rows) r.ChildBandsLoaded?.SortRows(m_band);
+			layout.Host.OnRowsChanged();
 		}
 		public IEnumerator<UltraGridColumn> GetEnumerator() => m_columns.GetEnumerator();
 		IEnumerator IEnumerable.GetEnumerator() => m_columns.GetEnumerator();

@@ -12,30 +12,33 @@ namespace Infragistics.Win.UltraWinGrid
 	public class RowsCollection : IEnumerable<UltraGridRow>
 	{
 		readonly UltraGridLayout m_layout;
+		readonly UltraGridBand m_band;
 		List<UltraGridRow> m_rows = new List<UltraGridRow>();
-		internal RowsCollection(UltraGridLayout layout) { m_layout = layout; }
+		/// <summary>The top rows of a layout (band 0), or the rows of one child band under a parent row.</summary>
+		internal RowsCollection(UltraGridLayout layout, UltraGridBand band = null, UltraGridRow parentRow = null) { m_layout = layout; m_band = band; ParentRow = parentRow; }
 
+		internal UltraGridRow ParentRow { get; }
 		public int Count => m_rows.Count;
 		public UltraGridRow this[int index] => m_rows[index];
 		public UltraGridRow[] All => m_rows.ToArray();
 		public int VisibleRowCount => m_rows.Count(r => !r.Hidden);
 		public int FilteredInNonGroupByRowCount => VisibleRowCount;
-		public UltraGridBand Band => m_layout.Bands.Count > 0 ? m_layout.Bands[0] : null;
+		public UltraGridBand Band => m_band ?? (m_layout.Bands.Count > 0 ? m_layout.Bands[0] : null);
 		public UltraGridRow GetRowWithListIndex(int listIndex) => m_rows.FirstOrDefault(r => r.ListIndex == listIndex);
 		public UltraGridRow GetRowAtVisibleIndex(int index) => m_rows.Where(r => !r.Hidden).ElementAtOrDefault(index);
 		public int IndexOf(UltraGridRow row) => m_rows.IndexOf(row);
-		public void CollapseAll(bool recursive) { }
-		public void ExpandAll(bool recursive) { }
+		public void CollapseAll(bool recursive) { foreach (UltraGridRow r in m_rows) r.Expanded = false; }
+		public void ExpandAll(bool recursive) { foreach (UltraGridRow r in m_rows) r.Expanded = true; }
 
 		public void Refresh(RefreshRow action)
 		{
-			if (action == RefreshRow.ReloadData && m_layout.List != null) { Build(m_layout.List, Band); return; }
+			if (action == RefreshRow.ReloadData && ParentRow == null && m_layout.List != null) { Build(m_layout.List); return; }
 			if (action == RefreshRow.FireInitializeRow) foreach (UltraGridRow r in m_rows) m_layout.Host.OnInitializeRow(r, true);
 			m_layout.Host.OnRowsChanged();
 		}
 
 		/// <summary>Makes one row per list item, keeping the row objects of items still there; raises InitializeRow for each.</summary>
-		internal void Build(IList list, UltraGridBand band)
+		internal void Build(IList list)
 		{
 			var old = new Dictionary<object, UltraGridRow>();
 			foreach (UltraGridRow r in m_rows) if (r.ListObject != null && !old.ContainsKey(r.ListObject)) old[r.ListObject] = r;
@@ -46,7 +49,7 @@ namespace Infragistics.Win.UltraWinGrid
 				object item = list[i];
 				UltraGridRow row = null;
 				if (item != null && old.TryGetValue(item, out row)) { old.Remove(item); kept.Add(row); }
-				else row = new UltraGridRow(band, item);
+				else row = new UltraGridRow(Band, item, ParentRow);
 				row.ListIndex = i;
 				rows.Add(row);
 			}
@@ -79,7 +82,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			else
 				m_rows = m_rows.OrderBy(r => r.ListIndex).ToList();
-			m_layout.Host.OnRowsChanged();
+			if (ParentRow == null) m_layout.Host.OnRowsChanged();
 		}
 
 		class CellComparer : IComparer
@@ -116,48 +119,119 @@ namespace Infragistics.Win.UltraWinGrid
 	public class UltraGridRow
 	{
 		bool m_hidden;
-		internal UltraGridRow(UltraGridBand band, object listObject)
+		bool m_expanded;
+		ChildBandsCollection m_childBands;
+		internal UltraGridRow(UltraGridBand band, object listObject, UltraGridRow parentRow)
 		{
 			Band = band;
 			ListObject = listObject;
+			ParentRow = parentRow;
 			Cells = new CellsCollection(this);
 		}
 		internal UltraGridLayout Layout => Band.Layout;
 		internal bool IsRemoved;
 		internal void Removed() { IsRemoved = true; Selected = false; if (Layout.Host.ActiveRow == this) Layout.Host.ActiveRow = null; }
+		internal ChildBandsCollection ChildBandsLoaded => m_childBands;
+		RowsCollection Siblings => ParentRow == null ? Layout.Rows : ParentRow.ChildBands[Band.Key].Rows;
 
 		public UltraGridBand Band { get; }
 		public object ListObject { get; }
 		public int ListIndex { get; internal set; }
-		public int Index => Layout.Rows.IndexOf(this);
-		public int VisibleIndex => Layout.Rows.Where(r => !r.Hidden).ToList().IndexOf(this);
+		public int Index => Siblings.IndexOf(this);
+		public int VisibleIndex => Siblings.Where(r => !r.Hidden).ToList().IndexOf(this);
 		public CellsCollection Cells { get; }
-		public UltraGridRow ParentRow => null;
+		public UltraGridRow ParentRow { get; }
 		public bool IsDataRow => true;
 		public bool IsGroupByRow => false;
 		public bool IsFilteredOut => false;
-		public bool HasChild() => false;
-		public List<UltraGridRow> ChildBands => new List<UltraGridRow>();
+		/// <summary>The rows of each child band under this row, read from the list item's list properties.</summary>
+		public ChildBandsCollection ChildBands => m_childBands ?? (m_childBands = Band.Layout.Bands.Cast<UltraGridBand>().Any(b => b.ParentBand == Band) ? new ChildBandsCollection(this) : null);
+		public bool HasChild() => ChildBands != null && ChildBands.Cast<UltraGridChildBand>().Any(b => b.Rows.Count > 0);
 		public bool Fixed { get; set; }
-		public bool Expanded { get; set; }
 		public int Height { get; set; }
 		public object Tag { get; set; }
 		public Appearance Appearance { get; set; } = new Appearance();
 		public bool Hidden { get => m_hidden; set { m_hidden = value; Layout?.Host.OnRowsChanged(); } }
-		public bool Activated => Layout.Host.ActiveRow == this;
+		public bool Activated { get => Layout.Host.ActiveRow == this; set { if (value) Activate(); else if (Activated) Layout.Host.ActiveRow = null; } }
 		public bool Selected { get => Layout.Host.IsRowSelected(this); set => Layout.Host.SelectRow(this, value); }
+		public bool Expanded
+		{
+			get => m_expanded;
+			set
+			{
+				if (value == m_expanded) return;
+				if (value && Layout.Host is UltraGrid g && !g.OnBeforeRowExpanded(this)) return;
+				m_expanded = value;
+				Layout.Host.OnRowsChanged();
+				if (value && Layout.Host is UltraGrid g2) g2.OnAfterRowExpanded(this);
+			}
+		}
 		public bool Activate() { Layout.Host.ActiveRow = this; return true; }
-		public void ExpandAll() { Expanded = true; }
+		public void ExpandAll() { Expanded = true; if (ChildBands != null) foreach (UltraGridChildBand b in ChildBands) b.Rows.ExpandAll(true); }
 		public void CollapseAll() { Expanded = false; }
 		public bool Update() => true;
 		public void Refresh() { Layout.Host.OnRowsChanged(); }
 		public void Refresh(RefreshRow action)
 		{
+			if (action == RefreshRow.ReloadData) m_childBands = null;
 			if (action == RefreshRow.FireInitializeRow) Layout.Host.OnInitializeRow(this, true);
 			Refresh();
 		}
 		public bool Delete() { return (Layout.Host as UltraGrid)?.DeleteRows(new[] { this }, false) ?? false; }
 	}
+
+	/// <summary>A row that groups the rows of one value; this stand-in groups by sorting, so it makes none.</summary>
+	public class UltraGridGroupByRow : UltraGridRow
+	{
+		internal UltraGridGroupByRow(UltraGridBand band) : base(band, null, null) { Rows = new RowsCollection(band.Layout, band); }
+		public RowsCollection Rows { get; }
+	}
+
+	public class ChildBandsCollection : IEnumerable
+	{
+		readonly List<UltraGridChildBand> m_bands;
+		internal ChildBandsCollection(UltraGridRow row)
+		{
+			m_bands = row.Band.Layout.Bands.Cast<UltraGridBand>().Where(b => b.ParentBand == row.Band).Select(b => new UltraGridChildBand(row, b)).ToList();
+		}
+		public int Count => m_bands.Count;
+		public UltraGridChildBand this[int index] => m_bands[index];
+		public UltraGridChildBand this[string key] => m_bands.FirstOrDefault(b => b.Band.Key == key);
+		internal void SortRows(UltraGridBand band) { foreach (UltraGridChildBand b in m_bands) if (b.Loaded && b.Band == band) b.Rows.Sort(); }
+		public IEnumerator GetEnumerator() => m_bands.GetEnumerator();
+	}
+
+	public class UltraGridChildBand
+	{
+		readonly UltraGridRow m_parent;
+		RowsCollection m_rows;
+		internal UltraGridChildBand(UltraGridRow parent, UltraGridBand band) { m_parent = parent; Band = band; }
+		public UltraGridBand Band { get; }
+		public UltraGridRow ParentRow => m_parent;
+		internal bool Loaded => m_rows != null;
+		public RowsCollection Rows
+		{
+			get
+			{
+				if (m_rows != null) return m_rows;
+				m_rows = new RowsCollection(Band.Layout, Band, m_parent);
+				if (m_parent.ListObject != null && Band.ChildProperty?.GetValue(m_parent.ListObject) is IList list)
+				{
+					if (!Band.Columns.Any(c => c.IsBound)) Band.BindProperties(System.Windows.Forms.ListBindingHelper.GetListItemProperties(list));
+					m_rows.Build(list);
+				}
+				return m_rows;
+			}
+		}
+	}
+
+	public class VisibleRow
+	{
+		internal VisibleRow(UltraGridRow row) { Row = row; }
+		public UltraGridRow Row { get; }
+	}
+
+	public class VisibleRowsCollection : List<VisibleRow> { }
 
 	public class CellsCollection : IEnumerable<UltraGridCell>
 	{
@@ -217,16 +291,14 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				object v = Value;
-				if ((ValueList ?? Column.ValueList) is ValueList vl)
-				{
-					ValueListItem item = vl.ValueListItems.FirstOrDefault(i => Equals(i.DataValue, v) || (i.DataValue != null && v != null && i.DataValue.ToString() == v.ToString()));
-					if (item != null) return item.DisplayText;
-				}
+				string text = (ValueList ?? Column.ValueList)?.GetText(v);
+				if (text != null) return text;
 				if (v == null || v == DBNull.Value) return Column.NullText ?? "";
 				return !string.IsNullOrEmpty(Column.Format) && v is IFormattable f ? f.ToString(Column.Format, null) : v.ToString();
 			}
 		}
 		public void Activate() { Row.Activate(); }
+		public UIElement GetUIElement(RowScrollRegion rowScrollRegion, object colScrollRegion) => (Row.Layout.Host as UltraGrid)?.GetCellElement(this);
 		public void CancelUpdate() { }
 		public void Refresh() { Row.Refresh(); }
 	}
@@ -249,6 +321,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridRow this[int index] => m_rows[index];
 		public UltraGridRow[] All => m_rows.ToArray();
 		public bool Contains(UltraGridRow row) => m_rows.Contains(row);
+		public int IndexOf(UltraGridRow row) => m_rows.IndexOf(row);
 		public void CopyTo(UltraGridRow[] array, int index) => m_rows.CopyTo(array, index);
 		public int Add(UltraGridRow row) { if (!m_rows.Contains(row)) m_rows.Add(row); m_grid?.OnSelectionChanged(); return m_rows.IndexOf(row); }
 		public void AddRange(UltraGridRow[] rows) { foreach (UltraGridRow r in rows) if (!m_rows.Contains(r)) m_rows.Add(r); m_grid?.OnSelectionChanged(); }
@@ -262,22 +335,26 @@ namespace Infragistics.Win.UltraWinGrid
 	#region UI elements
 	public class RowUIElement : UIElement
 	{
-		public RowUIElement(UIElement parent, UltraGridRow row) : base(parent, row) { Row = row; }
-		public UltraGridRow Row { get; }
+		public RowUIElement(UIElement parent, UltraGridRow row) : base(parent, row) { }
+		public UltraGridRow Row => (UltraGridRow)Context;
+	}
+
+	public class RowCellAreaUIElement : UIElement
+	{
+		public RowCellAreaUIElement(UIElement parent, UltraGridRow row) : base(parent, row) { }
+		public UltraGridRow Row => (UltraGridRow)Context;
 	}
 
 	public class CellUIElement : UIElement
 	{
-		public CellUIElement(UIElement parent, UltraGridCell cell) : base(parent, cell) { Cell = cell; }
-		public UltraGridCell Cell { get; }
-		public override object GetContext(Type type) => type == typeof(UltraGridColumn) ? Cell.Column : base.GetContext(type);
+		public CellUIElement(UIElement parent, UltraGridCell cell) : base(parent, cell) { }
+		public UltraGridCell Cell => (UltraGridCell)Context;
 	}
 
 	public class HeaderUIElement : UIElement
 	{
-		public HeaderUIElement(UIElement parent, ColumnHeader header) : base(parent, header) { Header = header; }
-		public ColumnHeader Header { get; }
-		public override object GetContext(Type type) => type == typeof(UltraGridColumn) ? Header.Column : base.GetContext(type);
+		public HeaderUIElement(UIElement parent, ColumnHeader header) : base(parent, header) { }
+		public ColumnHeader Header => (ColumnHeader)Context;
 	}
 	#endregion
 }

@@ -1,6 +1,6 @@
-// Stands in for the Infragistics UltraCombo: a ComboBox listing the DisplayMember text of the rows of its
-// DataSource (a DisplayLayout like the grid's); with a CheckStateMember, picking an item ticks or clears
-// that row and the text lists the ticked rows.
+// Stands in for the Infragistics UltraCombo: a ComboBox fills the control and lists the DisplayMember text
+// of the rows of its DataSource (a DisplayLayout like the grid's); with a CheckStateMember, picking an item
+// ticks or clears that row and the text lists the ticked rows.
 using System;
 using System.Drawing;
 using System.Linq;
@@ -16,127 +16,113 @@ namespace Infragistics.Win.UltraWinGrid
 		public string ListSeparator { get; set; } = ", ";
 	}
 
-	public class UltraCombo : ComboBox, IGridHost, System.ComponentModel.ISupportInitialize
+	public class UltraCombo : UltraGridBase
 	{
-		object m_dataSource;
-		string m_dataMember;
+		readonly ComboBox m_combo = new ComboBox { Dock = DockStyle.Fill };
 		UltraGridRow m_selectedRow;
 		bool m_filling;
 
 		public UltraCombo()
 		{
-			DisplayLayout = new UltraGridLayout(this);
+			Controls.Add(m_combo);
+			Height = m_combo.Height;
+			m_combo.SelectedIndexChanged += OnPicked;
+			m_combo.TextChanged += (s, e) => OnTextChanged(e);
 		}
 
-		public event InitializeLayoutEventHandler InitializeLayout;
-		public event InitializeRowEventHandler InitializeRow;
 		public event RowSelectedEventHandler RowSelected;
 
-		public UltraGridLayout DisplayLayout { get; }
-		public RowsCollection Rows => DisplayLayout.Rows;
 		public CheckedListSettings CheckedListSettings { get; } = new CheckedListSettings();
 		public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
 		public Size PreferredDropDownSize { get; set; }
 		public new Size Padding { get; set; }
-		public new UltraComboStyle DropDownStyle
+		public string ValueMember { get; set; }
+		public string DisplayMember { get; set; }
+		public override string Text { get => m_combo.Text; set => m_combo.Text = value; }
+		public UltraComboStyle DropDownStyle
 		{
-			get => base.DropDownStyle == ComboBoxStyle.DropDownList ? UltraComboStyle.DropDownList : UltraComboStyle.DropDown;
-			set => base.DropDownStyle = value == UltraComboStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
+			get => m_combo.DropDownStyle == ComboBoxStyle.DropDownList ? UltraComboStyle.DropDownList : UltraComboStyle.DropDown;
+			set => m_combo.DropDownStyle = value == UltraComboStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
 		}
-		public new object DataSource { get => m_dataSource; set { m_dataSource = value; DisplayLayout.Bind(value, m_dataMember); } }
-		public UltraGridRow SelectedRow { get => m_selectedRow; set => SelectRow(value); }
-		public UltraGridRow ActiveRow { get => m_selectedRow; set => SelectRow(value); }
+		public UltraGridRow SelectedRow { get => m_selectedRow; set => Select(value); }
+		public override UltraGridRow ActiveRow { get => m_selectedRow; set => Select(value); }
 
 		/// <summary>The ValueMember cell of the selected row.</summary>
 		public object Value
 		{
 			get => m_selectedRow == null || string.IsNullOrEmpty(ValueMember) ? m_selectedRow?.ListObject : m_selectedRow.Cells[ValueMember].Value;
-			set => SelectRow(string.IsNullOrEmpty(ValueMember) ? Rows.FirstOrDefault(r => Equals(r.ListObject, value)) : Rows.FirstOrDefault(r => Equals(r.Cells[ValueMember].Value, value)));
-		}
-
-		public void SetDataBinding(object dataSource, string dataMember)
-		{
-			m_dataSource = dataSource;
-			m_dataMember = dataMember;
-			DisplayLayout.Bind(dataSource, dataMember);
+			set => Select(Rows.FirstOrDefault(r => Equals(string.IsNullOrEmpty(ValueMember) ? r.ListObject : r.Cells[ValueMember].Value, value)));
 		}
 
 		public void ClearSelection()
 		{
-			if (!string.IsNullOrEmpty(CheckedListSettings.CheckStateMember) && DisplayLayout.Bands.Count > 0 && DisplayLayout.Bands[0].Columns.Exists(CheckedListSettings.CheckStateMember))
-				foreach (UltraGridRow r in Rows) r.Cells[CheckedListSettings.CheckStateMember].Value = false;
-			SelectRow(null);
+			if (HasCheckColumn) foreach (UltraGridRow r in Rows) r.Cells[CheckedListSettings.CheckStateMember].Value = false;
+			Select(null);
+			if (HasCheckColumn) ShowCheckedText();
 		}
 
-		public void BeginInit() { }
-		public void EndInit() { }
+		bool HasCheckColumn => !string.IsNullOrEmpty(CheckedListSettings.CheckStateMember) && DisplayLayout.Bands.Count > 0
+			&& DisplayLayout.Bands[0].Columns.Exists(CheckedListSettings.CheckStateMember);
 
 		string DisplayText(UltraGridRow row) =>
 			!string.IsNullOrEmpty(DisplayMember) && row.Band.Columns.Exists(DisplayMember) ? row.Cells[DisplayMember].Text : row.ListObject?.ToString() ?? "";
 
-		bool IsChecked(UltraGridRow row)
-		{
-			string member = CheckedListSettings.CheckStateMember;
-			return !string.IsNullOrEmpty(member) && row.Band.Columns.Exists(member) && row.Cells[member].Value is bool b && b;
-		}
+		bool IsChecked(UltraGridRow row) => HasCheckColumn && row.Cells[CheckedListSettings.CheckStateMember].Value is bool b && b;
 
+		/// <summary>The ticked rows' texts joined, as the last item (a drop-down list shows only its items).</summary>
 		void ShowCheckedText()
 		{
-			if (string.IsNullOrEmpty(CheckedListSettings.CheckStateMember) || !Rows.First().Band.Columns.Exists(CheckedListSettings.CheckStateMember)) return;
-			string text = string.Join(CheckedListSettings.ListSeparator, Rows.Where(IsChecked).Select(DisplayText));
-			if (base.DropDownStyle == ComboBoxStyle.DropDownList) { Items.Add(text); SelectedIndex = Items.Count - 1; }
-			else Text = text;
+			m_filling = true;
+			try
+			{
+				FillItems();
+				m_combo.Items.Add(string.Join(CheckedListSettings.ListSeparator, Rows.Where(IsChecked).Select(DisplayText)));
+				m_combo.SelectedIndex = m_combo.Items.Count - 1;
+			}
+			finally { m_filling = false; }
 		}
 
-		internal void SelectRow(UltraGridRow row)
+		void Select(UltraGridRow row)
 		{
 			m_selectedRow = row;
 			m_filling = true;
-			try { FillItems(); SelectedIndex = row == null ? -1 : Rows.IndexOf(row); }
+			try { FillItems(); m_combo.SelectedIndex = row == null || row.Hidden ? -1 : row.VisibleIndex; }
 			finally { m_filling = false; }
 			if (row != null) RowSelected?.Invoke(this, new RowSelectedEventArgs(row));
 		}
 
 		void FillItems()
 		{
-			BeginUpdate();
-			Items.Clear();
-			foreach (UltraGridRow r in Rows.Where(r => !r.Hidden)) Items.Add(DisplayText(r));
-			EndUpdate();
+			m_combo.BeginUpdate();
+			m_combo.Items.Clear();
+			foreach (UltraGridRow r in Rows.Where(r => !r.Hidden)) m_combo.Items.Add(DisplayText(r));
+			m_combo.EndUpdate();
 		}
 
-		protected override void OnSelectedIndexChanged(EventArgs e)
+		void OnPicked(object sender, EventArgs e)
 		{
-			base.OnSelectedIndexChanged(e);
-			if (m_filling || SelectedIndex < 0 || SelectedIndex >= Rows.VisibleRowCount) return;
-			UltraGridRow row = Rows.GetRowAtVisibleIndex(SelectedIndex);
-			string member = CheckedListSettings.CheckStateMember;
-			if (!string.IsNullOrEmpty(member) && row.Band.Columns.Exists(member))
-			{
-				row.Cells[member].Value = !IsChecked(row);
-				m_filling = true;
-				try { FillItems(); ShowCheckedText(); }
-				finally { m_filling = false; }
-			}
+			if (m_filling || m_combo.SelectedIndex < 0 || m_combo.SelectedIndex >= Rows.VisibleRowCount) return;
+			UltraGridRow row = Rows.GetRowAtVisibleIndex(m_combo.SelectedIndex);
 			m_selectedRow = row;
+			if (HasCheckColumn)
+			{
+				row.Cells[CheckedListSettings.CheckStateMember].Value = !IsChecked(row);
+				ShowCheckedText();
+			}
 			RowSelected?.Invoke(this, new RowSelectedEventArgs(row));
 		}
 
-		#region IGridHost
-		void IGridHost.OnInitializeLayout(UltraGridLayout layout) { InitializeLayout?.Invoke(this, new InitializeLayoutEventArgs(layout)); }
-		void IGridHost.OnInitializeRow(UltraGridRow row, bool reInitialize) { InitializeRow?.Invoke(this, new InitializeRowEventArgs(row, reInitialize)); }
-		void IGridHost.OnRowsChanged()
+		#region UltraGridBase
+		internal override void OnRowsChanged()
 		{
 			if (m_selectedRow != null && m_selectedRow.IsRemoved) m_selectedRow = null;
+			if (HasCheckColumn) { ShowCheckedText(); return; }
 			m_filling = true;
-			try { FillItems(); if (m_selectedRow != null) SelectedIndex = Rows.IndexOf(m_selectedRow); }
+			try { FillItems(); if (m_selectedRow != null && !m_selectedRow.Hidden) m_combo.SelectedIndex = m_selectedRow.VisibleIndex; }
 			finally { m_filling = false; }
 		}
-		void IGridHost.OnColumnChanged(UltraGridColumn column) { }
-		bool IGridHost.IsRowSelected(UltraGridRow row) => row == m_selectedRow;
-		void IGridHost.SelectRow(UltraGridRow row, bool selected) { if (selected) SelectRow(row); else if (row == m_selectedRow) SelectRow(null); }
-		UltraGridRow IGridHost.ActiveRow { get => m_selectedRow; set => SelectRow(value); }
-		UIElement IGridHost.ElementFromPoint(UIElement parent, Point point) => null;
+		internal override bool IsRowSelected(UltraGridRow row) => row == m_selectedRow;
+		internal override void SelectRow(UltraGridRow row, bool selected) { if (selected) Select(row); else if (row == m_selectedRow) Select(null); }
 		#endregion
 	}
 }
