@@ -7,6 +7,8 @@ namespace Infragistics.Win
 {
     public interface IValueList
     {
+        /// <summary>The display text of the item holding the value, or null.</summary>
+        string GetText(object dataValue);
     }
 
     public class ValueListItem : Shared.SubObjectBase
@@ -53,6 +55,11 @@ namespace Infragistics.Win
         public ValueList(string key) { Key = key; }
         public ValueListItemsCollection ValueListItems { get { return m_Items; } }
         public ValueListDisplayStyle DisplayStyle { get; set; }
+        public string GetText(object dataValue)
+        {
+            ValueListItem item = m_Items.ValueListItemFromValue(dataValue);
+            return item != null ? item.ToString() : null;
+        }
     }
 
     public class ValueListsCollection : List<ValueList>
