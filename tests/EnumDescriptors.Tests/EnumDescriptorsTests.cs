@@ -1,0 +1,70 @@
+using System;
+using System.Linq;
+using EnumDescriptors;
+using Xunit;
+
+namespace EnumDescriptors.Tests
+{
+    public class EnumDescriptorsTests
+    {
+        // Job: the localized descriptors of every public enum, as the parts list them.
+        [Fact]
+        public void GetDescriptors_DescribesEveryPublicEnumWithEachMember()
+        {
+            var descriptors = EnumHelper.GetDescriptors().ToList();
+
+            Assert.Contains(descriptors, d => d.Name == "ReportGroup");
+            var privileges = descriptors.Single(d => d.Name == "GlobalPrivileges");
+            Assert.Equal(Enum.GetValues(typeof(GlobalPrivileges)).Length, privileges.Values.Count);
+            var last = privileges.Values.Single(v => v.Name == "GP_SecurityAdministrator");
+            // No text for the key: every language falls back to the member name.
+            Assert.Equal("GP_SecurityAdministrator", last.ValueEn);
+            Assert.Equal(last.ValueEn, last.ValueRu);
+            Assert.Equal(last.ValueEn, last.ValueIt);
+        }
+
+        // The 64-bit flag sets keep their high bits and bit 31 stays positive.
+        [Fact]
+        public void GetDescriptors_KeepsLongFlagValuesAndNegativeMembers()
+        {
+            var descriptors = EnumHelper.GetDescriptors().ToList();
+            var privileges = descriptors.Single(d => d.Name == "GlobalPrivileges").Values;
+
+            Assert.Equal(1L << 40, privileges.Single(v => v.Name == "GP_SecurityAdministrator").IntValue);
+            Assert.Equal(1L << 31, privileges.Single(v => v.Name == "GP_WorkWithVipList").IntValue);
+            Assert.Equal(-1L, descriptors.Single(d => d.Name == "SL2Module").Values.Last().IntValue);
+        }
+
+        // Job: one resource's rights, with the switch that gates the record rights.
+        [Fact]
+        public void ResourcePrivileges_SwitchGatesRecordRights()
+        {
+            var flags = ResourcePrivileges.RP_SoundPlayback | ResourcePrivileges.RP_ColorLabelChange;
+
+            var off = new ResourcePrivilegesWrapper(flags);
+            Assert.True(off.CanPlaybackAnyFile);
+            Assert.True(off.CanChannelColorLabelChange);
+            Assert.False(off.CanSoundPlayback);
+            Assert.False(off.CanColorLabelChange);
+
+            var on = new ResourcePrivilegesWrapper(flags, true);
+            Assert.True(on.CanSoundPlayback);
+            Assert.True(on.CanColorLabelChange);
+            Assert.False(on.CanRecordsExport);
+        }
+
+        [Fact]
+        public void ResourcePrivileges_CombineAndBounds()
+        {
+            var a = new ResourcePrivilegesWrapper(ResourcePrivileges.RP_RecordsExport | ResourcePrivileges.RP_ViewFax, true);
+            var b = new ResourcePrivilegesWrapper(ResourcePrivileges.RP_RecordsExport, false);
+
+            Assert.Equal(new ResourcePrivilegesWrapper(ResourcePrivileges.RP_RecordsExport, false), a & b);
+            Assert.Equal(new ResourcePrivilegesWrapper(ResourcePrivileges.RP_RecordsExport | ResourcePrivileges.RP_ViewFax, true), a | b);
+
+            var max = ResourcePrivilegesWrapper.MaxValue;
+            Assert.True(max.CanRecordsExportWithConverting && max.CanStateMonitoring && max.CanViewFax && max.CanLoadInEditor);
+            Assert.False(ResourcePrivilegesWrapper.MinValue.CanStateMonitoring);
+        }
+    }
+}
