@@ -85,8 +85,11 @@ namespace Infragistics.Win.UltraWinGrid
 			m_bindingList = m_list as IBindingList;
 			if (m_bindingList != null) m_bindingList.ListChanged += OnListChanged;
 			if (m_list == null) { Rows.SetRows(new List<UltraGridRow>()); Host.OnRowsChanged(); return; }
+			PropertyDescriptorCollection props = ListBindingHelper.GetListItemProperties(m_list);
+			// A list of other items than the bands were made for starts the layout's bands anew.
+			if (Bands.Count > 0 && Bands[0].Columns.Any(c => c.IsBound && props.Find(c.Key, true)?.PropertyType != c.Property.PropertyType)) Bands.Clear();
 			if (Bands.Count == 0) Bands.Add(new UltraGridBand(m_dataMember));
-			Bands[0].BindProperties(ListBindingHelper.GetListItemProperties(m_list));
+			Bands[0].BindProperties(props);
 			Host.OnInitializeLayout(this);
 			Rows.Build(m_list);
 		}
@@ -190,6 +193,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridBand this[int index] => m_bands[index];
 		public UltraGridBand this[string key] => m_bands.FirstOrDefault(b => b.Key == key);
 		public void Add(UltraGridBand band) { band.Layout = m_layout; band.Index = m_bands.Count; m_bands.Add(band); }
+		internal void Clear() { m_bands.Clear(); }
 		public IEnumerator GetEnumerator() => m_bands.GetEnumerator();
 	}
 

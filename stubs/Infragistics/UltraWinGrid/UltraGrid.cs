@@ -218,6 +218,8 @@ namespace Infragistics.Win.UltraWinGrid
 			readonly UltraGrid m_grid;
 			bool m_syncing;
 			bool m_columnsDirty;
+			/// <summary>Above zero while the user's mouse or keys act on the view: only then may it change the selection.</summary>
+			int m_input;
 			internal List<UltraGridRow> Shown = new List<UltraGridRow>();
 			internal UIElement Entered;
 
@@ -454,6 +456,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				base.OnSelectionChanged(e);
 				if (m_syncing) return;
+				if (m_input == 0) { PushSelection(); return; }
 				var rows = SelectedRows.Cast<DataGridViewRow>().Select(r => RowAt(r.Index)).Where(r => r != null).OrderBy(r => Shown.IndexOf(r)).ToList();
 				if (rows.SequenceEqual(m_grid.Selected.Rows)) return;
 				var next = new Selected(null);
@@ -581,16 +584,18 @@ namespace Infragistics.Win.UltraWinGrid
 			#endregion
 
 			#region mouse and keys handed to the grid
-			protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); m_grid.OnMouseDown(e); }
-			protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); m_grid.OnMouseUp(e); }
-			protected override void OnMouseMove(MouseEventArgs e) { base.OnMouseMove(e); m_grid.OnMouseMove(e); }
+			protected override void OnMouseDown(MouseEventArgs e) { m_input++; try { base.OnMouseDown(e); } finally { m_input--; } m_grid.OnMouseDown(e); }
+			protected override void OnMouseUp(MouseEventArgs e) { m_input++; try { base.OnMouseUp(e); } finally { m_input--; } m_grid.OnMouseUp(e); }
+			protected override void OnMouseMove(MouseEventArgs e) { m_input++; try { base.OnMouseMove(e); } finally { m_input--; } m_grid.OnMouseMove(e); }
+			protected override bool ProcessDataGridViewKey(KeyEventArgs e) { m_input++; try { return base.ProcessDataGridViewKey(e); } finally { m_input--; } }
+			protected override bool ProcessDialogKey(Keys keyData) { m_input++; try { return base.ProcessDialogKey(keyData); } finally { m_input--; } }
 			protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); m_grid.OnMouseClick(e); }
 			protected override void OnMouseDoubleClick(MouseEventArgs e) { base.OnMouseDoubleClick(e); m_grid.OnMouseDoubleClick(e); }
 			protected override void OnMouseEnter(EventArgs e) { base.OnMouseEnter(e); m_grid.OnMouseEnter(e); }
 			protected override void OnMouseLeave(EventArgs e) { base.OnMouseLeave(e); m_grid.OnMouseLeave(e); }
 			protected override void OnClick(EventArgs e) { base.OnClick(e); m_grid.OnClick(e); }
 			protected override void OnDoubleClick(EventArgs e) { base.OnDoubleClick(e); m_grid.OnDoubleClick(e); }
-			protected override void OnKeyDown(KeyEventArgs e) { m_grid.OnKeyDown(e); if (!e.Handled) base.OnKeyDown(e); }
+			protected override void OnKeyDown(KeyEventArgs e) { m_grid.OnKeyDown(e); m_input++; try { if (!e.Handled) base.OnKeyDown(e); } finally { m_input--; } }
 			protected override void OnKeyUp(KeyEventArgs e) { m_grid.OnKeyUp(e); if (!e.Handled) base.OnKeyUp(e); }
 			protected override void OnKeyPress(KeyPressEventArgs e) { m_grid.OnKeyPress(e); if (!e.Handled) base.OnKeyPress(e); }
 			#endregion
