@@ -73,13 +73,13 @@ namespace NetUtils
         }
 
         private static readonly TimeSpan s_TypingPause = TimeSpan.FromSeconds(1);
-        private static Dictionary<UltraGrid, Intellisense> s_Grids = new Dictionary<UltraGrid, Intellisense>();
+        private static Dictionary<UltraGridBase, Intellisense> s_Grids = new Dictionary<UltraGridBase, Intellisense>();
 
         /// <summary>
         /// Набор текста в сетке делает активной первую строку, у которой одна из колонок _columns начинается с набранного
         /// (пауза больше секунды начинает набор заново).
         /// </summary>
-        public static void InitIntelesence(UltraGrid _grid, string[] _columns, bool _caseSensitive)
+        public static void InitIntelesence(UltraGridBase _grid, string[] _columns, bool _caseSensitive)
         {
             if (_grid == null)
                 return;
@@ -93,7 +93,7 @@ namespace NetUtils
             _grid.Disposed += OnGridDisposed;
         }
 
-        public static void RemoveIntellisense(UltraGrid _grid)
+        public static void RemoveIntellisense(UltraGridBase _grid)
         {
             if (_grid == null)
                 return;
@@ -104,14 +104,14 @@ namespace NetUtils
         }
 
         /// <summary>Строки сетки изменились: тексты для поиска перечитываются.</summary>
-        public static void IntelesenceClearTagCache(UltraGrid _grid)
+        public static void IntelesenceClearTagCache(UltraGridBase _grid)
         {
             Intellisense info = GetIntellisense(_grid);
             if (info != null)
                 info.Cache.Clear();
         }
 
-        private static Intellisense GetIntellisense(UltraGrid _grid)
+        private static Intellisense GetIntellisense(UltraGridBase _grid)
         {
             Intellisense info;
             lock (s_Grids)
@@ -120,12 +120,12 @@ namespace NetUtils
 
         private static void OnGridDisposed(object sender, EventArgs e)
         {
-            RemoveIntellisense(sender as UltraGrid);
+            RemoveIntellisense(sender as UltraGridBase);
         }
 
         private static void OnGridKeyPress(object sender, KeyPressEventArgs e)
         {
-            UltraGrid grid = sender as UltraGrid;
+            UltraGridBase grid = sender as UltraGridBase;
             Intellisense info = GetIntellisense(grid);
             if (info == null || char.IsControl(e.KeyChar))
                 return;
@@ -154,10 +154,11 @@ namespace NetUtils
                 {
                     if (text.StartsWith(info.Typed, comparison))
                     {
-                        grid.Selected.Rows.Clear();
+                        if (grid is UltraGrid)
+                            ((UltraGrid)grid).Selected.Rows.Clear();
                         grid.ActiveRow = row;
                         row.Selected = true;
-                        grid.ActiveRowScrollRegion.ScrollRowIntoView(row);
+                        grid.DisplayLayout.RowScrollRegions[0].ScrollRowIntoView(row);
                         e.Handled = true;
                         return;
                     }
