@@ -90,7 +90,8 @@ namespace NetUtils
         {
             for (int i = e.ValueList.ValueListItems.Count - 1; i >= 0; i--)
             {
-                if ("(Custom)".Equals(e.ValueList.ValueListItems[i].DataValue as string))
+                ValueListItem item = e.ValueList.ValueListItems[i];
+                if ("(Custom)".Equals(item.DataValue as string) || item.DisplayText == "(Custom)")
                     e.ValueList.ValueListItems.RemoveAt(i);
             }
         }
