@@ -1,11 +1,25 @@
 #!/usr/bin/env bash
 # Brings MariaDB up on this machine and loads db/*.sql (in name order) when they are not loaded yet.
-# Used by .ci/run and by the README's commands.
+# Used by .ci/run and by the README's commands. Runs as root; needs mariadb-server, no systemd.
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
-if ! mysqladmin ping --silent >/dev/null 2>&1; then
+# Names of tables and schemas are case-insensitive, as on SQL Server.
+conf=/etc/mysql/mariadb.conf.d/60-dataservice.cnf
+if [ ! -e "$conf" ]; then
+  mkdir -p "$(dirname "$conf")"
+  printf '[mysqld]\nlower_case_table_names = 1\n' > "$conf"
+fi
+start() {
   service mariadb start >/dev/null 2>&1 || service mysql start >/dev/null 2>&1 || (mysqld_safe >/dev/null 2>&1 &)
   for i in $(seq 60); do mysqladmin ping --silent >/dev/null 2>&1 && break; sleep 1; done
+}
+if ! mysqladmin ping --silent >/dev/null 2>&1; then
+  start
+elif [ "$(mysql -N -e 'SELECT @@lower_case_table_names')" != 1 ]; then
+  # up before the setting above: restart it with the setting
+  service mariadb stop >/dev/null 2>&1 || mysqladmin shutdown
+  for i in $(seq 60); do mysqladmin ping --silent >/dev/null 2>&1 || break; sleep 1; done
+  start
 fi
 sum=$(cat "$here"/*.sql 2>/dev/null | md5sum | cut -d' ' -f1)
 loaded=$(mysql -N -e "SELECT Value FROM setup.Loaded" 2>/dev/null || true)
