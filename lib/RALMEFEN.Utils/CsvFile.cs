@@ -92,11 +92,11 @@ namespace RALMEFEN.Utils
                     else quoted = false;
                 }
                 else if (ch == '"') quoted = true;
-                else if (ch == m_separator) { values.Add(value.ToString().Trim()); value.Clear(); }
+                else if (ch == m_separator) { values.Add(value.ToString()); value.Clear(); }
                 else value.Append(ch);
             }
             if (quoted) return null;
-            values.Add(value.ToString().Trim());
+            values.Add(value.ToString());
             return values.ToArray();
         }
     }
