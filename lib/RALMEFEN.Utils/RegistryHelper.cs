@@ -4,13 +4,13 @@ using Microsoft.Win32;
 namespace RALMEFEN.Utils
 {
     /// <summary>
-    /// Program settings kept in the registry: ReadRegistryValue reads the machine-wide settings
-    /// (HKLM\SOFTWARE\...), the User* methods read and write the current user's (HKCU\Software\...).
-    /// A missing key or value gives the default.
+    /// Program settings kept in the registry under the program's settings key (the one 023's
+    /// Product and NetUIForm open directly): ReadRegistryValue reads the machine-wide settings (HKLM),
+    /// the User* methods read and write the current user's (HKCU). A missing key or value gives the default.
     /// </summary>
     public static class RegistryHelper
     {
-        private const string m_softwareKey = "SOFTWARE";
+        private const string m_softwareKey = @"SOFTWARE\ValdeZo";
 
         public static object ReadRegistryValue(string _subKey, string _name, object _default)
         {
