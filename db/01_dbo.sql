@@ -40,6 +40,7 @@ CREATE OR REPLACE TABLE [EventLog] (
 );
 
 -- SQL Server's server configuration, as ConstantsDalc.IsCLREnabled asks it.
+CREATE DATABASE IF NOT EXISTS [sys];
 CREATE TABLE IF NOT EXISTS [sys].[configurations] (
   [name] nvarchar(35) NOT NULL PRIMARY KEY,
   [value_in_use] int NOT NULL
