@@ -173,7 +173,8 @@ namespace DataClient
 
         /// <summary>
         /// A text command, as written; T-SQL that MariaDB reads otherwise is put in its form: an output parameter
-        /// becomes a session variable (@p = x assigns to it), and IF ... ELSE ... becomes IF ... THEN ... END IF.
+        /// becomes a session variable (@p = x assigns to it), "name = expression" in a select list becomes
+        /// "expression AS name", and IF ... ELSE ... becomes IF ... THEN ... END IF.
         /// </summary>
         private static int RunText(DataCommand _command, MySqlCommand _target, Func<MySqlCommand, int> _execute)
         {
@@ -191,7 +192,7 @@ namespace DataClient
             foreach (var parameter in _command.Parameters.Except(outputs))
                 _target.Parameters.AddWithValue(parameter.Name, parameter.Value ?? DBNull.Value);
 
-            _target.CommandText = text + IfElse(sql);
+            _target.CommandText = text + IfElse(Aliases(sql));
             var result = _execute(_target);
 
             if (outputs.Count > 0)
@@ -235,9 +236,52 @@ namespace DataClient
         }
 
         /// <summary>
+        /// T-SQL "name = expression" in a select list to "expression AS name".
+        /// </summary>
+        private static string Aliases(string _sql)
+        {
+            var sql = _sql;
+            for (int at = FindWord(sql, 0, "SELECT"); at >= 0; at = FindWord(sql, at + 6, "SELECT"))
+            {
+                int start = at + 6;
+                int end = FindWord(sql, start, "FROM", "WHERE", "INTO", "UNION", "ELSE", "SELECT", "SET", "INSERT", "UPDATE", "DELETE");
+                if (end < 0)
+                    end = sql.Length;
+                var items = new List<string>();
+                int from = start;
+                foreach (int i in TopLevel(sql, start).TakeWhile(x => x < end).Where(x => sql[x] == ',').Concat(new[] { end }))
+                {
+                    var item = sql.Substring(from, i - from);
+                    var alias = Regex.Match(item, @"^(\s*)(\[[^\]]+\]|[A-Za-z_]\w*)\s*=(?!=)\s*(.*?)(\s*)$", RegexOptions.Singleline);
+                    items.Add(alias.Success ? alias.Groups[1].Value + alias.Groups[3].Value + " AS " + alias.Groups[2].Value + alias.Groups[4].Value : item);
+                    from = i + 1;
+                }
+                sql = sql.Substring(0, start) + string.Join(",", items) + sql.Substring(end);
+            }
+            return sql;
+        }
+
+        /// <summary>
         /// Position of the first of _words standing as a word outside brackets, parentheses and quotes, or -1.
         /// </summary>
         private static int FindWord(string _sql, int _start, params string[] _words)
+        {
+            foreach (int i in TopLevel(_sql, _start))
+            {
+                if (!char.IsLetter(_sql[i]) || i > 0 && (char.IsLetterOrDigit(_sql[i - 1]) || _sql[i - 1] == '@' || _sql[i - 1] == '_'))
+                    continue;
+                foreach (var word in _words)
+                    if (string.Compare(_sql, i, word, 0, word.Length, StringComparison.OrdinalIgnoreCase) == 0
+                        && (i + word.Length == _sql.Length || !char.IsLetterOrDigit(_sql[i + word.Length]) && _sql[i + word.Length] != '_'))
+                        return i;
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// Positions from _start on that stand outside brackets, parentheses and quotes.
+        /// </summary>
+        private static IEnumerable<int> TopLevel(string _sql, int _start)
         {
             int depth = 0;
             for (int i = _start; i < _sql.Length; i++)
@@ -245,24 +289,17 @@ namespace DataClient
                 char c = _sql[i];
                 if (c == '\'' || c == '[' || c == '"')
                 {
-                    char close = c == '[' ? ']' : c;
-                    i = _sql.IndexOf(close, i + 1);
+                    i = _sql.IndexOf(c == '[' ? ']' : c, i + 1);
                     if (i < 0)
-                        return -1;
+                        yield break;
                 }
                 else if (c == '(')
                     depth++;
                 else if (c == ')')
                     depth--;
-                else if (depth == 0 && char.IsLetter(c) && (i == 0 || !char.IsLetterOrDigit(_sql[i - 1]) && _sql[i - 1] != '@' && _sql[i - 1] != '_'))
-                {
-                    foreach (var word in _words)
-                        if (string.Compare(_sql, i, word, 0, word.Length, StringComparison.OrdinalIgnoreCase) == 0
-                            && (i + word.Length == _sql.Length || !char.IsLetterOrDigit(_sql[i + word.Length]) && _sql[i + word.Length] != '_'))
-                            return i;
-                }
+                else if (depth == 0)
+                    yield return i;
             }
-            return -1;
         }
 
         /// <summary>
