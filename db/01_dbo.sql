@@ -8,6 +8,8 @@ CREATE OR REPLACE TABLE [Constants] (
 );
 -- The schema version this create script makes (DBToolsNew.DALC.GetVersionFromCreateDatabase expects it).
 INSERT INTO [Constants] ([Key], [Value]) VALUES ('SchemaVersion', '5');
+-- First day of the week as a DayOfWeek number (1 = Monday), which the schedules and statistics parse.
+INSERT INTO [Constants] ([Key], [Value]) VALUES ('FirstDayWeek', '1');
 
 CREATE OR REPLACE TABLE [EnumDescriptor] (
   [EnumDescriptorID] char(36) NOT NULL PRIMARY KEY,
