@@ -24,7 +24,6 @@ namespace Infragistics.Win
         protected EmbeddableEditorBase(DefaultEditorOwner owner) { }
         /// <summary>The value being edited.</summary>
         public virtual object Value { get; set; }
-        public bool IsInEditMode { get; internal set; }
     }
 
     public class ColorPickerEditor : EmbeddableEditorBase
