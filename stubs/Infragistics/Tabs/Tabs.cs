@@ -210,7 +210,6 @@ namespace Infragistics.Win.UltraWinTabControl
         }
         public bool AllowTabMoving { get; set; }
         public DefaultableBoolean ShowTabListButton { get; set; }
-        public new bool ShowToolTips { get { return base.ShowToolTips; } set { base.ShowToolTips = value; } }
         public ViewStyle ViewStyle { get; set; }
         public UltraTabControlStyle Style { get; set; }
         public TabOrientation TabOrientation
