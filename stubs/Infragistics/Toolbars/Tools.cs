@@ -235,8 +235,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
     public class PopupColorPickerTool : ToolBase
     {
+        Color m_SelectedColor;
         public PopupColorPickerTool(string key) : base(key) { }
-        public Color SelectedColor { get; set; }
+        /// <summary>Shared by every instance of the key.</summary>
+        public Color SelectedColor { get { return ((PopupColorPickerTool)Root).m_SelectedColor; } set { ((PopupColorPickerTool)Root).m_SelectedColor = value; } }
 
         internal override void OnItemClick()
         {
