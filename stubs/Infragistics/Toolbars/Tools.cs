@@ -35,11 +35,9 @@ namespace Infragistics.Win.UltraWinToolbars
     {
         string m_Caption; bool m_Enabled = true, m_Visible = true; Shortcut m_Shortcut; ToolDisplayStyle m_DisplayStyle;
         internal readonly List<ToolStripItem> Items = new List<ToolStripItem>();
-        internal ToolBase Owner;
 
-        internal SharedProps(ToolBase owner)
+        internal SharedProps()
         {
-            Owner = owner;
             AppearancesSmall.Changed += (s, e) => Update();
             AppearancesLarge.Changed += (s, e) => Update();
         }
@@ -50,7 +48,6 @@ namespace Infragistics.Win.UltraWinToolbars
         public ToolDisplayStyle DisplayStyle { get { return m_DisplayStyle; } set { m_DisplayStyle = value; Update(); } }
         public bool ShowInCustomizer { get; set; } = true;
         public string CustomizerCaption { get; set; }
-        public string ToolTipText { get; set; }
         public AppearancesSmall AppearancesSmall { get; } = new AppearancesSmall();
         public AppearancesLarge AppearancesLarge { get; } = new AppearancesLarge();
 
@@ -78,7 +75,7 @@ namespace Infragistics.Win.UltraWinToolbars
     {
         readonly SharedProps m_SharedProps;
 
-        protected ToolBase(string key) { Key = key; m_SharedProps = new SharedProps(this); }
+        protected ToolBase(string key) { Key = key; m_SharedProps = new SharedProps(); }
 
         internal ToolsCollectionBase Collection;
         public UltraToolbarsManager ToolbarsManager { get { return Collection != null ? Collection.Manager : null; } }
@@ -130,7 +127,12 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 try { mi.ShortcutKeys = (Keys)props.Shortcut; } catch (System.ComponentModel.InvalidEnumArgumentException) { }
             }
-            item.ToolTipText = props.ToolTipText;
+            // A menu item takes the colours of the tool's appearance on menus.
+            if (onMenu && props.AppearancesSmall.AppearanceOnMenu is Appearance menu)
+            {
+                if (!menu.BackColor.IsEmpty) item.BackColor = menu.BackColor;
+                if (!menu.ForeColor.IsEmpty) item.ForeColor = menu.ForeColor;
+            }
         }
 
         internal virtual void OnItemClick()
