@@ -101,7 +101,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
         /// <summary>Shows the popup menu tool of the key at the mouse pointer.</summary>
         public void ShowPopup(string key) { ((PopupMenuTool)Tools[key]).ShowPopup(); }
-        public void ShowPopup(string key, Control owner) { ShowPopup(key); }
 
         internal void OnToolClick(ToolBase tool) { ToolClick?.Invoke(this, new ToolClickEventArgs(tool)); }
         internal void OnToolValueChanged(ToolBase tool) { ToolValueChanged?.Invoke(this, new ToolEventArgs(tool)); }
