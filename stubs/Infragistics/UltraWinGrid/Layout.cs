@@ -79,12 +79,15 @@ namespace Infragistics.Win.UltraWinGrid
 			if (m_bindingList != null) m_bindingList.ListChanged -= OnListChanged;
 			m_dataSource = dataSource;
 			m_dataMember = dataMember ?? "";
+			// A DataSet without a member shows its first table.
+			if (dataSource is System.Data.DataSet ds && m_dataMember.Length == 0 && ds.Tables.Count > 0) m_dataMember = ds.Tables[0].TableName;
 			m_list = dataSource == null ? null : ListBindingHelper.GetList(dataSource, m_dataMember) as IList;
 			if (m_list == null && dataSource is IEnumerable en && !(dataSource is string))
 				m_list = en.Cast<object>().ToList();
 			m_bindingList = m_list as IBindingList;
 			if (m_bindingList != null) m_bindingList.ListChanged += OnListChanged;
-			if (m_list == null) { Rows.SetRows(new List<UltraGridRow>()); Host.OnRowsChanged(); return; }
+			Rows.Clear();
+			if (m_list == null) { Host.OnRowsChanged(); return; }
 			PropertyDescriptorCollection props = ListBindingHelper.GetListItemProperties(m_list);
 			// A list of other items than the bands were made for starts the layout's bands anew.
 			if (Bands.Count > 0 && Bands[0].Columns.Any(c => c.IsBound && props.Find(c.Key, true)?.PropertyType != c.Property.PropertyType)) Bands.Clear();

@@ -59,7 +59,8 @@ namespace Infragistics.Win.UltraWinGrid
 			Sort();
 		}
 
-		internal void SetRows(List<UltraGridRow> rows) { m_rows = rows; }
+		/// <summary>Drops every row (a new binding makes new ones).</summary>
+		internal void Clear() { List<UltraGridRow> old = m_rows; m_rows = new List<UltraGridRow>(); foreach (UltraGridRow r in old) r.Removed(); }
 
 		/// <summary>Orders the rows by the band's sorted columns (stable), then tells the host.</summary>
 		internal void Sort()
@@ -130,7 +131,8 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 		internal UltraGridLayout Layout => Band.Layout;
 		internal bool IsRemoved;
-		internal void Removed() { IsRemoved = true; Selected = false; if (Layout.Host.ActiveRow == this) Layout.Host.ActiveRow = null; }
+		/// <summary>The row's item left the list: the host drops it from the selection and the active row when it shows the rows again.</summary>
+		internal void Removed() { IsRemoved = true; }
 		internal ChildBandsCollection ChildBandsLoaded => m_childBands;
 		RowsCollection Siblings => ParentRow == null ? Layout.Rows : ParentRow.ChildBands[Band.Key].Rows;
 
@@ -169,7 +171,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public bool Activate() { Layout.Host.ActiveRow = this; return true; }
 		public void ExpandAll() { Expanded = true; if (ChildBands != null) foreach (UltraGridChildBand b in ChildBands) b.Rows.ExpandAll(true); }
 		public void CollapseAll() { Expanded = false; }
-		public bool Update() => true;
+		public bool Update() { (ListObject as IEditableObject)?.EndEdit(); return true; }
 		public void Refresh() { Layout.Host.OnRowsChanged(); }
 		public void Refresh(RefreshRow action)
 		{

@@ -304,8 +304,17 @@ namespace Infragistics.Win.UltraWinGrid
 				m_syncing = true;
 				try
 				{
+					List<UltraGridRow> old = Shown;
 					Shown = new List<UltraGridRow>();
 					foreach (UltraGridRow r in Layout.Rows) AddShown(r);
+					if (Columns.Count > 0 && RowCount == Shown.Count && Shown.SequenceEqual(old))
+					{
+						// Same rows in the same order: only their hidden state may have changed.
+						for (int i = 0; i < Shown.Count; i++)
+							if (((Rows.GetRowState(i) & DataGridViewElementStates.Visible) != 0) == Shown[i].Hidden) Rows[i].Visible = !Shown[i].Hidden;
+						Invalidate();
+						return;
+					}
 					Rows.Clear();
 					if (Columns.Count > 0)
 					{
