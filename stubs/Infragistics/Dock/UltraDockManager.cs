@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinDock
         protected DockablePaneBase(Guid id) { Id = id; }
 
         internal UltraDockManager Manager;
-        public Guid Id { get; private set; }
+        internal Guid Id { get; private set; }
         public string Key { get; set; }
         public string Text { get; set; }
         public Size Size { get; set; }
@@ -74,7 +74,6 @@ namespace Infragistics.Win.UltraWinDock
 
     public class DockAreaPane : DockablePaneBase
     {
-        public DockAreaPane(DockedLocation location) { DockedLocation = location; }
         public DockAreaPane(DockedLocation location, Guid id) : base(id) { DockedLocation = location; }
 
         public DockedLocation DockedLocation { get; set; }
@@ -98,8 +97,6 @@ namespace Infragistics.Win.UltraWinDock
 
     public class PaneButtonEventArgs : EventArgs
     {
-        public PaneButtonEventArgs(DockablePaneBase pane) { Pane = pane; }
-        public DockablePaneBase Pane { get; private set; }
     }
 
     public delegate void PaneButtonEventHandler(object sender, PaneButtonEventArgs e);
@@ -175,8 +172,8 @@ namespace Infragistics.Win.UltraWinDock
         /// <summary>Tells of a pane's change; its visibility change is the innermost trigger.</summary>
         internal void OnPropertyChanged(DockablePaneBase pane, PropertyIds id)
         {
-            var visible = new PropChangeInfo(pane, PropertyIds.Visible, null);
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(new PropChangeInfo(this, id, visible)));
+            var visible = new PropChangeInfo(PropertyIds.Visible, null);
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(new PropChangeInfo(id, visible)));
         }
     }
 

@@ -16,10 +16,6 @@ namespace Infragistics.Win.UltraWinEditors
 
     public class EditorButton : Shared.KeyedSubObjectBase
     {
-        public EditorButton() { }
-        public EditorButton(string key) { Key = key; }
-        public string Text { get; set; }
-        public Appearance Appearance { get; set; } = new Appearance();
     }
 
     public class EditorButtonsCollection : List<EditorButton>
@@ -28,9 +24,8 @@ namespace Infragistics.Win.UltraWinEditors
 
     public class EditorButtonEventArgs : EventArgs
     {
-        public EditorButtonEventArgs(EditorButton button, object context) { Button = button; Context = context; }
+        public EditorButtonEventArgs(EditorButton button) { Button = button; }
         public EditorButton Button { get; private set; }
-        public object Context { get; private set; }
     }
 
     public delegate void EditorButtonEventHandler(object sender, EditorButtonEventArgs e);
@@ -48,7 +43,6 @@ namespace Infragistics.Win.UltraWinEditors
         public EditorButtonsCollection ButtonsRight { get; private set; }
         public ScrollBars Scrollbars { get { return ScrollBars; } set { ScrollBars = value; } }
         public bool IsInEditMode { get { return Focused; } }
-        public object Value { get { return Text; } set { Text = value != null ? value.ToString() : string.Empty; } }
         public event EditorButtonEventHandler EditorButtonClick;
         public event EventHandler ValueChanged;
         public event CancelEventHandler BeforeEnterEditMode;
@@ -60,8 +54,8 @@ namespace Infragistics.Win.UltraWinEditors
             foreach (EditorButton button in ButtonsRight)
             {
                 EditorButton b = button;
-                var control = new Button { Text = b.Text ?? "...", Dock = DockStyle.Right, Width = 20, Cursor = Cursors.Default, Image = b.Appearance.GetImage(null) };
-                control.Click += (s, e) => EditorButtonClick?.Invoke(this, new EditorButtonEventArgs(b, null));
+                var control = new Button { Text = "...", Dock = DockStyle.Right, Width = 20, Cursor = Cursors.Default };
+                control.Click += (s, e) => EditorButtonClick?.Invoke(this, new EditorButtonEventArgs(b));
                 Controls.Add(control);
             }
         }
@@ -91,7 +85,6 @@ namespace Infragistics.Win.UltraWinEditors
         readonly ValueListItemsCollection m_Items = new ValueListItemsCollection();
         object m_DataSource;
         string m_DisplayMember, m_ValueMember;
-        Appearance m_Appearance;
 
         public UltraComboEditor()
         {
@@ -99,14 +92,12 @@ namespace Infragistics.Win.UltraWinEditors
             m_Items.Changed += (s, e) => ShowItems();
         }
 
-        public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { m_Appearance = value; Appearance.Watch(this, value); } }
         public new ValueListItemsCollection Items { get { return m_Items; } }
         public new ValueListItem SelectedItem { get { return base.SelectedItem as ValueListItem; } set { base.SelectedItem = value; } }
         public string NullText { get; set; }
         public bool ReadOnly { get { return !Enabled; } set { Enabled = !value; } }
         public bool AutoComplete { get { return AutoCompleteMode != AutoCompleteMode.None; } set { AutoCompleteMode = value ? AutoCompleteMode.SuggestAppend : AutoCompleteMode.None; AutoCompleteSource = AutoCompleteSource.ListItems; } }
         public bool ShowOverflowIndicator { get; set; }
-        public DefaultableBoolean UseOsThemes { get; set; }
         public event EventHandler SelectionChanged;
         public event EventHandler ValueChanged;
         public event CancelEventHandler BeforeDropDown;
@@ -220,9 +211,6 @@ namespace Infragistics.Win.UltraWinEditors
                 if (ShowCheckBox) Checked = true;
             }
         }
-        public string FormatString { get { return CustomFormat; } set { Format = DateTimePickerFormat.Custom; CustomFormat = value; } }
-        public Appearance Appearance { get; set; } = new Appearance();
-        public DropDownStyle DropDownStyle { get; set; }
     }
 
     public abstract class UltraNumericEditorBase : NumericUpDown
@@ -274,8 +262,7 @@ namespace Infragistics.Win.UltraWinEditors
     public class UltraColorPicker : Button, ISupportInitialize
     {
         Color m_Color = Color.Black;
-        public Color Color { get { return m_Color; } set { m_Color = value; BackColor = value; ColorChanged?.Invoke(this, EventArgs.Empty); } }
-        public event EventHandler ColorChanged;
+        public Color Color { get { return m_Color; } set { m_Color = value; BackColor = value; } }
         public void BeginInit() { }
         public void EndInit() { }
 
@@ -287,7 +274,7 @@ namespace Infragistics.Win.UltraWinEditors
         }
     }
 
-    /// <summary>A set of radio buttons, one per item; Value is the data value of the checked one.</summary>
+    /// <summary>A set of radio buttons, one per item.</summary>
     public class UltraOptionSet : FlowLayoutPanel, ISupportInitialize
     {
         readonly ValueListItemsCollection m_Items = new ValueListItemsCollection();
@@ -295,24 +282,15 @@ namespace Infragistics.Win.UltraWinEditors
         public UltraOptionSet() { m_Items.Changed += (s, e) => ShowItems(); }
 
         public ValueListItemsCollection Items { get { return m_Items; } }
-        public event EventHandler ValueChanged;
         public void BeginInit() { }
         public void EndInit() { }
-
-        public object Value
-        {
-            get { RadioButton r = Controls.OfType<RadioButton>().FirstOrDefault(b => b.Checked); return r != null ? ((ValueListItem)r.Tag).DataValue : null; }
-            set { foreach (RadioButton r in Controls.OfType<RadioButton>()) r.Checked = Equals(((ValueListItem)r.Tag).DataValue, value); }
-        }
 
         void ShowItems()
         {
             Controls.Clear();
             foreach (ValueListItem item in m_Items)
             {
-                var r = new RadioButton { Text = item.ToString(), Tag = item, AutoSize = true };
-                r.CheckedChanged += (s, e) => { if (r.Checked) ValueChanged?.Invoke(this, EventArgs.Empty); };
-                Controls.Add(r);
+                Controls.Add(new RadioButton { Text = item.ToString(), Tag = item, AutoSize = true });
             }
         }
     }

@@ -92,8 +92,6 @@ namespace Infragistics.Win.Misc
 
     public class UltraGroupBox : GroupBox
     {
-        Appearance m_Appearance;
-        public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { m_Appearance = value; Appearance.Watch(this, value); } }
         public GroupBoxBorderStyle BorderStyle { get; set; }
         public bool SupportThemes { get; set; }
         public Color BackColorInternal { get { return BackColor; } set { BackColor = value; } }
@@ -104,8 +102,6 @@ namespace Infragistics.Win.Misc
     {
         public UltraPanel() { ClientArea = new Panel { Dock = DockStyle.Fill }; Controls.Add(ClientArea); }
         public Panel ClientArea { get; private set; }
-        Appearance m_Appearance;
-        public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { m_Appearance = value; Appearance.Watch(this, value); } }
     }
 
     /// <summary>A splitter that can collapse the control it sizes.</summary>

@@ -26,10 +26,9 @@ namespace Infragistics.Win.UltraWinProgressBar
         public event EventHandler ValueChanged;
     }
 
-    /// <summary>A progress bar drawn in grid cells: the cell's value against Minimum..Maximum.</summary>
+    /// <summary>A progress bar drawn in grid cells: the cell's value against 0..Maximum.</summary>
     public class ProgressBarEditor : EmbeddableEditorBase
     {
-        public int Minimum { get; set; }
         public int Maximum { get; set; } = 100;
         public ProgressBarStyle Style { get; set; }
         public Appearance FillAppearance { get; set; } = new Appearance();
@@ -40,9 +39,7 @@ namespace Infragistics.Win.UltraWinListBar
 {
     public class Item : Shared.KeyedSubObjectBase
     {
-        public string Text { get; set; }
         public int LargeImageIndex { get; set; } = -1;
-        public Appearance Appearance { get; set; } = new Appearance();
     }
 
     public class ItemsCollection : List<Item>
@@ -52,9 +49,7 @@ namespace Infragistics.Win.UltraWinListBar
     public class Group : Shared.KeyedSubObjectBase
     {
         public Group() { }
-        public Group(bool selected) { Selected = selected; }
-        public string Text { get; set; }
-        public bool Selected { get; set; }
+        public Group(bool selected) { }
         public ItemsCollection Items { get; } = new ItemsCollection();
     }
 
@@ -96,12 +91,12 @@ namespace Infragistics.Win.UltraWinListBar
             int width = ClientSize.Width - SystemInformation.VerticalScrollBarWidth - 6;
             foreach (Group group in Groups)
             {
-                Controls.Add(new Label { Text = group.Text ?? group.Key, Width = width, BorderStyle = BorderStyle.FixedSingle, TextAlign = ContentAlignment.MiddleCenter });
+                Controls.Add(new Label { Text = group.Key, Width = width, BorderStyle = BorderStyle.FixedSingle, TextAlign = ContentAlignment.MiddleCenter });
                 foreach (Item item in group.Items)
                 {
                     Item it = item;
                     ImageList images = LargeImageList ?? SmallImageList;
-                    var button = new Button { Text = it.Text ?? it.Key, Width = width, Height = 56, FlatStyle = FlatStyle.Flat, TextImageRelation = TextImageRelation.ImageAboveText };
+                    var button = new Button { Text = it.Key, Width = width, Height = 56, FlatStyle = FlatStyle.Flat, TextImageRelation = TextImageRelation.ImageAboveText };
                     if (images != null && it.LargeImageIndex >= 0 && it.LargeImageIndex < images.Images.Count) button.Image = images.Images[it.LargeImageIndex];
                     button.Click += (s, e) => ItemSelected?.Invoke(this, new ItemEventArgs(it));
                     Controls.Add(button);
@@ -116,7 +111,6 @@ namespace Infragistics.Win.UltraWinSchedule.CalendarCombo
 {
     public class DateButton
     {
-        public string Caption { get; set; }
     }
 }
 

@@ -53,7 +53,6 @@ namespace Infragistics.Win.UltraWinTabControl
         public virtual string Key { get { return m_Key; } set { m_Key = value; } }
         public string Text { get { return m_Text; } set { m_Text = value; if (m_TabPage != null) m_TabPage.Text = value; } }
         public object Tag { get; set; }
-        public string ToolTipText { get; set; }
         public string ForceApplyResources { get; set; }
         public DefaultableBoolean AllowClosing { get; set; }
         public DefaultableBoolean AllowMoving { get; set; }
@@ -115,8 +114,7 @@ namespace Infragistics.Win.UltraWinTabControl
 
         public UltraTab this[string key] { get { return this.First(t => t.Key == key); } }
         public object[] All { get { return this.Cast<object>().ToArray(); } }
-        public bool Exists(string key) { return this.Any(t => t.Key == key); }
-        public bool Contains(string key) { return Exists(key); }
+        public bool Contains(string key) { return this.Any(t => t.Key == key); }
         public UltraTab Add() { return Add(null, null); }
         public UltraTab Add(string key) { return Add(key, key); }
         public UltraTab Add(string key, string text)
@@ -276,7 +274,6 @@ namespace Infragistics.Win.UltraWinTabControl
                 {
                     UltraTabPageControl page = pages[i];
                     page.Text = page.Tab.Text ?? page.Tab.Key ?? string.Empty;
-                    page.ToolTipText = page.Tab.ToolTipText ?? string.Empty;
                     Image image = page.Tab.Appearance.GetImage(null);
                     if (image != null)
                     {

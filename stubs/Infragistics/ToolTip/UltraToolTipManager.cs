@@ -59,7 +59,6 @@ namespace Infragistics.Win.UltraWinToolTip
             m_Tip.SetToolTip(control, info.Enabled == DefaultableBoolean.False ? null : info.ToolTipText);
         }
 
-        public void ShowToolTip(Control control) { ShowToolTip(control, true, Cursor.Position); }
         public void ShowToolTip(Control control, Point screenPoint) { ShowToolTip(control, true, screenPoint); }
 
         /// <summary>Shows the control's tip at a point of the screen, whether or not it is enabled for hovering.</summary>

@@ -78,7 +78,7 @@ namespace Infragistics.Win.UltraWinToolbars
         protected ToolBase(string key) { Key = key; m_SharedProps = new SharedProps(); }
 
         internal ToolsCollectionBase Collection;
-        public UltraToolbarsManager ToolbarsManager { get { return Collection != null ? Collection.Manager : null; } }
+        internal UltraToolbarsManager ToolbarsManager { get { return Collection != null ? Collection.Manager : null; } }
 
         /// <summary>The tool of this key in the manager's Tools, which keeps the shared state; else this tool.</summary>
         internal ToolBase Root
@@ -347,7 +347,6 @@ namespace Infragistics.Win.UltraWinToolbars
     public class BeforeToolDropdownEventArgs : ToolEventArgs
     {
         public BeforeToolDropdownEventArgs(ToolBase tool) : base(tool) { }
-        public bool Cancel { get; set; }
     }
 
     public class BeforeToolbarListDropdownEventArgs : System.ComponentModel.CancelEventArgs

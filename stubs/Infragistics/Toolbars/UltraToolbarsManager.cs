@@ -31,7 +31,6 @@ namespace Infragistics.Win.UltraWinToolbars
         internal ToolStrip Strip;
         public ToolsCollection Tools { get; private set; }
         public ToolsCollection NonInheritedTools { get { return Tools; } }
-        public string Text { get; set; }
         public int DockedColumn { get; set; }
         public int DockedRow { get; set; }
         public DockedPosition DockedPosition { get; set; }
@@ -47,7 +46,6 @@ namespace Infragistics.Win.UltraWinToolbars
         readonly UltraToolbarsManager m_Manager;
         internal ToolbarsCollection(UltraToolbarsManager manager) { m_Manager = manager; }
         public UltraToolbar this[string key] { get { return this.First(t => t.Key == key); } }
-        public bool Exists(string key) { return this.Any(t => t.Key == key); }
         public void AddRange(UltraToolbar[] toolbars) { foreach (UltraToolbar t in toolbars) Add(t); }
         protected override void InsertItem(int index, UltraToolbar item) { item.Manager = m_Manager; base.InsertItem(index, item); m_Manager.OnToolsChanged(); }
         protected override void RemoveItem(int index) { this[index].Manager = null; base.RemoveItem(index); m_Manager.OnToolsChanged(); }
@@ -150,7 +148,6 @@ namespace Infragistics.Win.UltraWinToolbars
                     strip.Dock = vertical ? DockStyle.Left : DockStyle.Top;
                     strip.GripStyle = ToolStripGripStyle.Hidden;
                     strip.Visible = toolbar.Visible;
-                    strip.Text = toolbar.Text;
                     if (vertical) strip.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
                     foreach (ToolBase tool in toolbar.Tools)
                     {
@@ -191,8 +188,6 @@ namespace Infragistics.Win.UltraWinToolbars
             get { return m_Manager; }
             set { m_Manager = value; value?.AddDockArea(this); }
         }
-
-        public string ToolTip { get; set; }
 
         /// <summary>Takes the size of the visible strips it holds.</summary>
         internal void FitToStrips()

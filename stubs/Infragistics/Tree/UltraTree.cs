@@ -25,7 +25,6 @@ namespace Infragistics.Win.UltraWinTree
 
     public class UltraTreeColumnSet
     {
-        public string Key { get; set; }
     }
 
     public class UltraTreeColumnSettings
@@ -50,7 +49,7 @@ namespace Infragistics.Win.UltraWinTree
         public string Key { get { return Name; } set { Name = value; } }
         public new TreeNodesCollection Nodes { get; private set; }
         public new UltraTreeNode Parent { get { return base.Parent as UltraTreeNode; } }
-        public UltraTree Control { get { return TreeView as UltraTree; } }
+        internal UltraTree Control { get { return TreeView as UltraTree; } }
         public bool HasNodes { get { return Nodes.Count > 0; } }
         public bool Visible { get; set; } = true;
         public string ForceApplyResources { get; set; }
@@ -88,12 +87,10 @@ namespace Infragistics.Win.UltraWinTree
         public int Count { get { return m_Nodes.Count; } }
         public UltraTreeNode this[int index] { get { return (UltraTreeNode)m_Nodes[index]; } }
         public UltraTreeNode this[string key] { get { return this.FirstOrDefault(n => n.Key == key); } }
-        public bool Exists(string key) { return this[key] != null; }
         public UltraTreeNode Add(UltraTreeNode node) { m_Nodes.Add(node); ShowState(node); return node; }
         public UltraTreeNode Add(string key) { return Add(new UltraTreeNode(key, key)); }
         public UltraTreeNode Add(string key, string text) { return Add(new UltraTreeNode(key, text)); }
         public void AddRange(UltraTreeNode[] nodes) { foreach (UltraTreeNode n in nodes) Add(n); }
-        public void Remove(UltraTreeNode node) { m_Nodes.Remove(node); }
         public void Clear() { m_Nodes.Clear(); }
         public IEnumerator<UltraTreeNode> GetEnumerator() { return m_Nodes.Cast<UltraTreeNode>().GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }

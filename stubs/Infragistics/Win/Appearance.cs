@@ -9,19 +9,17 @@ namespace Infragistics.Win
     public class FontData
     {
         internal event EventHandler Changed;
-        string m_Name; float m_Size; DefaultableBoolean m_Bold, m_Italic;
+        string m_Name; float m_Size; DefaultableBoolean m_Bold;
         public string Name { get { return m_Name; } set { m_Name = value; Changed?.Invoke(this, EventArgs.Empty); } }
         public float SizeInPoints { get { return m_Size; } set { m_Size = value; Changed?.Invoke(this, EventArgs.Empty); } }
         public DefaultableBoolean Bold { get { return m_Bold; } set { m_Bold = value; Changed?.Invoke(this, EventArgs.Empty); } }
-        public DefaultableBoolean Italic { get { return m_Italic; } set { m_Italic = value; Changed?.Invoke(this, EventArgs.Empty); } }
 
         /// <summary>The given font with the values set here laid over it.</summary>
         internal Font Apply(Font baseFont)
         {
-            if (m_Name == null && m_Size <= 0 && m_Bold == 0 && m_Italic == 0) return baseFont;
+            if (m_Name == null && m_Size <= 0 && m_Bold == 0) return baseFont;
             FontStyle style = baseFont.Style;
             if (m_Bold != 0) style = m_Bold == DefaultableBoolean.True ? style | FontStyle.Bold : style & ~FontStyle.Bold;
-            if (m_Italic != 0) style = m_Italic == DefaultableBoolean.True ? style | FontStyle.Italic : style & ~FontStyle.Italic;
             return new Font(m_Name ?? baseFont.FontFamily.Name, m_Size > 0 ? m_Size : baseFont.SizeInPoints, style);
         }
     }
@@ -45,10 +43,7 @@ namespace Infragistics.Win
         readonly FontData m_FontData = new FontData();
 
         public Appearance() { m_FontData.Changed += (s, e) => OnChanged(); }
-        public Appearance(string key) : this() { Key = key; }
 
-        public string Key { get; set; }
-        public object Tag { get; set; }
         public override Color BackColor { get { return m_BackColor; } set { m_BackColor = value; OnChanged(); } }
         public override Color ForeColor { get { return m_ForeColor; } set { m_ForeColor = value; OnChanged(); } }
         public override object Image { get { return m_Image; } set { m_Image = value; OnChanged(); } }
@@ -69,7 +64,6 @@ namespace Infragistics.Win
         public Alpha ImageBackgroundAlpha { get; set; }
         public Alpha BorderAlpha { get; set; }
         public Alpha ThemedElementAlpha { get; set; }
-        public Cursor Cursor { get; set; }
         public string ForceApplyResources { get; set; }
 
         /// <summary>The image to show: an Image, or an index/key into the owner's image list.</summary>

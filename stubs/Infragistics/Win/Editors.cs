@@ -7,15 +7,11 @@ namespace Infragistics.Win
     public class DefaultEditorOwnerSettings
     {
         public Type DataType { get; set; }
-        public ValueList ValueList { get; set; }
-        public string MaskInput { get; set; }
-        public string Format { get; set; }
     }
 
     public class DefaultEditorOwner
     {
-        public DefaultEditorOwner(DefaultEditorOwnerSettings settings) { Settings = settings; }
-        public DefaultEditorOwnerSettings Settings { get; private set; }
+        public DefaultEditorOwner(DefaultEditorOwnerSettings settings) { }
     }
 
     public abstract class EmbeddableEditorBase

@@ -22,7 +22,6 @@ namespace Infragistics.Win
     public enum EditorWithComboValueSource { Default, SelectedItem, CheckedItems }
     public enum RelativePosition { Before, After }
     public enum BackHatchStyle { Default, None, Vertical, Horizontal, Wave, Cross, DiagonalCross }
-    public enum Orientation { Horizontal, Vertical }
 
     /// <summary>Phases of drawing an element that a draw filter may take over.</summary>
     [System.Flags]

@@ -42,10 +42,9 @@ namespace Infragistics.Win
         }
 
         /// <summary>The nearest context of the given type, from this element up.</summary>
-        public virtual object GetContext(Type type) { return GetContext(type, true); }
-        public object GetContext(Type type, bool checkParentElementContexts)
+        public virtual object GetContext(Type type)
         {
-            for (UIElement e = this; e != null; e = checkParentElementContexts ? e.Parent : null)
+            for (UIElement e = this; e != null; e = e.Parent)
                 if (e.Context != null && type.IsInstanceOfType(e.Context)) return e.Context;
             return null;
         }
@@ -57,7 +56,6 @@ namespace Infragistics.Win
             return null;
         }
 
-        public UIElement GetDescendant(Type type) { return GetDescendant(type, null); }
         public UIElement GetDescendant(Type type, object context)
         {
             foreach (UIElement child in m_ChildElements)
@@ -126,8 +124,7 @@ namespace Infragistics.Win
     /// <summary>What changed: a property id, and the change of a sub-object that caused it.</summary>
     public class PropChangeInfo
     {
-        public PropChangeInfo(object source, object propId, PropChangeInfo trigger) { Source = source; PropId = propId; Trigger = trigger; }
-        public object Source { get; private set; }
+        public PropChangeInfo(object propId, PropChangeInfo trigger) { PropId = propId; Trigger = trigger; }
         public object PropId { get; private set; }
         public PropChangeInfo Trigger { get; private set; }
     }

@@ -72,6 +72,5 @@ namespace Infragistics.Win
             return list;
         }
         public int IndexOf(string key) { return FindIndex(v => v.Key == key); }
-        public bool Exists(string key) { return IndexOf(key) >= 0; }
     }
 }
