@@ -84,7 +84,7 @@ namespace Infragistics.Win.UltraWinEditors
     {
         readonly ValueListItemsCollection m_Items = new ValueListItemsCollection();
         object m_DataSource;
-        string m_DisplayMember, m_ValueMember;
+        string m_DisplayMember;
 
         public UltraComboEditor()
         {
@@ -108,21 +108,8 @@ namespace Infragistics.Win.UltraWinEditors
             set { base.DropDownStyle = value == DropDownStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown; }
         }
 
-        /// <summary>The data value of the selected item.</summary>
-        public object Value
-        {
-            get { return SelectedItem != null ? SelectedItem.DataValue : (DropDownStyle == DropDownStyle.DropDown && Text.Length > 0 ? Text : null); }
-            set
-            {
-                ValueListItem item = m_Items.ValueListItemFromValue(value);
-                if (item != null) SelectedItem = item;
-                else { SelectedIndex = -1; if (DropDownStyle == DropDownStyle.DropDown) Text = value != null ? value.ToString() : string.Empty; }
-            }
-        }
-
         public new object DataSource { get { return m_DataSource; } set { m_DataSource = value; DataBind(); } }
         public new string DisplayMember { get { return m_DisplayMember; } set { m_DisplayMember = value; DataBind(); } }
-        public new string ValueMember { get { return m_ValueMember; } set { m_ValueMember = value; DataBind(); } }
 
         public void SetDataBinding(object dataSource, string dataMember)
         {
@@ -139,8 +126,8 @@ namespace Infragistics.Win.UltraWinEditors
             var items = new List<ValueListItem>();
             foreach (object o in list)
             {
-                object display = Member(o, m_DisplayMember), value = string.IsNullOrEmpty(m_ValueMember) ? o : Member(o, m_ValueMember);
-                items.Add(new ValueListItem(value, display != null ? display.ToString() : string.Empty) { ListObject = o });
+                object display = Member(o, m_DisplayMember);
+                items.Add(new ValueListItem(o, display != null ? display.ToString() : string.Empty) { ListObject = o });
             }
             m_Items.Clear();
             m_Items.AddRange(items.ToArray());
