@@ -78,8 +78,6 @@ namespace Infragistics.Win
             }
             return this;
         }
-
-        internal void OnElementClick() { ElementClick?.Invoke(this, new UIElementEventArgs(this)); }
     }
 
     public class ButtonUIElement : UIElement
@@ -102,11 +100,9 @@ namespace Infragistics.Win
 
     public delegate void UIElementEventHandler(object sender, UIElementEventArgs e);
 
+    /// <summary>What a draw filter is asked about; the stand-in's controls draw themselves.</summary>
     public struct UIElementDrawParams
     {
-        public UIElementDrawParams(UIElement element, Graphics graphics) : this() { Element = element; Graphics = graphics; }
-        public UIElement Element { get; private set; }
-        public Graphics Graphics { get; private set; }
     }
 
     public interface IUIElementDrawFilter
