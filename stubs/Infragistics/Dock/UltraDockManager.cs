@@ -119,6 +119,7 @@ namespace Infragistics.Win.UltraWinDock
         public DefaultableBoolean ShowMenuButton { get; set; }
         public WindowStyle WindowStyle { get; set; }
         public event PaneButtonEventHandler AfterPaneButtonClick;
+        internal readonly List<WindowDockingArea> DockingAreas = new List<WindowDockingArea>();
         public event PropertyChangedEventHandler PropertyChanged;
 
         public void BeginInit() { }
@@ -127,6 +128,8 @@ namespace Infragistics.Win.UltraWinDock
         public void EndInit()
         {
             ControlPanes.Clear();
+            // A docking area that holds none of the panes stays out of sight.
+            foreach (WindowDockingArea unused in DockingAreas) unused.Visible = false;
             DockAreaPane last = DockAreas.LastOrDefault();
             foreach (DockAreaPane area in DockAreas)
             {
@@ -135,6 +138,7 @@ namespace Infragistics.Win.UltraWinDock
                 foreach (DockableControlPane pane in panes) { pane.Manager = this; ControlPanes.Add(pane); }
                 WindowDockingArea docking = panes.Select(p => Ancestor<WindowDockingArea>(p.Control)).FirstOrDefault(d => d != null);
                 if (docking == null) continue;
+                docking.Visible = true;
                 docking.Dock = LayoutStyle == DockAreaLayoutStyle.FillContainer && area == last ? DockStyle.Fill
                     : area.DockedLocation == DockedLocation.DockedRight ? DockStyle.Right : area.DockedLocation == DockedLocation.DockedTop ? DockStyle.Top
                     : area.DockedLocation == DockedLocation.DockedBottom ? DockStyle.Bottom : DockStyle.Left;
@@ -180,7 +184,8 @@ namespace Infragistics.Win.UltraWinDock
     /// <summary>The area at a side of the host that holds the docking windows of a dock area.</summary>
     public class WindowDockingArea : Panel
     {
-        public UltraDockManager Owner { get; set; }
+        UltraDockManager m_Owner;
+        public UltraDockManager Owner { get { return m_Owner; } set { m_Owner = value; value?.DockingAreas.Add(this); } }
     }
 
     /// <summary>The window that holds one pane's control.</summary>
