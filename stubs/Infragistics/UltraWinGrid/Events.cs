@@ -4,8 +4,6 @@ using System.ComponentModel;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	public enum RowArea { Cell, RowSelector, Other }
-
 	public class InitializeLayoutEventArgs : EventArgs
 	{
 		public InitializeLayoutEventArgs(UltraGridLayout layout) { Layout = layout; }
@@ -14,9 +12,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class InitializeRowEventArgs : EventArgs
 	{
-		public InitializeRowEventArgs(UltraGridRow row, bool reInitialize) { Row = row; ReInitialize = reInitialize; }
+		public InitializeRowEventArgs(UltraGridRow row) { Row = row; }
 		public UltraGridRow Row { get; }
-		public bool ReInitialize { get; }
 	}
 
 	public class InitializeGroupByRowEventArgs : EventArgs
@@ -40,9 +37,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class DoubleClickRowEventArgs : EventArgs
 	{
-		public DoubleClickRowEventArgs(UltraGridRow row, RowArea rowArea) { Row = row; RowArea = rowArea; }
+		public DoubleClickRowEventArgs(UltraGridRow row) { Row = row; }
 		public UltraGridRow Row { get; }
-		public RowArea RowArea { get; }
 	}
 
 	public class CellEventArgs : EventArgs
@@ -79,12 +75,6 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridRow Row { get; }
 	}
 
-	public class CancelableRowEventArgs : CancelEventArgs
-	{
-		public CancelableRowEventArgs(UltraGridRow row) { Row = row; }
-		public UltraGridRow Row { get; }
-	}
-
 	public class RowSelectedEventArgs : EventArgs
 	{
 		public RowSelectedEventArgs(UltraGridRow row) { Row = row; }
@@ -93,9 +83,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class BeforeRowsDeletedEventArgs : CancelEventArgs
 	{
-		public BeforeRowsDeletedEventArgs(UltraGridRow[] rows, bool displayPromptMsg) { Rows = rows; DisplayPromptMsg = displayPromptMsg; }
+		public BeforeRowsDeletedEventArgs(UltraGridRow[] rows, bool displayPromptMsg) { Rows = rows; DisplayPrompt = displayPromptMsg; }
 		public UltraGridRow[] Rows { get; }
-		public bool DisplayPromptMsg { get; set; }
+		internal bool DisplayPrompt;
 	}
 
 	public class BeforeRowFilterDropDownEventArgs : CancelEventArgs
@@ -120,8 +110,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class AfterColPosChangedEventArgs : EventArgs
 	{
-		public AfterColPosChangedEventArgs(ColumnHeader[] headers) { ColumnHeaders = headers; }
-		public ColumnHeader[] ColumnHeaders { get; }
+
 	}
 
 	public delegate void InitializeLayoutEventHandler(object sender, InitializeLayoutEventArgs e);
@@ -137,7 +126,6 @@ namespace Infragistics.Win.UltraWinGrid
 	public delegate void BandEventHandler(object sender, BandEventArgs e);
 	public delegate void BeforeSortChangeEventHandler(object sender, BeforeSortChangeEventArgs e);
 	public delegate void RowEventHandler(object sender, RowEventArgs e);
-	public delegate void CancelableRowEventHandler(object sender, CancelableRowEventArgs e);
 	public delegate void RowSelectedEventHandler(object sender, RowSelectedEventArgs e);
 	public delegate void BeforeRowsDeletedEventHandler(object sender, BeforeRowsDeletedEventArgs e);
 	public delegate void BeforeRowFilterDropDownEventHandler(object sender, BeforeRowFilterDropDownEventArgs e);

@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinGrid
 	internal interface IGridHost
 	{
 		void OnInitializeLayout(UltraGridLayout layout);
-		void OnInitializeRow(UltraGridRow row, bool reInitialize);
+		void OnInitializeRow(UltraGridRow row);
 		void OnRowsChanged();
 		void OnColumnChanged(UltraGridColumn column);
 		bool IsRowSelected(UltraGridRow row);
@@ -104,7 +104,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex >= 0)
 			{
 				UltraGridRow row = Rows.GetRowWithListIndex(e.NewIndex);
-				if (row != null) { Host.OnInitializeRow(row, true); row.Refresh(); return; }
+				if (row != null) { Host.OnInitializeRow(row); row.Refresh(); return; }
 			}
 			if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted)
 				Bands[0].BindProperties(ListBindingHelper.GetListItemProperties(m_list));
@@ -207,7 +207,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal UltraGridLayout Layout;
 		/// <summary>The list property of the parent band's items that this band's rows come from.</summary>
 		internal PropertyDescriptor ChildProperty;
-		public UltraGridBand ParentBand => m_parentIndex >= 0 && Layout != null ? Layout.Bands[m_parentIndex] : null;
+		internal UltraGridBand ParentBand => m_parentIndex >= 0 && Layout != null ? Layout.Bands[m_parentIndex] : null;
 		public string Key { get; }
 		public int Index { get; internal set; }
 		public ColumnsCollection Columns { get; }
@@ -315,7 +315,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public Infragistics.Win.UltraWinMaskedEdit.MaskMode MaskDisplayMode { get; set; }
 		public Infragistics.Win.UltraWinMaskedEdit.MaskMode MaskDataMode { get; set; }
 		public FilterOperandStyle FilterOperandStyle { get; set; }
-		public bool IsBound => Property != null;
+		internal bool IsBound => Property != null;
 		public IValueList ValueList { get => m_valueList; set { m_valueList = value; Changed(); } }
 		public ColumnStyle Style { get => m_style; set { m_style = value; Changed(); } }
 		public Activation CellActivation { get; set; }
@@ -343,7 +343,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public EmbeddableEditorBase Editor { get; set; }
 		public object EditorComponent { get; set; }
 		public RowLayoutColumnInfo RowLayoutColumnInfo { get; } = new RowLayoutColumnInfo();
-		public void PerformAutoResize() { Band?.Layout?.Host.OnColumnChanged(this); }
+		internal void PerformAutoResize() { Band?.Layout?.Host.OnColumnChanged(this); }
 		public void PerformAutoResize(PerformAutoSizeType type) { PerformAutoResize(); }
 	}
 

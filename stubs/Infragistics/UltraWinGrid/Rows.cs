@@ -33,7 +33,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public void Refresh(RefreshRow action)
 		{
 			if (action == RefreshRow.ReloadData && ParentRow == null && m_layout.List != null) { Build(m_layout.List); return; }
-			if (action == RefreshRow.FireInitializeRow) foreach (UltraGridRow r in m_rows) m_layout.Host.OnInitializeRow(r, true);
+			if (action == RefreshRow.FireInitializeRow) foreach (UltraGridRow r in m_rows) m_layout.Host.OnInitializeRow(r);
 			m_layout.Host.OnRowsChanged();
 		}
 
@@ -43,19 +43,18 @@ namespace Infragistics.Win.UltraWinGrid
 			var old = new Dictionary<object, UltraGridRow>();
 			foreach (UltraGridRow r in m_rows) if (r.ListObject != null && !old.ContainsKey(r.ListObject)) old[r.ListObject] = r;
 			var rows = new List<UltraGridRow>(list.Count);
-			var kept = new HashSet<UltraGridRow>();
 			for (int i = 0; i < list.Count; i++)
 			{
 				object item = list[i];
 				UltraGridRow row = null;
-				if (item != null && old.TryGetValue(item, out row)) { old.Remove(item); kept.Add(row); }
+				if (item != null && old.TryGetValue(item, out row)) old.Remove(item);
 				else row = new UltraGridRow(Band, item, ParentRow);
 				row.ListIndex = i;
 				rows.Add(row);
 			}
 			m_rows = rows;
 			foreach (UltraGridRow r in old.Values) r.Removed();
-			foreach (UltraGridRow r in rows) m_layout.Host.OnInitializeRow(r, kept.Contains(r));
+			foreach (UltraGridRow r in rows) m_layout.Host.OnInitializeRow(r);
 			Sort();
 		}
 
@@ -144,7 +143,6 @@ namespace Infragistics.Win.UltraWinGrid
 		public CellsCollection Cells { get; }
 		public UltraGridRow ParentRow { get; }
 		public bool IsDataRow => true;
-		public bool IsGroupByRow => false;
 		public bool IsFilteredOut => false;
 		/// <summary>The rows of each child band under this row, read from the list item's list properties.</summary>
 		public ChildBandsCollection ChildBands => m_childBands ?? (m_childBands = Band.Layout.Bands.Cast<UltraGridBand>().Any(b => b.ParentBand == Band) ? new ChildBandsCollection(this) : null);
@@ -156,13 +154,12 @@ namespace Infragistics.Win.UltraWinGrid
 		public bool Hidden { get => m_hidden; set { m_hidden = value; Layout?.Host.OnRowsChanged(); } }
 		public bool Activated { get => Layout.Host.ActiveRow == this; set { if (value) Activate(); else if (Activated) Layout.Host.ActiveRow = null; } }
 		public bool Selected { get => Layout.Host.IsRowSelected(this); set => Layout.Host.SelectRow(this, value); }
-		public bool Expanded
+		internal bool Expanded
 		{
 			get => m_expanded;
 			set
 			{
 				if (value == m_expanded) return;
-				if (value && Layout.Host is UltraGrid g && !g.OnBeforeRowExpanded(this)) return;
 				m_expanded = value;
 				Layout.Host.OnRowsChanged();
 				if (value && Layout.Host is UltraGrid g2) g2.OnAfterRowExpanded(this);
@@ -176,7 +173,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public void Refresh(RefreshRow action)
 		{
 			if (action == RefreshRow.ReloadData) m_childBands = null;
-			if (action == RefreshRow.FireInitializeRow) Layout.Host.OnInitializeRow(this, true);
+			if (action == RefreshRow.FireInitializeRow) Layout.Host.OnInitializeRow(this);
 			Refresh();
 		}
 		public bool Delete() { return (Layout.Host as UltraGrid)?.DeleteRows(new[] { this }, false) ?? false; }
@@ -353,10 +350,5 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridCell Cell => (UltraGridCell)Context;
 	}
 
-	public class HeaderUIElement : UIElement
-	{
-		public HeaderUIElement(UIElement parent, ColumnHeader header) : base(parent, header) { }
-		public ColumnHeader Header => (ColumnHeader)Context;
-	}
 	#endregion
 }

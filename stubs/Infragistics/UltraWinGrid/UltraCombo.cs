@@ -44,7 +44,6 @@ namespace Infragistics.Win.UltraWinGrid
 			get => m_combo.DropDownStyle == ComboBoxStyle.DropDownList ? UltraComboStyle.DropDownList : UltraComboStyle.DropDown;
 			set => m_combo.DropDownStyle = value == UltraComboStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
 		}
-		public UltraGridRow SelectedRow { get => m_selectedRow; set => Select(value); }
 		public override UltraGridRow ActiveRow { get => m_selectedRow; set => Select(value); }
 
 		/// <summary>The ValueMember cell of the selected row.</summary>

@@ -33,16 +33,13 @@ namespace Infragistics.Win.UltraWinGrid
 		public event DoubleClickCellEventHandler DoubleClickCell;
 		public event ClickCellEventHandler ClickCell;
 		public event CellEventHandler CellChange;
-		public event CellEventHandler AfterCellUpdate;
 		public event CancelableCellEventHandler BeforeCellListDropDown;
 		public event BeforeSortChangeEventHandler BeforeSortChange;
 		public event BandEventHandler AfterSortChange;
 		public event RowEventHandler BeforeRowActivate;
 		public event EventHandler AfterRowActivate;
-		public event CancelableRowEventHandler BeforeRowExpanded;
 		public event RowEventHandler AfterRowExpanded;
 		public event BeforeRowsDeletedEventHandler BeforeRowsDeleted;
-		public event EventHandler AfterRowsDeleted;
 		public event BeforeRowFilterDropDownEventHandler BeforeRowFilterDropDown;
 		public event BeforeRowFilterDropDownPopulateEventHandler BeforeRowFilterDropDownPopulate;
 		public event RowScrollRegionEventHandler AfterRowRegionScroll;
@@ -58,7 +55,6 @@ namespace Infragistics.Win.UltraWinGrid
 		public Selected Selected { get; }
 		public RowScrollRegion ActiveRowScrollRegion => DisplayLayout.RowScrollRegions[0];
 		public object ActiveColScrollRegion => null;
-		public string UpdateMode { get; set; }
 
 		public override UltraGridRow ActiveRow
 		{
@@ -108,7 +104,7 @@ namespace Infragistics.Win.UltraWinGrid
 			var e = new BeforeRowsDeletedEventArgs(rows, displayPrompt);
 			BeforeRowsDeleted?.Invoke(this, e);
 			if (e.Cancel) return false;
-			if (e.DisplayPromptMsg && MessageBox.Show(this, string.Format("Delete {0} row(s)?", rows.Length), Text, MessageBoxButtons.YesNo) != DialogResult.Yes)
+			if (e.DisplayPrompt && MessageBox.Show(this, string.Format("Delete {0} row(s)?", rows.Length), Text, MessageBoxButtons.YesNo) != DialogResult.Yes)
 				return false;
 			foreach (UltraGridRow r in rows)
 			{
@@ -116,7 +112,6 @@ namespace Infragistics.Win.UltraWinGrid
 				else DisplayLayout.List?.Remove(r.ListObject);
 			}
 			if (!(DisplayLayout.List is IBindingList)) DataBind();
-			AfterRowsDeleted?.Invoke(this, EventArgs.Empty);
 			return true;
 		}
 
@@ -136,16 +131,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void OnCellUpdated(UltraGridCell cell)
 		{
-			AfterCellUpdate?.Invoke(this, new CellEventArgs(cell));
 			int i = m_view.Shown.IndexOf(cell.Row);
 			if (i >= 0 && i < m_view.RowCount) m_view.InvalidateRow(i);
-		}
-
-		internal bool OnBeforeRowExpanded(UltraGridRow row)
-		{
-			var e = new CancelableRowEventArgs(row);
-			BeforeRowExpanded?.Invoke(this, e);
-			return !e.Cancel;
 		}
 
 		internal void OnAfterRowExpanded(UltraGridRow row) { AfterRowExpanded?.Invoke(this, new RowEventArgs(row)); }
@@ -186,7 +173,7 @@ namespace Infragistics.Win.UltraWinGrid
 			var root = new UltraGridUIElement(this) { LastElementEntered = m_view.Entered };
 			foreach (DataGridViewColumn dc in m_view.Columns)
 				if (dc.Visible && dc.Tag is UltraGridColumn c)
-					root.ChildElements.Add(new HeaderUIElement(root, c.Header) { Rect = m_view.GetCellDisplayRectangle(dc.Index, -1, false) });
+					root.ChildElements.Add(new UIElement(root, c.Header) { Rect = m_view.GetCellDisplayRectangle(dc.Index, -1, false) });
 			if (m_view.RowCount == 0) return root;
 			int first = Math.Max(m_view.FirstDisplayedScrollingRowIndex, 0), count = m_view.DisplayedRowCount(true);
 			for (int i = first; i < m_view.Shown.Count && i < first + count; i++)
@@ -382,7 +369,7 @@ namespace Infragistics.Win.UltraWinGrid
 				UIElement root = new UltraGridUIElement(m_grid);
 				UltraGridRow row = RowAt(rowIndex);
 				UltraGridColumn column = ColumnAt(columnIndex);
-				if (row == null) return column == null ? null : new HeaderUIElement(root, column.Header) { Rect = GetCellDisplayRectangle(columnIndex, -1, false) };
+				if (row == null) return column == null ? null : new UIElement(root, column.Header) { Rect = GetCellDisplayRectangle(columnIndex, -1, false) };
 				var rowElement = new RowUIElement(root, row) { Rect = GetRowDisplayRectangle(rowIndex, false) };
 				UltraGridCell cell = column == null ? null : CellOf(row, column);
 				if (cell == null) return rowElement;
@@ -505,7 +492,7 @@ namespace Infragistics.Win.UltraWinGrid
 				UltraGridColumn c = ColumnAt(e.ColumnIndex);
 				UltraGridCell cell = c == null ? null : CellOf(row, c);
 				if (cell != null) m_grid.DoubleClickCell?.Invoke(m_grid, new DoubleClickCellEventArgs(cell));
-				m_grid.DoubleClickRow?.Invoke(m_grid, new DoubleClickRowEventArgs(row, c != null ? RowArea.Cell : RowArea.RowSelector));
+				m_grid.DoubleClickRow?.Invoke(m_grid, new DoubleClickRowEventArgs(row));
 			}
 
 			protected override void OnCurrentCellDirtyStateChanged(EventArgs e)
@@ -556,7 +543,7 @@ namespace Infragistics.Win.UltraWinGrid
 				m_syncing = true;
 				c.Header.VisiblePosition = e.Column.DisplayIndex;
 				m_syncing = false;
-				m_grid.AfterColPosChanged?.Invoke(m_grid, new AfterColPosChangedEventArgs(new[] { c.Header }));
+				m_grid.AfterColPosChanged?.Invoke(m_grid, new AfterColPosChangedEventArgs());
 			}
 
 			protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e)

@@ -21,9 +21,6 @@ namespace Infragistics.Win.UltraWinGrid
 		public abstract UltraGridRow ActiveRow { get; set; }
 		public IUIElementDrawFilter DrawFilter { get; set; }
 		public IUIElementCreationFilter CreationFilter { get; set; }
-		public bool UseAppStyling { get; set; }
-		public bool UseOsThemes { get; set; }
-		public bool SyncWithCurrencyManager { get; set; }
 		public object DataSource { get => m_dataSource; set { m_dataSource = value; DataBind(); } }
 		public string DataMember { get => m_dataMember; set { m_dataMember = value; if (m_dataSource != null) DataBind(); } }
 
@@ -45,7 +42,7 @@ namespace Infragistics.Win.UltraWinGrid
 			InitializeLayout?.Invoke(this, new InitializeLayoutEventArgs(layout));
 			OnLayoutInitialized();
 		}
-		void IGridHost.OnInitializeRow(UltraGridRow row, bool reInitialize) { InitializeRow?.Invoke(this, new InitializeRowEventArgs(row, reInitialize)); }
+		void IGridHost.OnInitializeRow(UltraGridRow row) { InitializeRow?.Invoke(this, new InitializeRowEventArgs(row)); }
 		void IGridHost.OnRowsChanged() { OnRowsChanged(); }
 		void IGridHost.OnColumnChanged(UltraGridColumn column) { OnColumnChanged(column); }
 		bool IGridHost.IsRowSelected(UltraGridRow row) => IsRowSelected(row);
