@@ -83,9 +83,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class BeforeRowsDeletedEventArgs : CancelEventArgs
 	{
-		public BeforeRowsDeletedEventArgs(UltraGridRow[] rows, bool displayPromptMsg) { Rows = rows; DisplayPrompt = displayPromptMsg; }
+		public BeforeRowsDeletedEventArgs(UltraGridRow[] rows) { Rows = rows; }
 		public UltraGridRow[] Rows { get; }
-		internal bool DisplayPrompt;
 	}
 
 	public class BeforeRowFilterDropDownEventArgs : CancelEventArgs

@@ -176,7 +176,6 @@ namespace Infragistics.Win.UltraWinGrid
 			if (action == RefreshRow.FireInitializeRow) Layout.Host.OnInitializeRow(this);
 			Refresh();
 		}
-		public bool Delete() { return (Layout.Host as UltraGrid)?.DeleteRows(new[] { this }, false) ?? false; }
 	}
 
 	/// <summary>A row that groups the rows of one value; this stand-in groups by sorting, so it makes none.</summary>

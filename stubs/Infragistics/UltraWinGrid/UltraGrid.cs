@@ -94,18 +94,16 @@ namespace Infragistics.Win.UltraWinGrid
 			return false;
 		}
 
-		public void DeleteSelectedRows() { DeleteSelectedRows(true); }
-		public void DeleteSelectedRows(bool displayPrompt) { DeleteRows(Selected.Rows.All, displayPrompt); }
+		/// <summary>The callers always delete without the grid's own prompt.</summary>
+		public void DeleteSelectedRows(bool displayPrompt) { DeleteRows(Selected.Rows.All); }
 
 		/// <summary>Raises BeforeRowsDeleted, then takes the rows' items out of the bound list.</summary>
-		internal bool DeleteRows(UltraGridRow[] rows, bool displayPrompt)
+		internal bool DeleteRows(UltraGridRow[] rows)
 		{
 			if (rows.Length == 0) return false;
-			var e = new BeforeRowsDeletedEventArgs(rows, displayPrompt);
+			var e = new BeforeRowsDeletedEventArgs(rows);
 			BeforeRowsDeleted?.Invoke(this, e);
 			if (e.Cancel) return false;
-			if (e.DisplayPrompt && MessageBox.Show(this, string.Format("Delete {0} row(s)?", rows.Length), Text, MessageBoxButtons.YesNo) != DialogResult.Yes)
-				return false;
 			foreach (UltraGridRow r in rows)
 			{
 				if (r.ListObject is System.Data.DataRowView drv) drv.Delete();
