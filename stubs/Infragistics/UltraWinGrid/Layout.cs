@@ -263,6 +263,15 @@ namespace Infragistics.Win.UltraWinGrid
 			return c;
 		}
 		public void AddRange(object[] columns) { foreach (UltraGridColumn c in columns) Insert(c); }
+
+		/// <summary>Puts the column at the position, the others moving up or down to make room.</summary>
+		internal void Move(UltraGridColumn column, int position)
+		{
+			List<UltraGridColumn> order = m_columns.Where(c => c != column).OrderBy(c => c.Header.VisiblePosition).ToList();
+			order.Insert(Math.Max(0, Math.Min(position, order.Count)), column);
+			for (int i = 0; i < order.Count; i++) order[i].Header.SetVisiblePosition(i);
+			m_band.Layout?.Host.OnColumnChanged(null);
+		}
 		void Insert(UltraGridColumn c)
 		{
 			c.Band = m_band;
@@ -364,7 +373,12 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridColumn Column { get; }
 		public UltraGridBand Band => Column?.Band;
 		public string Caption { get => m_caption; set { m_caption = value; Column?.Changed(); } }
-		public int VisiblePosition { get => m_visiblePosition; set { m_visiblePosition = value; Column?.Changed(); } }
+		public int VisiblePosition
+		{
+			get => m_visiblePosition;
+			set { if (Column?.Band != null) Column.Band.Columns.Move(Column, value); else m_visiblePosition = value; }
+		}
+		internal void SetVisiblePosition(int position) { m_visiblePosition = position; }
 		public Appearance Appearance { get; set; } = new Appearance();
 		public object Tag { get; set; }
 		public string ToolTipText { get; set; }

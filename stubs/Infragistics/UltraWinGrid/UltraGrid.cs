@@ -537,10 +537,8 @@ namespace Infragistics.Win.UltraWinGrid
 			protected override void OnColumnDisplayIndexChanged(DataGridViewColumnEventArgs e)
 			{
 				base.OnColumnDisplayIndexChanged(e);
-				if (m_syncing || !(e.Column.Tag is UltraGridColumn c)) return;
-				m_syncing = true;
-				c.Header.VisiblePosition = e.Column.DisplayIndex;
-				m_syncing = false;
+				if (m_syncing || !(e.Column.Tag is UltraGridColumn)) return;
+				foreach (DataGridViewColumn dc in Columns) ((UltraGridColumn)dc.Tag).Header.SetVisiblePosition(dc.DisplayIndex);
 				m_grid.AfterColPosChanged?.Invoke(m_grid, new AfterColPosChangedEventArgs());
 			}
 
