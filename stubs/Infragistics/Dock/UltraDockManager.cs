@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinDock
         protected DockablePaneBase(Guid id) { Id = id; }
 
         internal UltraDockManager Manager;
-        public Guid Id { get; private set; }
+        internal Guid Id { get; private set; }
         public string Key { get; set; }
         public string Text { get; set; }
         public Size Size { get; set; }
@@ -56,6 +56,7 @@ namespace Infragistics.Win.UltraWinDock
 
         public Control Control { get; set; }
         public Rectangle OriginalControlBounds { get; set; }
+        public bool IsVisible { get { return !m_Closed; } }
 
         /// <summary>A closed pane hides its control (and its docking window).</summary>
         public override bool Closed
@@ -73,7 +74,6 @@ namespace Infragistics.Win.UltraWinDock
 
     public class DockAreaPane : DockablePaneBase
     {
-        public DockAreaPane(DockedLocation location) { DockedLocation = location; }
         public DockAreaPane(DockedLocation location, Guid id) : base(id) { DockedLocation = location; }
 
         public DockedLocation DockedLocation { get; set; }
@@ -97,8 +97,6 @@ namespace Infragistics.Win.UltraWinDock
 
     public class PaneButtonEventArgs : EventArgs
     {
-        public PaneButtonEventArgs(DockablePaneBase pane) { Pane = pane; }
-        public DockablePaneBase Pane { get; private set; }
     }
 
     public delegate void PaneButtonEventHandler(object sender, PaneButtonEventArgs e);
@@ -166,13 +164,16 @@ namespace Infragistics.Win.UltraWinDock
             pane.Control.Visible = !pane.Closed;
             DockableWindow window = Ancestor<DockableWindow>(pane.Control);
             if (window != null) window.Visible = window.Controls.Cast<Control>().Any(c => ControlPanes.All(p => p.Control != c || !p.Closed));
+            // The docking area gives its room back when all its panes are closed.
+            WindowDockingArea area = Ancestor<WindowDockingArea>(pane.Control);
+            if (area != null) area.Visible = ControlPanes.Any(p => !p.Closed && Ancestor<WindowDockingArea>(p.Control) == area);
         }
 
         /// <summary>Tells of a pane's change; its visibility change is the innermost trigger.</summary>
         internal void OnPropertyChanged(DockablePaneBase pane, PropertyIds id)
         {
-            var visible = new PropChangeInfo(pane, PropertyIds.Visible, null);
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(new PropChangeInfo(this, id, visible)));
+            var visible = new PropChangeInfo(PropertyIds.Visible, null);
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(new PropChangeInfo(id, visible)));
         }
     }
 

@@ -7,42 +7,24 @@ namespace Infragistics.Win
     public class DefaultEditorOwnerSettings
     {
         public Type DataType { get; set; }
-        public ValueList ValueList { get; set; }
-        public string MaskInput { get; set; }
-        public string Format { get; set; }
     }
 
     public class DefaultEditorOwner
     {
-        public DefaultEditorOwner(DefaultEditorOwnerSettings settings) { Settings = settings; }
-        public DefaultEditorOwnerSettings Settings { get; private set; }
+        public DefaultEditorOwner(DefaultEditorOwnerSettings settings) { }
     }
 
     public abstract class EmbeddableEditorBase
     {
         protected EmbeddableEditorBase() { }
-        protected EmbeddableEditorBase(DefaultEditorOwner owner) { DefaultOwner = owner; }
-        public DefaultEditorOwner DefaultOwner { get; private set; }
+        protected EmbeddableEditorBase(DefaultEditorOwner owner) { }
         /// <summary>The value being edited.</summary>
         public virtual object Value { get; set; }
-        public bool IsInEditMode { get; internal set; }
     }
 
-    public class EditorWithText : EmbeddableEditorBase
-    {
-        public EditorWithText() { }
-        public EditorWithText(DefaultEditorOwner owner) : base(owner) { }
-    }
-
-    public class ColorPickerEditor : EditorWithText
+    public class ColorPickerEditor : EmbeddableEditorBase
     {
         public ColorPickerEditor() { }
         public ColorPickerEditor(DefaultEditorOwner owner) : base(owner) { }
-    }
-
-    /// <summary>A control that gives an editor for grid cells.</summary>
-    public interface IProvidesEmbeddableEditor
-    {
-        EmbeddableEditorBase Editor { get; }
     }
 }
