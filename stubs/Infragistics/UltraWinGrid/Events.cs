@@ -75,6 +75,12 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridRow Row { get; }
 	}
 
+	public class CancelableRowEventArgs : CancelEventArgs
+	{
+		public CancelableRowEventArgs(UltraGridRow row) { Row = row; }
+		public UltraGridRow Row { get; }
+	}
+
 	public class RowSelectedEventArgs : EventArgs
 	{
 		public RowSelectedEventArgs(UltraGridRow row) { Row = row; }
@@ -125,6 +131,7 @@ namespace Infragistics.Win.UltraWinGrid
 	public delegate void BandEventHandler(object sender, BandEventArgs e);
 	public delegate void BeforeSortChangeEventHandler(object sender, BeforeSortChangeEventArgs e);
 	public delegate void RowEventHandler(object sender, RowEventArgs e);
+	public delegate void CancelableRowEventHandler(object sender, CancelableRowEventArgs e);
 	public delegate void RowSelectedEventHandler(object sender, RowSelectedEventArgs e);
 	public delegate void BeforeRowsDeletedEventHandler(object sender, BeforeRowsDeletedEventArgs e);
 	public delegate void BeforeRowFilterDropDownEventHandler(object sender, BeforeRowFilterDropDownEventArgs e);

@@ -160,6 +160,7 @@ namespace Infragistics.Win.UltraWinGrid
 			set
 			{
 				if (value == m_expanded) return;
+				if (value && Layout.Host is UltraGrid g && !g.OnBeforeRowExpanded(this)) return;
 				m_expanded = value;
 				Layout.Host.OnRowsChanged();
 				if (value && Layout.Host is UltraGrid g2) g2.OnAfterRowExpanded(this);

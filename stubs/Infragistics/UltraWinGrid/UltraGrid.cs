@@ -38,6 +38,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public event BandEventHandler AfterSortChange;
 		public event RowEventHandler BeforeRowActivate;
 		public event EventHandler AfterRowActivate;
+		public event CancelableRowEventHandler BeforeRowExpanded;
 		public event RowEventHandler AfterRowExpanded;
 		public event BeforeRowsDeletedEventHandler BeforeRowsDeleted;
 		public event BeforeRowFilterDropDownEventHandler BeforeRowFilterDropDown;
@@ -131,6 +132,13 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			int i = m_view.Shown.IndexOf(cell.Row);
 			if (i >= 0 && i < m_view.RowCount) m_view.InvalidateRow(i);
+		}
+
+		internal bool OnBeforeRowExpanded(UltraGridRow row)
+		{
+			var e = new CancelableRowEventArgs(row);
+			BeforeRowExpanded?.Invoke(this, e);
+			return !e.Cancel;
 		}
 
 		internal void OnAfterRowExpanded(UltraGridRow row) { AfterRowExpanded?.Invoke(this, new RowEventArgs(row)); }
