@@ -33,7 +33,6 @@ namespace Infragistics.Win.UltraWinGrid
 		public event DoubleClickCellEventHandler DoubleClickCell;
 		public event ClickCellEventHandler ClickCell;
 		public event CellEventHandler CellChange;
-		public event CellEventHandler AfterCellUpdate;
 		public event CancelableCellEventHandler BeforeCellListDropDown;
 		public event BeforeSortChangeEventHandler BeforeSortChange;
 		public event BandEventHandler AfterSortChange;
@@ -42,7 +41,6 @@ namespace Infragistics.Win.UltraWinGrid
 		public event CancelableRowEventHandler BeforeRowExpanded;
 		public event RowEventHandler AfterRowExpanded;
 		public event BeforeRowsDeletedEventHandler BeforeRowsDeleted;
-		public event EventHandler AfterRowsDeleted;
 		public event BeforeRowFilterDropDownEventHandler BeforeRowFilterDropDown;
 		public event BeforeRowFilterDropDownPopulateEventHandler BeforeRowFilterDropDownPopulate;
 		public event RowScrollRegionEventHandler AfterRowRegionScroll;
@@ -58,7 +56,6 @@ namespace Infragistics.Win.UltraWinGrid
 		public Selected Selected { get; }
 		public RowScrollRegion ActiveRowScrollRegion => DisplayLayout.RowScrollRegions[0];
 		public object ActiveColScrollRegion => null;
-		public string UpdateMode { get; set; }
 
 		public override UltraGridRow ActiveRow
 		{
@@ -98,25 +95,22 @@ namespace Infragistics.Win.UltraWinGrid
 			return false;
 		}
 
-		public void DeleteSelectedRows() { DeleteSelectedRows(true); }
-		public void DeleteSelectedRows(bool displayPrompt) { DeleteRows(Selected.Rows.All, displayPrompt); }
+		/// <summary>The callers always delete without the grid's own prompt.</summary>
+		public void DeleteSelectedRows(bool displayPrompt) { DeleteRows(Selected.Rows.All); }
 
 		/// <summary>Raises BeforeRowsDeleted, then takes the rows' items out of the bound list.</summary>
-		internal bool DeleteRows(UltraGridRow[] rows, bool displayPrompt)
+		internal bool DeleteRows(UltraGridRow[] rows)
 		{
 			if (rows.Length == 0) return false;
-			var e = new BeforeRowsDeletedEventArgs(rows, displayPrompt);
+			var e = new BeforeRowsDeletedEventArgs(rows);
 			BeforeRowsDeleted?.Invoke(this, e);
 			if (e.Cancel) return false;
-			if (e.DisplayPromptMsg && MessageBox.Show(this, string.Format("Delete {0} row(s)?", rows.Length), Text, MessageBoxButtons.YesNo) != DialogResult.Yes)
-				return false;
 			foreach (UltraGridRow r in rows)
 			{
 				if (r.ListObject is System.Data.DataRowView drv) drv.Delete();
 				else DisplayLayout.List?.Remove(r.ListObject);
 			}
 			if (!(DisplayLayout.List is IBindingList)) DataBind();
-			AfterRowsDeleted?.Invoke(this, EventArgs.Empty);
 			return true;
 		}
 
@@ -136,7 +130,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void OnCellUpdated(UltraGridCell cell)
 		{
-			AfterCellUpdate?.Invoke(this, new CellEventArgs(cell));
 			int i = m_view.Shown.IndexOf(cell.Row);
 			if (i >= 0 && i < m_view.RowCount) m_view.InvalidateRow(i);
 		}
@@ -186,7 +179,7 @@ namespace Infragistics.Win.UltraWinGrid
 			var root = new UltraGridUIElement(this) { LastElementEntered = m_view.Entered };
 			foreach (DataGridViewColumn dc in m_view.Columns)
 				if (dc.Visible && dc.Tag is UltraGridColumn c)
-					root.ChildElements.Add(new HeaderUIElement(root, c.Header) { Rect = m_view.GetCellDisplayRectangle(dc.Index, -1, false) });
+					root.ChildElements.Add(new UIElement(root, c.Header) { Rect = m_view.GetCellDisplayRectangle(dc.Index, -1, false) });
 			if (m_view.RowCount == 0) return root;
 			int first = Math.Max(m_view.FirstDisplayedScrollingRowIndex, 0), count = m_view.DisplayedRowCount(true);
 			for (int i = first; i < m_view.Shown.Count && i < first + count; i++)
@@ -218,6 +211,8 @@ namespace Infragistics.Win.UltraWinGrid
 			readonly UltraGrid m_grid;
 			bool m_syncing;
 			bool m_columnsDirty;
+			/// <summary>Above zero while the user's mouse or keys act on the view: only then may it change the selection.</summary>
+			int m_input;
 			internal List<UltraGridRow> Shown = new List<UltraGridRow>();
 			internal UIElement Entered;
 
@@ -302,8 +297,17 @@ namespace Infragistics.Win.UltraWinGrid
 				m_syncing = true;
 				try
 				{
+					List<UltraGridRow> old = Shown;
 					Shown = new List<UltraGridRow>();
 					foreach (UltraGridRow r in Layout.Rows) AddShown(r);
+					if (Columns.Count > 0 && RowCount == Shown.Count && Shown.SequenceEqual(old))
+					{
+						// Same rows in the same order: only their hidden state may have changed.
+						for (int i = 0; i < Shown.Count; i++)
+							if (((Rows.GetRowState(i) & DataGridViewElementStates.Visible) != 0) == Shown[i].Hidden) Rows[i].Visible = !Shown[i].Hidden;
+						Invalidate();
+						return;
+					}
 					Rows.Clear();
 					if (Columns.Count > 0)
 					{
@@ -371,7 +375,7 @@ namespace Infragistics.Win.UltraWinGrid
 				UIElement root = new UltraGridUIElement(m_grid);
 				UltraGridRow row = RowAt(rowIndex);
 				UltraGridColumn column = ColumnAt(columnIndex);
-				if (row == null) return column == null ? null : new HeaderUIElement(root, column.Header) { Rect = GetCellDisplayRectangle(columnIndex, -1, false) };
+				if (row == null) return column == null ? null : new UIElement(root, column.Header) { Rect = GetCellDisplayRectangle(columnIndex, -1, false) };
 				var rowElement = new RowUIElement(root, row) { Rect = GetRowDisplayRectangle(rowIndex, false) };
 				UltraGridCell cell = column == null ? null : CellOf(row, column);
 				if (cell == null) return rowElement;
@@ -454,6 +458,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				base.OnSelectionChanged(e);
 				if (m_syncing) return;
+				if (m_input == 0) { PushSelection(); return; }
 				var rows = SelectedRows.Cast<DataGridViewRow>().Select(r => RowAt(r.Index)).Where(r => r != null).OrderBy(r => Shown.IndexOf(r)).ToList();
 				if (rows.SequenceEqual(m_grid.Selected.Rows)) return;
 				var next = new Selected(null);
@@ -493,7 +498,7 @@ namespace Infragistics.Win.UltraWinGrid
 				UltraGridColumn c = ColumnAt(e.ColumnIndex);
 				UltraGridCell cell = c == null ? null : CellOf(row, c);
 				if (cell != null) m_grid.DoubleClickCell?.Invoke(m_grid, new DoubleClickCellEventArgs(cell));
-				m_grid.DoubleClickRow?.Invoke(m_grid, new DoubleClickRowEventArgs(row, c != null ? RowArea.Cell : RowArea.RowSelector));
+				m_grid.DoubleClickRow?.Invoke(m_grid, new DoubleClickRowEventArgs(row));
 			}
 
 			protected override void OnCurrentCellDirtyStateChanged(EventArgs e)
@@ -540,11 +545,9 @@ namespace Infragistics.Win.UltraWinGrid
 			protected override void OnColumnDisplayIndexChanged(DataGridViewColumnEventArgs e)
 			{
 				base.OnColumnDisplayIndexChanged(e);
-				if (m_syncing || !(e.Column.Tag is UltraGridColumn c)) return;
-				m_syncing = true;
-				c.Header.VisiblePosition = e.Column.DisplayIndex;
-				m_syncing = false;
-				m_grid.AfterColPosChanged?.Invoke(m_grid, new AfterColPosChangedEventArgs(new[] { c.Header }));
+				if (m_syncing || !(e.Column.Tag is UltraGridColumn)) return;
+				foreach (DataGridViewColumn dc in Columns) ((UltraGridColumn)dc.Tag).Header.SetVisiblePosition(dc.DisplayIndex);
+				m_grid.AfterColPosChanged?.Invoke(m_grid, new AfterColPosChangedEventArgs());
 			}
 
 			protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e)
@@ -581,16 +584,18 @@ namespace Infragistics.Win.UltraWinGrid
 			#endregion
 
 			#region mouse and keys handed to the grid
-			protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); m_grid.OnMouseDown(e); }
-			protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); m_grid.OnMouseUp(e); }
-			protected override void OnMouseMove(MouseEventArgs e) { base.OnMouseMove(e); m_grid.OnMouseMove(e); }
+			protected override void OnMouseDown(MouseEventArgs e) { m_input++; try { base.OnMouseDown(e); } finally { m_input--; } m_grid.OnMouseDown(e); }
+			protected override void OnMouseUp(MouseEventArgs e) { m_input++; try { base.OnMouseUp(e); } finally { m_input--; } m_grid.OnMouseUp(e); }
+			protected override void OnMouseMove(MouseEventArgs e) { m_input++; try { base.OnMouseMove(e); } finally { m_input--; } m_grid.OnMouseMove(e); }
+			protected override bool ProcessDataGridViewKey(KeyEventArgs e) { m_input++; try { return base.ProcessDataGridViewKey(e); } finally { m_input--; } }
+			protected override bool ProcessDialogKey(Keys keyData) { m_input++; try { return base.ProcessDialogKey(keyData); } finally { m_input--; } }
 			protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); m_grid.OnMouseClick(e); }
 			protected override void OnMouseDoubleClick(MouseEventArgs e) { base.OnMouseDoubleClick(e); m_grid.OnMouseDoubleClick(e); }
 			protected override void OnMouseEnter(EventArgs e) { base.OnMouseEnter(e); m_grid.OnMouseEnter(e); }
 			protected override void OnMouseLeave(EventArgs e) { base.OnMouseLeave(e); m_grid.OnMouseLeave(e); }
 			protected override void OnClick(EventArgs e) { base.OnClick(e); m_grid.OnClick(e); }
 			protected override void OnDoubleClick(EventArgs e) { base.OnDoubleClick(e); m_grid.OnDoubleClick(e); }
-			protected override void OnKeyDown(KeyEventArgs e) { m_grid.OnKeyDown(e); if (!e.Handled) base.OnKeyDown(e); }
+			protected override void OnKeyDown(KeyEventArgs e) { m_grid.OnKeyDown(e); m_input++; try { if (!e.Handled) base.OnKeyDown(e); } finally { m_input--; } }
 			protected override void OnKeyUp(KeyEventArgs e) { m_grid.OnKeyUp(e); if (!e.Handled) base.OnKeyUp(e); }
 			protected override void OnKeyPress(KeyPressEventArgs e) { m_grid.OnKeyPress(e); if (!e.Handled) base.OnKeyPress(e); }
 			#endregion
