@@ -31,7 +31,6 @@ namespace Infragistics.Win.UltraWinToolbars
         internal ToolStrip Strip;
         public ToolsCollection Tools { get; private set; }
         public ToolsCollection NonInheritedTools { get { return Tools; } }
-        public string Text { get; set; }
         public int DockedColumn { get; set; }
         public int DockedRow { get; set; }
         public DockedPosition DockedPosition { get; set; }
@@ -47,7 +46,6 @@ namespace Infragistics.Win.UltraWinToolbars
         readonly UltraToolbarsManager m_Manager;
         internal ToolbarsCollection(UltraToolbarsManager manager) { m_Manager = manager; }
         public UltraToolbar this[string key] { get { return this.First(t => t.Key == key); } }
-        public bool Exists(string key) { return this.Any(t => t.Key == key); }
         public void AddRange(UltraToolbar[] toolbars) { foreach (UltraToolbar t in toolbars) Add(t); }
         protected override void InsertItem(int index, UltraToolbar item) { item.Manager = m_Manager; base.InsertItem(index, item); m_Manager.OnToolsChanged(); }
         protected override void RemoveItem(int index) { this[index].Manager = null; base.RemoveItem(index); m_Manager.OnToolsChanged(); }
@@ -59,10 +57,11 @@ namespace Infragistics.Win.UltraWinToolbars
         public ToolsCollection NonInheritedTools { get; private set; }
     }
 
-    public class UltraToolbarsManager : Component, ISupportInitialize
+    public class UltraToolbarsManager : Component, ISupportInitialize, IMessageFilter
     {
         readonly List<UltraToolbarsDockArea> m_DockAreas = new List<UltraToolbarsDockArea>();
         bool m_Initializing, m_HideToolbars;
+        Control m_Container;
 
         public UltraToolbarsManager() { Tools = new ToolsCollection(this); Toolbars = new ToolbarsCollection(this); MiniToolbar = new MiniToolbar(this); }
         public UltraToolbarsManager(IContainer container) : this() { container?.Add(this); }
@@ -73,13 +72,16 @@ namespace Infragistics.Win.UltraWinToolbars
         public MiniToolbar MiniToolbar { get; private set; }
         public ToolbarSettings ToolbarSettings { get; } = new ToolbarSettings();
         public int DesignerFlags { get; set; }
-        public Control DockWithinContainer { get; set; }
+        /// <summary>The control whose keys the tools' shortcuts answer to.</summary>
+        public Control DockWithinContainer
+        {
+            get { return m_Container; }
+            set { if (m_Container == null && value != null) Application.AddMessageFilter(this); m_Container = value; }
+        }
         public Type DockWithinContainerBaseType { get; set; }
         public int ShowFullMenusDelay { get; set; }
         public bool HideToolbars { get { return m_HideToolbars; } set { m_HideToolbars = value; OnToolsChanged(); } }
         public Color ImageTransparentColor { get; set; }
-        public ImageList ImageListSmall { get; set; }
-        public ImageList ImageListLarge { get; set; }
         public RuntimeCustomizationOptions RuntimeCustomizationOptions { get; set; }
         public DefaultableBoolean ShowMenuShadows { get; set; }
         public bool ShowShortcutsInToolTips { get; set; }
@@ -89,13 +91,14 @@ namespace Infragistics.Win.UltraWinToolbars
         public event ToolEventHandler ToolValueChanged;
         public event ToolEventHandler AfterToolActivate;
         public event BeforeToolDropdownEventHandler BeforeToolDropdown;
+        /// <summary>Raised before the list of toolbars would drop down; there is no such list here.</summary>
+        public event BeforeToolbarListDropdownEventHandler BeforeToolbarListDropdown;
 
         public void BeginInit() { m_Initializing = true; }
         public void EndInit() { m_Initializing = false; OnToolsChanged(); }
 
         /// <summary>Shows the popup menu tool of the key at the mouse pointer.</summary>
         public void ShowPopup(string key) { ((PopupMenuTool)Tools[key]).ShowPopup(); }
-        public void ShowPopup(string key, Control owner) { ShowPopup(key); }
 
         internal void OnToolClick(ToolBase tool) { ToolClick?.Invoke(this, new ToolClickEventArgs(tool)); }
         internal void OnToolValueChanged(ToolBase tool) { ToolValueChanged?.Invoke(this, new ToolEventArgs(tool)); }
@@ -103,6 +106,26 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             AfterToolActivate?.Invoke(this, new ToolEventArgs(tool));
             BeforeToolDropdown?.Invoke(this, new BeforeToolDropdownEventArgs(tool));
+        }
+
+        /// <summary>A key pressed inside the container clicks the enabled, visible tool that has it as shortcut.</summary>
+        public bool PreFilterMessage(ref Message m)
+        {
+            const int WM_KEYDOWN = 0x100, WM_SYSKEYDOWN = 0x104;
+            if ((m.Msg != WM_KEYDOWN && m.Msg != WM_SYSKEYDOWN) || m_Container == null || m_Container.IsDisposed) return false;
+            Control target = Control.FromChildHandle(m.HWnd);
+            if (target == null || (target != m_Container && !m_Container.Contains(target))) return false;
+            Keys key = ((Keys)(int)m.WParam & Keys.KeyCode) | Control.ModifierKeys;
+            ToolBase tool = Tools.FirstOrDefault(t => t.SharedProps.Shortcut != Shortcut.None && (Keys)t.SharedProps.Shortcut == key && t.SharedProps.Enabled && t.SharedProps.Visible);
+            if (tool == null) return false;
+            tool.OnItemClick();
+            return true;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) Application.RemoveMessageFilter(this);
+            base.Dispose(disposing);
         }
 
         internal void AddDockArea(UltraToolbarsDockArea area) { if (!m_DockAreas.Contains(area)) m_DockAreas.Add(area); OnToolsChanged(); }
@@ -125,7 +148,6 @@ namespace Infragistics.Win.UltraWinToolbars
                     strip.Dock = vertical ? DockStyle.Left : DockStyle.Top;
                     strip.GripStyle = ToolStripGripStyle.Hidden;
                     strip.Visible = toolbar.Visible;
-                    strip.Text = toolbar.Text;
                     if (vertical) strip.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
                     foreach (ToolBase tool in toolbar.Tools)
                     {
@@ -166,8 +188,6 @@ namespace Infragistics.Win.UltraWinToolbars
             get { return m_Manager; }
             set { m_Manager = value; value?.AddDockArea(this); }
         }
-
-        public string ToolTip { get; set; }
 
         /// <summary>Takes the size of the visible strips it holds.</summary>
         internal void FitToStrips()

@@ -9,21 +9,17 @@ namespace Infragistics.Win
     public class FontData
     {
         internal event EventHandler Changed;
-        string m_Name; float m_Size; DefaultableBoolean m_Bold, m_Italic, m_Underline;
+        string m_Name; float m_Size; DefaultableBoolean m_Bold;
         public string Name { get { return m_Name; } set { m_Name = value; Changed?.Invoke(this, EventArgs.Empty); } }
         public float SizeInPoints { get { return m_Size; } set { m_Size = value; Changed?.Invoke(this, EventArgs.Empty); } }
         public DefaultableBoolean Bold { get { return m_Bold; } set { m_Bold = value; Changed?.Invoke(this, EventArgs.Empty); } }
-        public DefaultableBoolean Italic { get { return m_Italic; } set { m_Italic = value; Changed?.Invoke(this, EventArgs.Empty); } }
-        public DefaultableBoolean Underline { get { return m_Underline; } set { m_Underline = value; Changed?.Invoke(this, EventArgs.Empty); } }
 
         /// <summary>The given font with the values set here laid over it.</summary>
         internal Font Apply(Font baseFont)
         {
-            if (m_Name == null && m_Size <= 0 && m_Bold == 0 && m_Italic == 0 && m_Underline == 0) return baseFont;
+            if (m_Name == null && m_Size <= 0 && m_Bold == 0) return baseFont;
             FontStyle style = baseFont.Style;
             if (m_Bold != 0) style = m_Bold == DefaultableBoolean.True ? style | FontStyle.Bold : style & ~FontStyle.Bold;
-            if (m_Italic != 0) style = m_Italic == DefaultableBoolean.True ? style | FontStyle.Italic : style & ~FontStyle.Italic;
-            if (m_Underline != 0) style = m_Underline == DefaultableBoolean.True ? style | FontStyle.Underline : style & ~FontStyle.Underline;
             return new Font(m_Name ?? baseFont.FontFamily.Name, m_Size > 0 ? m_Size : baseFont.SizeInPoints, style);
         }
     }
@@ -47,10 +43,7 @@ namespace Infragistics.Win
         readonly FontData m_FontData = new FontData();
 
         public Appearance() { m_FontData.Changed += (s, e) => OnChanged(); }
-        public Appearance(string key) : this() { Key = key; }
 
-        public string Key { get; set; }
-        public object Tag { get; set; }
         public override Color BackColor { get { return m_BackColor; } set { m_BackColor = value; OnChanged(); } }
         public override Color ForeColor { get { return m_ForeColor; } set { m_ForeColor = value; OnChanged(); } }
         public override object Image { get { return m_Image; } set { m_Image = value; OnChanged(); } }
@@ -71,7 +64,6 @@ namespace Infragistics.Win
         public Alpha ImageBackgroundAlpha { get; set; }
         public Alpha BorderAlpha { get; set; }
         public Alpha ThemedElementAlpha { get; set; }
-        public Cursor Cursor { get; set; }
         public string ForceApplyResources { get; set; }
 
         /// <summary>The image to show: an Image, or an index/key into the owner's image list.</summary>
@@ -87,7 +79,8 @@ namespace Infragistics.Win
         internal void ApplyTo(Control control)
         {
             if (control == null) return;
-            if (!m_BackColor.IsEmpty) control.BackColor = m_BackColor;
+            // Controls that cannot show a see-through back colour keep their own.
+            if (!m_BackColor.IsEmpty && (m_BackColor.A == 255 || control is ButtonBase || control is Label || control is Panel || control is GroupBox)) control.BackColor = m_BackColor;
             if (!m_ForeColor.IsEmpty) control.ForeColor = m_ForeColor;
             Font f = m_FontData.Apply(control.Font);
             if (f != control.Font) control.Font = f;
