@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinGrid
 	internal interface IGridHost
 	{
 		void OnInitializeLayout(UltraGridLayout layout);
-		void OnInitializeRow(UltraGridRow row, bool reInitialize);
+		void OnInitializeRow(UltraGridRow row);
 		void OnRowsChanged();
 		void OnColumnChanged(UltraGridColumn column);
 		bool IsRowSelected(UltraGridRow row);
@@ -104,7 +104,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex >= 0)
 			{
 				UltraGridRow row = Rows.GetRowWithListIndex(e.NewIndex);
-				if (row != null) { Host.OnInitializeRow(row, true); row.Refresh(); return; }
+				if (row != null) { Host.OnInitializeRow(row); row.Refresh(); return; }
 			}
 			if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted)
 				Bands[0].BindProperties(ListBindingHelper.GetListItemProperties(m_list));
@@ -207,7 +207,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal UltraGridLayout Layout;
 		/// <summary>The list property of the parent band's items that this band's rows come from.</summary>
 		internal PropertyDescriptor ChildProperty;
-		public UltraGridBand ParentBand => m_parentIndex >= 0 && Layout != null ? Layout.Bands[m_parentIndex] : null;
+		internal UltraGridBand ParentBand => m_parentIndex >= 0 && Layout != null ? Layout.Bands[m_parentIndex] : null;
 		public string Key { get; }
 		public int Index { get; internal set; }
 		public ColumnsCollection Columns { get; }
@@ -263,6 +263,15 @@ namespace Infragistics.Win.UltraWinGrid
 			return c;
 		}
 		public void AddRange(object[] columns) { foreach (UltraGridColumn c in columns) Insert(c); }
+
+		/// <summary>Puts the column at the position, the others moving up or down to make room.</summary>
+		internal void Move(UltraGridColumn column, int position)
+		{
+			List<UltraGridColumn> order = m_columns.Where(c => c != column).OrderBy(c => c.Header.VisiblePosition).ToList();
+			order.Insert(Math.Max(0, Math.Min(position, order.Count)), column);
+			for (int i = 0; i < order.Count; i++) order[i].Header.SetVisiblePosition(i);
+			m_band.Layout?.Host.OnColumnChanged(null);
+		}
 		void Insert(UltraGridColumn c)
 		{
 			c.Band = m_band;
@@ -315,7 +324,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public Infragistics.Win.UltraWinMaskedEdit.MaskMode MaskDisplayMode { get; set; }
 		public Infragistics.Win.UltraWinMaskedEdit.MaskMode MaskDataMode { get; set; }
 		public FilterOperandStyle FilterOperandStyle { get; set; }
-		public bool IsBound => Property != null;
+		internal bool IsBound => Property != null;
 		public IValueList ValueList { get => m_valueList; set { m_valueList = value; Changed(); } }
 		public ColumnStyle Style { get => m_style; set { m_style = value; Changed(); } }
 		public Activation CellActivation { get; set; }
@@ -343,7 +352,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public EmbeddableEditorBase Editor { get; set; }
 		public object EditorComponent { get; set; }
 		public RowLayoutColumnInfo RowLayoutColumnInfo { get; } = new RowLayoutColumnInfo();
-		public void PerformAutoResize() { Band?.Layout?.Host.OnColumnChanged(this); }
+		internal void PerformAutoResize() { Band?.Layout?.Host.OnColumnChanged(this); }
 		public void PerformAutoResize(PerformAutoSizeType type) { PerformAutoResize(); }
 	}
 
@@ -364,7 +373,12 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridColumn Column { get; }
 		public UltraGridBand Band => Column?.Band;
 		public string Caption { get => m_caption; set { m_caption = value; Column?.Changed(); } }
-		public int VisiblePosition { get => m_visiblePosition; set { m_visiblePosition = value; Column?.Changed(); } }
+		public int VisiblePosition
+		{
+			get => m_visiblePosition;
+			set { if (Column?.Band != null) Column.Band.Columns.Move(Column, value); else m_visiblePosition = value; }
+		}
+		internal void SetVisiblePosition(int position) { m_visiblePosition = position; }
 		public Appearance Appearance { get; set; } = new Appearance();
 		public object Tag { get; set; }
 		public string ToolTipText { get; set; }
