@@ -231,9 +231,13 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				if (typeof(IList).IsAssignableFrom(pd.PropertyType) && pd.PropertyType != typeof(byte[]))
 				{
+					// One level of child bands, its columns from the list's item type where the type tells it.
+					if (Index > 0) continue;
 					UltraGridBand child = Layout.Bands[pd.Name];
 					if (child == null) Layout.Bands.Add(child = new UltraGridBand(pd.Name, Index));
 					child.ChildProperty = pd;
+					Type item = pd.PropertyType.GetProperty("Item", new[] { typeof(int) })?.PropertyType;
+					if (item != null && item != typeof(object)) child.BindProperties(TypeDescriptor.GetProperties(item));
 					continue;
 				}
 				UltraGridColumn c = Columns[pd.Name] ?? Columns.Add(pd.Name);
