@@ -274,7 +274,9 @@ namespace Infragistics.Win.UltraWinGrid
 					foreach (UltraGridColumn c in Layout.Bands[0].Columns.OrderBy(c => c.Header.VisiblePosition))
 					{
 						DataGridViewColumn dc = c.Style == ColumnStyle.CheckBox || c.DataType == typeof(bool) || c.DataType == typeof(bool?) ? new DataGridViewCheckBoxColumn()
-							: typeof(Image).IsAssignableFrom(c.DataType) ? new DataGridViewImageColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
+							: typeof(Image).IsAssignableFrom(c.DataType) ? new DataGridViewImageColumn()
+							: c.ValueList is ValueList && (c.Style == ColumnStyle.DropDownList || c.Style == ColumnStyle.Default) && IsEditable(c) ? new DataGridViewComboBoxColumn { DisplayStyleForCurrentCellOnly = true }
+							: (DataGridViewColumn)new DataGridViewTextBoxColumn();
 						dc.Tag = c;
 						dc.Name = c.Key;
 						dc.SortMode = DataGridViewColumnSortMode.Programmatic;
@@ -313,6 +315,13 @@ namespace Infragistics.Win.UltraWinGrid
 					{
 						RowCount = Shown.Count;
 						for (int i = 0; i < Shown.Count; i++) if (Shown[i].Hidden) Rows[i].Visible = false;
+						// A drop-down column lists its value list's texts, and every text a row shows.
+						foreach (DataGridViewComboBoxColumn dc in Columns.OfType<DataGridViewComboBoxColumn>())
+						{
+							var c = (UltraGridColumn)dc.Tag;
+							dc.Items.Clear();
+							dc.Items.AddRange(((ValueList)c.ValueList).ValueListItems.Select(i => i.ToString()).Concat(Shown.Select(r => CellOf(r, c)?.Text)).Where(t => t != null).Distinct().ToArray());
+						}
 					}
 					m_grid.Selected.Rows.Set(m_grid.Selected.Rows.Where(r => !r.IsRemoved && Shown.Contains(r)).ToList());
 					if (m_grid.m_activeRow != null && !Shown.Contains(m_grid.m_activeRow)) m_grid.m_activeRow = null;
@@ -389,7 +398,7 @@ namespace Infragistics.Win.UltraWinGrid
 				UltraGridRow row = RowAt(e.RowIndex);
 				UltraGridColumn c = ColumnAt(e.ColumnIndex);
 				UltraGridCell cell = row == null || c == null ? null : CellOf(row, c);
-				if (cell != null) e.Value = Columns[e.ColumnIndex] is DataGridViewTextBoxColumn ? cell.Text : cell.Value;
+				if (cell != null) e.Value = Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn || Columns[e.ColumnIndex] is DataGridViewImageColumn ? cell.Value : cell.Text;
 				base.OnCellValueNeeded(e);
 			}
 
@@ -401,6 +410,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if (cell != null)
 				{
 					object v = e.Value;
+					if ((cell.ValueList ?? cell.Column.ValueList) is ValueList vl && vl.ValueListItems.FirstOrDefault(i => i.ToString() == v as string) is ValueListItem item) v = item.DataValue;
 					Type t = Nullable.GetUnderlyingType(cell.Column.DataType) ?? cell.Column.DataType;
 					if (v != null && t != typeof(object) && !t.IsInstanceOfType(v)) v = TypeDescriptor.GetConverter(t).ConvertFrom(v);
 					cell.Value = v;
@@ -506,6 +516,32 @@ namespace Infragistics.Win.UltraWinGrid
 				base.OnCurrentCellDirtyStateChanged(e);
 				UltraGridCell cell = m_grid.ActiveCell;
 				if (cell != null && IsCurrentCellDirty) m_grid.CellChange?.Invoke(m_grid, new CellEventArgs(cell));
+			}
+
+			/// <summary>A value the cell's type does not take leaves the cell as it was.</summary>
+			protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)
+			{
+				e.ThrowException = false;
+				e.Cancel = false;
+				base.OnDataError(false, e);
+			}
+
+			protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
+			{
+				base.OnEditingControlShowing(e);
+				if (!(e.Control is ComboBox combo)) return;
+				combo.DropDown -= OnCellListDropDown;
+				combo.DropDown += OnCellListDropDown;
+			}
+
+			/// <summary>Raises BeforeCellListDropDown; a cancel closes the list again.</summary>
+			void OnCellListDropDown(object sender, EventArgs e)
+			{
+				UltraGridCell cell = m_grid.ActiveCell;
+				if (cell == null) return;
+				var args = new CancelableCellEventArgs(cell);
+				m_grid.BeforeCellListDropDown?.Invoke(m_grid, args);
+				if (args.Cancel) BeginInvoke(new Action(() => ((ComboBox)sender).DroppedDown = false));
 			}
 
 			protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
