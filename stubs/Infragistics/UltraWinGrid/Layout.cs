@@ -23,7 +23,7 @@ namespace Infragistics.Win.UltraWinGrid
 		UIElement CreateUIElement();
 	}
 
-	public class UltraGridLayout : IDisposable
+	public class UltraGridLayout
 	{
 		internal IGridHost Host;
 		object m_dataSource;
@@ -68,8 +68,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			foreach (UltraGridBand band in Bands) foreach (UltraGridColumn c in band.Columns) c.PerformAutoResize();
 		}
-
-		public void Dispose() { Bind(null, null); }
 
 		#region binding
 		/// <summary>Takes the list of the data source, builds band 0's columns from its item properties,

@@ -250,9 +250,19 @@ namespace Infragistics.Win.UltraWinGrid
 				dc.Visible = !column.Hidden;
 				dc.Width = Math.Max(column.Width, 5);
 				dc.ReadOnly = !IsEditable(column);
+				ApplyAppearance(dc.HeaderCell.Style, column.Header.Appearance);
+				HAlign align = column.CellAppearance.TextHAlign;
+				if (align != HAlign.Default) dc.DefaultCellStyle.Alignment = align == HAlign.Right ? DataGridViewContentAlignment.MiddleRight : align == HAlign.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleLeft;
 				dc.HeaderCell.SortGlyphDirection = column.SortIndicator == SortIndicator.Ascending ? SortOrder.Ascending : column.SortIndicator == SortIndicator.Descending ? SortOrder.Descending : SortOrder.None;
 				m_syncing = syncing;
 				InvalidateColumn(dc.Index);
+			}
+
+			static void ApplyAppearance(DataGridViewCellStyle style, AppearanceBase a)
+			{
+				if (a == null) return;
+				if (!a.BackColor.IsEmpty) style.BackColor = a.BackColor;
+				if (!a.ForeColor.IsEmpty) style.ForeColor = a.ForeColor;
 			}
 
 			/// <summary>Makes one DataGridView column per column of band 0, in VisiblePosition order.</summary>
@@ -271,6 +281,13 @@ namespace Infragistics.Win.UltraWinGrid
 					MultiSelect = o.SelectTypeRow != SelectType.Single && o.SelectTypeRow != SelectType.SingleAutoDrag;
 					AllowUserToOrderColumns = o.AllowColMoving != AllowColMoving.NotAllowed;
 					AllowUserToResizeColumns = o.AllowColSizing != AllowColSizing.None;
+					if (!Layout.Appearance.BackColor.IsEmpty) BackgroundColor = Layout.Appearance.BackColor;
+					EnableHeadersVisualStyles = o.HeaderAppearance.BackColor.IsEmpty;
+					ApplyAppearance(ColumnHeadersDefaultCellStyle, o.HeaderAppearance);
+					ApplyAppearance(AlternatingRowsDefaultCellStyle, o.RowAlternateAppearance);
+					AppearanceBase selected = !o.SelectedRowAppearance.BackColor.IsEmpty ? o.SelectedRowAppearance : o.ActiveRowAppearance;
+					if (!selected.BackColor.IsEmpty) DefaultCellStyle.SelectionBackColor = selected.BackColor;
+					if (!selected.ForeColor.IsEmpty) DefaultCellStyle.SelectionForeColor = selected.ForeColor;
 					foreach (UltraGridColumn c in Layout.Bands[0].Columns.OrderBy(c => c.Header.VisiblePosition))
 					{
 						DataGridViewColumn dc = c.Style == ColumnStyle.CheckBox || c.DataType == typeof(bool) || c.DataType == typeof(bool?) ? new DataGridViewCheckBoxColumn()
@@ -468,7 +485,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				base.OnSelectionChanged(e);
 				if (m_syncing) return;
-				if (m_input == 0) { PushSelection(); return; }
+				if (m_input == 0 || Layout.Override.SelectTypeRow == SelectType.None) { PushSelection(); return; }
 				var rows = SelectedRows.Cast<DataGridViewRow>().Select(r => RowAt(r.Index)).Where(r => r != null).OrderBy(r => Shown.IndexOf(r)).ToList();
 				if (rows.SequenceEqual(m_grid.Selected.Rows)) return;
 				var next = new Selected(null);
