@@ -454,9 +454,18 @@ namespace Infragistics.Win.UltraWinGrid
 				base.OnCellFormatting(e);
 			}
 
-			/// <summary>Draws the picture of a value list item where the list shows pictures.</summary>
+			/// <summary>Draws a header's picture before its caption, and the picture of a value list item where the list shows pictures.</summary>
 			protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
 			{
+				if (e.RowIndex == -1 && ColumnAt(e.ColumnIndex)?.Header.Appearance.Image is Image headerImage)
+				{
+					e.PaintBackground(e.ClipBounds, false);
+					int y = e.CellBounds.Y + (e.CellBounds.Height - headerImage.Height) / 2;
+					e.Graphics.DrawImage(headerImage, e.CellBounds.X + 2, y, headerImage.Width, headerImage.Height);
+					TextRenderer.DrawText(e.Graphics, e.FormattedValue as string, e.CellStyle.Font, new Rectangle(e.CellBounds.X + headerImage.Width + 4, e.CellBounds.Y, Math.Max(e.CellBounds.Width - headerImage.Width - 4, 0), e.CellBounds.Height),
+						e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+					e.Handled = true;
+				}
 				UltraGridRow row = RowAt(e.RowIndex);
 				UltraGridColumn c = ColumnAt(e.ColumnIndex);
 				UltraGridCell cell = row == null || c == null ? null : CellOf(row, c);
