@@ -40,7 +40,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>Makes one row per list item, keeping the row objects of items still there; raises InitializeRow for each.</summary>
 		internal void Build(IList list)
 		{
-			var old = new Dictionary<object, UltraGridRow>();
+			var old = new Dictionary<object, UltraGridRow>(SameObject.Instance);
 			foreach (UltraGridRow r in m_rows) if (r.ListObject != null && !old.ContainsKey(r.ListObject)) old[r.ListObject] = r;
 			var rows = new List<UltraGridRow>(list.Count);
 			for (int i = 0; i < list.Count; i++)
@@ -71,7 +71,7 @@ namespace Infragistics.Win.UltraWinGrid
 				IOrderedEnumerable<UltraGridRow> ordered = null;
 				foreach (UltraGridColumn c in keys)
 				{
-					IComparer cmp = c.SortComparer != null ? (IComparer)new CellComparer(c.SortComparer) : new ValueComparer(c, m_layout.Override.SortComparisonType);
+					IComparer cmp = c.SortComparer ?? new ValueComparer(c, m_layout.Override.SortComparisonType);
 					Func<UltraGridRow, UltraGridCell> key = r => r.Cells[c];
 					var typed = Comparer<UltraGridCell>.Create((a, b) => cmp.Compare(a, b));
 					bool desc = band.SortedColumns.IsDescending(c);
@@ -85,13 +85,15 @@ namespace Infragistics.Win.UltraWinGrid
 			if (ParentRow == null) m_layout.Host.OnRowsChanged();
 		}
 
-		class CellComparer : IComparer
+		/// <summary>A row is kept for the very same item object, whatever the item's Equals says.</summary>
+		class SameObject : IEqualityComparer<object>
 		{
-			readonly IComparer m_inner;
-			public CellComparer(IComparer inner) { m_inner = inner; }
-			public int Compare(object x, object y) => m_inner.Compare(x, y);
+			public static readonly SameObject Instance = new SameObject();
+			bool IEqualityComparer<object>.Equals(object x, object y) => ReferenceEquals(x, y);
+			public int GetHashCode(object obj) => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(obj);
 		}
 
+		/// <summary>Compares two cells by value, as the column's or layout's SortComparisonType says for text.</summary>
 		class ValueComparer : IComparer
 		{
 			readonly StringComparer m_strings;
