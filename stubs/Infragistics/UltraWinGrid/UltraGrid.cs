@@ -110,7 +110,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if (r.ListObject is System.Data.DataRowView drv) drv.Delete();
 				else DisplayLayout.List?.Remove(r.ListObject);
 			}
-			if (!(DisplayLayout.List is IBindingList)) DataBind();
+			if (!(DisplayLayout.List is IBindingList)) Rows.Refresh(RefreshRow.ReloadData);
 			return true;
 		}
 
@@ -118,6 +118,8 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			var rows = new List<UltraGridRow>();
 			int first = m_view.FirstDisplayedScrollingRowIndex, count = m_view.DisplayedRowCount(true);
+			// Before the view is laid out on screen, as many rows as its height holds.
+			if (!m_view.IsHandleCreated) count = Math.Max(1, m_view.Height / m_view.RowTemplate.Height);
 			for (int i = Math.Max(first, 0); i < m_view.Shown.Count && rows.Count < count; i++) if (!m_view.Shown[i].Hidden) rows.Add(m_view.Shown[i]);
 			return rows;
 		}
