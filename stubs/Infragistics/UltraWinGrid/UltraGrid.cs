@@ -215,6 +215,7 @@ namespace Infragistics.Win.UltraWinGrid
 			bool m_columnsDirty;
 			/// <summary>Above zero while the user's mouse or keys act on the view: only then may it change the selection.</summary>
 			int m_input;
+			bool m_selectionChanged;
 			internal List<UltraGridRow> Shown = new List<UltraGridRow>();
 			internal UIElement Entered;
 
@@ -496,7 +497,23 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				base.OnSelectionChanged(e);
 				if (m_syncing) return;
-				if (m_input == 0 || Layout.Override.SelectTypeRow == SelectType.None) { PushSelection(); return; }
+				if (m_input == 0 || Layout.Override.SelectTypeRow == SelectType.None) PushSelection();
+				else m_selectionChanged = true;
+			}
+
+			/// <summary>Runs the view's handling of the user's mouse or key; a selection it changed is taken once at the end.</summary>
+			T Input<T>(Func<T> action)
+			{
+				m_input++;
+				try { return action(); }
+				finally
+				{
+					if (--m_input == 0 && m_selectionChanged) { m_selectionChanged = false; TakeSelection(); }
+				}
+			}
+
+			void TakeSelection()
+			{
 				var rows = SelectedRows.Cast<DataGridViewRow>().Select(r => RowAt(r.Index)).Where(r => r != null).OrderBy(r => Shown.IndexOf(r)).ToList();
 				if (rows.SequenceEqual(m_grid.Selected.Rows)) return;
 				var next = new Selected(null);
@@ -648,18 +665,18 @@ namespace Infragistics.Win.UltraWinGrid
 			#endregion
 
 			#region mouse and keys handed to the grid
-			protected override void OnMouseDown(MouseEventArgs e) { m_input++; try { base.OnMouseDown(e); } finally { m_input--; } m_grid.OnMouseDown(e); }
-			protected override void OnMouseUp(MouseEventArgs e) { m_input++; try { base.OnMouseUp(e); } finally { m_input--; } m_grid.OnMouseUp(e); }
-			protected override void OnMouseMove(MouseEventArgs e) { m_input++; try { base.OnMouseMove(e); } finally { m_input--; } m_grid.OnMouseMove(e); }
-			protected override bool ProcessDataGridViewKey(KeyEventArgs e) { m_input++; try { return base.ProcessDataGridViewKey(e); } finally { m_input--; } }
-			protected override bool ProcessDialogKey(Keys keyData) { m_input++; try { return base.ProcessDialogKey(keyData); } finally { m_input--; } }
+			protected override void OnMouseDown(MouseEventArgs e) { Input(() => { base.OnMouseDown(e); return 0; }); m_grid.OnMouseDown(e); }
+			protected override void OnMouseUp(MouseEventArgs e) { Input(() => { base.OnMouseUp(e); return 0; }); m_grid.OnMouseUp(e); }
+			protected override void OnMouseMove(MouseEventArgs e) { Input(() => { base.OnMouseMove(e); return 0; }); m_grid.OnMouseMove(e); }
+			protected override bool ProcessDataGridViewKey(KeyEventArgs e) => Input(() => base.ProcessDataGridViewKey(e));
+			protected override bool ProcessDialogKey(Keys keyData) => Input(() => base.ProcessDialogKey(keyData));
 			protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); m_grid.OnMouseClick(e); }
 			protected override void OnMouseDoubleClick(MouseEventArgs e) { base.OnMouseDoubleClick(e); m_grid.OnMouseDoubleClick(e); }
 			protected override void OnMouseEnter(EventArgs e) { base.OnMouseEnter(e); m_grid.OnMouseEnter(e); }
 			protected override void OnMouseLeave(EventArgs e) { base.OnMouseLeave(e); m_grid.OnMouseLeave(e); }
 			protected override void OnClick(EventArgs e) { base.OnClick(e); m_grid.OnClick(e); }
 			protected override void OnDoubleClick(EventArgs e) { base.OnDoubleClick(e); m_grid.OnDoubleClick(e); }
-			protected override void OnKeyDown(KeyEventArgs e) { m_grid.OnKeyDown(e); m_input++; try { if (!e.Handled) base.OnKeyDown(e); } finally { m_input--; } }
+			protected override void OnKeyDown(KeyEventArgs e) { m_grid.OnKeyDown(e); if (!e.Handled) Input(() => { base.OnKeyDown(e); return 0; }); }
 			protected override void OnKeyUp(KeyEventArgs e) { m_grid.OnKeyUp(e); if (!e.Handled) base.OnKeyUp(e); }
 			protected override void OnKeyPress(KeyPressEventArgs e) { m_grid.OnKeyPress(e); if (!e.Handled) base.OnKeyPress(e); }
 			#endregion
