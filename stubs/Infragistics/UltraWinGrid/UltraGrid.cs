@@ -593,7 +593,9 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				var ce = new CancelEventArgs();
 				m_grid.BeforeEnterEditMode?.Invoke(m_grid, ce);
-				e.Cancel = ce.Cancel;
+				UltraGridRow row = RowAt(e.RowIndex);
+				UltraGridColumn c = ColumnAt(e.ColumnIndex);
+				e.Cancel = ce.Cancel || row == null || c == null || CellOf(row, c)?.Activation != Activation.AllowEdit;
 				base.OnCellBeginEdit(e);
 			}
 
