@@ -434,6 +434,8 @@ namespace Infragistics.Win.UltraWinGrid
 					Type t = Nullable.GetUnderlyingType(cell.Column.DataType) ?? cell.Column.DataType;
 					if (v != null && t != typeof(object) && !t.IsInstanceOfType(v)) v = TypeDescriptor.GetConverter(t).ConvertFrom(v);
 					cell.Value = v;
+					// The user's edit goes on to the bound item at once.
+					row.Update();
 				}
 				base.OnCellValuePushed(e);
 			}
