@@ -23,7 +23,7 @@ namespace Infragistics.Win.UltraWinGrid
 		UIElement CreateUIElement();
 	}
 
-	public class UltraGridLayout : IDisposable
+	public class UltraGridLayout
 	{
 		internal IGridHost Host;
 		object m_dataSource;
@@ -68,8 +68,6 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			foreach (UltraGridBand band in Bands) foreach (UltraGridColumn c in band.Columns) c.PerformAutoResize();
 		}
-
-		public void Dispose() { Bind(null, null); }
 
 		#region binding
 		/// <summary>Takes the list of the data source, builds band 0's columns from its item properties,
@@ -231,9 +229,13 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				if (typeof(IList).IsAssignableFrom(pd.PropertyType) && pd.PropertyType != typeof(byte[]))
 				{
+					// One level of child bands, its columns from the list's item type where the type tells it.
+					if (Index > 0) continue;
 					UltraGridBand child = Layout.Bands[pd.Name];
 					if (child == null) Layout.Bands.Add(child = new UltraGridBand(pd.Name, Index));
 					child.ChildProperty = pd;
+					Type item = pd.PropertyType.GetProperty("Item", new[] { typeof(int) })?.PropertyType;
+					if (item != null && item != typeof(object)) child.BindProperties(TypeDescriptor.GetProperties(item));
 					continue;
 				}
 				UltraGridColumn c = Columns[pd.Name] ?? Columns.Add(pd.Name);
