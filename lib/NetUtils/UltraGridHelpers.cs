@@ -79,7 +79,7 @@ namespace NetUtils
             if (info.ToolTipText == _text)
                 return;
             info.ToolTipText = _text;
-            _manager.ShowToolTip(_grid);
+            _manager.ShowToolTip(_grid, Control.MousePosition);
         }
     }
 
