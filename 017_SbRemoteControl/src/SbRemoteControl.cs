@@ -7,7 +7,7 @@ namespace SbRemoteControl
     /// Remoting proxy that forwards every member to the shared RemoteSbConnection.sb, so all
     /// clients read and change the same backend state; nothing is cached here.
     /// </summary>
-    public class SbRemoteControl :MarshalByRefObject
+    public class SbRemoteControl :MarshalByRefObject, ISbConfigurator
     {
         public SbRemoteControl()
         {
