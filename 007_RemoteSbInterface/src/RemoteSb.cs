@@ -34,6 +34,17 @@ using System.Runtime.Serialization.Formatters.Binary;
 			OnUpdateVoltage=2,
 			OnNewSoundData=3,
 			OnUpdateChannelControls=4,
+			// The names other parts use for the same events: the sound-block console (SoundBlock),
+			// the channel manager (ChannelManager) and the station adapter (SbCPWrapperCore).
+			DigitalSignal=OnUpdateChannelControls,
+			FaxIndication=OnUpdateDigitalChannel,
+			FaxStatus=OnUpdateGr3,
+			Voltage=OnUpdateVoltage,
+			SoundData=OnNewSoundData,
+			VOLTAGE_CHANGE=OnUpdateVoltage,
+			EOVERLOAD=OnUpdateDigitalChannel,
+			EMETER_CANCEL=OnUpdateChannelControls,
+			ELOW_VOLTAGE=OnUpdateVoltage,
 		}
 		/// <summary>
 		/// voltage_ keeps its default of 0 here; only the voltage constructor sets it.

@@ -58,6 +58,14 @@ namespace ManagedRdata
             DIGITAL_H529 = 5,
             ANALOG_H433_H465 = 6,
             DIGITAL_H597 = 7,
+            // The names the station adapter (SbCPWrapperCore) picks a channel class by: analog
+            // cards, the H529/H537 cards with dump registers (H537 also raw dump), the other digital.
+            eMeasCard = ANALOG,
+            eMctmCard = H219D,
+            eDSiCard = ANALOG_H433_H465,
+            eGdkMctmCard = DIGITAL_H529,
+            eGdkMctmCardRaw = DIGITAL_H537,
+            eDSoCard = DIGITAL_H199,
         }
         /// <summary>
         /// Constructor

@@ -46,6 +46,12 @@ namespace ManagedRdata
             ON_READY,
             ON_GROUP_MSG,
             ON_DISCONNECT,
+            // The names the station adapter (SbCPWrapperCore) uses; the last names ON_DISCONNECT, so
+            // ON_ERROR below keeps its value.
+            ERaIsReady = ON_READY,
+            EGroupMessage = ON_GROUP_MSG,
+            EError = ON_ERROR,
+            EConnectionStateChanged = ON_DISCONNECT,
             ON_ERROR
         }
     }
