@@ -5,7 +5,7 @@ using System.Runtime.Remoting;
 using System.Text;
 using ManagedRdata;
 using RemoteSbInterface;
-using RemotingUtils;
+using SettingsManager;
 using SbRemoteControl;
 using RALMEFEN.Utils;
 

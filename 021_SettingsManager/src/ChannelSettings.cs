@@ -15,6 +15,11 @@ namespace SettingsManager
             set { m_port.Value = value; }
         }
 
+        public Int32 port
+        {
+            get { return Port; }
+        }
+
         public Int32 DefaultPort
         {
             get { return m_port.Default; }

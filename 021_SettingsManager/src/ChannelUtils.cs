@@ -37,6 +37,13 @@ namespace SettingsManager
         #endregion
     }
 
+    /// <summary>
+    /// The name the station adapter (SbCPWrapperCore) registers its channel by.
+    /// </summary>
+    public class ChannelsUtils : ChannelUtils
+    {
+    }
+
     public class ChannelUtils
     {
         #region Convenience

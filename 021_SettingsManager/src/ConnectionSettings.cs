@@ -50,6 +50,19 @@ namespace SettingsManager
             set { m_protocol.Value = value; }
         }
 
+        /// <summary>
+        /// The names the remoting callers (SbCPWrapperCore, GatewayGUI, SoundBlock) read the settings by.
+        /// </summary>
+        public Protocol _Protocol
+        {
+            get { return Protocol; }
+        }
+
+        public ServerChannelSettings _RemotingServerChannelSettings
+        {
+            get { return ServerChannel; }
+        }
+
         public ServerChannelSettings ServerChannel
         {
             get { return m_serverChannel; }

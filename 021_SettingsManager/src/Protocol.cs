@@ -5,6 +5,9 @@ namespace SettingsManager
         Undefined,
         Tcp,
         Http,
+        // The names the remoting callers (SbCPWrapperCore) use; Ipc keeps its value.
+        TCP = Tcp,
+        HTTP = Http,
         Ipc
     }
 }
