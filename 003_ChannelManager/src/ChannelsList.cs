@@ -76,7 +76,7 @@ namespace ChannelManager
 					{
 						// Only channels without an operator fall back to a lookup by the source's
 						// phone address.
-						activeChannel.Operator = Common.Data.CTIManager.Instance.Operators.FindByPhoneAddress(activeChannel.Source.Address);
+						activeChannel.Operator = CTIManager.Instance.Operators.FindByPhoneAddress(activeChannel.Source.Address);
 					}
 					m_channels[source.Id] = activeChannel;
 				}
@@ -98,7 +98,7 @@ namespace ChannelManager
 					{
 						// Overwrites every channel's operator, including with null when no phone
 						// address matches.
-						activeChannel.Operator = Common.Data.CTIManager.Instance.Operators.FindByPhoneAddress(activeChannel.Source.Address);
+						activeChannel.Operator = CTIManager.Instance.Operators.FindByPhoneAddress(activeChannel.Source.Address);
 					}
 				}
 			}

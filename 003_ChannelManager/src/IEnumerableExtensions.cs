@@ -62,5 +62,25 @@ namespace ChannelManager
 
             return retVal;
         }
+
+        /// <summary>
+        /// Empties the collection; a null collection is left as it is.
+        /// </summary>
+        public static void ClearValue<T>(this ICollection<T> _source)
+        {
+            if (_source != null)
+            {
+                _source.Clear();
+            }
+        }
+
+        /// <summary>
+        /// The items of the source whose key none of the other items has.
+        /// </summary>
+        public static IEnumerable<T> ExceptBy<T, TKey>(this IEnumerable<T> _source, IEnumerable<T> _other, Func<T, TKey> _key)
+        {
+            var keys = new HashSet<TKey>(_other.Select(_key));
+            return _source.Where(x => !keys.Contains(_key(x)));
+        }
     }
 }

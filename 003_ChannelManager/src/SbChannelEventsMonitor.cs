@@ -5,7 +5,6 @@ using MMiscLib;
 using RemoteSbInterface;
 using SoundBlock;
 using RALMEFEN.Utils;
-using Utils;
 
 namespace ChannelManager
 {

@@ -1,6 +1,5 @@
 using System;
 using DomainModel;
-using Utils;
 
 namespace ChannelManager
 {

@@ -5,7 +5,6 @@ using RemoteGatewayInterface;
 using RemoteSbInterface;
 using Common.Data;
 using NetUIResources;
-using SettingsManager.ConfigObjects;
 
 namespace ChannelManager
 {
@@ -305,11 +304,11 @@ namespace ChannelManager
 				Level = _state.Level;
 				NearName = _state.Name1;
 				FarName = _state.Name2;
-				LineState = _state.LineState;
-				Direction = _state.Direction;
+				LineState = (LineState)_state.LineState;
+				Direction = (CallDirection)_state.Direction;
 				Duration = _state.Duration;
-				AudioMode = _state.ChannelMode;
-				VideoMode = _state.ChannelVideoMode;
+				AudioMode = (SourceMode)_state.ChannelMode;
+				VideoMode = (SourceMode)_state.ChannelVideoMode;
 				RecordMode = _state.record_mode_;
 				Unc = _state.Unc;
 				LocalAddress = _state.LocalAddress;
@@ -329,7 +328,7 @@ namespace ChannelManager
 					case GatewayDataSource.CallState.LineState.wsOffline:
 						LineState = LineState.Offline; break;
 					default:
-						LineState = _state.LineState;
+						LineState = (LineState)_state.LineState;
 						break;
 				}
 
@@ -522,8 +521,8 @@ namespace ChannelManager
 				SourceName = _channel.Source.Name;
 				SourceIdentifier = _channel.Source.Identifier;
 				NearName = String.Empty;
-				LineState = GatewayDataSource.CallState.LineState.wsIdle;
-				Direction = GatewayDataSource.CallState.CallDirection.cdUndefined;
+				LineState = (LineState)GatewayDataSource.CallState.LineState.wsIdle;
+				Direction = (CallDirection)GatewayDataSource.CallState.CallDirection.cdUndefined;
 				Duration = 0;
 				AudioMode = SourceMode.Input;
 				VideoMode = SourceMode.Input;

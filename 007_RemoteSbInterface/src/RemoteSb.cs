@@ -133,6 +133,31 @@ using System.Runtime.Serialization.Formatters.Binary;
 	CARDID_H465,            
 	CARDID_H597,            
 	CARDID_H597_2,          
+	// The names the channel manager (ChannelManager) gives the cards, by what the cards are:
+	// analog lines with a phone interface, dedicated lines, digital E1/ISDN trunks; a channel
+	// that is not a card line (VoIP) and an unknown card get values of their own.
+	CARDSID_UNKNOWN = 0,
+	CARDSID_4004 = CARDID_H197,
+	CARDSID_4006 = CARDID_H197D,
+	CARDSID_20001 = CARDID_H204,
+	CARDSID_2056 = CARDID_H433,
+	CARDSID_2055 = CARDID_H465,
+	CARDSID_4030 = CARDID_H205,
+	CARDSID_4026 = CARDID_H219D,
+	CARDSID_4027 = CARDID_H219,
+	CARDSID_E1 = CARDID_H199_E1,
+	CARDSID_E1_R2 = CARDID_H199_E1_R2,
+	CARDSID_E1_Ext = CARDID_H199_T1,
+	CARDSID_E1_R2_Ext = CARDID_H199_SS7,
+	CARDSID_E1_DirectMemory = CARDID_H537,
+	CARDSID_E1_R2_Optimized_0032 = CARDID_H529,
+	CARDSID_E1_MFC_C4 = CARDID_H597,
+	CARDSID_E1_MFC_C5 = CARDID_H597_2,
+	CARDSID_E1_KZ = CARDID_H324,
+	CARDSID_E1_ISDN = CARDID_H199_BRI_6,
+	CARDSID_E1_ISDN_Ext = CARDID_H199_BRI_12,
+	CARDSID_E1_D_KANAL_Optimized = CARDID_H537_BRI,
+	CARDSID_VOIP = 100,
 	}
 
 	public static class Helper

@@ -27,6 +27,16 @@ namespace DomainModel
         public string Name { get; set; }
         public string Address { get; set; }
         public bool IsDeleted { get; set; }
+        public StationModules Modules { get; set; }
+
+        /// <summary>
+        /// Модули станции, как они хранятся в базе
+        /// </summary>
+        public uint InstalledModules
+        {
+            get { return (uint)Modules; }
+            set { Modules = (StationModules)value; }
+        }
 
         public List<Folder> Folders { get; private set; }
         public List<GWSource> GWSources { get; private set; }
@@ -38,19 +48,19 @@ namespace DomainModel
         }
 
         /// <summary>
-        /// На станции установлен шлюз: у нее есть IP-источники
+        /// На станции установлен шлюз
         /// </summary>
         public bool HasGateway
         {
-            get { return GWSources.Exists(x => x.Sources.Exists(y => y.Type == SourceType.IP)); }
+            get { return (Modules & StationModules.Gateway) != 0; }
         }
 
         /// <summary>
-        /// На станции установлен звуковой блок: у нее есть источники звукового блока
+        /// На станции установлен звуковой блок
         /// </summary>
         public bool HasSoundBlock
         {
-            get { return GWSources.Exists(x => x.Sources.Exists(y => y.Type == SourceType.SB)); }
+            get { return (Modules & StationModules.SoundBlock) != 0; }
         }
 
         public override string ToString() { return Name; }
@@ -98,6 +108,10 @@ namespace DomainModel
         /// </summary>
         public string Identifier { get; set; }
         /// <summary>
+        /// Адрес источника (телефонный номер или IP-адрес)
+        /// </summary>
+        public string Address { get; set; }
+        /// <summary>
         /// Номер канала в оборудовании
         /// </summary>
         public int ChannelId { get; set; }
@@ -105,6 +119,14 @@ namespace DomainModel
 
         public Station Station { get; set; }
         public Folder Folder { get; set; }
+
+        /// <summary>
+        /// Шлюз станции, к которому относится источник
+        /// </summary>
+        public GWSource GWSource
+        {
+            get { return Station == null ? null : Station.GWSources.Find(x => x.Id == GWSourceId); }
+        }
 
         public abstract SourceType Type { get; }
 

@@ -3,6 +3,20 @@ using System;
 namespace DomainModel
 {
     /// <summary>
+    /// Модули, установленные на станции (биты [dbo].[Station].[InstalledModules])
+    /// </summary>
+    [Flags]
+    public enum StationModules : uint
+    {
+        None = 0,
+        SoundBlock = 1,
+        Archiver = 2,
+        Fax = 4,
+        Gateway = 16,
+        VideoRecorder = 32,
+    }
+
+    /// <summary>
     /// Вид источника. Части называют один и тот же вид по-разному: канал звукового блока (SB) и IP-канал шлюза (IP)
     /// </summary>
     public enum SourceType

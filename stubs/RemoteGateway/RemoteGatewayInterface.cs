@@ -90,8 +90,10 @@ namespace RemoteGatewayInterface
     [Serializable]
     public class ChannelState
     {
-        public enum Mode { NORMAL, NORECORD, ERR, SOUNDERR, DESTROY, NET, Control, VideoOn, VideoOff }
-        public enum RecordMode { rsNotRecord, WRITE, TRIGGER, SKIP }
+        /// <summary>A channel's audio or video mode (flags as consoles read them: 4 is "on").</summary>
+        [Flags]
+        public enum Mode { VideoOff = 0, NORMAL = 1, NORECORD = 2, VideoOn = 4, ERR = 8, SOUNDERR = 16, DESTROY = 32, NET = 64, Control = 128 }
+        public enum RecordMode { rsNotRecord, WRITE, TRIGGER, SKIP, Record = WRITE }
         public enum OutputFormat { Unknown, OutputFormat_0, Predefined, UserDefined }
         public enum AudioContainer { AudioContainer_WAV, AudioContainer_MP3 }
 
@@ -152,6 +154,8 @@ namespace RemoteGatewayInterface
         public int VideoQuality;
         public int SecondsPerKeyframe;
         public int VSOptimization;
+        /// <summary>The profile channels without one of their own record with.</summary>
+        public bool IsDefault;
 
         public static VideoRecordingProfile DefaultProfile()
         {
