@@ -48,19 +48,19 @@ namespace DomainModel
         }
 
         /// <summary>
-        /// На станции установлен шлюз
+        /// На станции установлен шлюз: у нее есть IP-каналы
         /// </summary>
         public bool HasGateway
         {
-            get { return (Modules & StationModules.Gateway) != 0; }
+            get { return GWSources.Exists(x => x.Sources.Exists(y => y.Type == SourceType.IP)); }
         }
 
         /// <summary>
-        /// На станции установлен звуковой блок
+        /// На станции установлен звуковой блок: у нее есть каналы звукового блока
         /// </summary>
         public bool HasSoundBlock
         {
-            get { return (Modules & StationModules.SoundBlock) != 0; }
+            get { return GWSources.Exists(x => x.Sources.Exists(y => y.Type == SourceType.SB)); }
         }
 
         public override string ToString() { return Name; }
