@@ -1,0 +1,9 @@
+namespace ChannelManager
+{
+    /// <summary>
+    /// Форма, показывающая звонки по фильтру
+    /// </summary>
+    public interface ICallFilterViewForm
+    {
+    }
+}
