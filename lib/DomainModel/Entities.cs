@@ -106,7 +106,7 @@ namespace DomainModel
         /// <summary>
         /// Номер источника в оборудовании
         /// </summary>
-        public string Identifier { get; set; }
+        public string Identifier { get; set; } = string.Empty;
         /// <summary>
         /// Адрес источника (телефонный номер или IP-адрес)
         /// </summary>

@@ -65,10 +65,15 @@ namespace ChannelManager.Tests
 
                     gateway.SetChannelsRecordMode(new[] { ip.Id }, ChannelState.RecordMode.TRIGGER);
                     gateway.SetChannelsMode(new[] { ip.Id }, ChannelState.Mode.VideoOn);
+                    gateway.SetChannelsVideoMode(new[] { ip.Id }, ChannelState.Mode.VideoOn);
+                    Guid label = Guid.NewGuid();
+                    gateway.SetChannelsCallLabel(new[] { ip.Id }, label, "Red");
                     gateway.SetChannelsStates(channels);
                     screen = channels.Single(x => x.Source.Id == ip.Id).GetScreen();
                     Assert.Equal(ChannelState.RecordMode.TRIGGER, screen.RecordMode);
                     Assert.True(screen.AudioMode.HasFlag(SourceMode.On));
+                    Assert.True(screen.VideoMode.HasFlag(SourceMode.On));
+                    Assert.Equal(new[] { label }, gateway.GetChannelsLabels(new[] { ip.Id }));
                     Assert.Equal(WrapperState.Active, gateway.State);
                 }
             }
