@@ -52,6 +52,35 @@ namespace EnumDescriptors
 		GP_ReportGroupScoreCardsShow = 1L << 37,
 		GP_ReportGroupUsersShow = 1L << 38,
 		GP_ShowEventLog = 1L << 39,
-		GP_SecurityAdministrator = 1L << 40
+		GP_SecurityAdministrator = 1L << 40,
+		/// <summary>
+		/// The same bits under the names the access-rights screens and their callers use.
+		/// </summary>
+		Undefined = 0,
+		IsAdministrator = GP_Administrator, Administrator = GP_Administrator, AdministratorPriveleges = GP_Administrator, Priveleges_Admin = GP_Administrator,
+		MaySeeUnverifiedByBWListRecs = GP_ViewBwUnprocessed, BWPriveleges = GP_ViewBwUnprocessed, BlackAndWhitesList = GP_ViewBwUnprocessed,
+		ScoreCardTemplateCreate = GP_ScoreCardTemplateCreate, AdvancedTrainingService = GP_ScoreCardTemplateCreate,
+		ScoreCardTemplateDelete = GP_ScoreCardTemplateDelete, ScoreCardCreate = GP_ScoreCardCreate, ScoreCardView = GP_ScoreCardView,
+		ScoreCardEdit = GP_ScoreCardEdit, ScoreCardDelete = GP_ScoreCardDelete, TaskEditDeleteCancelMerge = GP_TaskEditDeleteCancel,
+		ManageArchiverTask = GP_ManageArchiverTask, CanViewDeletedParamters = GP_ViewDeletedParameters,
+		ViewQMTemplateTask = GP_QMTemplateTaskView, EditQMTemplateTask = GP_QMTemplateTaskEdit, CreateQMTasks = GP_QMTaskCreate,
+		DeleteQMTasks = GP_QMTaskDelete, ViewQMStatistic = GP_QMStatisticView, CanIncludeExcludeTaskResults = GP_IncludeExcludeTaskResults,
+		CanCleanKeywords = GP_CleanKeywords, DeleteQMTemplateTask = GP_QMDeleteTemplate, CanPublishQMTemplate = GP_QMPublishTemplate,
+		BrowseQMReports = GP_QMBrowseReports, VisibleVipList = GP_WorkWithVipList, VisibleVipDetail = GP_ViewVipDetails,
+		VisibleOperatorsVideo = GP_WorkWithOperatorsVideo, VisibleOperatorsEdit = GP_OperatorsEdit,
+		CanBrowseCallsReports = GP_ReportGroupCallsShow, CanBrowseRightsReports = GP_ReportGroupRightsShow,
+		CanBrowseScoreCardsReports = GP_ReportGroupScoreCardsShow, CanBrowseUsersReports = GP_ReportGroupUsersShow,
+		VisibleEventLog = GP_ShowEventLog, IsSecurityAdministrator = GP_SecurityAdministrator,
+		/// <summary>
+		/// The rights editors hide these from the checklist: the QM session rights are the QM task
+		/// rights; the others are rights this product does not grant, so they hold no bit.
+		/// </summary>
+		Priveleges_CanViewSessions = GP_QMTemplateTaskView, Priveleges_CanEditSessions = GP_QMTemplateTaskEdit,
+		Priveleges_CanCreateSessions = GP_QMTaskCreate, Priveleges_CanViewActiveSessions = GP_QMStatisticView,
+		Priveleges_CanModifyReportTemplates = GP_QMPublishTemplate, Priveleges_CanViewReports = GP_QMBrowseReports,
+		Priveleges_CanAccessToRegistryScanner = 0, Priveleges_CanAccessToADScanner = 0, Priveleges_DisabledUser = 0,
+		Priveleges_DisabledRole = 0, Priveleges_ChangePassword = 0, Priveleges_ChangeOwnProfile = 0,
+		Priveleges_ImportExportConfiguration = 0, Priveleges_BackupRestoreConfiguration = 0, Priveleges_ManageQMsRules = 0,
+		Priveleges_QMSessionFromOtherWS = 0, Priveleges_ServiceAccess = 0
 	}
 }

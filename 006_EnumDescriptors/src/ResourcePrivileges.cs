@@ -25,6 +25,12 @@ namespace EnumDescriptors
 		/// The wrapper's MaxValue ORs all of these members, so a new member here is granted by
 		/// MaxValue automatically.
 		/// </summary>
-		RP_RecordsExportWithConverting = 1 << 16
+		RP_RecordsExportWithConverting = 1 << 16,
+		/// <summary>
+		/// The operator, group and department rights editors hand these pairs to the rights dialog
+		/// as the rights it hides there: the two that only a recording channel has.
+		/// </summary>
+		Access = RP_RecordEnabling, QM = RP_SettingsChanging, fiUse = RP_RecordEnabling,
+		fiDelayedSwitch = RP_SettingsChanging, Read = RP_RecordEnabling, Change = RP_SettingsChanging
 	}
 }

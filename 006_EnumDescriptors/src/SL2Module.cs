@@ -33,6 +33,11 @@ namespace EnumDescriptors
 		/// <summary>
 		/// LDAP uses -1, outside that range, and Enum.GetValues lists it last.
 		/// </summary>
-		LDAP = -1
+		LDAP = -1,
+		/// <summary>
+		/// A session opened by no module of its own, and the access-rights screens' own log entries.
+		/// </summary>
+		Undefined = -2,
+		SecurityManager = 25
 	}
 }

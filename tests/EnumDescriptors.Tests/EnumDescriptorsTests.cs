@@ -16,9 +16,9 @@ namespace EnumDescriptors.Tests
             Assert.Contains(descriptors, d => d.Name == "ReportGroup");
             var privileges = descriptors.Single(d => d.Name == "GlobalPrivileges");
             Assert.Equal(Enum.GetValues(typeof(GlobalPrivileges)).Length, privileges.Values.Count);
-            var last = privileges.Values.Single(v => v.Name == "GP_SecurityAdministrator");
+            var last = privileges.Values.First(v => v.IntValue == (long)GlobalPrivileges.GP_SecurityAdministrator);
             // No text for the key: every language falls back to the member name.
-            Assert.Equal("GP_SecurityAdministrator", last.ValueEn);
+            Assert.Equal(last.Name, last.ValueEn);
             Assert.Equal(last.ValueEn, last.ValueRu);
             Assert.Equal(last.ValueEn, last.ValueIt);
         }
@@ -30,8 +30,9 @@ namespace EnumDescriptors.Tests
             var descriptors = EnumHelper.GetDescriptors().ToList();
             var privileges = descriptors.Single(d => d.Name == "GlobalPrivileges").Values;
 
-            Assert.Equal(1L << 40, privileges.Single(v => v.Name == "GP_SecurityAdministrator").IntValue);
-            Assert.Equal(1L << 31, privileges.Single(v => v.Name == "GP_WorkWithVipList").IntValue);
+            Assert.Contains(privileges, v => v.IntValue == 1L << 40);
+            Assert.Contains(privileges, v => v.IntValue == 1L << 31);
+            Assert.DoesNotContain(privileges, v => v.IntValue < 0);
             Assert.Equal(-1L, descriptors.Single(d => d.Name == "SL2Module").Values.Last().IntValue);
         }
 
