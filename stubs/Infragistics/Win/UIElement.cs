@@ -27,6 +27,8 @@ namespace Infragistics.Win
         public bool HasChildElements { get { return m_ChildElements.Count > 0; } }
         public AppearanceBase Appearance { get; set; }
         public event UIElementEventHandler ElementClick;
+        /// <summary>The element the mouse last entered, kept on the root element.</summary>
+        public virtual UIElement LastElementEntered { get; set; }
 
         /// <summary>The control this element belongs to (the context of the root element).</summary>
         public virtual Control Control
@@ -40,7 +42,7 @@ namespace Infragistics.Win
         }
 
         /// <summary>The nearest context of the given type, from this element up.</summary>
-        public object GetContext(Type type) { return GetContext(type, true); }
+        public virtual object GetContext(Type type) { return GetContext(type, true); }
         public object GetContext(Type type, bool checkParentElementContexts)
         {
             for (UIElement e = this; e != null; e = checkParentElementContexts ? e.Parent : null)
@@ -68,7 +70,7 @@ namespace Infragistics.Win
         }
 
         /// <summary>The deepest element whose rectangle holds the point.</summary>
-        public UIElement ElementFromPoint(Point point)
+        public virtual UIElement ElementFromPoint(Point point)
         {
             if (!Rect.Contains(point)) return null;
             for (int i = m_ChildElements.Count - 1; i >= 0; i--)
@@ -86,18 +88,6 @@ namespace Infragistics.Win
     {
         public ButtonUIElement(UIElement parent) : base(parent) { }
         public string Text { get; set; }
-    }
-
-    public class TextUIElement : UIElement
-    {
-        public TextUIElement(UIElement parent, string text) : base(parent) { Text = text; }
-        public string Text { get; set; }
-    }
-
-    public class ImageUIElement : UIElement
-    {
-        public ImageUIElement(UIElement parent, Image image) : base(parent) { Image = image; }
-        public Image Image { get; set; }
     }
 
     /// <summary>The root element of a control: its whole client area, with the control as context.</summary>
@@ -119,7 +109,6 @@ namespace Infragistics.Win
         public UIElementDrawParams(UIElement element, Graphics graphics) : this() { Element = element; Graphics = graphics; }
         public UIElement Element { get; private set; }
         public Graphics Graphics { get; private set; }
-        public AppearanceBase AppearanceData { get { return Element != null ? Element.Appearance : null; } }
     }
 
     public interface IUIElementDrawFilter
