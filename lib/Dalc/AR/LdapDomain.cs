@@ -1,0 +1,15 @@
+using System;
+
+namespace Dalc.AR
+{
+    /// <summary>
+    /// Домен LDAP: имя и настройки подключения (XML DirectoryServiceSettings) ([Rights].[LdapDomain])
+    /// </summary>
+    [Serializable]
+    public class LdapDomain
+    {
+        public int Id;
+        public string Name;
+        public string Settings;
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace Dalc
+{
+    /// <summary>
+    /// Оператор ([dbo].[Operator])
+    /// </summary>
+    [Serializable]
+    public class CTIOperator
+    {
+        public Guid ID;
+        public string OperatorNameEx;
+        public string MailAddress;
+        public bool IsSupervisor;
+        public bool IsActual = true;
+        /// <summary>
+        /// Первая группа оператора (null, если он ни в одной группе)
+        /// </summary>
+        public CTIGroup Group;
+
+        public override string ToString()
+        {
+            return OperatorNameEx;
+        }
+    }
+}

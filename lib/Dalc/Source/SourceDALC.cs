@@ -1,0 +1,48 @@
+using System;
+using System.Data;
+using System.Linq;
+using DataService;
+
+namespace Dalc
+{
+    /// <summary>
+    /// Источники записи всех станций
+    /// </summary>
+    public class SourceDALC : BasicDalc<SourceDALC>
+    {
+        private SourceDALC()
+        {
+        }
+
+        /// <summary>
+        /// Все действующие источники: каналы звуковых плат (STANDARD) и IP-источники (nSbChannel)
+        /// </summary>
+        public Source[] GetSources()
+        {
+            const string select = "SELECT s.[Id], s.[Name], s.[ChannelId], s.[Address], s.[StationId], st.[Name] AS [StationName], " +
+                                  "s.[FolderId], f.[Name] AS [FolderName], s.[GWSourceId], g.[Name] AS [GWSourceName], {0} AS [SourceType] " +
+                                  "FROM [dbo].[{1}] s LEFT JOIN [dbo].[Station] st ON st.[Id] = s.[StationId] " +
+                                  "LEFT JOIN [dbo].[Folder] f ON f.[Id] = s.[FolderId] LEFT JOIN [dbo].[GWSource] g ON g.[Id] = s.[GWSourceId] " +
+                                  "WHERE s.[IsDeleted] = 0";
+            var command = new DataCommand
+            {
+                CommandText = string.Format(select, (int)Source.SOURCETYPE.STANDARD, "SourceSB") + " UNION ALL " +
+                              string.Format(select, (int)Source.SOURCETYPE.nSbChannel, "SourceIP") + " ORDER BY [Name]"
+            };
+            return CTIDALC.Query(command).Select(x => new Source
+                {
+                    SourceID = CTIDALC.ToGuid(x["Id"]),
+                    Name = x["Name"] as string,
+                    ChannelID = x["ChannelId"] == DBNull.Value ? 0 : Convert.ToInt32(x["ChannelId"]),
+                    Address = x["Address"] as string,
+                    StationID = CTIDALC.ToGuid(x["StationId"]),
+                    StationName = x["StationName"] as string,
+                    FolderID = CTIDALC.ToGuid(x["FolderId"]),
+                    FolderName = x["FolderName"] as string,
+                    GWSourceID = CTIDALC.ToGuid(x["GWSourceId"]),
+                    GWSourceName = x["GWSourceName"] as string,
+                    SourceType = (Source.SOURCETYPE)Convert.ToInt32(x["SourceType"])
+                }).ToArray();
+        }
+    }
+}
