@@ -37,6 +37,8 @@ namespace ArGui
             InvalidDomain = 2,
             UserNotFound = 3,
             UserHasNoRoles = 4,
+            // The names the console's start gives these codes (each goes out as its EnumDescriptors.ExitCode)
+            InvalidLoginOrPassword = InvalidUserNameOrPassword, PasswordExpired = InvalidDomain, UserDisabled = UserNotFound, PasswordAuthenticationFailure = UserHasNoRoles,
         }
 
         #endregion

@@ -49,7 +49,7 @@ namespace ArGui
         /// <exception cref="ArgumentNullException">May be thrown if null passed in.</exception>
         /// <exception cref="NotSupportedException">May be thrown if the type doesn't have a MemberwiseClone() method.</exception>
         /// <remarks>Performs a shallow clone of any passed in type by using the MethodInfo class to call Object.MemberwiseClone() which is protected.</remarks>
-        public static T ShallowCloneThroughMemberwiseClone<T>(T _objectToClone) 
+        public static T ShallowCloneThroughMemberwiseClone<T>(this T _objectToClone) 
             where T : class
         {
             if ((object)_objectToClone == null)

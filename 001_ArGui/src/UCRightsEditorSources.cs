@@ -11,7 +11,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;
 using NetUtils;
 using NetUIResources;
-using KadrGui;
 using Infragistics.Win.UltraWinEditors;
 
 namespace ArGui

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Text;
 using Dalc.AR;
 using EnumDescriptors;
-using LDAP_Provider;
 using ArGui.Properties;
 
 namespace ArGui

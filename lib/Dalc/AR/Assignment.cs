@@ -30,9 +30,9 @@ namespace Dalc.AR
         public ResourceType Type;
         public List<ScheduleDay> SheduleDays;
         public ScheduleInterval ScheduleInterval;
-        public List<Source> Sources = new List<Source>();
-        public List<CTIOperator> Operators = new List<CTIOperator>();
-        public List<CTIGroup> Groups = new List<CTIGroup>();
-        public List<Departament> Departaments = new List<Departament>();
+        public List<Source> Sources;
+        public List<CTIOperator> Operators;
+        public List<CTIGroup> Groups;
+        public List<Departament> Departaments;
     }
 }

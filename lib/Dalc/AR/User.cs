@@ -32,11 +32,6 @@ namespace Dalc.AR
         public Dictionary<Guid, List<ResourceAssignment>> OperatorPriveleges = new Dictionary<Guid, List<ResourceAssignment>>();
         public Dictionary<Guid, List<ResourceAssignment>> GroupPriveleges = new Dictionary<Guid, List<ResourceAssignment>>();
 
-        public User ShallowCloneThroughMemberwiseClone()
-        {
-            return (User)MemberwiseClone();
-        }
-
         public override string ToString()
         {
             return UserName;

@@ -1,0 +1,45 @@
+using System;
+using System.Windows.Forms;
+using Dalc.AR;
+using NetUIResources;
+
+namespace ArGui
+{
+    /// <summary>
+    /// The operators of a department: moved between the department and those of no department
+    /// </summary>
+    public class FormDepartamentOperators : Form
+    {
+        private readonly UCDepartamentOperators ucDepartamentOperators = new UCDepartamentOperators();
+        private readonly Button btnOK = new Button();
+        private readonly Button btnCancel = new Button();
+
+        public FormDepartamentOperators(Departament _departament)
+        {
+            Text = _departament.Name;
+            MinimizeBox = ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            ClientSize = new System.Drawing.Size(700, 450);
+            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
+            btnOK.Text = ResStringLoader.LoadString("OK");
+            btnCancel.Text = ResStringLoader.LoadString("Cancel");
+            btnOK.DialogResult = DialogResult.OK;
+            btnCancel.DialogResult = DialogResult.Cancel;
+            buttons.Controls.AddRange(new Control[] { btnCancel, btnOK });
+            ucDepartamentOperators.Dock = DockStyle.Fill;
+            Controls.Add(ucDepartamentOperators);
+            Controls.Add(buttons);
+            AcceptButton = btnOK;
+            CancelButton = btnCancel;
+            ucDepartamentOperators.Departament = _departament;
+        }
+
+        /// <summary>
+        /// The department with the operators as they stand in the form
+        /// </summary>
+        public Departament SelectedDepartament
+        {
+            get { return ucDepartamentOperators.Departament; }
+        }
+    }
+}
