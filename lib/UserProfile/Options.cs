@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Xml.Serialization;
+using CallsFilterLib;
 
 namespace UserProfile
 {
@@ -82,6 +83,10 @@ namespace UserProfile
         public bool AutoRefreshEnabled;
         public DateTime CustomDateTimeFrom;
         public DateTime CustomDateTimeTo;
+        /// <summary>
+        /// The tab's calls filter; null when the tab filters nothing.
+        /// </summary>
+        public CallsFilterState Filter;
 
         [XmlIgnore]
         public TimeSpan AutoRefreshPeriod = TimeSpan.FromSeconds(30);

@@ -1,0 +1,59 @@
+using System;
+using System.Data;
+using Dalc;
+using DataClient;
+using DataService;
+
+namespace SRSvcShared
+{
+    /// <summary>
+    /// Доступ к службе распознавания речи (FTR): очередь заданий на распознавание вызовов. Службы распознавания
+    /// на этой машине нет, поэтому распознавание не установлено
+    /// </summary>
+    public class SRDalc
+    {
+        private static readonly SRDalc m_instance = new SRDalc();
+        private static string m_host;
+
+        public static SRDalc Instance
+        {
+            get { return m_instance; }
+        }
+
+        /// <summary>
+        /// Установлена ли служба распознавания речи
+        /// </summary>
+        public static bool IsFTRInstalled
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// Узел DataService, через который идут запросы к службе
+        /// </summary>
+        public static void InitializeHost(string _host)
+        {
+            m_host = _host;
+        }
+
+        public string ConnectionString { get; set; }
+
+        /// <summary>
+        /// Ставит вызов в очередь на распознавание: вызов переходит в состояние InRecognition
+        /// </summary>
+        public void EnqueueTask(Guid _callID, DateTime _startTime, short _phonogramState)
+        {
+            using (DataServiceClient serviceClient = DataServiceClient.Create())
+            {
+                var command = new DataCommand
+                {
+                    CommandText = "UPDATE [dbo].[Calls] SET [FTRState] = @state WHERE [CallID] = @callID",
+                    CommandType = CommandType.Text
+                };
+                command.Parameters.AddWithValue("@callID", _callID);
+                command.Parameters.AddWithValue("@state", (int)CallBase.DBFTRState.InRecognition);
+                serviceClient.ExecuteNonQuery(command);
+            }
+        }
+    }
+}
