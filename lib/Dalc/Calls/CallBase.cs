@@ -187,6 +187,44 @@ namespace Dalc
         public string UserDef4 { get; set; }
         public string UserDef5 { get; set; }
         public byte? Theme { get; set; }
+        public bool? InternalCall { get; set; }
+        public bool? IsReCalled { get; set; }
+        public bool? CtiCompleted { get; set; }
+        public bool? VideoCompleted { get; set; }
+        public bool? BreakOnHold { get; set; }
+        public int? TimeToHookOff { get; set; }
+        public int? HoldDuration { get; set; }
+        public int? MaxHoldDuration { get; set; }
+        public int? HoldNumber { get; set; }
+        public int? MuteDuration { get; set; }
+        public int? MaxMuteDuration { get; set; }
+        public int? MuteNumber { get; set; }
+        public int? CtiCallTransfersNumber { get; set; }
+        public int? CallsLastDay { get; set; }
+        public int? CallsLastWeek { get; set; }
+        public int? CallsLastMonth { get; set; }
+        public int? ClientQueueDuration { get; set; }
+        public int? ClientSpeechDuration { get; set; }
+        public int? OperatorSpeechDuration { get; set; }
+        public int? MaxClientSpeechDuration { get; set; }
+        public int? MaxOperatorSpeechDuration { get; set; }
+        public int? SilenceDuration { get; set; }
+        public int? MaxSilenceDuration { get; set; }
+        public int? TalkOver { get; set; }
+        public int? ClientInterrupted { get; set; }
+        public int? OperatorInterrupted { get; set; }
+        public double? ClientSpeechRatio { get; set; }
+        public double? OperatorSpeechRatio { get; set; }
+        public double? OperatorToClientSpeechRatio { get; set; }
+        public double? Silence { get; set; }
+        public bool? IsSpeechGood { get; set; }
+        public bool HasCard { get; set; }
+        public string CardName { get; set; }
+        public double? TotalScore { get; set; }
+        public double? TotalResult { get; set; }
+        public double? SemanticResult { get; set; }
+        public double? NumericalResult { get; set; }
+        public double? EmotionalResult { get; set; }
 
         /// <summary>
         /// Ключевые слова списком (в поле они через запятую)
@@ -239,7 +277,7 @@ namespace Dalc
             m_IsArchived = Get(_row, "IsArchived", false);
             m_IsTrash = Get(_row, "IsTrash", false);
             m_IsFax = Get(_row, "IsFax", false);
-            m_IsFaxDecoded = _row.IsNull("IsFaxDecoded") ? (bool?)null : Convert.ToBoolean(_row["IsFaxDecoded"]);
+            m_IsFaxDecoded = Get<bool?>(_row, "IsFaxDecoded", null);
             m_HasTextFile = Get(_row, "HasTextFile", false);
             m_IsSMS = Get(_row, "IsSMS", false);
             m_IsVIP = Get(_row, "IsVIP", false);
@@ -250,24 +288,22 @@ namespace Dalc
             m_VideoFileStartTime = Get(_row, "VideoFileStartTime", DateTime.MinValue);
             m_VideoOffset = Get(_row, "VideoOffset", 0);
             m_VideoDuration = Get(_row, "VideoDuration", 0);
-            SourceName = Get<string>(_row, "SourceName", null);
-            StationName = Get<string>(_row, "StationName", null);
-            OperatorName = Get<string>(_row, "OperatorName", null);
-            GroupName = Get<string>(_row, "GroupName", null);
-            ChannelID = Get(_row, "ChannelID", 0);
-            RCID = Get(_row, "RCID", 0L);
-            CallState = (CallStateValues)Get(_row, "CallState", 0);
-            PhonogramState = (CallPhonogramState)Get(_row, "PhonogramState", 0);
-            CtiCallID = Get<string>(_row, "CtiCallID", null);
-            NativeCtiCallId = Get<string>(_row, "NativeCtiCallId", null);
-            TransferredTo = Get<string>(_row, "TransferredTo", null);
             BreakInitiator = (CallBreakInitiator)Get(_row, "CallBreakInitiator", 0);
+            // Остальные свойства - из одноименных колонок, если они есть
+            foreach (var property in typeof(CallBase).GetProperties())
+            {
+                if (property.GetSetMethod() == null || !_row.Table.Columns.Contains(property.Name) || _row.IsNull(property.Name))
+                    continue;
+                Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+                object value = _row[property.Name];
+                property.SetValue(this, type.IsEnum ? Enum.ToObject(type, value) : Convert.ChangeType(value, type), null);
+            }
             UserDef1 = Get<string>(_row, "UserField1", null);
             UserDef2 = Get<string>(_row, "UserField2", null);
             UserDef3 = Get<string>(_row, "UserField3", null);
             UserDef4 = Get<string>(_row, "UserField4", null);
             UserDef5 = Get<string>(_row, "UserField5", null);
-            Theme = _row.Table.Columns.Contains("ThemeId") && !_row.IsNull("ThemeId") ? Convert.ToByte(_row["ThemeId"]) : (byte?)null;
+            Theme = Get<byte?>(_row, "ThemeId", null);
         }
 
         /// <summary>
@@ -290,7 +326,7 @@ namespace Dalc
             object value = _row[_column];
             if (typeof(T) == typeof(Guid))
                 return (T)(object)(value is Guid ? (Guid)value : new Guid(value.ToString()));
-            return (T)Convert.ChangeType(value, typeof(T));
+            return (T)Convert.ChangeType(value, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
         }
 
         public override string ToString()
