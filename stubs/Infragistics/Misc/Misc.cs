@@ -18,15 +18,26 @@ namespace Infragistics.Win.Misc
         public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { m_Appearance = value; Appearance.Watch(this, value); } }
         public Appearance HotTrackAppearance { get; set; }
         public Appearance PressedAppearance { get; set; }
-        public UIElementButtonStyle ButtonStyle { get; set; }
         public bool ShowFocusRect { get; set; }
+
+        /// <summary>Flat styles show as a flat button, the borderless ones without a border.</summary>
+        public UIElementButtonStyle ButtonStyle
+        {
+            get { return m_ButtonStyle; }
+            set
+            {
+                m_ButtonStyle = value;
+                bool borderless = value == UIElementButtonStyle.FlatBorderless || value == UIElementButtonStyle.Borderless;
+                FlatStyle = borderless || value == UIElementButtonStyle.Flat ? FlatStyle.Flat : FlatStyle.Standard;
+                FlatAppearance.BorderSize = borderless ? 0 : 1;
+            }
+        }
+        UIElementButtonStyle m_ButtonStyle;
         public bool ShowOutline { get; set; }
-        public bool UseHotTracking { get; set; }
+        public DefaultableBoolean UseHotTracking { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
         public Size ImageSize { get; set; }
         public Color BackColorInternal { get { return BackColor; } set { BackColor = value; } }
-        public IUIElementDrawFilter DrawFilter { get; set; }
-        public IUIElementCreationFilter CreationFilter { get; set; }
     }
 
     /// <summary>A button that shows a popup menu of a toolbars manager when pressed.</summary>
@@ -35,7 +46,7 @@ namespace Infragistics.Win.Misc
         public SplitButtonDisplayStyle Style { get; set; }
         public string PopupItemKey { get; set; }
         public object PopupItemProvider { get; set; }
-        public bool RightAlignPopup { get; set; }
+        public DefaultableBoolean RightAlignPopup { get; set; }
 
         public object PopupItem
         {
@@ -67,12 +78,10 @@ namespace Infragistics.Win.Misc
             set { m_BorderStyleOuter = value; BorderStyle = value == UIElementBorderStyle.None || value == UIElementBorderStyle.Default ? BorderStyle.None : BorderStyle.FixedSingle; }
         }
         UIElementBorderStyle m_BorderStyleOuter;
-        public bool UseHotTracking { get; set; }
+        public DefaultableBoolean UseHotTracking { get; set; }
         public DefaultableBoolean UseFlatMode { get; set; }
         public bool WrapText { get; set; } = true;
         public Color BackColorInternal { get { return BackColor; } set { BackColor = value; } }
-        public IUIElementDrawFilter DrawFilter { get; set; }
-        public IUIElementCreationFilter CreationFilter { get; set; }
     }
 
     /// <summary>The element of a label drawn inside another control's element tree.</summary>
@@ -151,7 +160,6 @@ namespace Infragistics.Win.Misc
     {
         public UltraGridBagLayoutManager() { }
         public UltraGridBagLayoutManager(IContainer container) { container?.Add(this); }
-        public Control ContainerControl { get; set; }
         public void BeginInit() { }
         public void EndInit() { }
     }
