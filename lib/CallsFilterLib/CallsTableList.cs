@@ -38,11 +38,6 @@ namespace CallsFilterLib
         public bool ShowOnlyTaskCalls { get; set; }
 
         /// <summary>
-        /// Поручение QM, вызовы которого показывает таблица
-        /// </summary>
-        public object QmTask { get; private set; }
-
-        /// <summary>
         /// Число строк таблицы (составных вызовов)
         /// </summary>
         public int Count
@@ -98,6 +93,8 @@ namespace CallsFilterLib
         /// <summary>
         /// Загружает вызовы по фильтру
         /// </summary>
+        /// <param name="_qmTask">Поручение QM (Dalc.QM.Task), чьи вызовы показывать при ShowOnlyTaskCalls; вызовы поручения знает
+        /// Dalc.QM, которого в lib пока нет, поэтому таблица показывает все вызовы</param>
         /// <param name="_filterOut">Вызовы, которые скрываются (null - никакие)</param>
         /// <param name="_canShow">Вызовы, которые пользователю можно видеть (null - все)</param>
         public static CallsTableList Create(FilterCommandData _filterCommandData, int _top, bool _showOnlyTaskCalls, object _qmTask,
@@ -112,7 +109,6 @@ namespace CallsFilterLib
             {
                 FilterCommandData = _filterCommandData,
                 ShowOnlyTaskCalls = _showOnlyTaskCalls,
-                QmTask = _qmTask,
                 m_filterOut = _filterOut,
                 m_canShow = _canShow,
                 m_calls = CallDALC.Instance.GetCallsWithXmlFilterEx(_top, _filterCommandData.ToXml(_top), out dbCount)
