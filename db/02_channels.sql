@@ -7,7 +7,9 @@ CREATE OR REPLACE TABLE [Station] (
   [Id] char(36) NOT NULL PRIMARY KEY,
   [Name] nvarchar(256) NOT NULL,
   [Address] nvarchar(256) NULL,
-  [IsDeleted] boolean NOT NULL DEFAULT 0
+  [IsDeleted] boolean NOT NULL DEFAULT 0,
+  [InstalledModules] int NOT NULL DEFAULT 0,
+  [RaidInstalled] bit NOT NULL DEFAULT 0
 );
 CREATE OR REPLACE VIEW [stations] AS SELECT * FROM [Station];
 
@@ -58,7 +60,7 @@ CREATE OR REPLACE TABLE [OperatorGroup] (
 );
 
 -- This machine as the one station, with one source of each kind, and one operator.
-INSERT INTO [Station] VALUES ('5a1d0a9e-0000-4000-8000-000000000001', 'Local station', 'localhost', 0);
+INSERT INTO [Station] VALUES ('5a1d0a9e-0000-4000-8000-000000000001', 'Local station', 'localhost', 0, 17, 0);
 INSERT INTO [Folder] VALUES ('5a1d0a9e-0000-4000-8000-000000000002', '5a1d0a9e-0000-4000-8000-000000000001', 'Channels');
 INSERT INTO [GWSource] VALUES ('5a1d0a9e-0000-4000-8000-000000000003', '5a1d0a9e-0000-4000-8000-000000000001', 'Gateway', 'localhost');
 INSERT INTO [SourceSB] VALUES ('5a1d0a9e-0000-4000-8000-000000000004', '5a1d0a9e-0000-4000-8000-000000000003',
