@@ -18,8 +18,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class InitializeGroupByRowEventArgs : EventArgs
 	{
-		public InitializeGroupByRowEventArgs(UltraGridRow row) { Row = row; }
-		public UltraGridRow Row { get; }
+		public InitializeGroupByRowEventArgs(UltraGridGroupByRow row) { Row = row; }
+		public UltraGridGroupByRow Row { get; }
 	}
 
 	public class AfterSelectChangeEventArgs : EventArgs

@@ -56,7 +56,9 @@ namespace Infragistics.Win.UltraWinGrid
 		public Scrollbars Scrollbars { get; set; }
 		public TabNavigation TabNavigation { get; set; }
 		public ViewStyle ViewStyle { get; set; }
-		public ViewStyleBand ViewStyleBand { get; set; }
+		ViewStyleBand m_viewStyleBand;
+		/// <summary>OutlookGroupBy groups the rows by the band's group-by columns.</summary>
+		public ViewStyleBand ViewStyleBand { get => m_viewStyleBand; set { m_viewStyleBand = value; if (Bands.Count > 0) Rows.Sort(); } }
 		public int MaxRowScrollRegions { get; set; }
 		public int MaxColScrollRegions { get; set; }
 		public DefaultableBoolean CaptionVisible { get; set; }
@@ -394,13 +396,17 @@ namespace Infragistics.Win.UltraWinGrid
 		readonly bool m_live;
 		readonly List<UltraGridColumn> m_columns = new List<UltraGridColumn>();
 		readonly Dictionary<UltraGridColumn, bool> m_descending = new Dictionary<UltraGridColumn, bool>();
+		readonly HashSet<UltraGridColumn> m_groupBy = new HashSet<UltraGridColumn>();
+		/// <summary>The group-by columns, outer first; they stand before the other sorted columns.</summary>
+		internal List<UltraGridColumn> GroupByColumns => m_columns.Where(m_groupBy.Contains).ToList();
 		internal SortedColumnsCollection(UltraGridBand band, bool live = true) { m_band = band; m_live = live; }
 		internal SortedColumnsCollection Clone() { var c = new SortedColumnsCollection(m_band, false); c.Copy(this); return c; }
 		internal bool IsDescending(UltraGridColumn column) => m_descending.TryGetValue(column, out bool d) && d;
 		void Copy(SortedColumnsCollection other)
 		{
-			m_columns.Clear(); m_descending.Clear();
+			m_columns.Clear(); m_descending.Clear(); m_groupBy.Clear();
 			foreach (UltraGridColumn c in other.m_columns) { m_columns.Add(c); m_descending[c] = other.IsDescending(c); }
+			m_groupBy.UnionWith(other.m_groupBy);
 		}
 		internal void Apply(SortedColumnsCollection other)
 		{
@@ -413,9 +419,15 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridColumn this[string key] => m_columns.FirstOrDefault(c => c.Key == key);
 		public bool Exists(string key) => this[key] != null;
 		public void Add(UltraGridColumn column, bool descending) => Insert(m_columns.Count, column, descending);
-		public void Add(UltraGridColumn column, bool descending, bool groupBy) => Add(column, descending);
+		public void Add(UltraGridColumn column, bool descending, bool groupBy)
+		{
+			if (!groupBy) { Add(column, descending); return; }
+			m_columns.Remove(column);
+			m_groupBy.Add(column);
+			Insert(m_columns.Count(m_groupBy.Contains), column, descending);
+		}
 		public void Add(string key, bool descending) => Add(m_band.Columns[key], descending);
-		public void Add(string key, bool descending, bool groupBy) => Add(m_band.Columns[key], descending);
+		public void Add(string key, bool descending, bool groupBy) => Add(m_band.Columns[key], descending, groupBy);
 		public void Insert(int index, UltraGridColumn column, bool descending)
 		{
 			m_columns.Remove(column);
@@ -427,6 +439,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			if (!m_columns.Remove(column)) return;
 			m_descending.Remove(column);
+			m_groupBy.Remove(column);
 			if (m_live) column.SetSortIndicator(SortIndicator.None);
 			Changed();
 		}
@@ -434,7 +447,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public void Clear()
 		{
 			if (m_live) foreach (UltraGridColumn c in m_columns) c.SetSortIndicator(SortIndicator.None);
-			m_columns.Clear(); m_descending.Clear();
+			m_columns.Clear(); m_descending.Clear(); m_groupBy.Clear();
 			Changed();
 		}
 		void Changed()

@@ -14,6 +14,8 @@ namespace Infragistics.Win.UltraWinGrid
 		readonly UltraGridLayout m_layout;
 		readonly UltraGridBand m_band;
 		List<UltraGridRow> m_rows = new List<UltraGridRow>();
+		/// <summary>The data rows; m_rows holds them too, or the group-by rows over them.</summary>
+		List<UltraGridRow> m_data = new List<UltraGridRow>();
 		/// <summary>The top rows of a layout (band 0), or the rows of one child band under a parent row.</summary>
 		internal RowsCollection(UltraGridLayout layout, UltraGridBand band = null, UltraGridRow parentRow = null) { m_layout = layout; m_band = band; ParentRow = parentRow; }
 
@@ -24,7 +26,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public int VisibleRowCount => m_rows.Count(r => !r.Hidden);
 		public int FilteredInNonGroupByRowCount => VisibleRowCount;
 		public UltraGridBand Band => m_band ?? (m_layout.Bands.Count > 0 ? m_layout.Bands[0] : null);
-		public UltraGridRow GetRowWithListIndex(int listIndex) => m_rows.FirstOrDefault(r => r.ListIndex == listIndex);
+		public UltraGridRow GetRowWithListIndex(int listIndex) => m_data.FirstOrDefault(r => r.ListIndex == listIndex);
 		public UltraGridRow GetRowAtVisibleIndex(int index) => m_rows.Where(r => !r.Hidden).ElementAtOrDefault(index);
 		public int IndexOf(UltraGridRow row) => m_rows.IndexOf(row);
 		public void CollapseAll(bool recursive) { foreach (UltraGridRow r in m_rows) r.Expanded = false; }
@@ -33,7 +35,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public void Refresh(RefreshRow action)
 		{
 			if (action == RefreshRow.ReloadData && ParentRow == null && m_layout.List != null) { Build(m_layout.List); return; }
-			if (action == RefreshRow.FireInitializeRow) foreach (UltraGridRow r in m_rows) m_layout.Host.OnInitializeRow(r);
+			if (action == RefreshRow.FireInitializeRow) foreach (UltraGridRow r in m_data) m_layout.Host.OnInitializeRow(r);
 			m_layout.Host.OnRowsChanged();
 		}
 
@@ -41,7 +43,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void Build(IList list)
 		{
 			var old = new Dictionary<object, UltraGridRow>(SameObject.Instance);
-			foreach (UltraGridRow r in m_rows) if (r.ListObject != null && !old.ContainsKey(r.ListObject)) old[r.ListObject] = r;
+			foreach (UltraGridRow r in m_data) if (r.ListObject != null && !old.ContainsKey(r.ListObject)) old[r.ListObject] = r;
 			var rows = new List<UltraGridRow>(list.Count);
 			for (int i = 0; i < list.Count; i++)
 			{
@@ -52,14 +54,15 @@ namespace Infragistics.Win.UltraWinGrid
 				row.ListIndex = i;
 				rows.Add(row);
 			}
-			m_rows = rows;
+			m_data = m_rows = rows;
 			foreach (UltraGridRow r in old.Values) r.Removed();
 			foreach (UltraGridRow r in rows) m_layout.Host.OnInitializeRow(r);
 			Sort();
 		}
 
 		/// <summary>Drops every row (a new binding makes new ones).</summary>
-		internal void Clear() { List<UltraGridRow> old = m_rows; m_rows = new List<UltraGridRow>(); foreach (UltraGridRow r in old) r.Removed(); }
+		internal void Clear() { List<UltraGridRow> old = m_data; m_data = m_rows = new List<UltraGridRow>(); foreach (UltraGridRow r in old) r.Removed(); }
+		internal void SetGrouped(List<UltraGridRow> rows) { m_data = m_rows = rows; }
 
 		/// <summary>Orders the rows by the band's sorted columns (stable), then tells the host.</summary>
 		internal void Sort()
@@ -75,14 +78,41 @@ namespace Infragistics.Win.UltraWinGrid
 					Func<UltraGridRow, UltraGridCell> key = r => r.Cells[c];
 					var typed = Comparer<UltraGridCell>.Create((a, b) => cmp.Compare(a, b));
 					bool desc = band.SortedColumns.IsDescending(c);
-					ordered = ordered == null ? (desc ? m_rows.OrderByDescending(key, typed) : m_rows.OrderBy(key, typed))
+					ordered = ordered == null ? (desc ? m_data.OrderByDescending(key, typed) : m_data.OrderBy(key, typed))
 						: (desc ? ordered.ThenByDescending(key, typed) : ordered.ThenBy(key, typed));
 				}
-				m_rows = ordered.ThenBy(r => r.ListIndex).ToList();
+				m_data = ordered.ThenBy(r => r.ListIndex).ToList();
 			}
 			else
-				m_rows = m_rows.OrderBy(r => r.ListIndex).ToList();
+				m_data = m_data.OrderBy(r => r.ListIndex).ToList();
+			foreach (UltraGridRow r in m_data) r.GroupRow = null;
+			List<UltraGridColumn> groupBy = band?.SortedColumns.GroupByColumns;
+			if (ParentRow == null && groupBy != null && groupBy.Count > 0 && m_layout.ViewStyleBand == ViewStyleBand.OutlookGroupBy)
+			{
+				var expanded = new HashSet<string>(m_rows.OfType<UltraGridGroupByRow>().SelectMany(g => g.ExpandedPaths()));
+				m_rows = Group(m_data, groupBy, 0, null, expanded);
+			}
+			else m_rows = m_data;
 			if (ParentRow == null) m_layout.Host.OnRowsChanged();
+		}
+
+		/// <summary>One group-by row per run of equal values of the level's column, over the rows or the next level's groups.</summary>
+		List<UltraGridRow> Group(List<UltraGridRow> rows, List<UltraGridColumn> columns, int level, UltraGridGroupByRow parent, HashSet<string> expanded)
+		{
+			if (level == columns.Count) { foreach (UltraGridRow r in rows) r.GroupRow = parent; return rows; }
+			UltraGridColumn c = columns[level];
+			IComparer cmp = c.SortComparer ?? new ValueComparer(c, m_layout.Override.SortComparisonType);
+			var groups = new List<UltraGridRow>();
+			for (int i = 0, j; i < rows.Count; i = j)
+			{
+				for (j = i + 1; j < rows.Count && cmp.Compare(rows[i].Cells[c], rows[j].Cells[c]) == 0; j++) { }
+				var g = new UltraGridGroupByRow(c, rows[i].Cells[c], parent);
+				g.Rows.SetGrouped(Group(rows.GetRange(i, j - i), columns, level + 1, g, expanded));
+				g.SetExpanded(expanded.Contains(g.Path));
+				groups.Add(g);
+				(m_layout.Host as UltraGrid)?.OnInitializeGroupByRow(g);
+			}
+			return groups;
 		}
 
 		/// <summary>A row is kept for the very same item object, whatever the item's Equals says.</summary>
@@ -123,11 +153,12 @@ namespace Infragistics.Win.UltraWinGrid
 		bool m_hidden;
 		bool m_expanded;
 		ChildBandsCollection m_childBands;
+		readonly UltraGridRow m_parentRow;
 		internal UltraGridRow(UltraGridBand band, object listObject, UltraGridRow parentRow)
 		{
 			Band = band;
 			ListObject = listObject;
-			ParentRow = parentRow;
+			m_parentRow = parentRow;
 			Cells = new CellsCollection(this);
 		}
 		internal UltraGridLayout Layout => Band.Layout;
@@ -135,7 +166,9 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The row's item left the list: the host drops it from the selection and the active row when it shows the rows again.</summary>
 		internal void Removed() { IsRemoved = true; }
 		internal ChildBandsCollection ChildBandsLoaded => m_childBands;
-		RowsCollection Siblings => ParentRow == null ? Layout.Rows : ParentRow.ChildBands[Band.Key].Rows;
+		/// <summary>The group-by row the row stands under, if any.</summary>
+		internal UltraGridGroupByRow GroupRow;
+		RowsCollection Siblings => ParentRow == null ? Layout.Rows : ParentRow is UltraGridGroupByRow g ? g.Rows : ParentRow.ChildBands[Band.Key].Rows;
 
 		public UltraGridBand Band { get; }
 		public object ListObject { get; }
@@ -143,7 +176,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public int Index => Siblings.IndexOf(this);
 		public int VisibleIndex => Siblings.Where(r => !r.Hidden).ToList().IndexOf(this);
 		public CellsCollection Cells { get; }
-		public UltraGridRow ParentRow { get; }
+		public UltraGridRow ParentRow => m_parentRow ?? GroupRow;
 		public bool IsDataRow => true;
 		public bool IsFilteredOut => false;
 		/// <summary>The rows of each child band under this row, read from the list item's list properties.</summary>
@@ -156,6 +189,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public bool Hidden { get => m_hidden; set { m_hidden = value; Layout?.Host.OnRowsChanged(); } }
 		public bool Activated { get => Layout.Host.ActiveRow == this; set { if (value) Activate(); else if (Activated) Layout.Host.ActiveRow = null; } }
 		public bool Selected { get => Layout.Host.IsRowSelected(this); set => Layout.Host.SelectRow(this, value); }
+		internal void SetExpanded(bool value) { m_expanded = value; }
 		internal bool Expanded
 		{
 			get => m_expanded;
@@ -181,11 +215,23 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 	}
 
-	/// <summary>A row that groups the rows of one value; this stand-in groups by sorting, so it makes none.</summary>
+	/// <summary>A row over the rows that share one value of a group-by column.</summary>
 	public class UltraGridGroupByRow : UltraGridRow
 	{
-		internal UltraGridGroupByRow(UltraGridBand band) : base(band, null, null) { Rows = new RowsCollection(band.Layout, band); }
+		readonly UltraGridColumn m_column;
+		readonly string m_text;
+		internal UltraGridGroupByRow(UltraGridColumn column, UltraGridCell first, UltraGridGroupByRow parent) : base(column.Band, null, parent)
+		{
+			m_column = column;
+			m_text = first.Text;
+			Rows = new RowsCollection(column.Band.Layout, column.Band, this);
+		}
 		public RowsCollection Rows { get; }
+		/// <summary>What the row shows: "caption : value (n items)".</summary>
+		internal string Description => string.Format("{0} : {1} ({2} {3})", m_column.Header.Caption, m_text, Rows.Count, Rows.Count == 1 ? "item" : "items");
+		internal string Path => (ParentRow is UltraGridGroupByRow p ? p.Path + "/" : "") + m_column.Key + "=" + m_text;
+		internal IEnumerable<string> ExpandedPaths() =>
+			Expanded ? new[] { Path }.Concat(Rows.OfType<UltraGridGroupByRow>().SelectMany(g => g.ExpandedPaths())) : Enumerable.Empty<string>();
 	}
 
 	public class ChildBandsCollection : IEnumerable

@@ -143,6 +143,8 @@ namespace Infragistics.Win.UltraWinGrid
 			return !e.Cancel;
 		}
 
+		internal void OnInitializeGroupByRow(UltraGridGroupByRow row) { InitializeGroupByRow?.Invoke(this, new InitializeGroupByRowEventArgs(row)); }
+
 		internal void OnAfterRowExpanded(UltraGridRow row) { AfterRowExpanded?.Invoke(this, new RowEventArgs(row)); }
 
 		internal UIElement GetCellElement(UltraGridCell cell)
@@ -355,6 +357,7 @@ namespace Infragistics.Win.UltraWinGrid
 			void AddShown(UltraGridRow row)
 			{
 				Shown.Add(row);
+				if (row is UltraGridGroupByRow group) { if (group.Expanded) foreach (UltraGridRow r in group.Rows) AddShown(r); return; }
 				if (!row.Expanded || Layout.ViewStyle != ViewStyle.MultiBand || row.ChildBands == null) return;
 				foreach (UltraGridChildBand b in row.ChildBands) foreach (UltraGridRow child in b.Rows) AddShown(child);
 			}
@@ -362,6 +365,7 @@ namespace Infragistics.Win.UltraWinGrid
 			/// <summary>The cell of a column for a shown row: a child band row takes its band's column of the same key.</summary>
 			internal static UltraGridCell CellOf(UltraGridRow row, UltraGridColumn column)
 			{
+				if (row is UltraGridGroupByRow) return null;
 				if (row.Band == column.Band) return row.Cells[column];
 				UltraGridColumn own = row.Band.Columns[column.Key];
 				return own == null ? null : row.Cells[own];
@@ -459,10 +463,28 @@ namespace Infragistics.Win.UltraWinGrid
 				base.OnCellFormatting(e);
 			}
 
+			/// <summary>A group-by row shows its description across the row, after its +/- sign.</summary>
+			protected override void OnRowPostPaint(DataGridViewRowPostPaintEventArgs e)
+			{
+				base.OnRowPostPaint(e);
+				if (!(RowAt(e.RowIndex) is UltraGridGroupByRow g)) return;
+				Rectangle r = e.RowBounds;
+				int x = RowHeadersVisible ? RowHeadersWidth : 0;
+				TextRenderer.DrawText(e.Graphics, (g.Expanded ? "- " : "+ ") + g.Description, Font, new Rectangle(r.X + x + 4, r.Y, Math.Max(r.Width - x - 4, 0), r.Height),
+					(e.State & DataGridViewElementStates.Selected) != 0 ? DefaultCellStyle.SelectionForeColor : ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+			}
+
 			/// <summary>Draws a header's picture before its caption, and the picture of a value list item where the list shows pictures.</summary>
 			protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
 			{
-				if (e.RowIndex == -1 && ColumnAt(e.ColumnIndex)?.Header.Appearance.Image is Image headerImage)
+				if (RowAt(e.RowIndex) is UltraGridGroupByRow)
+				{
+					AppearanceBase a = Layout.Override.GroupByRowAppearance;
+					if (!a.BackColor.IsEmpty && (e.State & DataGridViewElementStates.Selected) == 0) e.CellStyle.BackColor = a.BackColor;
+					e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0);
+					e.Handled = true;
+				}
+				else if (e.RowIndex == -1 && ColumnAt(e.ColumnIndex)?.Header.Appearance.Image is Image headerImage)
 				{
 					e.PaintBackground(e.ClipBounds, false);
 					int y = e.CellBounds.Y + (e.CellBounds.Height - headerImage.Height) / 2;
@@ -543,6 +565,7 @@ namespace Infragistics.Win.UltraWinGrid
 				base.OnCellClick(e);
 				UltraGridRow row = RowAt(e.RowIndex);
 				UltraGridColumn c = ColumnAt(e.ColumnIndex);
+				if (row is UltraGridGroupByRow g) g.Expanded = !g.Expanded;
 				UltraGridCell cell = row == null || c == null ? null : CellOf(row, c);
 				if (cell != null) m_grid.ClickCell?.Invoke(m_grid, new ClickCellEventArgs(cell));
 			}
