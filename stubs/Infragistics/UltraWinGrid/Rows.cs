@@ -177,7 +177,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public int VisibleIndex => Siblings.Where(r => !r.Hidden).ToList().IndexOf(this);
 		public CellsCollection Cells { get; }
 		public UltraGridRow ParentRow => m_parentRow ?? GroupRow;
-		public bool IsDataRow => true;
+		public bool IsDataRow => !(this is UltraGridGroupByRow);
 		public bool IsFilteredOut => false;
 		/// <summary>The rows of each child band under this row, read from the list item's list properties.</summary>
 		public ChildBandsCollection ChildBands => m_childBands ?? (m_childBands = Band.Layout.Bands.Cast<UltraGridBand>().Any(b => b.ParentBand == Band) ? new ChildBandsCollection(this) : null);
@@ -224,6 +224,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			m_column = column;
 			m_text = first.Text;
+			ListIndex = -1;
 			Rows = new RowsCollection(column.Band.Layout, column.Band, this);
 		}
 		public RowsCollection Rows { get; }
