@@ -345,8 +345,10 @@ namespace Infragistics.Win.UltraWinGrid
 							dc.Items.AddRange(((ValueList)c.ValueList).ValueListItems.Select(i => i.ToString()).Concat(Shown.Select(r => CellOf(r, c)?.Text)).Where(t => t != null).Distinct().ToArray());
 						}
 					}
-					m_grid.Selected.Rows.Set(m_grid.Selected.Rows.Where(r => !r.IsRemoved && Shown.Contains(r)).ToList());
-					if (m_grid.m_activeRow != null && !Shown.Contains(m_grid.m_activeRow)) m_grid.m_activeRow = null;
+					// Rows left out of the list, and group-by rows made anew, drop out of the selection and the active row.
+					Func<UltraGridRow, bool> gone = r => r.IsRemoved || (r is UltraGridGroupByRow && !Shown.Contains(r));
+					m_grid.Selected.Rows.Set(m_grid.Selected.Rows.Where(r => !gone(r)).ToList());
+					if (m_grid.m_activeRow != null && gone(m_grid.m_activeRow)) m_grid.m_activeRow = null;
 					PushActiveRow();
 				}
 				finally { m_syncing = syncing; }
