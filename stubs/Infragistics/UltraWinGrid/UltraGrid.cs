@@ -283,6 +283,7 @@ namespace Infragistics.Win.UltraWinGrid
 					Columns.Clear();
 					UltraGridOverride o = Layout.Override;
 					RowHeadersVisible = o.RowSelectors == DefaultableBoolean.True;
+					ColumnHeadersVisible = Layout.Bands[0].ColHeadersVisible;
 					MultiSelect = o.SelectTypeRow != SelectType.Single && o.SelectTypeRow != SelectType.SingleAutoDrag;
 					AllowUserToOrderColumns = o.AllowColMoving != AllowColMoving.NotAllowed;
 					AllowUserToResizeColumns = o.AllowColSizing != AllowColSizing.None;
