@@ -499,7 +499,20 @@ namespace Infragistics.Win.UltraWinGrid
 				UltraGridRow row = RowAt(e.RowIndex);
 				UltraGridColumn c = ColumnAt(e.ColumnIndex);
 				UltraGridCell cell = row == null || c == null ? null : CellOf(row, c);
-				if (cell != null && (cell.ValueList ?? cell.Column.ValueList) is ValueList vl
+				object value = cell?.Value;
+				if (cell != null && (cell.Column.Style == ColumnStyle.Color || value is Color) && (value is Color || value is int))
+				{
+					// A colour cell: a swatch of the colour, then its text.
+					Color color = value is Color col ? col : Color.FromArgb((int)value);
+					e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0);
+					var swatch = new Rectangle(e.CellBounds.X + 3, e.CellBounds.Y + 3, Math.Min(16, e.CellBounds.Width - 6), e.CellBounds.Height - 7);
+					using (var brush = new SolidBrush(color)) e.Graphics.FillRectangle(brush, swatch);
+					e.Graphics.DrawRectangle(Pens.Gray, swatch);
+					if (e.CellStyle.ForeColor.A > 0)
+						TextRenderer.DrawText(e.Graphics, cell.Text, e.CellStyle.Font, new Rectangle(swatch.Right + 3, e.CellBounds.Y, Math.Max(e.CellBounds.Right - swatch.Right - 3, 0), e.CellBounds.Height), e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+					e.Handled = true;
+				}
+				else if (cell != null && (cell.ValueList ?? cell.Column.ValueList) is ValueList vl
 					&& (vl.DisplayStyle == ValueListDisplayStyle.Picture || vl.DisplayStyle == ValueListDisplayStyle.DisplayTextAndPicture || vl.DisplayStyle == ValueListDisplayStyle.DataValueAndPicture)
 					&& vl.ValueListItems.ValueListItemFromValue(cell.Value)?.Appearance.Image is Image img)
 				{
