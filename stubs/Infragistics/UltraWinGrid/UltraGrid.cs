@@ -143,6 +143,8 @@ namespace Infragistics.Win.UltraWinGrid
 			return !e.Cancel;
 		}
 
+		internal void OnInitializeGroupByRow(UltraGridGroupByRow row) { InitializeGroupByRow?.Invoke(this, new InitializeGroupByRowEventArgs(row)); }
+
 		internal void OnAfterRowExpanded(UltraGridRow row) { AfterRowExpanded?.Invoke(this, new RowEventArgs(row)); }
 
 		internal UIElement GetCellElement(UltraGridCell cell)
@@ -281,6 +283,7 @@ namespace Infragistics.Win.UltraWinGrid
 					Columns.Clear();
 					UltraGridOverride o = Layout.Override;
 					RowHeadersVisible = o.RowSelectors == DefaultableBoolean.True;
+					ColumnHeadersVisible = Layout.Bands[0].ColHeadersVisible;
 					MultiSelect = o.SelectTypeRow != SelectType.Single && o.SelectTypeRow != SelectType.SingleAutoDrag;
 					AllowUserToOrderColumns = o.AllowColMoving != AllowColMoving.NotAllowed;
 					AllowUserToResizeColumns = o.AllowColSizing != AllowColSizing.None;
@@ -343,8 +346,10 @@ namespace Infragistics.Win.UltraWinGrid
 							dc.Items.AddRange(((ValueList)c.ValueList).ValueListItems.Select(i => i.ToString()).Concat(Shown.Select(r => CellOf(r, c)?.Text)).Where(t => t != null).Distinct().ToArray());
 						}
 					}
-					m_grid.Selected.Rows.Set(m_grid.Selected.Rows.Where(r => !r.IsRemoved && Shown.Contains(r)).ToList());
-					if (m_grid.m_activeRow != null && !Shown.Contains(m_grid.m_activeRow)) m_grid.m_activeRow = null;
+					// Rows left out of the list, and group-by rows made anew, drop out of the selection and the active row.
+					Func<UltraGridRow, bool> gone = r => r.IsRemoved || (r is UltraGridGroupByRow && !Shown.Contains(r));
+					m_grid.Selected.Rows.Set(m_grid.Selected.Rows.Where(r => !gone(r)).ToList());
+					if (m_grid.m_activeRow != null && gone(m_grid.m_activeRow)) m_grid.m_activeRow = null;
 					PushActiveRow();
 				}
 				finally { m_syncing = syncing; }
@@ -355,6 +360,7 @@ namespace Infragistics.Win.UltraWinGrid
 			void AddShown(UltraGridRow row)
 			{
 				Shown.Add(row);
+				if (row is UltraGridGroupByRow group) { if (group.Expanded) foreach (UltraGridRow r in group.Rows) AddShown(r); return; }
 				if (!row.Expanded || Layout.ViewStyle != ViewStyle.MultiBand || row.ChildBands == null) return;
 				foreach (UltraGridChildBand b in row.ChildBands) foreach (UltraGridRow child in b.Rows) AddShown(child);
 			}
@@ -362,6 +368,7 @@ namespace Infragistics.Win.UltraWinGrid
 			/// <summary>The cell of a column for a shown row: a child band row takes its band's column of the same key.</summary>
 			internal static UltraGridCell CellOf(UltraGridRow row, UltraGridColumn column)
 			{
+				if (row is UltraGridGroupByRow) return null;
 				if (row.Band == column.Band) return row.Cells[column];
 				UltraGridColumn own = row.Band.Columns[column.Key];
 				return own == null ? null : row.Cells[own];
@@ -459,10 +466,28 @@ namespace Infragistics.Win.UltraWinGrid
 				base.OnCellFormatting(e);
 			}
 
+			/// <summary>A group-by row shows its description across the row, after its +/- sign.</summary>
+			protected override void OnRowPostPaint(DataGridViewRowPostPaintEventArgs e)
+			{
+				base.OnRowPostPaint(e);
+				if (!(RowAt(e.RowIndex) is UltraGridGroupByRow g)) return;
+				Rectangle r = e.RowBounds;
+				int x = RowHeadersVisible ? RowHeadersWidth : 0;
+				TextRenderer.DrawText(e.Graphics, (g.Expanded ? "- " : "+ ") + g.Description, Font, new Rectangle(r.X + x + 4, r.Y, Math.Max(r.Width - x - 4, 0), r.Height),
+					(e.State & DataGridViewElementStates.Selected) != 0 ? DefaultCellStyle.SelectionForeColor : ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+			}
+
 			/// <summary>Draws a header's picture before its caption, and the picture of a value list item where the list shows pictures.</summary>
 			protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
 			{
-				if (e.RowIndex == -1 && ColumnAt(e.ColumnIndex)?.Header.Appearance.Image is Image headerImage)
+				if (RowAt(e.RowIndex) is UltraGridGroupByRow)
+				{
+					AppearanceBase a = Layout.Override.GroupByRowAppearance;
+					if (!a.BackColor.IsEmpty && (e.State & DataGridViewElementStates.Selected) == 0) e.CellStyle.BackColor = a.BackColor;
+					e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0);
+					e.Handled = true;
+				}
+				else if (e.RowIndex == -1 && ColumnAt(e.ColumnIndex)?.Header.Appearance.Image is Image headerImage)
 				{
 					e.PaintBackground(e.ClipBounds, false);
 					int y = e.CellBounds.Y + (e.CellBounds.Height - headerImage.Height) / 2;
@@ -474,7 +499,20 @@ namespace Infragistics.Win.UltraWinGrid
 				UltraGridRow row = RowAt(e.RowIndex);
 				UltraGridColumn c = ColumnAt(e.ColumnIndex);
 				UltraGridCell cell = row == null || c == null ? null : CellOf(row, c);
-				if (cell != null && (cell.ValueList ?? cell.Column.ValueList) is ValueList vl
+				object value = cell?.Value;
+				if (cell != null && (cell.Column.Style == ColumnStyle.Color || value is Color) && (value is Color || value is int))
+				{
+					// A colour cell: a swatch of the colour, then its text.
+					Color color = value is Color col ? col : Color.FromArgb((int)value);
+					e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0);
+					var swatch = new Rectangle(e.CellBounds.X + 3, e.CellBounds.Y + 3, Math.Min(16, e.CellBounds.Width - 6), e.CellBounds.Height - 7);
+					using (var brush = new SolidBrush(color)) e.Graphics.FillRectangle(brush, swatch);
+					e.Graphics.DrawRectangle(Pens.Gray, swatch);
+					if (e.CellStyle.ForeColor.A > 0)
+						TextRenderer.DrawText(e.Graphics, cell.Text, e.CellStyle.Font, new Rectangle(swatch.Right + 3, e.CellBounds.Y, Math.Max(e.CellBounds.Right - swatch.Right - 3, 0), e.CellBounds.Height), e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+					e.Handled = true;
+				}
+				else if (cell != null && (cell.ValueList ?? cell.Column.ValueList) is ValueList vl
 					&& (vl.DisplayStyle == ValueListDisplayStyle.Picture || vl.DisplayStyle == ValueListDisplayStyle.DisplayTextAndPicture || vl.DisplayStyle == ValueListDisplayStyle.DataValueAndPicture)
 					&& vl.ValueListItems.ValueListItemFromValue(cell.Value)?.Appearance.Image is Image img)
 				{
@@ -543,6 +581,7 @@ namespace Infragistics.Win.UltraWinGrid
 				base.OnCellClick(e);
 				UltraGridRow row = RowAt(e.RowIndex);
 				UltraGridColumn c = ColumnAt(e.ColumnIndex);
+				if (row is UltraGridGroupByRow g) g.Expanded = !g.Expanded;
 				UltraGridCell cell = row == null || c == null ? null : CellOf(row, c);
 				if (cell != null) m_grid.ClickCell?.Invoke(m_grid, new ClickCellEventArgs(cell));
 			}
