@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using RALMEFEN.Common.Services;
 using Dalc.VIP;
 using Infragistics.Win.UltraWinEditors;
 using RALMEFEN.Utils;
