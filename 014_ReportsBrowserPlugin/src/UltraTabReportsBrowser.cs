@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Drawing;
 using ReportsBrowser;
 using Infragistics.Win.UltraWinTabControl;

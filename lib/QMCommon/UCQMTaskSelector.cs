@@ -1,6 +1,3 @@
-// Waits for Dalc.QM (Task: ID, Name, DateCreate; TemplateTask: ID, Name), which lib does not hold yet:
-// drop this #if / #endif pair when it lands.
-#if DALC_QM
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -141,4 +138,3 @@ namespace QMCommon
         }
     }
 }
-#endif
