@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinDock
         protected DockablePaneBase(Guid id) { Id = id; }
 
         internal UltraDockManager Manager;
-        public Guid Id { get; private set; }
+        internal Guid Id { get; private set; }
         public string Key { get; set; }
         public string Text { get; set; }
         public Size Size { get; set; }
@@ -74,7 +74,6 @@ namespace Infragistics.Win.UltraWinDock
 
     public class DockAreaPane : DockablePaneBase
     {
-        public DockAreaPane(DockedLocation location) { DockedLocation = location; }
         public DockAreaPane(DockedLocation location, Guid id) : base(id) { DockedLocation = location; }
 
         public DockedLocation DockedLocation { get; set; }
@@ -98,8 +97,6 @@ namespace Infragistics.Win.UltraWinDock
 
     public class PaneButtonEventArgs : EventArgs
     {
-        public PaneButtonEventArgs(DockablePaneBase pane) { Pane = pane; }
-        public DockablePaneBase Pane { get; private set; }
     }
 
     public delegate void PaneButtonEventHandler(object sender, PaneButtonEventArgs e);
@@ -122,6 +119,7 @@ namespace Infragistics.Win.UltraWinDock
         public DefaultableBoolean ShowMenuButton { get; set; }
         public WindowStyle WindowStyle { get; set; }
         public event PaneButtonEventHandler AfterPaneButtonClick;
+        internal readonly List<WindowDockingArea> DockingAreas = new List<WindowDockingArea>();
         public event PropertyChangedEventHandler PropertyChanged;
 
         public void BeginInit() { }
@@ -130,6 +128,8 @@ namespace Infragistics.Win.UltraWinDock
         public void EndInit()
         {
             ControlPanes.Clear();
+            // A docking area that holds none of the panes stays out of sight.
+            foreach (WindowDockingArea unused in DockingAreas) unused.Visible = false;
             DockAreaPane last = DockAreas.LastOrDefault();
             foreach (DockAreaPane area in DockAreas)
             {
@@ -138,6 +138,7 @@ namespace Infragistics.Win.UltraWinDock
                 foreach (DockableControlPane pane in panes) { pane.Manager = this; ControlPanes.Add(pane); }
                 WindowDockingArea docking = panes.Select(p => Ancestor<WindowDockingArea>(p.Control)).FirstOrDefault(d => d != null);
                 if (docking == null) continue;
+                docking.Visible = true;
                 docking.Dock = LayoutStyle == DockAreaLayoutStyle.FillContainer && area == last ? DockStyle.Fill
                     : area.DockedLocation == DockedLocation.DockedRight ? DockStyle.Right : area.DockedLocation == DockedLocation.DockedTop ? DockStyle.Top
                     : area.DockedLocation == DockedLocation.DockedBottom ? DockStyle.Bottom : DockStyle.Left;
@@ -175,15 +176,16 @@ namespace Infragistics.Win.UltraWinDock
         /// <summary>Tells of a pane's change; its visibility change is the innermost trigger.</summary>
         internal void OnPropertyChanged(DockablePaneBase pane, PropertyIds id)
         {
-            var visible = new PropChangeInfo(pane, PropertyIds.Visible, null);
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(new PropChangeInfo(this, id, visible)));
+            var visible = new PropChangeInfo(PropertyIds.Visible, null);
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(new PropChangeInfo(id, visible)));
         }
     }
 
     /// <summary>The area at a side of the host that holds the docking windows of a dock area.</summary>
     public class WindowDockingArea : Panel
     {
-        public UltraDockManager Owner { get; set; }
+        UltraDockManager m_Owner;
+        public UltraDockManager Owner { get { return m_Owner; } set { m_Owner = value; value?.DockingAreas.Add(this); } }
     }
 
     /// <summary>The window that holds one pane's control.</summary>
