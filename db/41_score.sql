@@ -82,7 +82,7 @@ CREATE OR REPLACE TABLE [Card] (
   [CardID] char(36) NOT NULL PRIMARY KEY,
   [CardTemplateID] char(36) NOT NULL,
   [Name] nvarchar(256) NULL,
-  [CallID] bigint NOT NULL DEFAULT 0,
+  [CallID] char(36) NULL,
   [CallLID] bigint NOT NULL DEFAULT -1,
   [StartTime] datetime NOT NULL,
   [DateCreate] datetime NOT NULL,

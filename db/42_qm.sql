@@ -78,7 +78,7 @@ CREATE OR REPLACE TABLE [TaskConstraint] (
 -- The calls marked in a task's results.
 CREATE OR REPLACE TABLE [TaskResult] (
   [TaskID] char(36) NOT NULL,
-  [CallID] bigint NOT NULL,
+  [CallID] char(36) NOT NULL,
   [State] int NOT NULL,
   PRIMARY KEY ([TaskID], [CallID])
 );
@@ -89,7 +89,7 @@ CREATE OR REPLACE TABLE [Word] (
 );
 -- The keywords found in calls.
 CREATE OR REPLACE TABLE [CallWord] (
-  [CallID] bigint NOT NULL,
+  [CallID] char(36) NOT NULL,
   [StartTime] datetime NOT NULL,
   [WordID] char(36) NOT NULL,
   PRIMARY KEY ([CallID], [WordID])

@@ -22,7 +22,7 @@ CREATE OR REPLACE TABLE [Application] (
 CREATE OR REPLACE TABLE [WindowEvent] (
   [WindowEventId] bigint NOT NULL AUTO_INCREMENT PRIMARY KEY,
   [OperatorName] nvarchar(256) NOT NULL,
-  [CallID] bigint NULL,
+  [CallID] char(36) NULL,
   [ApplicationId] int NOT NULL,
   [Timestamp] datetime(3) NOT NULL,
   [Duration] int NOT NULL,

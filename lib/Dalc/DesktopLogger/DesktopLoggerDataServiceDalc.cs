@@ -22,7 +22,7 @@ namespace RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.OperatorUI
         /// </summary>
         public class Call
         {
-            public long CallId { get; set; }
+            public Guid CallId { get; set; }
             public DateTime CallStartTime { get; set; }
             public DateTime CallEndTime { get; set; }
         }
@@ -118,13 +118,13 @@ DELETE FROM [DesktopLogger].[ApplicationGroup] WHERE [ApplicationGroupId] = @id"
         /// <summary>
         /// Копирования, горячие клавиши и прокрутки колесом мыши за каждый звонок
         /// </summary>
-        public CallResult[] GetCallResult(long[] _callIds)
+        public CallResult[] GetCallResult(Guid[] _callIds)
         {
             DataTable table = Query(@"SELECT [CallID], SUM([CopyPasteCount]) AS [CopyPaste], SUM([HotKeysCount]) AS [HotKeys], SUM([MouseWheelCount]) AS [Wheel]
 FROM [DesktopLogger].[WindowEvent] WHERE [CallID] IN (" + InList(_callIds, "@c", out var args) + ") GROUP BY [CallID]", args).Tables[0];
             return _callIds.Select(x =>
             {
-                var row = table.Rows.Cast<DataRow>().FirstOrDefault(y => Convert.ToInt64(y["CallID"]) == x);
+                var row = table.Rows.Cast<DataRow>().FirstOrDefault(y => new Guid(y["CallID"].ToString()) == x);
                 return new CallResult
                 {
                     CallId = x,
@@ -136,17 +136,17 @@ FROM [DesktopLogger].[WindowEvent] WHERE [CallID] IN (" + InList(_callIds, "@c",
         }
 
         /// <summary>
-        /// Отрезки работы в окнах с их звонком (0 - вне звонка), по времени
+        /// Отрезки работы в окнах с их звонком (Guid.Empty - вне звонка), по времени
         /// </summary>
-        private List<KeyValuePair<long, ApplicationStatisticsTimeline>> ReadEvents(string _where, object[] _args)
+        private List<KeyValuePair<Guid, ApplicationStatisticsTimeline>> ReadEvents(string _where, object[] _args)
         {
             DataTable table = Query(@"SELECT E.[WindowEventId], E.[CallID], E.[Timestamp], E.[Duration], A.[ApplicationId], A.[Name], A.[ProcessFileName],
   G.[ApplicationGroupId] AS [GroupId], G.[Name] AS [GroupName], G.[Description], G.[GroupColor]
 FROM [DesktopLogger].[WindowEvent] E INNER JOIN [DesktopLogger].[Application] A ON A.[ApplicationId] = E.[ApplicationId]
 LEFT JOIN [DesktopLogger].[ApplicationGroup] G ON G.[ApplicationGroupId] = A.[ApplicationGroupId]
 WHERE " + _where + " ORDER BY E.[Timestamp]", _args).Tables[0];
-            return table.Rows.Cast<DataRow>().Select(x => new KeyValuePair<long, ApplicationStatisticsTimeline>(
-                x["CallID"] == DBNull.Value ? 0 : Convert.ToInt64(x["CallID"]),
+            return table.Rows.Cast<DataRow>().Select(x => new KeyValuePair<Guid, ApplicationStatisticsTimeline>(
+                x["CallID"] == DBNull.Value ? Guid.Empty : new Guid(x["CallID"].ToString()),
                 new ApplicationStatisticsTimeline
                 {
                     WindowEventId = Convert.ToInt64(x["WindowEventId"]),
@@ -205,11 +205,11 @@ WHERE " + _where + " ORDER BY E.[Timestamp]", _args).Tables[0];
         /// <summary>
         /// Список параметров @c0, @c1, ... для IN (NULL, если значений нет)
         /// </summary>
-        private static string InList(IEnumerable<long> _values, string _prefix, out object[] _args)
+        private static string InList(IEnumerable<Guid> _values, string _prefix, out object[] _args)
         {
             var args = new List<object>();
-            foreach (long value in _values)
-                args.AddRange(new object[] { _prefix + args.Count / 2, value });
+            foreach (Guid value in _values)
+                args.AddRange(new object[] { _prefix + args.Count / 2, value.ToString() });
             _args = args.ToArray();
             return args.Count == 0 ? "NULL" : string.Join(", ", args.Where((x, i) => i % 2 == 0));
         }

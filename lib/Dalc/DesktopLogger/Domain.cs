@@ -20,7 +20,7 @@ namespace RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis.Domain
     /// </summary>
     public class ApplicationTimelineResult
     {
-        public long CallId { get; set; }
+        public Guid CallId { get; set; }
         public DateTime CallStartTime { get; set; }
         public DateTime CallEndTime { get; set; }
         public List<ApplicationStatisticsTimeline> ApplicationsTimeline { get; set; }
@@ -31,7 +31,7 @@ namespace RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis.Domain
     /// </summary>
     public class CallResultStatistics
     {
-        public long CallId { get; set; }
+        public Guid CallId { get; set; }
         public TimeSpan ApplicationsDuration { get; set; }
         public int ApplicationCount { get; set; }
         /// <summary>
@@ -57,7 +57,7 @@ namespace RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis
     /// </summary>
     public class CallResult
     {
-        public long CallId { get; set; }
+        public Guid CallId { get; set; }
         public int NumbersOfCopyPaste { get; set; }
         public int NumbersOfHotKeys { get; set; }
         public int NumbersOfUsingWheel { get; set; }

@@ -196,6 +196,22 @@ DELETE FROM [QM].[TaskConstraint] WHERE [TaskID] = @id;
         {
             Execute("UPDATE [QM].[Task] SET [AutoProlongation] = @value WHERE [TaskID] = @id", "@value", _autoProlongation, "@id", _taskId.ToString());
         }
+
+        /// <summary>
+        /// Отмечает звонки в результатах задачи как верные или отклоненные
+        /// </summary>
+        public void ToogleTaskResults(Guid _taskId, TaskResultState _state, IEnumerable<CallBase> _calls)
+        {
+            var text = new StringBuilder("START TRANSACTION;\n");
+            var args = new List<object> { "@id", _taskId.ToString(), "@state", (int)_state };
+            int n = 0;
+            foreach (CallBase call in _calls)
+            {
+                text.AppendFormat("REPLACE INTO [QM].[TaskResult] ([TaskID], [CallID], [State]) VALUES (@id, @c{0}, @state);\n", n);
+                args.AddRange(new object[] { "@c" + n++, call.CallID.ToString() });
+            }
+            Execute(text.Append("COMMIT;").ToString(), args.ToArray());
+        }
         #endregion
 
         #region Шаблоны задач и параметры оценки
@@ -297,7 +313,7 @@ SELECT [StationID] FROM [QM].[TemplateTaskStation] WHERE [TemplateTaskID] = @id"
                 text.AppendFormat(call.GetAttribute("isAdd") == "1"
                     ? "INSERT INTO [QM].[CallWord] ([CallID], [StartTime], [WordID]) SELECT @c{0}, @s{0}, [WordID] FROM [QM].[Word] WHERE [Text] = @w{0};\n"
                     : "DELETE CW FROM [QM].[CallWord] CW INNER JOIN [QM].[Word] W ON W.[WordID] = CW.[WordID] WHERE CW.[CallID] = @c{0} AND W.[Text] = @w{0};\n", n);
-                args.AddRange(new object[] { "@c" + n, long.Parse(call.GetAttribute("id")), "@s" + n, DateTime.Parse(call.GetAttribute("startTime")), "@w" + n++, call.GetAttribute("word") });
+                args.AddRange(new object[] { "@c" + n, new Guid(call.GetAttribute("id")).ToString(), "@s" + n, DateTime.Parse(call.GetAttribute("startTime")), "@w" + n++, call.GetAttribute("word") });
             }
             text.Append("COMMIT;");
             Execute(text.ToString(), args.ToArray());

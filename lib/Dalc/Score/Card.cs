@@ -19,7 +19,7 @@ namespace Dalc.Score
         public Guid ID { get; set; }
         public string Name { get; set; }
         public Guid CardTemplateID { get; set; }
-        public long CallID { get; set; }
+        public Guid CallID { get; set; }
         /// <summary>
         /// -1 - карта не относится к звонку
         /// </summary>
