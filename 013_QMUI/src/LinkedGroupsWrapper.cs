@@ -1,5 +1,5 @@
 using System;
-using QMDalc;
+using Dalc.QM;
 using QMCommon;
 using CallsFilterLib;
 using Dalc;

@@ -1,6 +1,6 @@
 using System;
 using QMCommon;
-using QMDalc;
+using Dalc.QM;
 using NetUIResources;
 
 namespace QMUI

@@ -3,6 +3,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using NetUtils;
+using Dalc.QM;
 using Environment = System.Environment;
 
 namespace QMUI

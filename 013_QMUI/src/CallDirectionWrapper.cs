@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using Dalc.QM;
+using NetUIResources;
+
+namespace QMUI
+{
+    /// <summary>
+    /// Направление звонков задачи для списков: отмеченные направления складываются в CallDirection (|=),
+    /// текст - локализованные имена всех вошедших направлений через запятую.
+    /// </summary>
+    public class CallDirectionWrapper
+    {
+        private CallDirection m_CallDirection;
+        public CallDirection CallDirection
+        {
+            get { return m_CallDirection; }
+            set { m_CallDirection = value; }
+        }
+
+        public CallDirectionWrapper()
+        {
+        }
+
+        public CallDirectionWrapper(CallDirection direction)
+        {
+            m_CallDirection = direction;
+        }
+
+        public override string ToString()
+        {
+            List<string> names = new List<string>();
+            foreach (CallDirection direction in Enum.GetValues(typeof(CallDirection)))
+            {
+                // Направление без битов (0) входит, только если ничего другого не отмечено.
+                if ((int)direction == 0 ? m_CallDirection == direction : (m_CallDirection & direction) == direction)
+                    names.Add(ResStringLoader.LoadString(string.Format("CallDirection_{0}", direction)));
+            }
+            return string.Join(", ", names.ToArray());
+        }
+    }
+}
