@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Security;
 using ArGui;
-using ScoreCardUI.Localization;
 using Dalc;
 using Dalc.Score;
 using ArControls=ArGui;

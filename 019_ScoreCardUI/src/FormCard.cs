@@ -415,13 +415,13 @@ namespace ScoreCardUI
                             {
                                 ghr = new ScoreCardHistoryHelper();
                                 //дата, имя оператора и тотал скоринга
-                                ghr.Add(ScoreCardHistoryRecordType.Header, DateTime.Now.ToString("G"), m_Card.User.UserName, m_Card.TotalScore);
+                                ghr.Add(ScoreCardHistoryRecordType.Changed, DateTime.Now.ToString("G"), m_Card.User.UserName, m_Card.TotalScore);
                                 // The global section header is written only when a global
                                 // parameter changed. If only blocks changed, the header is
                                 // followed directly by the block records.
                                 ghr.Add(ScoreCardHistoryRecordType.GlobalHeader);
                             }
-                            ghr.Add(ScoreCardHistoryRecordType.GlobalParameter,
+                            ghr.Add(ScoreCardHistoryRecordType.GlobalParameterInfo,
                                     control.GlobalParameter.ParameterType.Name, control.GlobalParameterValuePrev.Value, control.GlobalParameterValue.Value);
                         }
                     }
@@ -435,7 +435,7 @@ namespace ScoreCardUI
                             {
                                 ghr = new ScoreCardHistoryHelper();
                                 //дата, имя оператора и тотал скоринга
-                                ghr.Add(ScoreCardHistoryRecordType.Header, DateTime.Now.ToString("G"), m_Card.User.UserName, m_Card.TotalScore);
+                                ghr.Add(ScoreCardHistoryRecordType.Changed, DateTime.Now.ToString("G"), m_Card.User.UserName, m_Card.TotalScore);
                             }
                             ghr.Add(chr);
                         }
@@ -454,7 +454,7 @@ namespace ScoreCardUI
                 {
                     ScoreCardHistoryHelper helper = new ScoreCardHistoryHelper();
                     //дата, имя оператора и тотал скоринга
-                    helper.Add(ScoreCardHistoryRecordType.CreateHeader, DateTime.Now.ToString("G"), m_Card.User.UserName, m_Card.TotalScore);
+                    helper.Add(ScoreCardHistoryRecordType.Created, DateTime.Now.ToString("G"), m_Card.User.UserName, m_Card.TotalScore);
                     m_Card.History = helper.History;
                 }
                 // Comment changes are appended in both modes, under the current user's name.
@@ -476,7 +476,7 @@ namespace ScoreCardUI
                 return;
             
             CTIOperator op = null;
-            List<CTIOperator> opss = CTIDALC.Instance.GetOperators(false);
+            CTIOperator[] opss = CTIDALC.Instance.GetOperators(false);
             foreach (CTIOperator o in opss)
                 if (o.ID == m_Call.m_OperatorID)
                 {

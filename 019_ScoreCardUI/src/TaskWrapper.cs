@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using ArGui;
-using ScoreCardUI.Localization;
 using Dalc;
 using Dalc.Score;
 using ArControls = ArGui;
