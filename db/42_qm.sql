@@ -28,6 +28,8 @@ CREATE OR REPLACE TABLE [TemplateTask] (
   [Version] int NOT NULL DEFAULT 1,
   [DataCreate] datetime NOT NULL,
   [Creator] nvarchar(256) NULL,
+  -- The score ranges of the results: <Ranges><Range group="Sum" lower=".." upper=".." score="Bad|Satisfactory|Good"/>...</Ranges>
+  [GroupRanges] text NULL,
   [IsActual] bit NOT NULL DEFAULT 1
 );
 -- The catalogue parameters a template assesses.
@@ -100,7 +102,8 @@ INSERT INTO [ParameterGroup] VALUES ('7e0a0000-0000-4000-8000-000000000001', 'Gr
 INSERT INTO [TemplateParameter] VALUES
   ('7e0a0000-0000-4000-8000-000000000011', '7e0a0000-0000-4000-8000-000000000001', 'Greets the caller'),
   ('7e0a0000-0000-4000-8000-000000000012', '7e0a0000-0000-4000-8000-000000000001', 'Names the company');
-INSERT INTO [TemplateTask] VALUES ('7e0a0000-0000-4000-8000-000000000100', 'Basic', 1, '2026-01-01 00:00:00', 'admin', 1);
+INSERT INTO [TemplateTask] VALUES ('7e0a0000-0000-4000-8000-000000000100', 'Basic', 1, '2026-01-01 00:00:00', 'admin',
+  '<Ranges><Range group="Sum" lower="0" upper="40" score="Bad"/><Range group="Sum" lower="41" upper="80" score="Satisfactory"/><Range group="Sum" lower="81" upper="100" score="Good"/></Ranges>', 1);
 INSERT INTO [Parameter] VALUES
   ('7e0a0000-0000-4000-8000-000000000111', '7e0a0000-0000-4000-8000-000000000100', '7e0a0000-0000-4000-8000-000000000011'),
   ('7e0a0000-0000-4000-8000-000000000112', '7e0a0000-0000-4000-8000-000000000100', '7e0a0000-0000-4000-8000-000000000012');

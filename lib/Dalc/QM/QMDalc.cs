@@ -266,7 +266,8 @@ SELECT [TemplateParameterID], [ParameterGroupID], [Name] FROM [QM].[TemplatePara
                 Name = Read<string>(_row, "Name"),
                 Version = Convert.ToInt32(_row["Version"]),
                 DataCreate = (DateTime)_row["DataCreate"],
-                Creator = Read<string>(_row, "Creator")
+                Creator = Read<string>(_row, "Creator"),
+                GroupRanges = Read<string>(_row, "GroupRanges")
             };
         }
 

@@ -13,6 +13,10 @@ namespace Dalc.QM
         public int Version { get; set; }
         public DateTime DataCreate { get; set; }
         public string Creator { get; set; }
+        /// <summary>
+        /// Диапазоны баллов оценок (см. XmlScoreViewer) или null
+        /// </summary>
+        public string GroupRanges { get; set; }
         public List<Guid> AssignedStations { get; set; }
         public List<Parameter> Parameters { get; set; }
 
