@@ -9,7 +9,6 @@ using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinGrid;
 
 using ErrorsHandling;
-using Config;
 using Label=System.Windows.Forms.Label;
 using Dalc;
 using UserProfile;
