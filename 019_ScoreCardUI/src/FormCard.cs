@@ -215,7 +215,7 @@ namespace ScoreCardUI
             m_PanelParameters.RowCount = 1 + m_CardTemplate.Parameters.Count / 2;
             m_PanelParameters.RowStyles.Clear();
             for (int i = 0; i < m_PanelParameters.RowCount; i++)            
-                m_PanelParameters.RowStyles.Add(new ColumnStyle(SizeType.AutoSize));
+                m_PanelParameters.RowStyles.Add(new RowStyle(SizeType.AutoSize));
 
             int index = 0;
             for (int row = 0; row < m_PanelParameters.RowCount; row++)
@@ -260,7 +260,7 @@ namespace ScoreCardUI
             m_PanelBlocks.RowCount = 1 + m_CardTemplate.Blocks.Count / 2;
             m_PanelBlocks.RowStyles.Clear();
             for (int i = 0; i < m_PanelBlocks.RowCount; i++)
-                m_PanelBlocks.RowStyles.Add(new ColumnStyle(SizeType.AutoSize));
+                m_PanelBlocks.RowStyles.Add(new RowStyle(SizeType.AutoSize));
 
             int index = 0;
             for (int row = 0; row < m_PanelBlocks.RowCount; row++)

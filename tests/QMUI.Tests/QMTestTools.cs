@@ -45,7 +45,7 @@ namespace QMUI.Tests
             throw new MissingMethodException(_owner.GetType().Name, _name);
         }
 
-        /// <summary>Runs _action while a timer hands every modal TForm it opens to _onShown and closes it with _result.</summary>
+        /// <summary>Runs _action while a timer hands every modal TForm it opens to _onShown and closes it with _result (None: _onShown closes it).</summary>
         public static int CloseDialogs<TForm>(Action _action, DialogResult _result = DialogResult.OK, Action<TForm> _onShown = null) where TForm : Form
         {
             int closed = 0;
@@ -57,7 +57,7 @@ namespace QMUI.Tests
                     {
                         timer.Stop();
                         _onShown?.Invoke(form);
-                        if (form.Visible)
+                        if (form.Visible && _result != DialogResult.None)
                             form.DialogResult = _result;
                         closed++;
                         timer.Start();
