@@ -132,9 +132,19 @@ namespace ScoreCardUI.Tests
         public void SupervisorTask_NewForAnOperator_IsListedAndReported()
         {
             int count = 7 + new Random().Next(100);
+            // the supervisor's operators are those of his department
+            var departament = new Departament { Name = Unique("Service desk"), Users = new List<User> { (User)ArGui.ArManager.Instance.User },
+                                                Operators = new List<CTIOperator> { new CTIOperator { ID = Operator1 } } };
+            ArDalc.Instance.SetDepartament(departament);
+            ArDalc.Instance.SetDepartamentUsers(departament);
+            ArDalc.Instance.SetDepartamentOperators(departament);
+            try
+            {
             using (var list = new FormSupervisorTaskList())
             {
                 list.Show();
+                // all the supervisor's tasks, not only the active ones
+                Field<CheckBox>(list, "chkIsActive").Checked = false;
                 int shown = CloseDialogs<FormSupervisorTask>(() => Call(list, "btnNewTask_Click", null, EventArgs.Empty), DialogResult.OK, task =>
                 {
                     Field<SafeUltraComboEditor>(task, "cmbUsers").SelectedIndex = 0;
@@ -156,11 +166,17 @@ namespace ScoreCardUI.Tests
                 row.Selected = true;
                 CloseDialogs<FormSupervisorTaskReport>(() => Call(list, "ultraButton4_Click", null, EventArgs.Empty), DialogResult.OK, report =>
                 {
-                    DataGridViewRow reported = report.Grid.Rows.Cast<DataGridViewRow>().Single(r => ((Dalc.Score.Task)r.Tag).ID == stored.ID);
+                    DataGridViewRow reported = Enumerable.Range(0, report.Grid.Rows.Count).Select(i => report.Grid.Rows[i]).Single(r => ((Dalc.Score.Task)r.Tag).ID == stored.ID);
                     Assert.True(reported.Selected);
                     Assert.Equal(count, reported.Cells["Number"].Value);
                     Assert.Equal(0, reported.Cells["DonePercent"].Value);
                 });
+                row.Selected = false;
+            }
+            }
+            finally
+            {
+                ArDalc.Instance.DeleteDepartament(departament.ID);
             }
         }
 
