@@ -156,6 +156,14 @@ using System.Runtime.Serialization.Formatters.Binary;
 	CARDSID_E1_ISDN_Ext,
 	CARDSID_E1_D_KANAL_Optimized,
 	CARDSID_VOIP,
+	// The cards the sound-block console (SoundBlock) knows by name: C and SW2 are cards 17 and 18
+	// (its comment says so), the others values of their own after the cards above.
+	csetC = CARDID_PV240, csetSW2 = CARDID_SB,
+	S_ANALOG = 54, EM_ANALOG, I61PRO_ANALOG, I61PRO_TDM_SIG_ANALOG, PLAT61_ANALOG, AVSM_ANALOG, SA4D30, SA5_PDH,
+	SAAPM30, SAAPM30_DA, SAAPM30_DA_RAWIP, OBJECT_ANANAS, OBJECT_ANANAS_RAWIP, ANANAS, ANANAS_30, ANANAS_35,
+	PLAT61A4D, PLAT61E30, PLAT61PN, PLAT61S7, PLAT61S1, PLAT61A4D_BETA, PLAT61V35_BETA, PLAT61E30_BETA,
+	I61PRO_TDM_SIG, I61PRO_TDM_SIG_E1, VEGA2, VEGA2_E1, SIDS4, SIDS5, SIDSC, SIDSCI, SIDSE, SIDSEX,
+	SB_CARDSID_SS7VE, SB_CARDSID_SS7A46E, CARDSID_SA, CARDSID_SA1, CARDSID_SA2, CARDSID_SA3, CARDSID_BRI, CARD_4BRI, CARD_16BRI,
 	CARDSID_UNKNOWN = 0,
 	}
 
@@ -189,6 +197,11 @@ public	enum CommonChannelErrorType
 		NO_ERROR,
 		ERROR_STATUS_UNKNOWN,
 		CONFIGURATION_ERROR
+	}
+	// The same values under the names the sound-block console (SoundBlock) compares ErrorDetectedType with.
+	public static class CHANDETECTEDERRORS
+	{
+		public const int VALID = (int)CommonChannelErrorType.NO_ERROR, CONFIGURATIONERROR = (int)CommonChannelErrorType.CONFIGURATION_ERROR;
 	}
 	public interface ICommonChannel
 	{

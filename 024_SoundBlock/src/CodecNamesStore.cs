@@ -1,5 +1,4 @@
 using PropertyGridUtils;
-using Utils;
 
 namespace SoundBlock
 {

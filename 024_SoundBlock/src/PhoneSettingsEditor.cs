@@ -6,13 +6,8 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Linq;
 
-using RALMEFEN.Common;
-using RALMEFEN.Common.Services;
-using RALMEFEN.Common.UI;
-using RALMEFEN.Common.UI.UsersManager;
 using PropertyGridUtils;
 using NetUIResources;
-using RALMEFEN.IPC.RemotingUtils;
 using RemoteSbInterface;
 using Dalc;
 using RALMEFEN.Utils;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using PropertyGridUtils;
 using RemoteSbInterface;
 using RALMEFEN.Utils;
-using SLNetUtils;
 using DisplayNameAttribute = PropertyGridUtils.DisplayNameAttribute;
 
 namespace SoundBlock

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using PropertyGridUtils;
 using RemoteSbInterface;
-using SLNetUtils;
 using RALMEFEN.Utils;
 using DisplayNameAttribute = PropertyGridUtils.DisplayNameAttribute;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using PropertyGridUtils;
 using RemoteSbInterface;
-using SLNetUtils;
 using ErrorsHandling;
 using RALMEFEN.Utils;
 using DisplayNameAttribute = PropertyGridUtils.DisplayNameAttribute;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ErrorsHandling;
 using PropertyGridUtils;
 using RemoteSbInterface;
-using SLNetUtils;
 using DisplayNameAttribute = PropertyGridUtils.DisplayNameAttribute;
 
 namespace SoundBlock

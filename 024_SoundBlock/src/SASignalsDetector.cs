@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using RemoteSbInterface;
-using SLNetUtils;
 using RALMEFEN.Utils;
 using DisplayNameAttribute = PropertyGridUtils.DisplayNameAttribute;
 

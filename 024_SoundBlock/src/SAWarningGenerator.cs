@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using PropertyGridUtils;
 using RemoteSbInterface;
-using SLNetUtils;
 using RALMEFEN.Utils;
 using DisplayNameAttribute = PropertyGridUtils.DisplayNameAttribute;
 

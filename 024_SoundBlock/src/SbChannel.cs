@@ -5,9 +5,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 
 using RemoteSbInterface;
-using Config;
 using NetUIResources;
-using Utils;
 using PropertyGridUtils;
 using System.Collections.Generic;
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using System.Windows.Forms;
 using RemoteSbInterface;
-using Utils;
 
 
 namespace SoundBlock

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 
 using RemoteSbInterface;
-using RemotingUtils;
+using SettingsManager;
 
 using NetUIResources;
 

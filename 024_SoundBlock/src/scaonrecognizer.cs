@@ -2,7 +2,6 @@ using System.ComponentModel;
 using PropertyGridUtils;
 using NetUtils;
 using RemoteSbInterface;
-using SoundBlock.ConfigFiles;
 using DisplayNameAttribute = PropertyGridUtils.DisplayNameAttribute;
 
 namespace SoundBlock

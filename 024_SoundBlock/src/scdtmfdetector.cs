@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using PropertyGridUtils;
 using RemoteSbInterface;
-using SoundBlock.ConfigFiles;
 using DisplayNameAttribute = PropertyGridUtils.DisplayNameAttribute;
 
 namespace SoundBlock

@@ -10,7 +10,7 @@ namespace Dalc
     /// <summary>
     /// Операторы и группы операторов
     /// </summary>
-    public class CTIDALC : BasicDalc<CTIDALC>
+    public partial class CTIDALC : BasicDalc<CTIDALC>
     {
         private CTIDALC()
         {

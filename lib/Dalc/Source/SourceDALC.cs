@@ -8,7 +8,7 @@ namespace Dalc
     /// <summary>
     /// Источники записи всех станций
     /// </summary>
-    public class SourceDALC : BasicDalc<SourceDALC>
+    public partial class SourceDALC : BasicDalc<SourceDALC>
     {
         private SourceDALC()
         {
