@@ -2,6 +2,7 @@ using System;
 using RpcRemoteGateway;
 using RALMEFEN.Utils;
 using RemoteGatewayInterface;
+using RemotingUtils = SettingsManager;
 
 namespace GatewayGUI
 {

@@ -1,7 +1,5 @@
 using System;
 using System.ComponentModel;
-using GL = NetUIResources.Dictionary.GuiLanguage;
-using GLK = NetUIResources.Dictionary.GuiLanguageKey;
 using GatewayDataSource;
 using RemoteGatewayInterface;
 

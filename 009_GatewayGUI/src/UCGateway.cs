@@ -8,7 +8,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using ArGui;
-using Config;
 using Dalc;
 using DBLoggerLib;
 using EnumDescriptors;

@@ -40,6 +40,12 @@ namespace RemoteGatewayInterface
         void SetChannelsVideoMode(Guid[] channels, ChannelState.Mode mode);
     }
 
+    /// <summary>The name a gateway publishes its remoting object under.</summary>
+    public class RemoteGatewayConnection
+    {
+        public static string Uri = "RemoteGateway.rem";
+    }
+
     /// <summary>The contract a console (client) uses towards the gateway's server.</summary>
     public interface IRemoteGatewayCSC : IRemoteGatewayBase { }
 
@@ -61,7 +67,9 @@ namespace RemoteGatewayInterface
     public class ChannelStatePoco
     {
         public Guid ChannelId;
-        public Guid ChannelSourceId;
+        /// <summary>The channel's address on the gateway (its phone number), as operators' phones name it.</summary>
+        public string ChannelSourceId;
+        public Guid SourceId;
         public Guid StationId;
         public string Name1;
         public string Name2;
@@ -93,7 +101,7 @@ namespace RemoteGatewayInterface
         /// <summary>A channel's audio or video mode (flags as consoles read them: 4 is "on").</summary>
         [Flags]
         public enum Mode { VideoOff = 0, NORMAL = 1, NORECORD = 2, VideoOn = 4, ERR = 8, SOUNDERR = 16, DESTROY = 32, NET = 64, Control = 128 }
-        public enum RecordMode { rsNotRecord, WRITE, TRIGGER, SKIP, Record = WRITE }
+        public enum RecordMode { rsNotRecord, WRITE, TRIGGER, SKIP, Record = WRITE, NORMAL = rsNotRecord }
         public enum OutputFormat { Unknown, OutputFormat_0, Predefined, UserDefined }
         public enum AudioContainer { AudioContainer_WAV, AudioContainer_MP3 }
 
@@ -101,28 +109,57 @@ namespace RemoteGatewayInterface
         {
             Poco = _poco;
             record_mode_ = _poco.ChannelRecordMode;
+            DurationText = TimeSpan.FromSeconds(_poco.Duration).ToString();
+        }
+
+        public ChannelState(Guid _channelId, string _channelSourceId, Guid _sourceId, Guid _stationId)
+            : this(new ChannelStatePoco { ChannelId = _channelId, ChannelSourceId = _channelSourceId, SourceId = _sourceId, StationId = _stationId })
+        {
+        }
+
+        /// <summary>Takes the other state when it differs; true when it did.</summary>
+        public bool Update(ChannelState _other)
+        {
+            bool changed = Array.Exists(typeof(ChannelStatePoco).GetFields(), f => !Equals(f.GetValue(Poco), f.GetValue(_other.Poco)));
+            if (changed)
+            {
+                Poco = _other.Poco.Clone();
+                record_mode_ = Poco.ChannelRecordMode;
+                DurationText = _other.DurationText;
+            }
+            return changed;
+        }
+
+        /// <summary>The channel as the gateway lost it: its ids and name, no call, no monitoring.</summary>
+        public void Reset()
+        {
+            Poco = new ChannelStatePoco { ChannelId = Poco.ChannelId, ChannelSourceId = Poco.ChannelSourceId, SourceId = Poco.SourceId, StationId = Poco.StationId, Name1 = Poco.Name1 };
+            record_mode_ = Poco.ChannelRecordMode;
+            DurationText = TimeSpan.Zero.ToString();
         }
 
         public ChannelStatePoco Poco { get; private set; }
         public RecordMode record_mode_;
         public Guid ChannelId { get { return Poco.ChannelId; } }
-        public Guid ChannelSourceId { get { return Poco.ChannelSourceId; } }
+        public string ChannelSourceId { get { return Poco.ChannelSourceId; } }
+        public Guid SourceId { get { return Poco.SourceId; } }
         public Guid StationId { get { return Poco.StationId; } }
         public string Name1 { get { return Poco.Name1; } }
         public string Name2 { get { return Poco.Name2; } }
         public int Level { get { return Poco.Level; } }
         public int Duration { get { return Poco.Duration; } }
-        public string DurationText { get { return TimeSpan.FromSeconds(Poco.Duration).ToString(); } }
+        public int duration_ { get { return Poco.Duration; } }
+        public string DurationText { get; set; }
         public CallState.LineState LineState { get { return Poco.LineState; } }
         public CallState.Direction Direction { get { return Poco.Direction; } }
         public Mode ChannelMode { get { return Poco.ChannelMode; } }
         public Mode ChannelVideoMode { get { return Poco.ChannelVideoMode; } }
         public RecordMode ChannelRecordMode { get { return Poco.ChannelRecordMode; } }
-        public OutputFormat OutFormat { get { return Poco.OutFormat; } }
-        public string UserDefinedCodec { get { return Poco.UserDefinedCodec; } }
-        public AudioContainer Container { get { return Poco.AudioContainer; } }
-        public bool WatermarkEnabled { get { return Poco.WatermarkEnabled; } }
-        public bool Monitoring { get { return Poco.Monitoring; } }
+        public OutputFormat ChannelOutputFormat { get { return Poco.OutFormat; } set { Poco.OutFormat = value; } }
+        public string ChannelUserDefinedCodec { get { return Poco.UserDefinedCodec; } set { Poco.UserDefinedCodec = value; } }
+        public AudioContainer ChannelAudioContainer { get { return Poco.AudioContainer; } set { Poco.AudioContainer = value; } }
+        public bool ChannelWatermarkEnabled { get { return Poco.WatermarkEnabled; } set { Poco.WatermarkEnabled = value; } }
+        public bool Monitoring { get { return Poco.Monitoring; } set { Poco.Monitoring = value; } }
         public Guid OperatorID { get { return Poco.OperatorID; } }
         public Guid GroupID { get { return Poco.GroupID; } }
         public string Unc { get { return Poco.Unc; } }
@@ -143,7 +180,7 @@ namespace RemoteGatewayInterface
     {
         public Guid ChannelID;
         public string Name;
-        public int RecordType;
+        public uint RecordType;
         public int StopInterval;
         public int Bitrate;
         public int MaxBitrate;
@@ -153,7 +190,7 @@ namespace RemoteGatewayInterface
         public int VbrQuality;
         public int VideoQuality;
         public int SecondsPerKeyframe;
-        public int VSOptimization;
+        public uint VSOptimization;
         /// <summary>The profile channels without one of their own record with.</summary>
         public bool IsDefault;
 

@@ -40,7 +40,8 @@ namespace Dalc
         {
             var command = new DataCommand
             {
-                CommandText = "SELECT o.[Id], o.[Name], o.[MailAddress], o.[IsSupervisor], o.[IsDeleted] FROM [dbo].[Operator] o " +
+                CommandText = "SELECT o.[Id], o.[Name], o.[MailAddress], o.[IsSupervisor], o.[IsDeleted], p.[Address] AS [PhoneAddress] FROM [dbo].[Operator] o " +
+                              "LEFT JOIN [dbo].[Phone] p ON p.[Id] = o.[PhoneId] " +
                               "WHERE (@onlyActual = 0 OR o.[IsDeleted] = 0) AND (@groupId IS NULL OR EXISTS " +
                               "(SELECT 1 FROM [dbo].[OperatorGroup] og WHERE og.[OperatorId] = o.[Id] AND og.[GroupId] = @groupId)) ORDER BY o.[Name]"
             };
@@ -88,7 +89,8 @@ namespace Dalc
                 OperatorNameEx = _row["Name"] as string,
                 MailAddress = _row["MailAddress"] as string,
                 IsSupervisor = Convert.ToBoolean(_row["IsSupervisor"]),
-                IsActual = !Convert.ToBoolean(_row["IsDeleted"])
+                IsActual = !Convert.ToBoolean(_row["IsDeleted"]),
+                PhoneAddress = _row.Table.Columns.Contains("PhoneAddress") ? _row["PhoneAddress"] as string : null
             };
         }
 

@@ -14,6 +14,10 @@ namespace Dalc
         public bool IsSupervisor;
         public bool IsActual = true;
         /// <summary>
+        /// Адрес телефона оператора ([dbo].[Phone].[Address]; null, если телефона нет)
+        /// </summary>
+        public string PhoneAddress;
+        /// <summary>
         /// Первая группа оператора (null, если он ни в одной группе)
         /// </summary>
         public CTIGroup Group;
