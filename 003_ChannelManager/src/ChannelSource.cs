@@ -13,11 +13,16 @@ namespace ChannelManager
     public class ChannelSource : IChannelRecordingState, IDisposable
     {
         public static readonly int RefreshPeriod = 1000;
+        /// <summary>
+        /// Источники станций перечитываются из базы не чаще раза в 30 с.
+        /// </summary>
+        private static readonly TimeSpan SourcesRefreshPeriod = new TimeSpan(0, 0, 30);
 
         private readonly Manager m_manager;
         private readonly object m_syncRoot = new LockerObject("ChannelSourceSyncRoot");
         private Dictionary<Guid, ScreenChannel> m_channels;
         private ThreadClass m_thread;
+        private DateTime m_sourcesRefreshed = DateTime.MinValue;
 
         public ChannelSource(Manager _manager)
         {
@@ -61,7 +66,8 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// Перечитывает каналы станций и сообщает о разнице с прежним чтением.
+        /// Перечитывает каналы станций (и раз в SourcesRefreshPeriod - их источники) и сообщает о
+        /// разнице с прежним чтением.
         /// </summary>
         public void RefreshModel()
         {
@@ -69,6 +75,11 @@ namespace ChannelManager
             var channels = new Dictionary<Guid, ScreenChannel>();
             if (stations != null)
             {
+                if (DateTime.Now - m_sourcesRefreshed >= SourcesRefreshPeriod)
+                {
+                    stations.ToList().ForEach(x => x.RefreshSources());
+                    m_sourcesRefreshed = DateTime.Now;
+                }
                 foreach (var station in stations.ToList())
                     foreach (var screen in station.Channels)
                         channels[screen.SourceId] = screen;

@@ -317,6 +317,8 @@ namespace ChannelManager
                 if (retVal = (dbSourcesList != null))
                 {
                     dbSourcesList = dbSourcesList.Where(x => !x.IsDeleted).ToList();
+                    // The sources read here are not linked yet: they belong to this station and its folders.
+                    dbSourcesList.Foreach(x => { x.Station = Station; x.Folder = Station.Folders.Find(y => y.Id == x.FolderId); });
                     // Deleted entries are filtered out on both sides. A source flagged deleted in
                     // the database therefore shows up as removed.
                     stationSources = stationSources.Where(x => !x.IsDeleted).ToList();

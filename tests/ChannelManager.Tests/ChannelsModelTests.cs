@@ -10,21 +10,22 @@ using Xunit;
 
 namespace ChannelManager.Tests
 {
+    [Collection("Local station")]
     public class ChannelsModelTests
     {
         // Job: stations with their gateways and sources, and operators with groups and phones, load from db/.
         [Fact]
         public void StationsSourcesAndOperatorsLoadFromDatabase()
         {
-            Station station = ChannelsDalc.Instance.GetStationsModel().Single(x => x.Name == "Local station");
+            Station station = ChannelsDalc.Instance.GetStationsModel().Single(x => x.Address == "localhost");
             GWSource gateway = Assert.Single(station.GWSources);
-            Assert.Equal(new[] { "Radio 1", "Phone 100" }, gateway.Sources.Select(x => x.Name).ToArray());
+            Assert.Equal(new[] { "Radio 1", "Radio 2", "Phone 100" }, gateway.Sources.Select(x => x.Name).ToArray());
             Assert.IsType<SourceSB>(gateway.Sources[0]);
             Assert.Same(station, gateway.Sources[1].Station);
             Assert.Equal("Channels", gateway.Sources[1].Folder.Name);
             Assert.True(station.HasGateway);
 
-            Assert.Equal(2, ChannelsDalc.Instance.GetStationSources(station.Id).Count);
+            Assert.Equal(3, ChannelsDalc.Instance.GetStationSources(station.Id).Count);
 
             Operator op = ChannelsDalc.Instance.GetOperatorsModel(true).Single(x => x.Name == "Operator 1");
             Assert.Equal("100", op.Phone.Address);
@@ -36,7 +37,7 @@ namespace ChannelManager.Tests
         [Fact]
         public void GatewayStateMergesIntoChannel_CommandComesBackInNextPoll()
         {
-            Station station = ChannelsDalc.Instance.GetStationsModel().Single(x => x.Name == "Local station");
+            Station station = ChannelsDalc.Instance.GetStationsModel().Single(x => x.Address == "localhost");
             // The station's gateway answers on the bus under the station's name: here, this machine.
             station.Name = Dns.GetHostName();
             Source ip = station.GWSources[0].Sources.Single(x => x.Type == SourceType.IP);
@@ -60,8 +61,8 @@ namespace ChannelManager.Tests
                     Assert.Equal("5550100", screen.FarName);
                     Assert.Equal(DomainModel.CallDirection.In, screen.Direction);
                     Assert.Equal("100", screen.NearName);
-                    // The sound-block channel is not the gateway's: it keeps its empty state.
-                    Assert.Equal(DomainModel.LineState.Idle, channels.Single(x => x.Source.Type == SourceType.SB).GetScreen().LineState);
+                    // The sound-block channels are not the gateway's: they keep their empty state.
+                    Assert.All(channels.Where(x => x.Source.Type == SourceType.SB), x => Assert.Equal(DomainModel.LineState.Idle, x.GetScreen().LineState));
 
                     gateway.SetChannelsRecordMode(new[] { ip.Id }, ChannelState.RecordMode.TRIGGER);
                     gateway.SetChannelsMode(new[] { ip.Id }, ChannelState.Mode.VideoOn);
@@ -88,7 +89,7 @@ namespace ChannelManager.Tests
         [Fact]
         public void GatewayNotAnswering_ChannelsKeepState_FullReadWhenBack()
         {
-            Station station = ChannelsDalc.Instance.GetStationsModel().Single(x => x.Name == "Local station");
+            Station station = ChannelsDalc.Instance.GetStationsModel().Single(x => x.Address == "localhost");
             station.Name = Dns.GetHostName();
             Source ip = station.GWSources[0].Sources.Single(x => x.Type == SourceType.IP);
             var channels = station.GWSources[0].Sources.Select(x => x.CreateActiveChannel(new ScreenStation(station))).ToList();
