@@ -84,9 +84,13 @@ namespace PropertyGridUtils
             return GetProperties(new Attribute[] { BrowsableAttribute.Yes });
         }
 
+        /// <summary>
+        /// Владелец свойств для сетки - сама обертка (ее свойства снимают обертку сами): сетка Mono
+        /// отдает в SelectedObjects владельцев, а вызывающие ждут там обертки.
+        /// </summary>
         public object GetPropertyOwner(PropertyDescriptor pd)
         {
-            return m_object;
+            return this;
         }
 
         public AttributeCollection GetAttributes() { return TypeDescriptor.GetAttributes(m_object, true); }

@@ -65,7 +65,7 @@ namespace GatewayDataSource
 
         public void AddChannel(Guid _channelId, Guid _stationId, string _name)
         {
-            var poco = new ChannelStatePoco { ChannelId = _channelId, ChannelSourceId = _name, SourceId = _channelId, StationId = _stationId, Name1 = _name, ChannelVideoMode = ChannelState.Mode.VideoOff, OutFormat = ChannelState.OutputFormat.OutputFormat_0 };
+            var poco = new ChannelStatePoco { ChannelId = _channelId, ChannelSourceId = _name, SourceId = _channelId, StationId = _stationId, Name1 = _name, ChannelVideoMode = ChannelState.Mode.VideoOff, OutFormat = ChannelState.OutputFormat.OutputFormat_0, UserDefinedCodec = string.Empty };
             lock (m_sync) m_channels[_channelId] = poco;
             Report(new[] { poco.Clone() }, ChannelStateChangesType.ADDED);
         }

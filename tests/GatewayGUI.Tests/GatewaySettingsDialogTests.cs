@@ -1,0 +1,56 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.IO;
+using System.Net;
+using System.Windows.Forms;
+using GatewayDataSource;
+using GatewayGUI;
+using PropertyGridUtils;
+using RemoteGatewayInterface;
+using RpcRemoteGateway;
+using Xunit;
+
+namespace GatewayGUI.Tests
+{
+    public class GatewaySettingsDialogTests
+    {
+        // Job: the gateway channel settings dialog (from the channels pane's menu) loads a channel's
+        // audio settings from its gateway over the bus; a setting changed in the grid is applied to
+        // the gateway and comes back in its state.
+        [Fact]
+        public void SettingsDialog_LoadsChangesAndAppliesAudioContainer()
+        {
+            // The recording modules the station has (its SrcConfig.xml): the gateway's, 8 kHz mono.
+            File.WriteAllText("SrcConfig.xml", "<modulelist><module name=\"Gateway\" chanmode=\"1\"><freq value=\"8000\" /></module></modulelist>");
+            Guid channel = Guid.NewGuid();
+            var core = new GatewayCore("GW", "PCM 16 bit|8000|1-Ch", "A-Law|8000|1-Ch");
+            core.AddChannel(channel, Guid.NewGuid(), "100");
+            var server = new RemoteGatewayBusServer<IRemoteGatewayCSC>(core);
+            core.StateChanged += server.UpdateChannelState;
+            server.Start();
+            try
+            {
+                using (var gateway = new RemoteGatewayBusClient<IRemoteGatewayCSC>(Dns.GetHostName(), 5000))
+                using (var form = new FormVoIPChannelSettingsGrid())
+                {
+                    var state = new ChannelState(core.GetAllState()[0]);
+                    form.LoadList(new ArrayList { new VoIPChannel(state, gateway, new ChannelInfo(8000, "Gateway")) });
+
+                    var grid = (PropertyGrid)form.Controls.Find("propertyGrid1", true)[0];
+                    var page = (PropDispNameWrapper)Assert.Single(grid.SelectedObjects);
+                    PropertyDescriptor container = TypeDescriptor.GetProperties(page)["AudioContainer"];
+                    Assert.Equal(ChannelState.AudioContainer.AudioContainer_WAV, container.GetValue(page));
+
+                    container.SetValue(page, ChannelState.AudioContainer.AudioContainer_MP3);
+                    Assert.True(form.ApplyAll());
+                    Assert.Equal(ChannelState.AudioContainer.AudioContainer_MP3, core.GetAllState()[0].AudioContainer);
+                }
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+    }
+}
