@@ -1,0 +1,106 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using Dalc;
+using ManagedRdata;
+using PropertyGridUtils;
+using RemoteSbInterface;
+using SbCPWrapperCore;
+using SoundBlock;
+using SoundCardPipe;
+using Xunit;
+
+namespace SoundBlock.Tests
+{
+    /// <summary>
+    /// A sound-block station on this machine: 016's Sb over the sound-card service (stand-in) with
+    /// the analog line 8, published by remoting on the port of its ConnectionSettings.xml.
+    /// </summary>
+    public class StationFixture : IDisposable
+    {
+        public readonly Guid StationId = Guid.NewGuid();
+        public readonly SoundCardService Service;
+
+        public StationFixture()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            File.WriteAllText("ConnectionSettings.xml", "<ConnectionSettings Version=\"3\" Protocol=\"Tcp\"><ServerChannel Port=\"" + port + "\"/><ClientChannel Port=\"" + (port + 1) + "\"/></ConnectionSettings>");
+
+            Service = new SoundCardService(StationId);
+            Service.AddChannel(8, 0, 0, (uint)CARDSID.CARDID_H204, 2001);
+            Service.SetString(8, (uint)RegFunc.REG_FUNC_CHAN_NAME, "Radio");
+            Service.Start();
+            Assert.True(SettingsDialogTests.WaitFor(() => Sb.Instance.SbStarted == 1));
+        }
+
+        public void Dispose()
+        {
+            Sb.Instance.Stop();
+            Service.Stop();
+        }
+    }
+
+    public class SettingsDialogTests : IClassFixture<StationFixture>
+    {
+        readonly StationFixture m_station;
+
+        public SettingsDialogTests(StationFixture _station) { m_station = _station; }
+
+        public static bool WaitFor(Func<bool> _condition, int _ms = 15000)
+        {
+            for (int i = 0; i < _ms / 20; i++) { if (_condition()) return true; Thread.Sleep(20); }
+            return _condition();
+        }
+
+        /// <summary>The station's channel as the console builds it for the settings dialog.</summary>
+        SbChannel Channel(int _id)
+        {
+            var station = new SbStation(new Dalc.Station { StationID = m_station.StationId, StationName = "localhost" });
+            station.CreateSbConfigurator();
+            ICommonChannel common = station.SbConfigurator().Configurator.GetChannel(_id);
+            var channel = new SbChannelEx(_id, station, common, (CARDSID)common.ChannelType, Guid.NewGuid());
+            channel.OnUpdateChannelControls();
+            return channel;
+        }
+
+        static PropDispNameWrapper Page(FormObjectSettings _form)
+        {
+            var grid = (PropertyGrid)_form.Controls.Find("propertyGrid1", true)[0];
+            return (PropDispNameWrapper)Assert.Single(grid.SelectedObjects);
+        }
+
+        // Job: the sound-block channel settings dialog (from the channels pane's menu) loads a
+        // channel's recorder page from the station; the line name changed in the grid is applied
+        // to the card and registered as the channel's phone number.
+        [Fact]
+        public void SettingsDialog_LoadsChangesAndAppliesLineName()
+        {
+            using (var form = new FormObjectSettings { Key = "RecorderSettings90" })
+            {
+                form.LoadList(new ArrayList { Channel(8) });
+                PropDispNameWrapper page = Page(form);
+                PropertyDescriptor name = TypeDescriptor.GetProperties(page)["Name"];
+                Assert.Equal("Radio", name.GetValue(page));
+                Assert.False(form.Modified);
+
+                string number = "Radio " + Guid.NewGuid().ToString("N").Substring(0, 6);
+                name.SetValue(page, number);
+                Assert.True(form.Modified);
+                Assert.True(form.ApplyAll());
+                Assert.False(form.Modified);
+
+                Assert.True(WaitFor(() => m_station.Service.GetString(8, (uint)RegFunc.REG_FUNC_CHAN_NAME) == number));
+                Assert.Contains(CTIDALC.Instance.GetPhones(), x => x.PhoneAddress == "8" && x.PhoneNumber == number);
+            }
+        }
+    }
+}
