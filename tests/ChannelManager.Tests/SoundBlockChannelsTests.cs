@@ -138,6 +138,38 @@ namespace ChannelManager.Tests
             }
         }
 
+        // Only a recording channel is stopped: a channel that does not record is left running.
+        [Fact]
+        public void StopRecord_OfChannelNotRecording_LeavesCard()
+        {
+            using (Gateway gateway = m_station.StartGateway())
+            using (var manager = new Manager())
+            {
+                manager.Initialize();
+                var station = new ChannelSource(manager);
+                ScreenChannel radio = Poll(station, "Radio 2");
+                Assert.False(radio.GroupedState.HasFlag(GroupedChannelState.Recording));
+                manager.StopRecord(new[] { radio });
+                Thread.Sleep(500);
+                Assert.Equal(0, m_station.Service.GetInt(2, (uint)RegFunc.rsRecordPause));
+            }
+        }
+
+        // A station whose sound block does not answer keeps its channels' empty state.
+        [Fact]
+        public void SoundBlockNotAnswering_ChannelsKeepEmptyState()
+        {
+            Station station = ChannelsDalc.Instance.GetStationsModel().Single(x => x.Id == m_station.Station.Id);
+            station.Name = "no-such-station.invalid";
+            var channels = station.GWSources.SelectMany(x => x.Sources).Select(x => x.CreateActiveChannel(new ScreenStation(station))).ToList();
+            using (var soundBlock = new SoundBlockComWrapper(station))
+            {
+                soundBlock.SetChannelsStates(channels);
+                Assert.Equal(WrapperState.Error, soundBlock.ComState);
+                Assert.All(channels.Where(x => x.Source.Type == SourceType.SB), x => Assert.Equal(GroupedChannelState.None, x.GetScreen().GroupedState));
+            }
+        }
+
         // Job: join two sound-block channels of one card and part them again.
         [Fact]
         public void Join_ReachesCard_ComesBackInNextPoll()

@@ -72,6 +72,30 @@ namespace SoundBlock.Tests
             return channel;
         }
 
+        // The channel's colour in the console: a channel whose recording is off is grey even on a
+        // broken line; a broken line of a recording channel is red.
+        [Fact]
+        public void ChannelColour_RecordingOffBeatsBrokenLine()
+        {
+            var station = new SbStation(new Dalc.Station { StationID = m_station.StationId, StationName = "localhost" });
+            station.CreateSbConfigurator();
+            ISbConfigurator sb = station.SbConfigurator().Configurator;
+            var channel = new SbChannel(8, station, sb.GetChannel(8), CARDSID.CARDID_H204, Guid.NewGuid(), sb);
+
+            m_station.Service.SetInt(8, (uint)RegFunc.rsLineIsBroken, 1);
+            m_station.Service.SetInt(8, (uint)RegFunc.rsRecordingRegime, 1);
+            Assert.True(WaitFor(() => sb.GetChannel(8).BrokenLine == 1 && sb.GetChannel(8).RecordingEnabled == 1));
+            channel.OnUpdateChannelControls();
+            Assert.Equal(System.Drawing.Color.FromArgb(187, 1, 25), channel.Color());
+
+            m_station.Service.SetInt(8, (uint)RegFunc.rsRecordingRegime, 0);
+            Assert.True(WaitFor(() => sb.GetChannel(8).RecordingEnabled == 0));
+            channel.OnUpdateChannelControls();
+            Assert.Equal(System.Drawing.Color.FromArgb(162, 162, 162), channel.Color());
+
+            m_station.Service.SetInt(8, (uint)RegFunc.rsLineIsBroken, 0);
+        }
+
         static PropDispNameWrapper Page(FormObjectSettings _form)
         {
             var grid = (PropertyGrid)_form.Controls.Find("propertyGrid1", true)[0];
