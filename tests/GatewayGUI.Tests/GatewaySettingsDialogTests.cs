@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using GatewayDataSource;
@@ -15,17 +16,13 @@ namespace GatewayGUI.Tests
 {
     public class GatewaySettingsDialogTests
     {
-        // Job: the gateway channel settings dialog (from the channels pane's menu) loads a channel's
-        // audio settings from its gateway over the bus; a setting changed in the grid is applied to
-        // the gateway and comes back in its state.
-        [Fact]
-        public void SettingsDialog_LoadsChangesAndAppliesAudioContainer()
+        /// <summary>Opens the dialog on one channel of a gateway (over the bus) with the given codecs.</summary>
+        static void WithDialog(string[] _codecs, Action<GatewayCore, FormVoIPChannelSettingsGrid, PropDispNameWrapper> _test)
         {
             // The recording modules the station has (its SrcConfig.xml): the gateway's, 8 kHz mono.
             File.WriteAllText("SrcConfig.xml", "<modulelist><module name=\"Gateway\" chanmode=\"1\"><freq value=\"8000\" /></module></modulelist>");
-            Guid channel = Guid.NewGuid();
-            var core = new GatewayCore("GW", "PCM 16 bit|8000|1-Ch", "A-Law|8000|1-Ch");
-            core.AddChannel(channel, Guid.NewGuid(), "100");
+            var core = new GatewayCore("GW", _codecs);
+            core.AddChannel(Guid.NewGuid(), Guid.NewGuid(), "100");
             var server = new RemoteGatewayBusServer<IRemoteGatewayCSC>(core);
             core.StateChanged += server.UpdateChannelState;
             server.Start();
@@ -36,21 +33,45 @@ namespace GatewayGUI.Tests
                 {
                     var state = new ChannelState(core.GetAllState()[0]);
                     form.LoadList(new ArrayList { new VoIPChannel(state, gateway, new ChannelInfo(8000, "Gateway")) });
-
                     var grid = (PropertyGrid)form.Controls.Find("propertyGrid1", true)[0];
-                    var page = (PropDispNameWrapper)Assert.Single(grid.SelectedObjects);
-                    PropertyDescriptor container = TypeDescriptor.GetProperties(page)["AudioContainer"];
-                    Assert.Equal(ChannelState.AudioContainer.AudioContainer_WAV, container.GetValue(page));
-
-                    container.SetValue(page, ChannelState.AudioContainer.AudioContainer_MP3);
-                    Assert.True(form.ApplyAll());
-                    Assert.Equal(ChannelState.AudioContainer.AudioContainer_MP3, core.GetAllState()[0].AudioContainer);
+                    _test(core, form, (PropDispNameWrapper)Assert.Single(grid.SelectedObjects));
                 }
             }
             finally
             {
                 server.Stop();
             }
+        }
+
+        // The codecs offered for a channel are those of its module: its sample rate, a channel count
+        // the module records.
+        [Fact]
+        public void CodecList_OffersOnlyCodecsOfChannelsModule()
+        {
+            WithDialog(new[] { "PCM 16 bit|8000|1-Ch", "PCM 16 bit|16000|1-Ch", "PCM stereo|8000|2-Ch" }, (core, form, page) =>
+                {
+                    var codecs = (PropertyGridUtils.IIndexedTextProvider)page.Unwrap;
+                    string offered = Assert.Single(codecs.GetStandardValues().Select(x => codecs[(int)x]));
+                    Assert.Contains("PCM 16 bit", offered);
+                    Assert.Contains("8000", offered);
+                });
+        }
+
+        // Job: the gateway channel settings dialog (from the channels pane's menu) loads a channel's
+        // audio settings from its gateway over the bus; a setting changed in the grid is applied to
+        // the gateway and comes back in its state.
+        [Fact]
+        public void SettingsDialog_LoadsChangesAndAppliesAudioContainer()
+        {
+            WithDialog(new[] { "PCM 16 bit|8000|1-Ch", "A-Law|8000|1-Ch" }, (core, form, page) =>
+                {
+                    PropertyDescriptor container = TypeDescriptor.GetProperties(page)["AudioContainer"];
+                    Assert.Equal(ChannelState.AudioContainer.AudioContainer_WAV, container.GetValue(page));
+
+                    container.SetValue(page, ChannelState.AudioContainer.AudioContainer_MP3);
+                    Assert.True(form.ApplyAll());
+                    Assert.Equal(ChannelState.AudioContainer.AudioContainer_MP3, core.GetAllState()[0].AudioContainer);
+                });
         }
     }
 }
