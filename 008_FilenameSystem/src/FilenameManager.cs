@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using Dalc;
+
+namespace FilenameSystem
+{
+	/// <summary>
+	/// Доступ к файлам звонка: по имени, по расширению, список, прикрепление и удаление.
+	/// Файлы лежат в папке записей (файловый доступ) или на сервере записей (HTTP).
+	/// </summary>
+	public interface FilenameManager
+	{
+		FilenameHandle GetFileNameByExtension(Call call, string folder, string extension);
+
+		string GetLocalFileNameByExtension(Call call, string folder, string extension);
+
+		FilenameHandle GetFileNameByName(Call call, string folder, string filename);
+
+		FilenameHandle GetVideoFileNameByName(Call call, string folder, string filename);
+
+		string GetLocalFileNameByName(Call call, string folder, string filename);
+
+		List<string> GetFileNameList(Call call, string folder);
+
+		FilenameHandle AttachNewFile(Call call, string localFilename);
+
+		bool FileExists(Call call, string folder, string extension);
+
+		void RemoveFile(Call call, string folder);
+	}
+}

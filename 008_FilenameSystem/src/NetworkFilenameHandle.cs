@@ -1,0 +1,61 @@
+using System.IO;
+using Dalc;
+
+namespace FilenameSystem
+{
+	/// <summary>
+	/// Файл звонка на сервере записей: скачивается в кэш при первом обращении,
+	/// Commit отправляет локальную копию обратно на сервер.
+	/// </summary>
+	internal sealed class NetworkFilenameHandle : FilenameHandle
+	{
+		private readonly string m_Filename;
+		private readonly Call m_Call;
+		private readonly FilenameManagerHttp m_Manager;
+		private readonly bool m_IsVideo;
+
+		public NetworkFilenameHandle(string filename, Call call, FilenameManagerHttp manager, bool isVideo)
+		{
+			m_Filename = filename;
+			m_Call = call;
+			m_Manager = manager;
+			m_IsVideo = isVideo;
+		}
+
+		/// <summary>
+		/// Отправляет на сервер новый файл из кэша и возвращает его описатель.
+		/// </summary>
+		public static NetworkFilenameHandle CreateFile(string localFilename, Call call, FilenameManagerHttp manager, bool isVideo)
+		{
+			var handle = new NetworkFilenameHandle(Path.GetFileName(localFilename), call, manager, isVideo);
+			handle.Commit();
+			return handle;
+		}
+
+		public override string GetLocalFullPath()
+		{
+			string localPath = m_Manager.GetLocalFileNameByName(m_Call, null, m_Filename);
+			if (!File.Exists(localPath))
+			{
+				using (var fm = m_Manager.CreateFileManager(m_Call))
+				{
+					string downloading = localPath + ".downloading";
+					if (m_IsVideo)
+						fm.DownloadVideo(downloading);
+					else
+						fm.Download(m_Filename, downloading);
+					File.Move(downloading, localPath);
+				}
+			}
+			return localPath;
+		}
+
+		public override void Commit()
+		{
+			using (var fm = m_Manager.CreateFileManager(m_Call))
+			{
+				fm.Upload(m_Manager.GetLocalFileNameByName(m_Call, null, m_Filename), m_Filename);
+			}
+		}
+	}
+}
