@@ -3,6 +3,8 @@ using System.Runtime.InteropServices;
 
 // Native types of the screen-video decoder that the managed wrappers hold by pointer only.
 
+namespace MScrPlayLib
+{
 [NativeCppClass]
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 internal struct IScreenReceiver
@@ -30,4 +32,5 @@ internal struct CRawPlayer
 [StructLayout(LayoutKind.Sequential, Size = 24)]
 internal struct _RTL_CRITICAL_SECTION
 {
+}
 }

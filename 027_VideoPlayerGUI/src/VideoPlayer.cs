@@ -2,9 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using UVStream;
-using UVStream.UVShow;
-using UVStream.UVShow.Visualize;
-using Utils;
 
 namespace VideoPlayerGUI
 {

@@ -1,8 +1,5 @@
 using System.Windows.Forms;
 using UVStream;
-using UVStream.UVShow;
-using Utils;
-using NetUIResources.WindowsControls;
 
 namespace VideoPlayerGUI
 {
