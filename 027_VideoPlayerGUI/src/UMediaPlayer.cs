@@ -220,8 +220,13 @@ namespace VideoPlayerGUI
             string source = m_FileName;
             if (m_PlayList != null)
             {
-                SL2PlayItem item = m_PlayList.ItemAt(Position / 1000.0);
-                source = item != null ? item.File : m_PlayList.TextDescription;
+                DateTime time = m_PlayList.Time.AddMilliseconds(Position);
+                source = m_PlayList.TextDescription;
+                foreach (SL2PlayItem item in m_PlayList.VideoItems)
+                {
+                    if (item.Time <= time && time < item.Time.AddSeconds(item.Duration))
+                        source = item.FileName;
+                }
             }
             if (source != null)
                 e.Graphics.DrawString(source + Environment.NewLine + TimeSpan.FromMilliseconds(Position).ToString(@"hh\:mm\:ss"), Font, Brushes.White, 4, 4);
