@@ -1,0 +1,372 @@
+// Stand-in for CLIWrapper.PlayerCase, the audio engine. It opens a PCM WAV file and plays it
+// against a silent output: a thread consumes the samples at real time times the speed set by the
+// stretcher, raises the position, level and end events, loops inside the ring while it is on and
+// scales the levels by the gain and balance. Live monitoring plays the PCM blocks handed to it.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+
+namespace CLIWrapper
+{
+    public class PlayerCase
+    {
+        private const int TICK_MS = 50;
+        private static readonly double[] m_Speeds = { 0.3, 0.4, 0.5, 0.6, 0.7, 0.8, 0.9, 1, 1.1, 1.3, 1.5, 2, 2.5, 3 };
+
+        private readonly object m_Lock = new object();
+        private readonly int m_DevNum;
+        private byte[] m_Pcm;          // data chunk
+        private int m_BlockAlign;
+        private double m_Pos;          // ms
+        private bool m_Playing;
+        private Thread m_Thread;
+        private int m_Stretcher;
+        private bool m_RingOn;
+        private int m_RingStart, m_RingEnd;
+        private int m_AgcCoefficient, m_SpeechSearch, m_DenoiserMode, m_DenoiserDepth;
+        private int m_Monitoring;
+        private readonly int[] m_Objects = new int[3];
+
+        #region events
+        public event OnBegConfEventHandler OnBegConf;
+        public event OnEndConfEventHandler OnEndConf;
+        public event OnOpenEventHandler OnOpenFile;
+        public event OnCloseEventHandler OnCloseFile;
+        public event OnPlayEventHandler OnPlay;
+        public event OnStopEventHandler OnStop;
+        public event OnPauseEventHandler OnPause;
+        public event OnSetFileSizeEventHandler OnSetFileSize;
+        public event OnPositionChangeEventHandler OnPositionChange;
+        public event OnLevelChangedEventHandler OnLevelChanged;
+        public event OnGainBalanceEventHandler OnGainBalance;
+        public event OnRingEventHandler OnRing;
+        public event OnRingSizeEventHandler OnRingSize;
+        public event OnMixerEventHandler OnMixer;
+        public event OnMixerChannelsCounterEventHandler OnMixerChannelsCounter;
+        public event OnMixerChannelsLevelEventHandler OnMixerChannelsLevel;
+        public event OnSpeechSearchEventHandler OnSpeechSearch;
+        public event OnObjectEventHandler OnObject;
+        public event OnStretcherEventHandler OnStretcher;
+        public event OnAgcEventHandler OnAgc;
+        public event OnDenoiserEventHandler OnDenoiser;
+        public event OnMonitorEventHandler OnMonitor;
+        public event OnEndOfFileEventHandler OnEndOfFile;
+        #endregion
+
+        internal PlayerCase(int devNum)
+        {
+            m_DevNum = devNum;
+            Gain = 100;
+            RingSize = 5000;
+        }
+
+        #region file
+        public string FileFormat { get; private set; }
+        public int FileChannelCount { get; private set; }
+        public int FileSampleRate { get; private set; }
+        public int FileBitsPerSample { get; private set; }
+
+        /// <summary>File length, ms.</summary>
+        public int MaxPos { get; private set; }
+
+        public void OpenFile(string fileName)
+        {
+            CloseFile();
+            using (var reader = new BinaryReader(File.OpenRead(fileName)))
+            {
+                if (Encoding.ASCII.GetString(reader.ReadBytes(4)) != "RIFF")
+                    throw new InvalidDataException("Not a RIFF file: " + fileName);
+                reader.ReadInt32();
+                if (Encoding.ASCII.GetString(reader.ReadBytes(4)) != "WAVE")
+                    throw new InvalidDataException("Not a WAVE file: " + fileName);
+                int format = 0;
+                while (reader.BaseStream.Position + 8 <= reader.BaseStream.Length && m_Pcm == null)
+                {
+                    string id = Encoding.ASCII.GetString(reader.ReadBytes(4));
+                    int size = reader.ReadInt32();
+                    long next = reader.BaseStream.Position + size + (size & 1);
+                    if (id == "fmt ")
+                    {
+                        format = reader.ReadInt16();
+                        FileChannelCount = reader.ReadInt16();
+                        FileSampleRate = reader.ReadInt32();
+                        reader.ReadInt32();
+                        m_BlockAlign = reader.ReadInt16();
+                        FileBitsPerSample = reader.ReadInt16();
+                    }
+                    else if (id == "data")
+                    {
+                        m_Pcm = reader.ReadBytes(Math.Min(size, (int)(reader.BaseStream.Length - reader.BaseStream.Position)));
+                    }
+                    reader.BaseStream.Position = next;
+                }
+                if (format != 1 || m_Pcm == null)
+                    throw new InvalidDataException("Not a PCM WAV file: " + fileName);
+            }
+            FileFormat = "PCM";
+            MaxPos = (int)((long)m_Pcm.Length / m_BlockAlign * 1000 / FileSampleRate);
+            m_Pos = 0;
+            if (OnOpenFile != null) OnOpenFile(new[] { fileName });
+            if (OnSetFileSize != null) OnSetFileSize(MaxPos);
+            if (OnMixerChannelsCounter != null) OnMixerChannelsCounter(FileChannelCount);
+        }
+
+        public void CloseFile()
+        {
+            bool opened;
+            lock (m_Lock)
+            {
+                StopThread();
+                opened = m_Pcm != null;
+                m_Pcm = null;
+                m_Pos = 0;
+                MaxPos = 0;
+            }
+            if (opened && OnCloseFile != null)
+                OnCloseFile();
+        }
+        #endregion
+
+        #region transport
+        public int CurrentPos
+        {
+            get { return (int)m_Pos; }
+            set
+            {
+                m_Pos = Math.Max(0, Math.Min(value, MaxPos));
+                if (OnPositionChange != null) OnPositionChange((int)m_Pos);
+            }
+        }
+
+        public void Play()
+        {
+            lock (m_Lock)
+            {
+                if (m_Pcm == null && m_Monitoring == 0)
+                    throw new InvalidOperationException("No file is open");
+                if (m_Playing)
+                    return;
+                m_Playing = true;
+                m_Thread = new Thread(Run) { IsBackground = true, Name = "PlayerCase" + m_DevNum };
+                m_Thread.Start();
+            }
+            if (OnPlay != null) OnPlay(CurrentPos);
+        }
+
+        public void Pause()
+        {
+            if (!StopThread())
+                return;
+            if (OnPause != null) OnPause(CurrentPos);
+        }
+
+        public void Stop()
+        {
+            bool wasPlaying = StopThread();
+            bool moved = m_Pos != 0;
+            m_Pos = 0;
+            if ((wasPlaying || moved) && OnStop != null) OnStop(0);
+        }
+
+        private bool StopThread()
+        {
+            Thread thread;
+            lock (m_Lock)
+            {
+                if (!m_Playing)
+                    return false;
+                m_Playing = false;
+                thread = m_Thread;
+                m_Thread = null;
+            }
+            if (thread != Thread.CurrentThread)
+                thread.Join();
+            return true;
+        }
+
+        private void Run()
+        {
+            var clock = Stopwatch.StartNew();
+            double last = 0;
+            while (true)
+            {
+                Thread.Sleep(TICK_MS);
+                double now = clock.Elapsed.TotalMilliseconds;
+                double from, to;
+                bool end = false;
+                lock (m_Lock)
+                {
+                    if (!m_Playing)
+                        return;
+                    if (m_Pcm == null)
+                    {
+                        last = now;
+                        continue;
+                    }
+                    from = m_Pos;
+                    to = from + (now - last) * m_Speeds[m_Stretcher + 7];
+                    if (m_RingOn && m_RingEnd > m_RingStart && to >= m_RingEnd)
+                        to = m_RingStart;
+                    else if (to >= MaxPos)
+                    {
+                        to = MaxPos;
+                        end = true;
+                        m_Playing = false;
+                        m_Thread = null;
+                    }
+                    m_Pos = to;
+                }
+                last = now;
+                ReportLevels(from, Math.Max(from, to));
+                if (OnPositionChange != null) OnPositionChange((int)to);
+                if (end)
+                {
+                    if (OnEndOfFile != null) OnEndOfFile();
+                    m_Pos = 0;
+                    if (OnStop != null) OnStop(0);
+                    return;
+                }
+            }
+        }
+
+        /// <summary>Peak of each side over the samples played, scaled by gain and balance, 0..100.</summary>
+        private void ReportLevels(double fromMs, double toMs)
+        {
+            byte[] pcm = m_Pcm;
+            if (pcm == null || OnLevelChanged == null || FileBitsPerSample != 16)
+                return;
+            int first = (int)((long)fromMs * FileSampleRate / 1000) * m_BlockAlign;
+            int last = Math.Min(pcm.Length - m_BlockAlign, (int)((long)toMs * FileSampleRate / 1000) * m_BlockAlign);
+            int left = 0, right = 0;
+            for (int i = first; i <= last; i += m_BlockAlign)
+            {
+                left = Math.Max(left, Math.Abs((int)BitConverter.ToInt16(pcm, i)));
+                right = Math.Max(right, Math.Abs((int)BitConverter.ToInt16(pcm, FileChannelCount > 1 ? i + 2 : i)));
+            }
+            double gain = Gain / 100.0;
+            OnLevelChanged((int)(left * 100L / 32768 * gain * Math.Min(1, 1 - Balance / 100.0)),
+                           (int)(right * 100L / 32768 * gain * Math.Min(1, 1 + Balance / 100.0)));
+        }
+
+        /// <summary>Speed step -7..6 (0.3 to 3 times).</summary>
+        public void SetStretcher(int k)
+        {
+            m_Stretcher = Math.Max(-7, Math.Min(6, k));
+            if (OnStretcher != null) OnStretcher(m_Stretcher);
+        }
+        #endregion
+
+        #region ring
+        /// <summary>Loop length that the ring button takes back from the position, ms.</summary>
+        public int RingSize { get; set; }
+
+        /// <summary>Sets (or clears) the loop bounds.</summary>
+        public void Ring(bool on, int start, int end)
+        {
+            m_RingStart = start;
+            m_RingEnd = end;
+            if (!on)
+                m_RingOn = false;
+            if (OnRing != null) OnRing(m_RingOn, end, start);
+        }
+
+        /// <summary>Loops from the ring's start.</summary>
+        public void RingOn()
+        {
+            m_RingOn = true;
+            CurrentPos = m_RingStart;
+            if (OnRing != null) OnRing(true, m_RingEnd, m_RingStart);
+        }
+        #endregion
+
+        #region volume
+        private int m_Gain, m_Balance;
+
+        /// <summary>Volume, 0..100 percent.</summary>
+        public int Gain
+        {
+            get { return m_Gain; }
+            set { m_Gain = value; if (OnGainBalance != null) OnGainBalance(m_Gain, m_Balance); }
+        }
+
+        /// <summary>-100 (left only) .. 100 (right only).</summary>
+        public int Balance
+        {
+            get { return m_Balance; }
+            set { m_Balance = value; if (OnGainBalance != null) OnGainBalance(m_Gain, m_Balance); }
+        }
+        #endregion
+
+        #region objects
+        public void Object(int index, int enable)
+        {
+            m_Objects[index] = enable;
+            if (OnObject != null) OnObject(index, enable);
+        }
+
+        public int GetAgc() { return m_AgcCoefficient; }
+        public void SetAgc(int coefficient) { m_AgcCoefficient = coefficient; if (OnAgc != null) OnAgc(coefficient); }
+        public int GetSpeechSearch() { return m_SpeechSearch; }
+        public void SetSpeechSearch(int threshold) { m_SpeechSearch = threshold; if (OnSpeechSearch != null) OnSpeechSearch(threshold); }
+        public int GetDenoiserMode() { return m_DenoiserMode; }
+        public int GetDenoiserDepth() { return m_DenoiserDepth; }
+
+        public void SetDenoiser(int mode, int depth)
+        {
+            m_DenoiserMode = mode;
+            m_DenoiserDepth = depth;
+            if (OnDenoiser != null) OnDenoiser(mode, depth);
+        }
+        #endregion
+
+        #region state
+        /// <summary>Raises the events that tell the current state.</summary>
+        public void GetPlayerState()
+        {
+            if (OnBegConf != null) OnBegConf();
+            if (OnGainBalance != null) OnGainBalance(m_Gain, m_Balance);
+            if (OnStretcher != null) OnStretcher(m_Stretcher);
+            if (OnRingSize != null) OnRingSize(RingSize);
+            if (OnRing != null) OnRing(m_RingOn, m_RingEnd, m_RingStart);
+            if (m_Pcm != null && OnSetFileSize != null) OnSetFileSize(MaxPos);
+            if (OnPositionChange != null) OnPositionChange(CurrentPos);
+            if (OnEndConf != null) OnEndConf();
+        }
+
+        /// <summary>Raises the events that tell the processing objects' state.</summary>
+        public void GetStateObjects()
+        {
+            for (int i = 0; i < m_Objects.Length; i++)
+                if (OnObject != null) OnObject(i, m_Objects[i]);
+            if (OnAgc != null) OnAgc(m_AgcCoefficient);
+            if (OnDenoiser != null) OnDenoiser(m_DenoiserMode, m_DenoiserDepth);
+            if (OnSpeechSearch != null) OnSpeechSearch(m_SpeechSearch);
+        }
+        #endregion
+
+        #region monitoring
+        /// <summary>Live monitoring of a channel; 0 switches it off.</summary>
+        public void SetMonitoring(int channelID)
+        {
+            m_Monitoring = channelID;
+            if (OnMonitor != null) OnMonitor(channelID > 0, channelID);
+        }
+
+        /// <summary>A block of live 16-bit PCM: its levels are reported as it is played.</summary>
+        public void SetSound(byte[] data, int channelsCount, int sampleRate)
+        {
+            if (m_Monitoring == 0 || data == null || OnLevelChanged == null)
+                return;
+            int left = 0, right = 0, align = 2 * channelsCount;
+            for (int i = 0; i + align <= data.Length; i += align)
+            {
+                left = Math.Max(left, Math.Abs((int)BitConverter.ToInt16(data, i)));
+                right = Math.Max(right, Math.Abs((int)BitConverter.ToInt16(data, channelsCount > 1 ? i + 2 : i)));
+            }
+            OnLevelChanged((int)(left * 100L / 32768 * Gain / 100), (int)(right * 100L / 32768 * Gain / 100));
+        }
+        #endregion
+    }
+}
