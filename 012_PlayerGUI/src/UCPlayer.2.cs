@@ -159,7 +159,7 @@ namespace PlayerGUI
        
         /// <summary>
         /// Add and remove swap the handler list with a compare-and-exchange loop instead of a lock:
-        /// if another thread changes aj between the read and the swap, the exchange fails and the
+        /// if another thread changes videoPlayerCreate between the read and the swap, the exchange fails and the
         /// combine or remove is retried on the fresh value.
         /// </summary>
         public event EventHandler	OnVideoPlayerCreate	{
@@ -167,17 +167,17 @@ namespace PlayerGUI
                 EventHandler	k;
                 EventHandler	v;
 		        do {
-			        k = aj;
+			        k = videoPlayerCreate;
                     v = (EventHandler)System.Delegate.Combine(k, value);
-                } while (System.Threading.Interlocked.CompareExchange(ref aj, v, k) != k);
+                } while (System.Threading.Interlocked.CompareExchange(ref videoPlayerCreate, v, k) != k);
 	        }
 	        remove {
                 EventHandler	k;
                 EventHandler	v;
 		        do {
-			        k = aj;
+			        k = videoPlayerCreate;
                     v = (EventHandler)System.Delegate.Remove(k, value);
-                } while (System.Threading.Interlocked.CompareExchange(ref aj, v, k) != k);
+                } while (System.Threading.Interlocked.CompareExchange(ref videoPlayerCreate, v, k) != k);
 	        }
         }
         /// <summary>
@@ -187,8 +187,8 @@ namespace PlayerGUI
         /// </summary>
         void OnVideoPlayerCreateInternal ()
         {
-            if (aj != null)
-                aj(this, new System.EventArgs ());
+            if (videoPlayerCreate != null)
+                videoPlayerCreate(this, new System.EventArgs ());
         }
 
         /// <summary>

@@ -33,8 +33,8 @@ namespace PlayerGUI
 
         public void OnSettings()
         {
-            if (af != null)
-                af(PlayerWrapperDevID);
+            if (onSettingsButtonClicked != null)
+                onSettingsButtonClicked(PlayerWrapperDevID);
         }
 
         private void ultraButtonSettings_Click(object sender, EventArgs e)
@@ -102,11 +102,11 @@ namespace PlayerGUI
         /// </summary>
         private void CloseFile(byte _desiredPlayerHeight)
         {
-            if (n != null)
-                n(PlayerWrapperDevID);
+            if (onCloseButtonClick != null)
+                onCloseButtonClick(PlayerWrapperDevID);
 
-            if (ak != null)
-                ak("", "");
+            if (OnTitleChanged != null)
+                OnTitleChanged("", "");
             ClearMainChecker();
 
             Log.Instance.Debug("UCPlayer.ultraButtonClose_Click datetime=\"\"");
@@ -136,8 +136,8 @@ namespace PlayerGUI
                 int _ring = (((PlayerWrapper)PlayerWrapperList[PlayerWrapperSelected])._PlayerSettingsObject.Ring)*1000; //ms
                 m_SyncWrapper.OnRingButtonClick(_ring);
             } else {
-                if (z != null)
-                    z(_RingEnabled, PlayerWrapperDevID);
+                if (onRingClick != null)
+                    onRingClick(_RingEnabled, PlayerWrapperDevID);
             }
         }
 
@@ -146,8 +146,8 @@ namespace PlayerGUI
         /// </summary>
         public void OnPlay()
         {
-            if (m != null)
-                m(PlayerWrapperDevID);
+            if (onPlayButtonClick != null)
+                onPlayButtonClick(PlayerWrapperDevID);
         }
         
 
@@ -176,8 +176,8 @@ namespace PlayerGUI
         /// </summary>
         public void OnStop()
         {
-            if (l != null)
-                l(PlayerWrapperDevID);
+            if (onStopButtonClick != null)
+                onStopButtonClick(PlayerWrapperDevID);
         }
 	
 
@@ -274,14 +274,14 @@ namespace PlayerGUI
 
         internal void RaiseOnNextButtonClick(bool fromButton)
         {
-            if (q != null)
-                q(fromButton);
+            if (onNextButtonClick != null)
+                onNextButtonClick(fromButton);
         }
 
         internal void RaiseOnPrevButtonClick()
         {
-            if (o != null)
-                o();
+            if (onPrevButtonClick != null)
+                onPrevButtonClick();
         }
 
         void oscillogramViewer_MouseDown(double _startPos, double _currPos)
@@ -289,8 +289,8 @@ namespace PlayerGUI
             if (m_bVideo) {
                 m_SyncWrapper.OnPosMouseDown();
             } else {
-                if (t != null)
-                    t(PlayerWrapperDevID);
+                if (onPositionMouseDown != null)
+                    onPositionMouseDown(PlayerWrapperDevID);
             }
 		}
 
@@ -306,8 +306,8 @@ namespace PlayerGUI
 
         void OnSetCurrentPos(int _pos)
         {
-            if (r != null)
-                r(_pos, PlayerWrapperDevID);
+            if (onPositionMouseUp != null)
+                onPositionMouseUp(_pos, PlayerWrapperDevID);
         }
 
         private void ultraButtonSpeedUp_Click(object sender, EventArgs e)
@@ -399,8 +399,8 @@ namespace PlayerGUI
                     // blockEventSending2COM is true when the change came from the component
                     // through InvokeChangeStretcherK. The new step is then only shown and not sent
                     // back to the component.
-                    if (ab != null && !blockEventSending2COM) {
-                        ab(_StretcherK, PlayerWrapperDevID);
+                    if (onStretcherChanged != null && !blockEventSending2COM) {
+                        onStretcherChanged(_StretcherK, PlayerWrapperDevID);
                     }
                 } catch (Exception e) {
                     Log.Instance.Exception(e).Error("Exception occured");
@@ -508,8 +508,8 @@ namespace PlayerGUI
             // BeginInvoke only queues the view update on the UI thread. The state-changed event
             // below is raised at once on the calling thread, before the view has changed.
             BeginInvoke(delegateVar, arr);
-            if (ao != null)
-                ao(this, new PlayerGUI.StateChangedEventArgs(playerFormState));
+            if (stateChanged != null)
+                stateChanged(this, new PlayerGUI.StateChangedEventArgs(playerFormState));
         }
 
         private void MakeApplyNewStateFromComponent(PlayerFormState playerFormState, int pos, int waveoutdevid)
@@ -755,6 +755,11 @@ namespace PlayerGUI
             }
         }
 
+        /// <summary>
+        /// Обработчик события при изменении позиции
+        /// </summary>
+        /// <param name="posMs">Новая позиция в мс</param>
+        /// <param name="waveoutdevid">Id устройства</param>
         public delegate void delegatePositionChange(int posMs, int waveoutdevid);
         internal void InvokePositionChange(int posMs, int waveoutdevid)
         {
@@ -772,8 +777,8 @@ namespace PlayerGUI
         {
             try {
                 // The position event gets the raw milliseconds before the text is formatted.
-                if (an != null)
-                    an(this, new PositionChangedEventArgs(posMs));
+                if (positionChanged != null)
+                    positionChanged(this, new PositionChangedEventArgs(posMs));
                 
                 Trace.WriteLine(string.Format("UCPlayer.SetPosLabel: position={0}", posMs));
       
@@ -933,8 +938,8 @@ namespace PlayerGUI
 
         private void trackBarVolume_Scroll_1(object sender, EventArgs e)
         {
-            if (v != null)
-                v(trackBarVolume.Value, PlayerWrapperDevID);
+            if (onVolumeScroll != null)
+                onVolumeScroll(trackBarVolume.Value, PlayerWrapperDevID);
         }
 
         public void EnableControls(bool enable, int waveoutdevid)

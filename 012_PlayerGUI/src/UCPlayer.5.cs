@@ -177,14 +177,14 @@ namespace PlayerGUI
 
         public event OnChecked EventOnTrackChecked
         {
-            add { al += value; }
-            remove { al -= value; }
+            add { onChecked += value; }
+            remove { onChecked -= value; }
         }
         private void phono_CheckedChanged(object sender, EventArgs e)
         {
-            if (al != null)
+            if (onChecked != null)
             {
-                al.Invoke();
+                onChecked.Invoke();
             }
         }
 
@@ -398,9 +398,9 @@ namespace PlayerGUI
             string currentProcessingFile = null;
 			try
 			{
-				if (ah != null)
+				if (downloadProgressChanged != null)
 				{
-					ah(0);
+					downloadProgressChanged(0);
 				}
 
 				long totalSize = 0;
@@ -472,14 +472,14 @@ namespace PlayerGUI
 				if (m_stopDownloadFlag)
 					return;
 
-				if (ah != null)
+				if (downloadProgressChanged != null)
 				{
-					ah(100);
+					downloadProgressChanged(100);
 				}
 
-				if (ai != null)
+				if (downloadProgressCompleted != null)
 				{
-					ai(null);
+					downloadProgressCompleted(null);
 				}
 
 				
@@ -512,9 +512,9 @@ namespace PlayerGUI
             catch (ThreadAbortException)
             {
                 //this one is normal
-                if (ai != null)
+                if (downloadProgressCompleted != null)
                 {
-                    ai(null);
+                    downloadProgressCompleted(null);
                 }
             }
 			catch (Exception ex)
@@ -576,9 +576,9 @@ namespace PlayerGUI
 
 								m_totalDownload += lenght;
 
-								if (ah != null)
+								if (downloadProgressChanged != null)
 								{
-									ah((int)((m_totalDownload * 100.0) / totalSize));
+									downloadProgressChanged((int)((m_totalDownload * 100.0) / totalSize));
 								}
 								targetStream.Write(buffer, 0, lenght);
 							}
@@ -932,8 +932,8 @@ namespace PlayerGUI
 
         public event HeightChangeDlg OnNewHeight
         {
-            add { am += value; }
-            remove { am -= value; }
+            add { heightChangeDialog += value; }
+            remove { heightChangeDialog -= value; }
         }
 
         public bool WrapVideoInControl()
@@ -959,19 +959,19 @@ namespace PlayerGUI
             {
                 case 0:
                     {
-						am(panel1.Height);
+						heightChangeDialog(panel1.Height);
                         break;
                     }
                 case 1:
                 case 2:
                 case 3:
                     {
-						am(panel1.Height + oscillogramViewer.TimeLineHeight + 60);
+						heightChangeDialog(panel1.Height + oscillogramViewer.TimeLineHeight + 60);
                         break;
                     }
                 default:
                     {
-						am(panel1.Height + oscillogramViewer.TimeLineHeight + _phonoCount * 20);
+						heightChangeDialog(panel1.Height + oscillogramViewer.TimeLineHeight + _phonoCount * 20);
                         break;
                     }
             }
@@ -979,8 +979,8 @@ namespace PlayerGUI
 
 		public event System.EventHandler<PositionChangedEventArgs> PositionChanged
 		{
-			add { an += value; }
-			remove { an -= value; }
+			add { positionChanged += value; }
+			remove { positionChanged -= value; }
 		}
 
         protected virtual void OnTextLabelEvent(TextLabelOperationEventArgs e)
@@ -988,8 +988,8 @@ namespace PlayerGUI
             if (e == null) return;
 
             // Labels whose source is not in m_fileDataMap are dropped.
-            if (m_fileDataMap.ContainsKey(e.Source) && ag != null)
-                ag(this, new TextLabelEventArgs(m_fileDataMap[e.Source].CallID, m_fileDataMap[e.Source].StartTime, e.Label, e.Operation));
+            if (m_fileDataMap.ContainsKey(e.Source) && textLabelEvent != null)
+                textLabelEvent(this, new TextLabelEventArgs(m_fileDataMap[e.Source].CallID, m_fileDataMap[e.Source].StartTime, e.Label, e.Operation));
         }
 
         private void oscillogramViewer_TextLabelOperation(object sender, TextLabelOperationEventArgs e)

@@ -59,12 +59,12 @@ namespace PlayerGUI
 			add
 			{
 				EventHandler<StateChangedEventArgs> oldHandler, prevHandler;
-				oldHandler = ao;
+				oldHandler = stateChanged;
 				do
 				{
 					prevHandler = oldHandler;
 					EventHandler<StateChangedEventArgs> newHandler = ( EventHandler<StateChangedEventArgs> )Delegate.Combine( prevHandler, value );
-					oldHandler = System.Threading.Interlocked.CompareExchange( ref ao, newHandler, prevHandler );
+					oldHandler = System.Threading.Interlocked.CompareExchange( ref stateChanged, newHandler, prevHandler );
 				} while( ( object )oldHandler != ( object )prevHandler );
 			}
 			// Same retry loop as add. Removing a handler that was never added leaves the list
@@ -72,12 +72,12 @@ namespace PlayerGUI
 			remove
 			{
 				EventHandler<StateChangedEventArgs> oldHandler, prevHandler;
-				oldHandler = ao;
+				oldHandler = stateChanged;
 				do
 				{
 					prevHandler = oldHandler;
 					EventHandler<StateChangedEventArgs> newHandler = ( EventHandler<StateChangedEventArgs> )Delegate.Remove( prevHandler, value );
-					oldHandler = System.Threading.Interlocked.CompareExchange( ref ao, newHandler, prevHandler );
+					oldHandler = System.Threading.Interlocked.CompareExchange( ref stateChanged, newHandler, prevHandler );
 				} while( ( object )oldHandler != ( object )prevHandler );
 			}
 		}
@@ -92,23 +92,23 @@ namespace PlayerGUI
 			add
 			{
 				EventHandler<AbsoluteTimeChangedEventArgs> oldHandler, prevHandler;
-				oldHandler = ap;
+				oldHandler = absoluteTimeChanged;
 				do
 				{
 					prevHandler = oldHandler;
 					EventHandler<AbsoluteTimeChangedEventArgs> newHandler = ( EventHandler<AbsoluteTimeChangedEventArgs> )Delegate.Combine( prevHandler, value );
-					oldHandler = System.Threading.Interlocked.CompareExchange( ref ap, newHandler, prevHandler );
+					oldHandler = System.Threading.Interlocked.CompareExchange( ref absoluteTimeChanged, newHandler, prevHandler );
 				} while( ( object )oldHandler != ( object )prevHandler );
 			}
 			remove
 			{
 				EventHandler<AbsoluteTimeChangedEventArgs> oldHandler, prevHandler;
-				oldHandler = ap;
+				oldHandler = absoluteTimeChanged;
 				do
 				{
 					prevHandler = oldHandler;
 					EventHandler<AbsoluteTimeChangedEventArgs> newHandler = ( EventHandler<AbsoluteTimeChangedEventArgs> )Delegate.Remove( prevHandler, value );
-					oldHandler = System.Threading.Interlocked.CompareExchange( ref ap, newHandler, prevHandler );
+					oldHandler = System.Threading.Interlocked.CompareExchange( ref absoluteTimeChanged, newHandler, prevHandler );
 				} while( ( object )oldHandler != ( object )prevHandler );
 			}
 		}
@@ -261,34 +261,16 @@ namespace PlayerGUI
 		internal delegate void delegateOnSpeechSearchEnabled( bool enabled, int waveoutdevid );
 		internal delegate void delegateOnStretcherChanged( int k, int waveoutdevid );
 
-		public delegate void delegateOnTitleChanged( string title, string datetime );
 		internal delegate void delegateOnVolumeScroll( int pos, int waveoutdevid );
 
-		/// <summary>
-		/// Обработчик события при изменении позиции
-		/// </summary>
-		/// <param name="posMs">Новая позиция в мс</param>
-		/// <param name="waveoutdevid">Id устройства</param>
-		public delegate void delegatePositionChange( int posMs, int waveoutdevid );
 		private delegate void delegateChangeSettings( int code, object[] args );
-		private delegate void delegateChangeStretcherK( int k, bool blockEventSending2COM, int waveoutdevid );
-		private delegate void delegateEnableControls( bool enabled, int waveoutdevid );
 		private delegate void delegateEndOfFile( int waveoutdevid );
-		private delegate void delegateHideRemoteScr();
 
-		public delegate void delegateInvokeChangeVolumeBalance( int volume, int balance, int waveoutdevid );
-		private delegate void delegateLevelChange( int left, int right, int waveoutdevid );
 		
-		private delegate void delegateMakeApplyNewStateFromComponent( PlayerFormState playerFormState, int pos, int waveoutdevid );
 		private delegate void delegateMakeMixer( int _channel_id, bool _mute, bool _solo, int _left, int _right, int waveoutdevid );
 		private delegate void delegateMakeRingSize( int sizeS );
 		private delegate void delegateMixerChange( int cmd );
-		private delegate void delegateObjectEnabled( int objIndex, int cmd, int waveoutdevid );
-		private delegate void delegateSetFileSize( int sizeMs, int waveoutdevid );
-		private delegate void delegateSetLabelPosition( int posMs );
 		private delegate void delegateSetObjectButtonImage( ObjectOrder objectCode, bool enabled, int waveoutdevid );
-		internal delegate void delegateSetRingButtonImage( bool ringEnabled, int waveoutdevid );
-		private delegate void delegateShowRemoteScr( MonitoringSettings ms );
 		#endregion delegates
 	}
 

@@ -56,7 +56,6 @@ namespace PlayerGUI
         private UltraButtonEx ultraButtonRing;
         private Infragistics.Win.Misc.UltraButton ultraButtonClose;
         private Infragistics.Win.Misc.UltraLabel ultraLabelPosition;
-        private System.ComponentModel.IContainer components;
         private Infragistics.Win.Misc.UltraButton ultraButtonSpeedUp;
         private Infragistics.Win.Misc.UltraButton ultraButtonSpeedDown;
         private Infragistics.Win.Misc.UltraLabel ultraLabelStretcherK;
@@ -121,6 +120,7 @@ namespace PlayerGUI
         private long m_totalDownload;
         private PictureBox buttonSignBox;
         private EventHandler signatureEvent;
+        private EventHandler videoPlayerCreate;
 
         #endregion
 
