@@ -231,24 +231,52 @@ namespace CLIWrapper
             }
         }
 
-        /// <summary>Peak of each side over the samples played, scaled by gain and balance, 0..100.</summary>
+        /// <summary>Peak of each channel over the samples played (0..100, muted channels 0), and of
+        /// each side scaled by gain and balance.</summary>
         private void ReportLevels(double fromMs, double toMs)
         {
             byte[] pcm = m_Pcm;
-            if (pcm == null || OnLevelChanged == null || FileBitsPerSample != 16)
+            if (pcm == null || FileBitsPerSample != 16)
                 return;
+            int channels = FileChannelCount;
+            var levels = new int[channels];
             int first = (int)((long)fromMs * FileSampleRate / 1000) * m_BlockAlign;
             int last = Math.Min(pcm.Length - m_BlockAlign, (int)((long)toMs * FileSampleRate / 1000) * m_BlockAlign);
-            int left = 0, right = 0;
             for (int i = first; i <= last; i += m_BlockAlign)
-            {
-                left = Math.Max(left, Math.Abs((int)BitConverter.ToInt16(pcm, i)));
-                right = Math.Max(right, Math.Abs((int)BitConverter.ToInt16(pcm, FileChannelCount > 1 ? i + 2 : i)));
-            }
+                for (int c = 0; c < channels; c++)
+                    levels[c] = Math.Max(levels[c], Math.Abs((int)BitConverter.ToInt16(pcm, i + 2 * c)));
+            for (int c = 0; c < channels; c++)
+                levels[c] = IsMuted(c) ? 0 : (int)(levels[c] * 100L / 32768);
+            if (OnMixerChannelsLevel != null) OnMixerChannelsLevel(levels);
             double gain = Gain / 100.0;
-            OnLevelChanged((int)(left * 100L / 32768 * gain * Math.Min(1, 1 - Balance / 100.0)),
-                           (int)(right * 100L / 32768 * gain * Math.Min(1, 1 + Balance / 100.0)));
+            if (OnLevelChanged != null)
+                OnLevelChanged((int)(levels[0] * gain * Math.Min(1, 1 - Balance / 100.0)),
+                               (int)(levels[channels > 1 ? 1 : 0] * gain * Math.Min(1, 1 + Balance / 100.0)));
         }
+
+        #region mixer
+        private bool[] m_Mute = new bool[0], m_Solo = new bool[0];
+
+        private bool IsMuted(int channel)
+        {
+            if (channel >= m_Mute.Length)
+                return false;
+            return m_Mute[channel] || (Array.IndexOf(m_Solo, true) >= 0 && !m_Solo[channel]);
+        }
+
+        /// <summary>Mute, solo and output levels of a file channel.</summary>
+        public void SetMixer(int channel, bool mute, bool solo, int left, int right)
+        {
+            if (channel >= m_Mute.Length)
+            {
+                Array.Resize(ref m_Mute, channel + 1);
+                Array.Resize(ref m_Solo, channel + 1);
+            }
+            m_Mute[channel] = mute;
+            m_Solo[channel] = solo;
+            if (OnMixer != null) OnMixer(channel, mute, solo, left, right);
+        }
+        #endregion
 
         /// <summary>Speed step -7..6 (0.3 to 3 times).</summary>
         public void SetStretcher(int k)
