@@ -5,11 +5,9 @@ using System.Diagnostics;
 
 using System.IO;
 
-using RALMEFEN.Common.Services;
 using RALMEFEN.Utils;
 
 using VideoPlayerGUI;
-using WaveDatabaseServer;
 
 namespace PlayerGUI
 {

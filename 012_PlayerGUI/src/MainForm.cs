@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using Utils;
 using System.ComponentModel;
 using System.Globalization;
 

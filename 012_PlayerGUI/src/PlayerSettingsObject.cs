@@ -4,6 +4,7 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using Mixer;
 using PropertyGridUtils;
+using DisplayNameAttribute = PropertyGridUtils.DisplayNameAttribute;
 
 namespace PlayerGUI {
 	/// <summary>

@@ -10,41 +10,25 @@ using System.Threading;
 using System.Diagnostics;
 using Mixer;
 using CLIWrapper;
-using RALMEFEN.Common.SmartExceptions;
 using RALMEFEN.Utils;
 
-using PcmEventMarkers;
-using silenceDetection;
-using PcmFormat;
-using SpeechRecognition;
 using Dalc;
-using Utils;
-using MWaveFile;
-using PcmDataProvider;
-using MWaveFile.Tags;
-using MetaDataHolder;
 using MetaData;
 using UserProfile;
-using MetaDataProcessor;
 using System.Collections;
 using Infragistics.Win.UltraWinGrid;
 using System.Xml.Serialization;
 using System.IO;
 using System.Collections.Generic;
-using Oscillogram;
 using PropertyGridUtils;
 using VideoPlayerGUI;
 using OscillogramBuilder;
-using NetworkFileLib;
-using OscillogramBuilder.HeightChangeWorker;
-using OscillogramBuilder.Oscillogram;
 using ScrollControlLibrary;
 using System.Runtime.InteropServices;
 using Microsoft.Win32.SafeHandles;
 using ArGui;
-using ArSegLib;
 using DigitalSignatureModels;
-using SecureFileLibrary;
+using ToolTip = System.Windows.Forms.ToolTip;
 
 namespace PlayerGUI
 {

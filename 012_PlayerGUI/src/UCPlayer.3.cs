@@ -6,7 +6,6 @@ using Infragistics.Win.Misc;
 using NetUIResources;
 using CLIWrapper;
 using VideoPlayerGUI;
-using SLNetUtils;
 using RALMEFEN.Utils;
 
 

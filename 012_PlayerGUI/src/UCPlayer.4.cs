@@ -24,6 +24,7 @@ namespace PlayerGUI
     using UserProfile;
     using ArGui;
     using DigitalSignatureModels;
+    using CheckState = DigitalSignatureModels.CheckState;
     using ScrollControlLibrary;
 
     /// <summary>

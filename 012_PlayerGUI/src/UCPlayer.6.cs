@@ -7,22 +7,16 @@ using System.Runtime.Versioning;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
-using ArGuiCommon;
 using CLIWrapper;
 using DigitalSignatureModels;
 using ErrorsHandling;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;
-using LastActivityTimerUtil;
-using MGen;
-using MixerWrapper.ChannelResponse;
 using NetUtils;
 using NetUtils.Streams;
 using OscillogramBuilder;
 using OscillogramBuilder.OscilloBox;
-using SL;
 using UVStream;
-using VideoPlayer;
 
 namespace PlayerGUI
 {
