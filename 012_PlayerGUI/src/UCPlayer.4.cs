@@ -25,6 +25,7 @@ namespace PlayerGUI
     using ArGui;
     using DigitalSignatureModels;
     using CheckState = DigitalSignatureModels.CheckState;
+    using OscilloBox = OscillogramBuilder.OscilloBox;
     using ScrollControlLibrary;
 
     /// <summary>
@@ -189,19 +190,19 @@ namespace PlayerGUI
 
 		private void ultraButtonDenoiser_Click(object sender, System.EventArgs e)
 		{
-			if(null != evtDenoiserChanged)
+			if(null != onDenoiserEnabled)
 			{
 				if(!_BlockEventsOnCheckChanged)
-					evtDenoiserChanged(_DenoiserEnabled, this.PlayerWrapperDevID);
+					onDenoiserEnabled(_DenoiserEnabled, this.PlayerWrapperDevID);
 			}
 		}
 
 		private void ultraButtonSpeechSearch_Click(object sender, System.EventArgs e)
 		{
-			if(null != evtSpeechSearchChanged)
+			if(null != onSpeechSearchEnabled)
 			{
 				if(!_BlockEventsOnCheckChanged)
-					evtSpeechSearchChanged(_SpeechSearchEnabled, this.PlayerWrapperDevID);
+					onSpeechSearchEnabled(_SpeechSearchEnabled, this.PlayerWrapperDevID);
 			}
 		}
 
@@ -225,10 +226,10 @@ namespace PlayerGUI
 
 		private void ultraButtonAgc_Click(object sender, System.EventArgs e)
 		{
-			if(null != evtAgcChanged)
+			if(null != onAruChanged)
 			{
 				if(!_BlockEventsOnCheckChanged)
-					evtAgcChanged(_AgcEnabled);
+					onAruChanged(_AgcEnabled);
 			}
 		}
 
@@ -297,9 +298,9 @@ namespace PlayerGUI
 
 		private void ultraButtonProperties_Click(object sender, System.EventArgs e)
 		{
-			if(null != evtButtonPropClicked)
+			if(null != onPropertyClicked)
 			{
-				evtButtonPropClicked(this.PlayerWrapperDevID);
+				onPropertyClicked(this.PlayerWrapperDevID);
 			}
 		}
 
@@ -382,9 +383,9 @@ namespace PlayerGUI
 			{
 				try
 				{
-					if (null != evtOnStopButtonClicked)
+					if (null != onNextButtonClick)
 					{
-						evtOnStopButtonClicked(false);
+						onNextButtonClick(false);
 					}
 				}
 				catch (Exception e)
@@ -464,7 +465,7 @@ namespace PlayerGUI
             this.OnStop();
             this.CloseFile();
 
-            if (this.DownloadFilesBeforePlay)
+            if (DownloadFilesBeforePlay)
             {
 				this.StopDownloadingFiles();
                 this.m_stopDownloadFlag = false;
@@ -502,9 +503,9 @@ namespace PlayerGUI
             {
                 return 1;
             }
-            if (evtProgressChanged != null)
+            if (downloadProgressChanged != null)
             {
-                evtProgressChanged((int)((download / total) * 100));
+                downloadProgressChanged((int)((download / total) * 100));
             }
             return 0;
         }

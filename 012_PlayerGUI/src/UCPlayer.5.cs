@@ -528,9 +528,9 @@ namespace PlayerGUI
 					ex = new Exception(ex.Message + " " + NetUIResources.ResStringLoader.LoadString("CantPlayRecordingFile"));
 				}
 
-				if (ai != null)
+				if (downloadProgressCompleted != null)
 				{
-					ai(ex);
+					downloadProgressCompleted(ex);
 				}
 			}
 

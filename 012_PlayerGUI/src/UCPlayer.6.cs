@@ -40,6 +40,15 @@ namespace PlayerGUI
 			INIT_STRETCHER_K = 0
 			,
 		}
+		/// <summary>
+		/// Processing objects of the player by their index in the engine (the order of CLIWrapper.ObjectOrder).
+		/// </summary>
+		internal enum ObjectButtonID
+		{
+			AGC,
+			Denoiser,
+			SpeechSearch
+		}
 		#endregion COSTANTS
 
 		#region UPDATED 2015-07-25 Oscillogram
@@ -151,7 +160,7 @@ namespace PlayerGUI
 			public long CallId;
 			public int ChannelId;
 			public List<TextLabel> Labels;
-			public List<TextLabel> DesktopLoggerLabels;
+			public List<TextLabelDesktopEvent> DesktopLoggerLabels;
 			/// <summary>
 			/// UTC time for start of record
 			/// </summary>

@@ -66,6 +66,16 @@ namespace PlayerGUI
 		[DllImport("User32.dll", EntryPoint = "GetParent")]
 		public static extern int GetParent(int hWnd);
 
+		/// <summary>
+		/// Which ancestor GetAncestor returns.
+		/// </summary>
+		public enum GetAncestor_Flags : uint
+		{
+			GA_PARENT = 1,
+			GA_ROOT = 2,
+			GA_ROOTOWNER = 3
+		}
+
 		[DllImport("User32.dll", EntryPoint = "GetAncestor")]
 		public static extern int GetAncestor(int hWnd, uint gaFlags);
 
