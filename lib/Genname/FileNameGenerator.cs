@@ -38,19 +38,19 @@ namespace Genname
         /// <summary>
         /// Полный путь файла звонка без расширения.
         /// </summary>
-        public static string CreateFileName(string folder, DateTime startTime, int sourceID, Guid callID)
+        public static string CreateFileName(string folder, DateTime startTime, Guid sourceID, Guid callID)
         {
             return Path.Combine(folder, startTime.ToString("yyyy-MM-dd"), sourceID.ToString(), GetFileName(startTime, callID));
         }
 
-        public static string CreateUrlWave(string folder, DateTime startTime, int sourceID, Guid callID, string host,
+        public static string CreateUrlWave(string folder, DateTime startTime, Guid sourceID, Guid callID, string host,
                                            string user, string password, string protocol, bool useSsl)
         {
             return CreateUrl(host, user, password, protocol, useSsl,
                              string.Format("{0}/{1}/{2}.wav", callID, ConvertToMs(startTime.ToUniversalTime()), GetFileName(startTime, callID)));
         }
 
-        public static string CreateUrlVideo(string folder, DateTime startTime, int sourceID, Guid callID, string host,
+        public static string CreateUrlVideo(string folder, DateTime startTime, Guid sourceID, Guid callID, string host,
                                             string user, string password, string protocol, bool useSsl)
         {
             return CreateUrl(host, user, password, protocol, useSsl,
