@@ -13,7 +13,6 @@ using ErrorsHandling;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;
 using NetUtils;
-using NetUtils.Streams;
 using OscillogramBuilder;
 using OscillogramBuilder.OscilloBox;
 using UVStream;
