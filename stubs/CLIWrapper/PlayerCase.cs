@@ -1,10 +1,12 @@
-// Stand-in for CLIWrapper.PlayerCase, the audio engine. It opens a PCM WAV file and plays it
-// against a silent output: a thread consumes the samples at real time times the speed set by the
+// Stand-in for CLIWrapper.PlayerCase, the audio engine. It opens PCM WAV files (one path, or the
+// player's list "file<offsetMs>|file<offsetMs>|", played together) and plays them against a silent output: a thread consumes the samples at real time times the speed set by the
 // stretcher, raises the position, level and end events, loops inside the ring while it is on and
 // scales the levels by the gain and balance. Live monitoring plays the PCM blocks handed to it.
 using System;
 using System.Diagnostics;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 
@@ -17,8 +19,13 @@ namespace CLIWrapper
 
         private readonly object m_Lock = new object();
         private readonly int m_DevNum;
-        private byte[] m_Pcm;          // data chunk
-        private int m_BlockAlign;
+        private sealed class Track
+        {
+            public byte[] Pcm;         // data chunk
+            public int BlockAlign, Channels, SampleRate, Bits, Offset;
+        }
+
+        private Track[] m_Tracks;      // null while no file is open
         private double m_Pos;          // ms
         private bool m_Playing;
         private Thread m_Thread;
@@ -74,6 +81,34 @@ namespace CLIWrapper
         public void OpenFile(string fileName)
         {
             CloseFile();
+            var names = new List<string>();
+            var tracks = new List<Track>();
+            foreach (string item in fileName.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                int lt = item.IndexOf('<');
+                string name = lt < 0 ? item : item.Substring(0, lt);
+                Track track = ReadWave(name);
+                if (lt >= 0)
+                    track.Offset = int.Parse(item.Substring(lt + 1, item.IndexOf('>') - lt - 1));
+                names.Add(name);
+                tracks.Add(track);
+            }
+            Track first = tracks[0];
+            FileFormat = "PCM";
+            FileChannelCount = first.Channels;
+            FileSampleRate = first.SampleRate;
+            FileBitsPerSample = first.Bits;
+            MaxPos = tracks.Max(t => t.Offset + (int)((long)t.Pcm.Length / t.BlockAlign * 1000 / t.SampleRate));
+            m_Tracks = tracks.ToArray();
+            m_Pos = 0;
+            if (OnOpenFile != null) OnOpenFile(names.ToArray());
+            if (OnSetFileSize != null) OnSetFileSize(MaxPos);
+            if (OnMixerChannelsCounter != null) OnMixerChannelsCounter(tracks.Sum(t => t.Channels));
+        }
+
+        private static Track ReadWave(string fileName)
+        {
+            var track = new Track();
             using (var reader = new BinaryReader(File.OpenRead(fileName)))
             {
                 if (Encoding.ASCII.GetString(reader.ReadBytes(4)) != "RIFF")
@@ -82,7 +117,7 @@ namespace CLIWrapper
                 if (Encoding.ASCII.GetString(reader.ReadBytes(4)) != "WAVE")
                     throw new InvalidDataException("Not a WAVE file: " + fileName);
                 int format = 0;
-                while (reader.BaseStream.Position + 8 <= reader.BaseStream.Length && m_Pcm == null)
+                while (reader.BaseStream.Position + 8 <= reader.BaseStream.Length && track.Pcm == null)
                 {
                     string id = Encoding.ASCII.GetString(reader.ReadBytes(4));
                     int size = reader.ReadInt32();
@@ -90,27 +125,22 @@ namespace CLIWrapper
                     if (id == "fmt ")
                     {
                         format = reader.ReadInt16();
-                        FileChannelCount = reader.ReadInt16();
-                        FileSampleRate = reader.ReadInt32();
+                        track.Channels = reader.ReadInt16();
+                        track.SampleRate = reader.ReadInt32();
                         reader.ReadInt32();
-                        m_BlockAlign = reader.ReadInt16();
-                        FileBitsPerSample = reader.ReadInt16();
+                        track.BlockAlign = reader.ReadInt16();
+                        track.Bits = reader.ReadInt16();
                     }
                     else if (id == "data")
                     {
-                        m_Pcm = reader.ReadBytes(Math.Min(size, (int)(reader.BaseStream.Length - reader.BaseStream.Position)));
+                        track.Pcm = reader.ReadBytes(Math.Min(size, (int)(reader.BaseStream.Length - reader.BaseStream.Position)));
                     }
                     reader.BaseStream.Position = next;
                 }
-                if (format != 1 || m_Pcm == null)
+                if (format != 1 || track.Pcm == null)
                     throw new InvalidDataException("Not a PCM WAV file: " + fileName);
             }
-            FileFormat = "PCM";
-            MaxPos = (int)((long)m_Pcm.Length / m_BlockAlign * 1000 / FileSampleRate);
-            m_Pos = 0;
-            if (OnOpenFile != null) OnOpenFile(new[] { fileName });
-            if (OnSetFileSize != null) OnSetFileSize(MaxPos);
-            if (OnMixerChannelsCounter != null) OnMixerChannelsCounter(FileChannelCount);
+            return track;
         }
 
         public void CloseFile()
@@ -119,8 +149,8 @@ namespace CLIWrapper
             lock (m_Lock)
             {
                 StopThread();
-                opened = m_Pcm != null;
-                m_Pcm = null;
+                opened = m_Tracks != null;
+                m_Tracks = null;
                 m_Pos = 0;
                 MaxPos = 0;
             }
@@ -144,7 +174,7 @@ namespace CLIWrapper
         {
             lock (m_Lock)
             {
-                if (m_Pcm == null && m_Monitoring == 0)
+                if (m_Tracks == null && m_Monitoring == 0)
                     throw new InvalidOperationException("No file is open");
                 if (m_Playing)
                     return;
@@ -200,7 +230,7 @@ namespace CLIWrapper
                 {
                     if (!m_Playing)
                         return;
-                    if (m_Pcm == null)
+                    if (m_Tracks == null)
                     {
                         last = now;
                         continue;
@@ -231,27 +261,33 @@ namespace CLIWrapper
             }
         }
 
-        /// <summary>Peak of each channel over the samples played (0..100, muted channels 0), and of
-        /// each side scaled by gain and balance.</summary>
+        /// <summary>Peak of each channel of each file over the samples played (0..100, muted channels 0),
+        /// and of the first two channels scaled by gain and balance.</summary>
         private void ReportLevels(double fromMs, double toMs)
         {
-            byte[] pcm = m_Pcm;
-            if (pcm == null || FileBitsPerSample != 16)
+            Track[] tracks = m_Tracks;
+            if (tracks == null)
                 return;
-            int channels = FileChannelCount;
-            var levels = new int[channels];
-            int first = (int)((long)fromMs * FileSampleRate / 1000) * m_BlockAlign;
-            int last = Math.Min(pcm.Length - m_BlockAlign, (int)((long)toMs * FileSampleRate / 1000) * m_BlockAlign);
-            for (int i = first; i <= last; i += m_BlockAlign)
-                for (int c = 0; c < channels; c++)
-                    levels[c] = Math.Max(levels[c], Math.Abs((int)BitConverter.ToInt16(pcm, i + 2 * c)));
-            for (int c = 0; c < channels; c++)
-                levels[c] = IsMuted(c) ? 0 : (int)(levels[c] * 100L / 32768);
-            if (OnMixerChannelsLevel != null) OnMixerChannelsLevel(levels);
+            var levels = new List<int>();
+            foreach (Track t in tracks)
+            {
+                var peaks = new int[t.Channels];
+                if (t.Bits == 16)
+                {
+                    int first = Math.Max(0, (int)((long)(fromMs - t.Offset) * t.SampleRate / 1000)) * t.BlockAlign;
+                    int last = Math.Min(t.Pcm.Length - t.BlockAlign, (int)((long)(toMs - t.Offset) * t.SampleRate / 1000) * t.BlockAlign);
+                    for (int i = first; i <= last; i += t.BlockAlign)
+                        for (int c = 0; c < t.Channels; c++)
+                            peaks[c] = Math.Max(peaks[c], Math.Abs((int)BitConverter.ToInt16(t.Pcm, i + 2 * c)));
+                }
+                foreach (int peak in peaks)
+                    levels.Add(IsMuted(levels.Count) ? 0 : (int)(peak * 100L / 32768));
+            }
+            if (OnMixerChannelsLevel != null) OnMixerChannelsLevel(levels.ToArray());
             double gain = Gain / 100.0;
             if (OnLevelChanged != null)
                 OnLevelChanged((int)(levels[0] * gain * Math.Min(1, 1 - Balance / 100.0)),
-                               (int)(levels[channels > 1 ? 1 : 0] * gain * Math.Min(1, 1 + Balance / 100.0)));
+                               (int)(levels[levels.Count > 1 ? 1 : 0] * gain * Math.Min(1, 1 + Balance / 100.0)));
         }
 
         #region mixer
@@ -358,7 +394,7 @@ namespace CLIWrapper
             if (OnStretcher != null) OnStretcher(m_Stretcher);
             if (OnRingSize != null) OnRingSize(RingSize);
             if (OnRing != null) OnRing(m_RingOn, m_RingEnd, m_RingStart);
-            if (m_Pcm != null && OnSetFileSize != null) OnSetFileSize(MaxPos);
+            if (m_Tracks != null && OnSetFileSize != null) OnSetFileSize(MaxPos);
             if (OnPositionChange != null) OnPositionChange(CurrentPos);
             if (OnEndConf != null) OnEndConf();
         }
