@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace OscillogramBuilder.OscilloBox
 {
-    public class OscillogramBox : UserControl
+    public class OscillogramBox : UserControl, System.ComponentModel.ISupportInitialize
     {
         private const int HEADER_WIDTH = 16;
         private static readonly Dictionary<string, bool> m_SavedToolTip = new Dictionary<string, bool>();
@@ -107,6 +107,14 @@ namespace OscillogramBuilder.OscilloBox
             foreach (PhonogramDescriptor p in m_Rows.SelectMany(r => r.Phonograms))
                 p.Labels.RemoveAll(l => l.Id == _id);
             Invalidate();
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
         }
 
         public void SaveState()
