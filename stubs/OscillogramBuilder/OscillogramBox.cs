@@ -233,7 +233,7 @@ namespace OscillogramBuilder.OscilloBox
             {
                 int x = ToX(t);
                 _g.DrawLine(Pens.Black, x, top, x, top + 4);
-                string text = m_StartTimeOffset != DateTime.MinValue
+                string text = m_StartTimeOffset != DateTime.MinValue && m_StartTimeOffset != DateTime.MaxValue
                     ? m_StartTimeOffset.AddSeconds(t).ToString("HH:mm:ss")
                     : TimeSpan.FromSeconds(t).ToString(@"mm\:ss");
                 _g.DrawString(text, Font, Brushes.Black, x, top + 4);
