@@ -34,6 +34,17 @@ using System.Runtime.Serialization.Formatters.Binary;
 			OnUpdateVoltage=2,
 			OnNewSoundData=3,
 			OnUpdateChannelControls=4,
+			// The names other parts use for the same events: the sound-block console (SoundBlock),
+			// the channel manager (ChannelManager) and the station adapter (SbCPWrapperCore).
+			DigitalSignal=OnUpdateChannelControls,
+			FaxIndication=OnUpdateDigitalChannel,
+			FaxStatus=OnUpdateGr3,
+			Voltage=OnUpdateVoltage,
+			SoundData=OnNewSoundData,
+			VOLTAGE_CHANGE=OnUpdateVoltage,
+			EOVERLOAD=OnUpdateDigitalChannel,
+			EMETER_CANCEL=OnUpdateChannelControls,
+			ELOW_VOLTAGE=OnUpdateVoltage,
 		}
 		/// <summary>
 		/// voltage_ keeps its default of 0 here; only the voltage constructor sets it.
@@ -122,6 +133,30 @@ using System.Runtime.Serialization.Formatters.Binary;
 	CARDID_H465,            
 	CARDID_H597,            
 	CARDID_H597_2,          
+	// The cards of the other family the channel manager (ChannelManager) knows: values of their own
+	// after the cards above (each value keeps one name, as GetCardName needs), and 0 for no known card.
+	CARDSID_4004 = 33,
+	CARDSID_4006,
+	CARDSID_20001,
+	CARDSID_2056,
+	CARDSID_2055,
+	CARDSID_4030,
+	CARDSID_4026,
+	CARDSID_4027,
+	CARDSID_E1,
+	CARDSID_E1_R2,
+	CARDSID_E1_Ext,
+	CARDSID_E1_R2_Ext,
+	CARDSID_E1_DirectMemory,
+	CARDSID_E1_R2_Optimized_0032,
+	CARDSID_E1_MFC_C4,
+	CARDSID_E1_MFC_C5,
+	CARDSID_E1_KZ,
+	CARDSID_E1_ISDN,
+	CARDSID_E1_ISDN_Ext,
+	CARDSID_E1_D_KANAL_Optimized,
+	CARDSID_VOIP,
+	CARDSID_UNKNOWN = 0,
 	}
 
 	public static class Helper

@@ -3,18 +3,25 @@ using System;
 namespace Dalc
 {
     /// <summary>
-    /// Звонок (запись): источник, оператор и группа, к которым он относится, и время начала
+    /// Звонок (запись): строка таблицы [dbo].[Calls]
     /// </summary>
     [Serializable]
-    public class Call
+    public class Call : CallBase
     {
-        public Guid m_SourceID;
-        public Guid m_OperatorID;
-        public Guid m_GroupID;
-        public DateTime m_StartTime;
         /// <summary>
-        /// Звонок проверен по черным и белым спискам
+        /// Записывает изменяемые пользователем поля вызова в базу
         /// </summary>
-        public bool m_isBWListProcessed;
+        public void Write()
+        {
+            CallDALC.Instance.UpdateCall(this);
+        }
+
+        /// <summary>
+        /// Текст о вызове, как его строит данный преобразователь
+        /// </summary>
+        public string ToString(System.ComponentModel.TypeConverter _converter)
+        {
+            return (string)_converter.ConvertTo(null, System.Globalization.CultureInfo.CurrentCulture, this, typeof(string));
+        }
     }
 }

@@ -4,8 +4,6 @@ using System.ComponentModel;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	public enum RowArea { Cell, RowSelector, Other }
-
 	public class InitializeLayoutEventArgs : EventArgs
 	{
 		public InitializeLayoutEventArgs(UltraGridLayout layout) { Layout = layout; }
@@ -14,9 +12,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class InitializeRowEventArgs : EventArgs
 	{
-		public InitializeRowEventArgs(UltraGridRow row, bool reInitialize) { Row = row; ReInitialize = reInitialize; }
+		public InitializeRowEventArgs(UltraGridRow row) { Row = row; }
 		public UltraGridRow Row { get; }
-		public bool ReInitialize { get; }
 	}
 
 	public class InitializeGroupByRowEventArgs : EventArgs
@@ -40,9 +37,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class DoubleClickRowEventArgs : EventArgs
 	{
-		public DoubleClickRowEventArgs(UltraGridRow row, RowArea rowArea) { Row = row; RowArea = rowArea; }
+		public DoubleClickRowEventArgs(UltraGridRow row) { Row = row; }
 		public UltraGridRow Row { get; }
-		public RowArea RowArea { get; }
 	}
 
 	public class CellEventArgs : EventArgs
@@ -93,9 +89,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class BeforeRowsDeletedEventArgs : CancelEventArgs
 	{
-		public BeforeRowsDeletedEventArgs(UltraGridRow[] rows, bool displayPromptMsg) { Rows = rows; DisplayPromptMsg = displayPromptMsg; }
+		public BeforeRowsDeletedEventArgs(UltraGridRow[] rows) { Rows = rows; }
 		public UltraGridRow[] Rows { get; }
-		public bool DisplayPromptMsg { get; set; }
 	}
 
 	public class BeforeRowFilterDropDownEventArgs : CancelEventArgs
@@ -120,8 +115,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public class AfterColPosChangedEventArgs : EventArgs
 	{
-		public AfterColPosChangedEventArgs(ColumnHeader[] headers) { ColumnHeaders = headers; }
-		public ColumnHeader[] ColumnHeaders { get; }
+
 	}
 
 	public delegate void InitializeLayoutEventHandler(object sender, InitializeLayoutEventArgs e);

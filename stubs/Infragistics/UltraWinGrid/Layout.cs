@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinGrid
 	internal interface IGridHost
 	{
 		void OnInitializeLayout(UltraGridLayout layout);
-		void OnInitializeRow(UltraGridRow row, bool reInitialize);
+		void OnInitializeRow(UltraGridRow row);
 		void OnRowsChanged();
 		void OnColumnChanged(UltraGridColumn column);
 		bool IsRowSelected(UltraGridRow row);
@@ -23,7 +23,7 @@ namespace Infragistics.Win.UltraWinGrid
 		UIElement CreateUIElement();
 	}
 
-	public class UltraGridLayout : IDisposable
+	public class UltraGridLayout
 	{
 		internal IGridHost Host;
 		object m_dataSource;
@@ -69,8 +69,6 @@ namespace Infragistics.Win.UltraWinGrid
 			foreach (UltraGridBand band in Bands) foreach (UltraGridColumn c in band.Columns) c.PerformAutoResize();
 		}
 
-		public void Dispose() { Bind(null, null); }
-
 		#region binding
 		/// <summary>Takes the list of the data source, builds band 0's columns from its item properties,
 		/// raises InitializeLayout, then builds the rows.</summary>
@@ -79,14 +77,20 @@ namespace Infragistics.Win.UltraWinGrid
 			if (m_bindingList != null) m_bindingList.ListChanged -= OnListChanged;
 			m_dataSource = dataSource;
 			m_dataMember = dataMember ?? "";
+			// A DataSet without a member shows its first table.
+			if (dataSource is System.Data.DataSet ds && m_dataMember.Length == 0 && ds.Tables.Count > 0) m_dataMember = ds.Tables[0].TableName;
 			m_list = dataSource == null ? null : ListBindingHelper.GetList(dataSource, m_dataMember) as IList;
 			if (m_list == null && dataSource is IEnumerable en && !(dataSource is string))
 				m_list = en.Cast<object>().ToList();
 			m_bindingList = m_list as IBindingList;
 			if (m_bindingList != null) m_bindingList.ListChanged += OnListChanged;
-			if (m_list == null) { Rows.SetRows(new List<UltraGridRow>()); Host.OnRowsChanged(); return; }
+			Rows.Clear();
+			if (m_list == null) { Host.OnRowsChanged(); return; }
+			PropertyDescriptorCollection props = ListBindingHelper.GetListItemProperties(m_list);
+			// A list of other items than the bands were made for starts the layout's bands anew.
+			if (Bands.Count > 0 && Bands[0].Columns.Any(c => c.IsBound && props.Find(c.Key, true)?.PropertyType != c.Property.PropertyType)) Bands.Clear();
 			if (Bands.Count == 0) Bands.Add(new UltraGridBand(m_dataMember));
-			Bands[0].BindProperties(ListBindingHelper.GetListItemProperties(m_list));
+			Bands[0].BindProperties(props);
 			Host.OnInitializeLayout(this);
 			Rows.Build(m_list);
 		}
@@ -98,7 +102,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex >= 0)
 			{
 				UltraGridRow row = Rows.GetRowWithListIndex(e.NewIndex);
-				if (row != null) { Host.OnInitializeRow(row, true); row.Refresh(); return; }
+				if (row != null) { Host.OnInitializeRow(row); row.Refresh(); return; }
 			}
 			if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted)
 				Bands[0].BindProperties(ListBindingHelper.GetListItemProperties(m_list));
@@ -190,6 +194,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridBand this[int index] => m_bands[index];
 		public UltraGridBand this[string key] => m_bands.FirstOrDefault(b => b.Key == key);
 		public void Add(UltraGridBand band) { band.Layout = m_layout; band.Index = m_bands.Count; m_bands.Add(band); }
+		internal void Clear() { m_bands.Clear(); }
 		public IEnumerator GetEnumerator() => m_bands.GetEnumerator();
 	}
 
@@ -200,7 +205,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal UltraGridLayout Layout;
 		/// <summary>The list property of the parent band's items that this band's rows come from.</summary>
 		internal PropertyDescriptor ChildProperty;
-		public UltraGridBand ParentBand => m_parentIndex >= 0 && Layout != null ? Layout.Bands[m_parentIndex] : null;
+		internal UltraGridBand ParentBand => m_parentIndex >= 0 && Layout != null ? Layout.Bands[m_parentIndex] : null;
 		public string Key { get; }
 		public int Index { get; internal set; }
 		public ColumnsCollection Columns { get; }
@@ -224,9 +229,13 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				if (typeof(IList).IsAssignableFrom(pd.PropertyType) && pd.PropertyType != typeof(byte[]))
 				{
+					// One level of child bands, its columns from the list's item type where the type tells it.
+					if (Index > 0) continue;
 					UltraGridBand child = Layout.Bands[pd.Name];
 					if (child == null) Layout.Bands.Add(child = new UltraGridBand(pd.Name, Index));
 					child.ChildProperty = pd;
+					Type item = pd.PropertyType.GetProperty("Item", new[] { typeof(int) })?.PropertyType;
+					if (item != null && item != typeof(object)) child.BindProperties(TypeDescriptor.GetProperties(item));
 					continue;
 				}
 				UltraGridColumn c = Columns[pd.Name] ?? Columns.Add(pd.Name);
@@ -256,6 +265,15 @@ namespace Infragistics.Win.UltraWinGrid
 			return c;
 		}
 		public void AddRange(object[] columns) { foreach (UltraGridColumn c in columns) Insert(c); }
+
+		/// <summary>Puts the column at the position, the others moving up or down to make room.</summary>
+		internal void Move(UltraGridColumn column, int position)
+		{
+			List<UltraGridColumn> order = m_columns.Where(c => c != column).OrderBy(c => c.Header.VisiblePosition).ToList();
+			order.Insert(Math.Max(0, Math.Min(position, order.Count)), column);
+			for (int i = 0; i < order.Count; i++) order[i].Header.SetVisiblePosition(i);
+			m_band.Layout?.Host.OnColumnChanged(null);
+		}
 		void Insert(UltraGridColumn c)
 		{
 			c.Band = m_band;
@@ -308,7 +326,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public Infragistics.Win.UltraWinMaskedEdit.MaskMode MaskDisplayMode { get; set; }
 		public Infragistics.Win.UltraWinMaskedEdit.MaskMode MaskDataMode { get; set; }
 		public FilterOperandStyle FilterOperandStyle { get; set; }
-		public bool IsBound => Property != null;
+		internal bool IsBound => Property != null;
 		public IValueList ValueList { get => m_valueList; set { m_valueList = value; Changed(); } }
 		public ColumnStyle Style { get => m_style; set { m_style = value; Changed(); } }
 		public Activation CellActivation { get; set; }
@@ -336,7 +354,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public EmbeddableEditorBase Editor { get; set; }
 		public object EditorComponent { get; set; }
 		public RowLayoutColumnInfo RowLayoutColumnInfo { get; } = new RowLayoutColumnInfo();
-		public void PerformAutoResize() { Band?.Layout?.Host.OnColumnChanged(this); }
+		internal void PerformAutoResize() { Band?.Layout?.Host.OnColumnChanged(this); }
 		public void PerformAutoResize(PerformAutoSizeType type) { PerformAutoResize(); }
 	}
 
@@ -357,7 +375,12 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridColumn Column { get; }
 		public UltraGridBand Band => Column?.Band;
 		public string Caption { get => m_caption; set { m_caption = value; Column?.Changed(); } }
-		public int VisiblePosition { get => m_visiblePosition; set { m_visiblePosition = value; Column?.Changed(); } }
+		public int VisiblePosition
+		{
+			get => m_visiblePosition;
+			set { if (Column?.Band != null) Column.Band.Columns.Move(Column, value); else m_visiblePosition = value; }
+		}
+		internal void SetVisiblePosition(int position) { m_visiblePosition = position; }
 		public Appearance Appearance { get; set; } = new Appearance();
 		public object Tag { get; set; }
 		public string ToolTipText { get; set; }
