@@ -1,0 +1,230 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using PlayerGUI;
+using Xunit;
+
+namespace PlayerGUI.Tests
+{
+    /// <summary>
+    /// The player pane as the main window hosts it: a UCPlayer on a form, its wrapper on the
+    /// audio engine, playing WAV files the tests write.
+    /// </summary>
+    public class PlayerTests : IDisposable
+    {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        private readonly string m_Dir = Path.Combine(Path.GetTempPath(), "player-" + Guid.NewGuid().ToString("N"));
+        private readonly Form m_Form = new Form();
+        private readonly UCPlayer m_Player = new UCPlayer();
+        private readonly List<double> m_Positions = new List<double>();
+        private readonly List<PlayerFormState> m_States = new List<PlayerFormState>();
+
+        public PlayerTests()
+        {
+            Directory.CreateDirectory(m_Dir);
+            m_Player.OnNewHeight += height => m_Player.Height = height;   // as the main window sizes its player pane
+            m_Form.Controls.Add(m_Player);
+            m_Form.Show();
+            Pump(200);
+            m_Player.PositionChanged += (s, e) => m_Positions.Add(e.Position);
+            m_Player.StateChanged += (s, e) => m_States.Add(e.State);
+        }
+
+        public void Dispose()
+        {
+            m_Form.Dispose();
+            Directory.Delete(m_Dir, true);
+        }
+
+        private static void Pump(int ms, Func<bool> until = null)
+        {
+            var sw = Stopwatch.StartNew();
+            while (sw.ElapsedMilliseconds < ms && (until == null || !until()))
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>A mono 16-bit 8 kHz tone of the given length, with custom chunks if given.</summary>
+        private string Wave(string name, int ms, params MWaveFileLib.MWaveChunk[] chunks)
+        {
+            string path = Path.Combine(m_Dir, name);
+            var writer = new MWaveFileLib.MWaveFileWriter(path, 8000, 1);
+            var pcm = new byte[8 * ms * 2];
+            for (int i = 0; i < pcm.Length / 2; i++)
+            {
+                short s = (short)(Math.Sin(i / 4.0) * 12000);
+                pcm[2 * i] = (byte)s;
+                pcm[2 * i + 1] = (byte)(s >> 8);
+            }
+            writer.Write(pcm);
+            writer.AddCustomChunks(new List<MWaveFileLib.MWaveChunk>(chunks));
+            writer.Close();
+            return path;
+        }
+
+        private void Play(string wav)
+        {
+            var data = new PlayerDataLoader(new[] { new FileData(Guid.NewGuid(), DateTime.Now, wav, "", 0, new List<LabelData>()) });
+            Assert.True(m_Player.PlayFile(data, 1, 1, DateTime.Now));
+        }
+
+        private PlayerFormState LastState
+        {
+            get { return m_States[m_States.Count - 1]; }
+        }
+
+        private double LastPosition
+        {
+            get { return m_Positions[m_Positions.Count - 1]; }
+        }
+
+        private void Click(string button)
+        {
+            ((Control)typeof(UCPlayer).GetField(button, Private).GetValue(m_Player)).GetType()
+                .GetMethod("PerformClick").Invoke(typeof(UCPlayer).GetField(button, Private).GetValue(m_Player), null);
+        }
+
+        [Fact]
+        public void PlaysAWavToItsEndAndStops()
+        {
+            Play(Wave("a.wav", 1200));
+            Pump(500);
+            Assert.Equal(PlayerFormState.FileOpenedPlayed, LastState);
+            Assert.InRange(LastPosition, 100, 900);
+            Pump(3000, () => LastState == PlayerFormState.FileOpenedStopped);
+            Assert.Equal(PlayerFormState.FileOpenedStopped, LastState);
+            Assert.Contains(m_Positions, p => p >= 1000);
+
+            // played again and stopped by the host
+            m_Player.OnPlay();
+            Pump(300);
+            Assert.Equal(PlayerFormState.FileOpenedPlayed, LastState);
+            m_Player.OnStop();
+            Pump(300, () => LastState == PlayerFormState.FileOpenedStopped);
+            Assert.Equal(PlayerFormState.FileOpenedStopped, LastState);
+        }
+
+        [Fact]
+        public void PausesSeeksAndChangesSpeed()
+        {
+            Play(Wave("a.wav", 5000));
+            Pump(300);
+            m_Player.OnPlay();   // pause
+            Pump(300, () => LastState == PlayerFormState.FileOpenedPaused);
+            Assert.Equal(PlayerFormState.FileOpenedPaused, LastState);
+            Pump(200);   // positions already on their way
+            double paused = LastPosition;
+            Pump(400);
+            Assert.Equal(paused, LastPosition);
+
+            m_Player.SetPosition(3000);
+            Pump(300, () => LastPosition == 3000);
+            Assert.Equal(3000, LastPosition);
+
+            // four steps faster is twice the speed
+            for (int i = 0; i < 4; i++)
+                Click("ultraButtonSpeedUp");
+            m_Player.OnPlay();
+            Pump(500);
+            m_Player.OnPlay();
+            Pump(300, () => LastState == PlayerFormState.FileOpenedPaused);
+            Assert.InRange(LastPosition, 3700, 4400);
+        }
+
+        [Fact]
+        public void LoopsOverTheRingBeforeThePosition()
+        {
+            Play(Wave("a.wav", 6000));
+            Pump(1500);
+            Click("ultraButtonRing");   // loops over the ring size (settings, 5 s by default) up to here
+            int loopEnd = (int)LastPosition;
+            m_Positions.Clear();
+            Pump(1500);
+            Assert.All(m_Positions, p => Assert.InRange(p, 0, loopEnd + 150));
+            Assert.Contains(m_Positions, p => p < loopEnd - 600);
+        }
+
+        [Fact]
+        public void NextAndPreviousGoToTheHost()
+        {
+            var asked = new List<string>();
+            m_Player.OnNextButtonClick += fromButton => asked.Add("next " + fromButton);
+            m_Player.OnPrevButtonClick += () => asked.Add("prev");
+            Play(Wave("a.wav", 5000));
+            Pump(300);
+            m_Player.OnPrevious();   // near the start: the previous record
+            m_Player.OnNext();
+            Pump(100);
+            Assert.Equal(new[] { "prev", "next True" }, asked);
+
+            // further on, previous goes back to the start of this record
+            m_Player.SetPosition(3000);
+            Pump(300);
+            asked.Clear();
+            m_Player.OnPrevious();
+            Pump(300);
+            Assert.Empty(asked);
+            Assert.InRange(LastPosition, 0, 400);
+        }
+
+        [Fact]
+        public void LabelsComeFromTheRecordingAndItsFiles()
+        {
+            // speech info (.mks) inside the recording's nzbd chunk: version, rate, then type, start, length in samples
+            var mks = new MemoryStream();
+            var w = new BinaryWriter(mks);
+            w.Write((short)1); w.Write(8000);
+            w.Write((short)0); w.Write(8000); w.Write(4000);     // left speech at 1 s for 0.5 s
+            w.Write((short)1); w.Write(16000); w.Write(8000);    // right speech at 2 s for 1 s
+            var nzbd = new MemoryStream();
+            var n = new BinaryWriter(nzbd);
+            n.Write((int)MetaData.ChunkType.SpeachInfo); n.Write((int)mks.Length); n.Write(mks.ToArray());
+            string wav = Wave("a.wav", 3000, new MWaveFileLib.MWaveChunk("nzbd", nzbd.ToArray()));
+            List<LabelData> labels = PlayerLabelHelper.GetMksLabels(wav);
+            Assert.Equal(new[] { 1.0, 2.0 }, labels.ConvertAll(l => l.StartOffest));
+            Assert.Equal(new[] { "Left", "Right" }, labels.ConvertAll(l => l.LabelChannel.ToString()));
+
+            // without the chunk, the .mks file beside the recording
+            string plain = Wave("b.wav", 3000);
+            File.WriteAllBytes(Path.ChangeExtension(plain, "mks"), mks.ToArray());
+            Assert.Equal(new[] { 0.5, 1.0 }, PlayerLabelHelper.GetMksLabels(plain).ConvertAll(l => l.Duration));
+
+            // recognised words of a task (.asr)
+            var taskId = Guid.NewGuid();
+            AsrResult.Save(Path.ChangeExtension(plain, taskId + ".asr"), new[] { new AsrResult("hello", 0.9f, 1500, 2100, 1) });
+            LabelData word = Assert.Single(PlayerLabelHelper.GetAsrLabels(plain, taskId));
+            Assert.Equal("hello", word.PopupText);
+            Assert.Equal(1.5, word.StartOffest);
+            Assert.Equal(0.6, word.Duration, 3);
+        }
+
+        [Fact]
+        public void LiveMonitoringShowsTheLevels()
+        {
+            var wrapper = (PlayerWrapper)m_Player.PlayerWrapperList[0];
+            wrapper.OpenMonitoring(5);
+            var pcm = new byte[1600];
+            for (int i = 0; i < 800; i++)
+            {
+                short s = (short)(i % 2 == 0 ? 16000 : -16000);
+                pcm[2 * i] = (byte)s;
+                pcm[2 * i + 1] = (byte)(s >> 8);
+            }
+            wrapper.PutMonitoringData(pcm, 1, 8000);
+            var left = (ProgressBar)typeof(UCPlayer).GetField("ultraProgressBarLeft", Private).GetValue(m_Player);
+            Pump(500, () => left.Value > 0);
+            Assert.True(left.Value > 0);
+
+            wrapper.CloseMonitoring();
+            left.Value = 0;
+            wrapper.PutMonitoringData(pcm, 1, 8000);
+            Pump(300);
+            Assert.Equal(0, left.Value);
+        }
+    }
+}
