@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -85,8 +87,13 @@ namespace PlayerGUI.Tests
 
         private void Click(string button)
         {
-            ((Control)typeof(UCPlayer).GetField(button, Private).GetValue(m_Player)).GetType()
-                .GetMethod("PerformClick").Invoke(typeof(UCPlayer).GetField(button, Private).GetValue(m_Player), null);
+            Click(m_Player, button);
+        }
+
+        private static void Click(Control owner, string button)
+        {
+            object control = owner.GetType().GetField(button, Private).GetValue(owner);
+            control.GetType().GetMethod("PerformClick").Invoke(control, null);
         }
 
         [Fact]
@@ -225,6 +232,54 @@ namespace PlayerGUI.Tests
             wrapper.PutMonitoringData(pcm, 1, 8000);
             Pump(300);
             Assert.Equal(0, left.Value);
+        }
+
+        [Fact]
+        public void SettingsGridChangesTheRing()
+        {
+            var engine = ((PlayerWrapper)m_Player.PlayerWrapperList[0]).Player;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var grid = Application.OpenForms.Cast<Form>().OfType<FormPlayerSettingsGrid>().FirstOrDefault();
+                if (grid == null)
+                    return;
+                timer.Stop();
+                // as the property grid sets a value
+                TypeDescriptor.GetProperties(grid.SettingsObject)["Ring"].SetValue(grid.SettingsObject, 7);
+                Click(grid, "ultraButtonOK");
+            };
+            timer.Start();
+            m_Player.OnSettings();   // the settings dialog, closed by the timer
+            Assert.Equal(7000, engine.RingSize);
+        }
+
+        [Fact]
+        public void DownloadsTheRecordingBeforePlaying()
+        {
+            string stored = Wave("stored.wav", 1000);
+            var progress = new List<int>();
+            Exception failed = new Exception("not completed");
+            m_Player.DownloadProgressChanged += p => progress.Add(p);
+            m_Player.DownloadProgressCompleted += ex => failed = ex;
+            m_Player.IsFileAccessProtocol = true;
+            UCPlayer.DownloadFilesBeforePlay = true;
+            try
+            {
+                var file = new FileData(Guid.NewGuid(), new DateTime(2024, 5, 6, 7, 8, 9), stored, "", 0, new List<LabelData>());
+                Assert.True(m_Player.PlayFile(new PlayerDataLoader(new[] { file }), 1, 1, DateTime.Now));
+                Pump(3000, () => m_States.Contains(PlayerFormState.FileOpenedPlayed));
+                Assert.Null(failed);
+                Assert.Equal(100, progress[progress.Count - 1]);
+                // the copy in the download cache is what plays
+                Assert.NotEqual(stored, file.FileName);
+                Assert.Equal(File.ReadAllBytes(stored), File.ReadAllBytes(file.FileName));
+                Assert.Contains(PlayerFormState.FileOpenedPlayed, m_States);
+            }
+            finally
+            {
+                UCPlayer.DownloadFilesBeforePlay = false;
+            }
         }
     }
 }
