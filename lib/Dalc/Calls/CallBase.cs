@@ -135,9 +135,9 @@ namespace Dalc
         #endregion
 
         #region Properties shown by the calls table
-        public Guid CallID { get { return m_CallID; } }
+        public Guid CallID { get { return m_CallID; } set { m_CallID = value; } }
         public string CallLID { get { return m_CallLID; } }
-        public DateTime StartTime { get { return m_StartTime; } }
+        public DateTime StartTime { get { return m_StartTime; } set { m_StartTime = value; } }
         /// <summary>
         /// Длительность в виде чч:мм:сс
         /// </summary>
