@@ -192,7 +192,7 @@ namespace CallsFilterLib
         /// </summary>
         private static List<ComplexCall> Group(IEnumerable<Call> _calls)
         {
-            return _calls.GroupBy(x => string.IsNullOrEmpty(x.m_CallLID) ? x.m_CallID.ToString() : x.m_CallLID)
+            return _calls.GroupBy(x => x.m_CallLID == 0 ? x.m_CallID.ToString() : x.CallLID)
                          .Select(x => new ComplexCall(x)).ToList();
         }
     }

@@ -78,7 +78,7 @@ namespace Dalc
 
         #region Fields
         public Guid m_CallID;
-        public string m_CallLID = string.Empty;
+        public long m_CallLID;
         public Guid m_SourceID;
         public Guid m_OperatorID;
         public Guid m_GroupID;
@@ -136,7 +136,7 @@ namespace Dalc
 
         #region Properties shown by the calls table
         public Guid CallID { get { return m_CallID; } set { m_CallID = value; } }
-        public string CallLID { get { return m_CallLID; } }
+        public string CallLID { get { return m_CallLID.ToString(); } }
         public DateTime StartTime { get { return m_StartTime; } set { m_StartTime = value; } }
         /// <summary>
         /// Длительность в виде чч:мм:сс
@@ -251,7 +251,7 @@ namespace Dalc
         internal void Read(DataRow _row)
         {
             m_CallID = Get(_row, "CallID", Guid.Empty);
-            m_CallLID = Get(_row, "CallLID", string.Empty);
+            m_CallLID = Get(_row, "CallLID", 0L);
             m_SourceID = Get(_row, "SourceID", Guid.Empty);
             m_OperatorID = Get(_row, "OperatorID", Guid.Empty);
             m_GroupID = Get(_row, "GroupID", Guid.Empty);

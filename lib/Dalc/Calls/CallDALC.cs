@@ -98,7 +98,7 @@ namespace Dalc
         /// <summary>
         /// Части вызова (записи с данным CallLID)
         /// </summary>
-        public List<Call> GetCallsByCallLID(string _callLID)
+        public List<Call> GetCallsByCallLID(long _callLID)
         {
             var command = new DataCommand
             {
