@@ -16,8 +16,9 @@ namespace Infragistics.Win.Misc
     {
         Appearance m_Appearance;
         public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { m_Appearance = value; Appearance.Watch(this, value); } }
-        public Appearance HotTrackAppearance { get; set; }
-        public Appearance PressedAppearance { get; set; }
+        public Appearance HotTrackAppearance { get { return m_HotTrackAppearance ?? (m_HotTrackAppearance = new Appearance()); } set { m_HotTrackAppearance = value; } }
+        public Appearance PressedAppearance { get { return m_PressedAppearance ?? (m_PressedAppearance = new Appearance()); } set { m_PressedAppearance = value; } }
+        Appearance m_HotTrackAppearance, m_PressedAppearance;
         public bool ShowFocusRect { get; set; }
 
         /// <summary>Flat styles show as a flat button, the borderless ones without a border.</summary>
