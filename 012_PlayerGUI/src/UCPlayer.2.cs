@@ -10,41 +10,25 @@ using System.Threading;
 using System.Diagnostics;
 using Mixer;
 using CLIWrapper;
-using RALMEFEN.Common.SmartExceptions;
 using RALMEFEN.Utils;
 
-using PcmEventMarkers;
-using silenceDetection;
-using PcmFormat;
-using SpeechRecognition;
 using Dalc;
-using Utils;
-using MWaveFile;
-using PcmDataProvider;
-using MWaveFile.Tags;
-using MetaDataHolder;
 using MetaData;
 using UserProfile;
-using MetaDataProcessor;
 using System.Collections;
 using Infragistics.Win.UltraWinGrid;
 using System.Xml.Serialization;
 using System.IO;
 using System.Collections.Generic;
-using Oscillogram;
 using PropertyGridUtils;
 using VideoPlayerGUI;
 using OscillogramBuilder;
-using NetworkFileLib;
-using OscillogramBuilder.HeightChangeWorker;
-using OscillogramBuilder.Oscillogram;
 using ScrollControlLibrary;
 using System.Runtime.InteropServices;
 using Microsoft.Win32.SafeHandles;
 using ArGui;
-using ArSegLib;
 using DigitalSignatureModels;
-using SecureFileLibrary;
+using ToolTip = System.Windows.Forms.ToolTip;
 
 namespace PlayerGUI
 {
@@ -159,7 +143,7 @@ namespace PlayerGUI
        
         /// <summary>
         /// Add and remove swap the handler list with a compare-and-exchange loop instead of a lock:
-        /// if another thread changes aj between the read and the swap, the exchange fails and the
+        /// if another thread changes videoPlayerCreate between the read and the swap, the exchange fails and the
         /// combine or remove is retried on the fresh value.
         /// </summary>
         public event EventHandler	OnVideoPlayerCreate	{
@@ -167,17 +151,17 @@ namespace PlayerGUI
                 EventHandler	k;
                 EventHandler	v;
 		        do {
-			        k = aj;
+			        k = videoPlayerCreate;
                     v = (EventHandler)System.Delegate.Combine(k, value);
-                } while (System.Threading.Interlocked.CompareExchange(ref aj, v, k) != k);
+                } while (System.Threading.Interlocked.CompareExchange(ref videoPlayerCreate, v, k) != k);
 	        }
 	        remove {
                 EventHandler	k;
                 EventHandler	v;
 		        do {
-			        k = aj;
+			        k = videoPlayerCreate;
                     v = (EventHandler)System.Delegate.Remove(k, value);
-                } while (System.Threading.Interlocked.CompareExchange(ref aj, v, k) != k);
+                } while (System.Threading.Interlocked.CompareExchange(ref videoPlayerCreate, v, k) != k);
 	        }
         }
         /// <summary>
@@ -187,8 +171,8 @@ namespace PlayerGUI
         /// </summary>
         void OnVideoPlayerCreateInternal ()
         {
-            if (aj != null)
-                aj(this, new System.EventArgs ());
+            if (videoPlayerCreate != null)
+                videoPlayerCreate(this, new System.EventArgs ());
         }
 
         /// <summary>
