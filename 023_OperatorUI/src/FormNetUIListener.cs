@@ -107,7 +107,7 @@ namespace OperatorUI
                         // OnExit(true), 6 raises OnSaveText and 10 raises OnLabelRequest, both
                         // with a call Guid read from lpData, and 9 raises OnChannelsRequest. Other
                         // codes are ignored.
-                        switch (cds.dwData)
+                        switch ((int)cds.dwData)
                         {
                             case 7:
                                 // Handlers run synchronously on the UI thread inside WndProc. An

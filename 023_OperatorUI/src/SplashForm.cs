@@ -1,0 +1,134 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Windows.Forms;
+using MMiscLib;
+using NetUIResources;
+using RALMEFEN.Utils;
+
+namespace OperatorUI
+{
+  /// <summary>
+  /// Окно заставки (и окно 'О программе'): версия и строка сообщения. Закрывается щелчком или
+  /// Esc; с Link сообщение - ссылка на домашний сайт.
+  /// </summary>
+  public class SplashForm : Form
+  {
+    #region Private vars
+    private readonly Label m_labelVersion;
+    private readonly LinkLabel m_labelMessage;
+    private Timer m_inactivityTimer;
+    #endregion
+
+    /// <summary> Окно показано: Splash ждет его, прежде чем обращаться к окну </summary>
+    public event EventHandler OnLoaded;
+
+    public SplashForm()
+    {
+      FormBorderStyle = FormBorderStyle.None;
+      StartPosition = FormStartPosition.CenterScreen;
+      ShowInTaskbar = false;
+      KeyPreview = true;
+      BackColor = Color.White;
+      ClientSize = new Size(420, 160);
+
+      m_labelVersion = new Label { Dock = DockStyle.Bottom, Height = 24, TextAlign = ContentAlignment.MiddleRight };
+      m_labelMessage = new LinkLabel { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter, LinkArea = new LinkArea(0, 0) };
+      m_labelMessage.LinkClicked += labelMessage_LinkClicked;
+      m_labelMessage.Click += (s, e) => Close();
+      m_labelVersion.Click += (s, e) => Close();
+      Controls.Add(m_labelMessage);
+      Controls.Add(m_labelVersion);
+      Click += (s, e) => Close();
+      KeyDown += SplashForm_KeyDown;
+      MouseMove += (s, e) => RestartInactivityTimer();
+      m_labelMessage.MouseMove += (s, e) => RestartInactivityTimer();
+    }
+
+    #region Properties
+    public string Version
+    {
+      get { return m_labelVersion.Text; }
+      set { m_labelVersion.Text = value; }
+    }
+
+    public string Message
+    {
+      get { return m_labelMessage.Text; }
+      set
+      {
+        m_labelMessage.Text = value;
+        m_labelMessage.LinkArea = new LinkArea(0, Link && value != null ? value.Length : 0);
+      }
+    }
+
+    /// <summary> Сообщение - ссылка на домашний сайт </summary>
+    public bool Link { get; set; }
+    #endregion
+
+    #region Public methods
+    /// <summary> Меняет версию из любого потока </summary>
+    public void OnChangeVersion(string _version)
+    {
+      this.InvokeSafe(() => Version = _version);
+    }
+
+    /// <summary> Меняет сообщение из любого потока </summary>
+    public void OnChangeMessage(string _message)
+    {
+      this.InvokeSafe(() => Message = _message);
+    }
+
+    /// <summary> Закрыть окно, если столько времени нет движения мыши и нажатий клавиш </summary>
+    public void EnableInactivityTimer(TimeSpan _period)
+    {
+      m_inactivityTimer = new Timer { Interval = (int)_period.TotalMilliseconds };
+      m_inactivityTimer.Tick += (s, e) => Close();
+      m_inactivityTimer.Start();
+    }
+    #endregion
+
+    #region Private methods
+    protected override void OnShown(EventArgs e)
+    {
+      base.OnShown(e);
+      if (OnLoaded != null)
+        OnLoaded(this, EventArgs.Empty);
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && m_inactivityTimer != null)
+        m_inactivityTimer.Dispose();
+      base.Dispose(disposing);
+    }
+
+    private void RestartInactivityTimer()
+    {
+      if (m_inactivityTimer == null)
+        return;
+      m_inactivityTimer.Stop();
+      m_inactivityTimer.Start();
+    }
+
+    private void SplashForm_KeyDown(object sender, KeyEventArgs e)
+    {
+      RestartInactivityTimer();
+      if (e.KeyCode == Keys.Escape)
+        Close();
+    }
+
+    private void labelMessage_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+    {
+      try
+      {
+        Process.Start(ResStringLoader.LoadString("HomeSiteUrl"));
+      }
+      catch (Exception ex)
+      {
+        Log.Instance.Exception(ex).Warning("SplashForm: could not open the home site");
+      }
+    }
+    #endregion
+  }
+}
