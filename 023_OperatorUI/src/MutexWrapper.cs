@@ -22,7 +22,9 @@ namespace OperatorUI
             mutexSecurity.AddAccessRule(allowEveryoneRule);
             // Created without initial ownership; ownership is taken only in IsAlreadyStarted.
             m_mutex = new System.Threading.Mutex(false, _mutexName);
-            m_mutex.SetAccessControl(mutexSecurity);
+            // Mono keeps no access rules on a mutex (PlatformNotSupportedException there).
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                m_mutex.SetAccessControl(mutexSecurity);
         }
 
         /// <summary>

@@ -9,7 +9,8 @@ namespace OperatorUI
   /// Параметры запуска консоли: загрузчик (Sl2Loader) собирает их и передает строкой ToString,
   /// консоль разбирает их в Parse. Имя пользователя и пароль хранятся открытыми; флаги
   /// IsUserEncrypted/IsPasswordEncrypted говорят, что в командной строке они идут зашифрованными
-  /// (для текущего пользователя Windows). Аргумент без ключа - имя командного файла (NZBD).
+  /// (для текущего пользователя Windows). Аргумент без ключа - имя командного файла (NZBD);
+  /// ключи начинаются с '-', так что путь вида /tmp/... остается именем файла.
   /// </summary>
   public class ProgramParameters
   {
@@ -43,7 +44,7 @@ namespace OperatorUI
 
     #region Parse / ToString
     /// <summary>
-    /// Разбирает аргументы командной строки вида /ключ или /ключ:значение.
+    /// Разбирает аргументы командной строки вида -ключ или -ключ:значение.
     /// Неизвестный ключ - ошибка (ArgumentException).
     /// </summary>
     public static ProgramParameters Parse(string[] _args)
@@ -54,7 +55,7 @@ namespace OperatorUI
       {
         if (string.IsNullOrEmpty(arg))
           continue;
-        if (arg[0] != '/')
+        if (arg[0] != '-')
         {
           result.CommandFile = arg;
           continue;
@@ -89,21 +90,21 @@ namespace OperatorUI
     {
       var args = new List<string>();
       if (!string.IsNullOrEmpty(ConnectionName))
-        args.Add(Quote("/" + KeyConnection + ":" + ConnectionName));
+        args.Add(Quote("-" + KeyConnection + ":" + ConnectionName));
       if (User != null)
-        args.Add(Quote("/" + KeyUser + ":" + (IsUserEncrypted ? Encrypt(User) : User)));
+        args.Add(Quote("-" + KeyUser + ":" + (IsUserEncrypted ? Encrypt(User) : User)));
       if (Password != null)
-        args.Add(Quote("/" + KeyPassword + ":" + (IsPasswordEncrypted ? Encrypt(Password) : Password)));
+        args.Add(Quote("-" + KeyPassword + ":" + (IsPasswordEncrypted ? Encrypt(Password) : Password)));
       if (IsUserEncrypted)
-        args.Add("/" + KeyUserEncrypted);
+        args.Add("-" + KeyUserEncrypted);
       if (IsPasswordEncrypted)
-        args.Add("/" + KeyPasswordEncrypted);
+        args.Add("-" + KeyPasswordEncrypted);
       if (UseWindowsAuthentification)
-        args.Add("/" + KeyWindowsAuthentification);
+        args.Add("-" + KeyWindowsAuthentification);
       if (UseLdapAuthentification)
-        args.Add("/" + KeyLdapAuthentification);
+        args.Add("-" + KeyLdapAuthentification);
       if (IsFullVersion)
-        args.Add("/" + KeyFullVersion);
+        args.Add("-" + KeyFullVersion);
       if (!string.IsNullOrEmpty(CommandFile))
         args.Add(Quote(CommandFile));
       return string.Join(" ", args);

@@ -1,0 +1,96 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using OperatorUI;
+using Xunit;
+
+namespace Sl2Loader.Tests
+{
+    /// <summary>
+    /// The launcher's hand-off to the console: Program.ExecuteSmartLogger starts the executable its
+    /// settings name with Program.Parameters and turns the exit code into a ProcessResult. The
+    /// console is played by a script in its place that records its arguments and exits with the
+    /// code the test asks for.
+    /// </summary>
+    public class LauncherTests : IDisposable
+    {
+        private static readonly Type s_program = typeof(ProcessResult).Assembly.GetType("Sl2Loader.Program");
+        private readonly string m_argsFile = Path.GetTempFileName();
+        private readonly string m_savedUser;
+
+        public LauncherTests()
+        {
+            m_savedUser = (string)Member("RegistryLastUserName");
+            var exe = (string)Member("SmartloggerExecutable");
+            File.WriteAllText(exe, "#!/bin/sh\nprintf '%s\\n' \"$@\" > \"$SL2_TEST_ARGS\"\nexit $SL2_TEST_EXIT\n");
+            Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
+            Environment.SetEnvironmentVariable("SL2_TEST_ARGS", m_argsFile);
+        }
+
+        public void Dispose()
+        {
+            s_program.GetProperty("RegistryLastUserName").SetValue(null, m_savedUser);
+            File.Delete(m_argsFile);
+        }
+
+        private static object Member(string _name)
+        {
+            return s_program.GetProperty(_name).GetValue(null);
+        }
+
+        private static ProcessResult Execute(int _exitCode)
+        {
+            Environment.SetEnvironmentVariable("SL2_TEST_EXIT", _exitCode.ToString());
+            return (ProcessResult)s_program.GetMethod("ExecuteSmartLogger", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+
+        // Job: the console gets the login dialog's values on its command line, the user name and the
+        // password encrypted, and parses them back; a successful run remembers the user.
+        [Fact]
+        public void ExecuteSmartLogger_PassesParametersAndRemembersUserOnSuccess()
+        {
+            var parameters = (ProgramParameters)Member("Parameters");
+            parameters.ConnectionName = "host one";
+            parameters.User = @"DOMAIN\operator";
+            parameters.Password = "pa ss\"word\\";
+            parameters.IsUserEncrypted = true;
+            parameters.IsPasswordEncrypted = true;
+            parameters.UseLdapAuthentification = true;
+
+            Assert.Equal(ProcessResult.Success, Execute(0));
+
+            var args = File.ReadAllLines(m_argsFile);
+            Assert.DoesNotContain(args, x => x.Contains("DOMAIN") || x.Contains("pa ss"));
+            var passed = ProgramParameters.Parse(args);
+            Assert.Equal("host one", passed.ConnectionName);
+            Assert.Equal(@"DOMAIN\operator", passed.User);
+            Assert.Equal("pa ss\"word\\", passed.Password);
+            Assert.True(passed.UseLdapAuthentification);
+            Assert.False(passed.UseWindowsAuthentification);
+            Assert.Equal(@"DOMAIN\operator", Member("RegistryLastUserName"));
+        }
+
+        // An exit the launcher does not know ends it (Fatal) and remembers no one. The console's
+        // own failure codes (ResultCode, 1024-1028) cannot be played here: a Unix exit status
+        // keeps only the low 8 bits, so they arrive as 0-4.
+        [Fact]
+        public void ExecuteSmartLogger_UnknownExitIsFatal()
+        {
+            var parameters = (ProgramParameters)Member("Parameters");
+            parameters.User = "not remembered";
+
+            Assert.Equal(ProcessResult.Fatal, Execute(7));
+            Assert.NotEqual("not remembered", Member("RegistryLastUserName"));
+        }
+
+        // A console that cannot be started ends the launcher (Fatal), as an unknown exit does.
+        [Fact]
+        public void ExecuteSmartLogger_MissingExecutableIsFatal()
+        {
+            File.Delete((string)Member("SmartloggerExecutable"));
+
+            Assert.Equal(ProcessResult.Fatal, Execute(0));
+        }
+    }
+}
