@@ -17,11 +17,12 @@ namespace Sl2Loader.Tests
     {
         private static readonly Type s_program = typeof(ProcessResult).Assembly.GetType("Sl2Loader.Program");
         private readonly string m_argsFile = Path.GetTempFileName();
-        private readonly string m_savedUser;
+        private readonly object[] m_saved;
+        private static readonly string[] s_remembered = { "RegistryLastUserName", "RegistryUseWindowsAuthentication", "RegistryUseLdapAuthentication" };
 
         public LauncherTests()
         {
-            m_savedUser = (string)Member("RegistryLastUserName");
+            m_saved = Array.ConvertAll(s_remembered, Member);
             var exe = (string)Member("SmartloggerExecutable");
             File.WriteAllText(exe, "#!/bin/sh\nprintf '%s\\n' \"$@\" > \"$SL2_TEST_ARGS\"\nexit $SL2_TEST_EXIT\n");
             Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
@@ -30,7 +31,8 @@ namespace Sl2Loader.Tests
 
         public void Dispose()
         {
-            s_program.GetProperty("RegistryLastUserName").SetValue(null, m_savedUser);
+            for (int i = 0; i < s_remembered.Length; i++)
+                s_program.GetProperty(s_remembered[i]).SetValue(null, m_saved[i]);
             File.Delete(m_argsFile);
         }
 
