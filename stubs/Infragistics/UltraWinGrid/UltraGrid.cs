@@ -110,7 +110,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if (r.ListObject is System.Data.DataRowView drv) drv.Delete();
 				else DisplayLayout.List?.Remove(r.ListObject);
 			}
-			if (!(DisplayLayout.List is IBindingList)) DataBind();
+			if (!(DisplayLayout.List is IBindingList)) Rows.Refresh(RefreshRow.ReloadData);
 			return true;
 		}
 
@@ -118,6 +118,8 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			var rows = new List<UltraGridRow>();
 			int first = m_view.FirstDisplayedScrollingRowIndex, count = m_view.DisplayedRowCount(true);
+			// Before the view is laid out on screen, as many rows as its height holds.
+			if (!m_view.IsHandleCreated) count = Math.Max(1, m_view.Height / m_view.RowTemplate.Height);
 			for (int i = Math.Max(first, 0); i < m_view.Shown.Count && rows.Count < count; i++) if (!m_view.Shown[i].Hidden) rows.Add(m_view.Shown[i]);
 			return rows;
 		}
@@ -140,6 +142,8 @@ namespace Infragistics.Win.UltraWinGrid
 			BeforeRowExpanded?.Invoke(this, e);
 			return !e.Cancel;
 		}
+
+		internal void OnInitializeGroupByRow(UltraGridGroupByRow row) { InitializeGroupByRow?.Invoke(this, new InitializeGroupByRowEventArgs(row)); }
 
 		internal void OnAfterRowExpanded(UltraGridRow row) { AfterRowExpanded?.Invoke(this, new RowEventArgs(row)); }
 
@@ -213,6 +217,7 @@ namespace Infragistics.Win.UltraWinGrid
 			bool m_columnsDirty;
 			/// <summary>Above zero while the user's mouse or keys act on the view: only then may it change the selection.</summary>
 			int m_input;
+			bool m_selectionChanged;
 			internal List<UltraGridRow> Shown = new List<UltraGridRow>();
 			internal UIElement Entered;
 
@@ -250,9 +255,19 @@ namespace Infragistics.Win.UltraWinGrid
 				dc.Visible = !column.Hidden;
 				dc.Width = Math.Max(column.Width, 5);
 				dc.ReadOnly = !IsEditable(column);
+				ApplyAppearance(dc.HeaderCell.Style, column.Header.Appearance);
+				HAlign align = column.CellAppearance.TextHAlign;
+				if (align != HAlign.Default) dc.DefaultCellStyle.Alignment = align == HAlign.Right ? DataGridViewContentAlignment.MiddleRight : align == HAlign.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleLeft;
 				dc.HeaderCell.SortGlyphDirection = column.SortIndicator == SortIndicator.Ascending ? SortOrder.Ascending : column.SortIndicator == SortIndicator.Descending ? SortOrder.Descending : SortOrder.None;
 				m_syncing = syncing;
 				InvalidateColumn(dc.Index);
+			}
+
+			static void ApplyAppearance(DataGridViewCellStyle style, AppearanceBase a)
+			{
+				if (a == null) return;
+				if (!a.BackColor.IsEmpty) style.BackColor = a.BackColor;
+				if (!a.ForeColor.IsEmpty) style.ForeColor = a.ForeColor;
 			}
 
 			/// <summary>Makes one DataGridView column per column of band 0, in VisiblePosition order.</summary>
@@ -268,13 +283,23 @@ namespace Infragistics.Win.UltraWinGrid
 					Columns.Clear();
 					UltraGridOverride o = Layout.Override;
 					RowHeadersVisible = o.RowSelectors == DefaultableBoolean.True;
+					ColumnHeadersVisible = Layout.Bands[0].ColHeadersVisible;
 					MultiSelect = o.SelectTypeRow != SelectType.Single && o.SelectTypeRow != SelectType.SingleAutoDrag;
 					AllowUserToOrderColumns = o.AllowColMoving != AllowColMoving.NotAllowed;
 					AllowUserToResizeColumns = o.AllowColSizing != AllowColSizing.None;
+					if (!Layout.Appearance.BackColor.IsEmpty) BackgroundColor = Layout.Appearance.BackColor;
+					EnableHeadersVisualStyles = o.HeaderAppearance.BackColor.IsEmpty;
+					ApplyAppearance(ColumnHeadersDefaultCellStyle, o.HeaderAppearance);
+					ApplyAppearance(AlternatingRowsDefaultCellStyle, o.RowAlternateAppearance);
+					AppearanceBase selected = !o.SelectedRowAppearance.BackColor.IsEmpty ? o.SelectedRowAppearance : o.ActiveRowAppearance;
+					if (!selected.BackColor.IsEmpty) DefaultCellStyle.SelectionBackColor = selected.BackColor;
+					if (!selected.ForeColor.IsEmpty) DefaultCellStyle.SelectionForeColor = selected.ForeColor;
 					foreach (UltraGridColumn c in Layout.Bands[0].Columns.OrderBy(c => c.Header.VisiblePosition))
 					{
 						DataGridViewColumn dc = c.Style == ColumnStyle.CheckBox || c.DataType == typeof(bool) || c.DataType == typeof(bool?) ? new DataGridViewCheckBoxColumn()
-							: typeof(Image).IsAssignableFrom(c.DataType) ? new DataGridViewImageColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
+							: typeof(Image).IsAssignableFrom(c.DataType) ? new DataGridViewImageColumn()
+							: c.ValueList is ValueList && (c.Style == ColumnStyle.DropDownList || c.Style == ColumnStyle.Default) && IsEditable(c) ? new DataGridViewComboBoxColumn { DisplayStyleForCurrentCellOnly = true }
+							: (DataGridViewColumn)new DataGridViewTextBoxColumn();
 						dc.Tag = c;
 						dc.Name = c.Key;
 						dc.SortMode = DataGridViewColumnSortMode.Programmatic;
@@ -313,9 +338,18 @@ namespace Infragistics.Win.UltraWinGrid
 					{
 						RowCount = Shown.Count;
 						for (int i = 0; i < Shown.Count; i++) if (Shown[i].Hidden) Rows[i].Visible = false;
+						// A drop-down column lists its value list's texts, and every text a row shows.
+						foreach (DataGridViewComboBoxColumn dc in Columns.OfType<DataGridViewComboBoxColumn>())
+						{
+							var c = (UltraGridColumn)dc.Tag;
+							dc.Items.Clear();
+							dc.Items.AddRange(((ValueList)c.ValueList).ValueListItems.Select(i => i.ToString()).Concat(Shown.Select(r => CellOf(r, c)?.Text)).Where(t => t != null).Distinct().ToArray());
+						}
 					}
-					m_grid.Selected.Rows.Set(m_grid.Selected.Rows.Where(r => !r.IsRemoved && Shown.Contains(r)).ToList());
-					if (m_grid.m_activeRow != null && !Shown.Contains(m_grid.m_activeRow)) m_grid.m_activeRow = null;
+					// Rows left out of the list, and group-by rows made anew, drop out of the selection and the active row.
+					Func<UltraGridRow, bool> gone = r => r.IsRemoved || (r is UltraGridGroupByRow && !Shown.Contains(r));
+					m_grid.Selected.Rows.Set(m_grid.Selected.Rows.Where(r => !gone(r)).ToList());
+					if (m_grid.m_activeRow != null && gone(m_grid.m_activeRow)) m_grid.m_activeRow = null;
 					PushActiveRow();
 				}
 				finally { m_syncing = syncing; }
@@ -326,6 +360,7 @@ namespace Infragistics.Win.UltraWinGrid
 			void AddShown(UltraGridRow row)
 			{
 				Shown.Add(row);
+				if (row is UltraGridGroupByRow group) { if (group.Expanded) foreach (UltraGridRow r in group.Rows) AddShown(r); return; }
 				if (!row.Expanded || Layout.ViewStyle != ViewStyle.MultiBand || row.ChildBands == null) return;
 				foreach (UltraGridChildBand b in row.ChildBands) foreach (UltraGridRow child in b.Rows) AddShown(child);
 			}
@@ -333,6 +368,7 @@ namespace Infragistics.Win.UltraWinGrid
 			/// <summary>The cell of a column for a shown row: a child band row takes its band's column of the same key.</summary>
 			internal static UltraGridCell CellOf(UltraGridRow row, UltraGridColumn column)
 			{
+				if (row is UltraGridGroupByRow) return null;
 				if (row.Band == column.Band) return row.Cells[column];
 				UltraGridColumn own = row.Band.Columns[column.Key];
 				return own == null ? null : row.Cells[own];
@@ -389,7 +425,7 @@ namespace Infragistics.Win.UltraWinGrid
 				UltraGridRow row = RowAt(e.RowIndex);
 				UltraGridColumn c = ColumnAt(e.ColumnIndex);
 				UltraGridCell cell = row == null || c == null ? null : CellOf(row, c);
-				if (cell != null) e.Value = Columns[e.ColumnIndex] is DataGridViewTextBoxColumn ? cell.Text : cell.Value;
+				if (cell != null) e.Value = Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn || Columns[e.ColumnIndex] is DataGridViewImageColumn ? cell.Value : cell.Text;
 				base.OnCellValueNeeded(e);
 			}
 
@@ -401,9 +437,12 @@ namespace Infragistics.Win.UltraWinGrid
 				if (cell != null)
 				{
 					object v = e.Value;
+					if ((cell.ValueList ?? cell.Column.ValueList) is ValueList vl && vl.ValueListItems.FirstOrDefault(i => i.ToString() == v as string) is ValueListItem item) v = item.DataValue;
 					Type t = Nullable.GetUnderlyingType(cell.Column.DataType) ?? cell.Column.DataType;
 					if (v != null && t != typeof(object) && !t.IsInstanceOfType(v)) v = TypeDescriptor.GetConverter(t).ConvertFrom(v);
 					cell.Value = v;
+					// The user's edit goes on to the bound item at once.
+					row.Update();
 				}
 				base.OnCellValuePushed(e);
 			}
@@ -427,13 +466,53 @@ namespace Infragistics.Win.UltraWinGrid
 				base.OnCellFormatting(e);
 			}
 
-			/// <summary>Draws the picture of a value list item where the list shows pictures.</summary>
+			/// <summary>A group-by row shows its description across the row, after its +/- sign.</summary>
+			protected override void OnRowPostPaint(DataGridViewRowPostPaintEventArgs e)
+			{
+				base.OnRowPostPaint(e);
+				if (!(RowAt(e.RowIndex) is UltraGridGroupByRow g)) return;
+				Rectangle r = e.RowBounds;
+				int x = RowHeadersVisible ? RowHeadersWidth : 0;
+				TextRenderer.DrawText(e.Graphics, (g.Expanded ? "- " : "+ ") + g.Description, Font, new Rectangle(r.X + x + 4, r.Y, Math.Max(r.Width - x - 4, 0), r.Height),
+					(e.State & DataGridViewElementStates.Selected) != 0 ? DefaultCellStyle.SelectionForeColor : ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+			}
+
+			/// <summary>Draws a header's picture before its caption, and the picture of a value list item where the list shows pictures.</summary>
 			protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
 			{
+				if (RowAt(e.RowIndex) is UltraGridGroupByRow)
+				{
+					AppearanceBase a = Layout.Override.GroupByRowAppearance;
+					if (!a.BackColor.IsEmpty && (e.State & DataGridViewElementStates.Selected) == 0) e.CellStyle.BackColor = a.BackColor;
+					e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0);
+					e.Handled = true;
+				}
+				else if (e.RowIndex == -1 && ColumnAt(e.ColumnIndex)?.Header.Appearance.Image is Image headerImage)
+				{
+					e.PaintBackground(e.ClipBounds, false);
+					int y = e.CellBounds.Y + (e.CellBounds.Height - headerImage.Height) / 2;
+					e.Graphics.DrawImage(headerImage, e.CellBounds.X + 2, y, headerImage.Width, headerImage.Height);
+					TextRenderer.DrawText(e.Graphics, e.FormattedValue as string, e.CellStyle.Font, new Rectangle(e.CellBounds.X + headerImage.Width + 4, e.CellBounds.Y, Math.Max(e.CellBounds.Width - headerImage.Width - 4, 0), e.CellBounds.Height),
+						e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+					e.Handled = true;
+				}
 				UltraGridRow row = RowAt(e.RowIndex);
 				UltraGridColumn c = ColumnAt(e.ColumnIndex);
 				UltraGridCell cell = row == null || c == null ? null : CellOf(row, c);
-				if (cell != null && (cell.ValueList ?? cell.Column.ValueList) is ValueList vl
+				object value = cell?.Value;
+				if (cell != null && (cell.Column.Style == ColumnStyle.Color || value is Color) && (value is Color || value is int))
+				{
+					// A colour cell: a swatch of the colour, then its text.
+					Color color = value is Color col ? col : Color.FromArgb((int)value);
+					e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0);
+					var swatch = new Rectangle(e.CellBounds.X + 3, e.CellBounds.Y + 3, Math.Min(16, e.CellBounds.Width - 6), e.CellBounds.Height - 7);
+					using (var brush = new SolidBrush(color)) e.Graphics.FillRectangle(brush, swatch);
+					e.Graphics.DrawRectangle(Pens.Gray, swatch);
+					if (e.CellStyle.ForeColor.A > 0)
+						TextRenderer.DrawText(e.Graphics, cell.Text, e.CellStyle.Font, new Rectangle(swatch.Right + 3, e.CellBounds.Y, Math.Max(e.CellBounds.Right - swatch.Right - 3, 0), e.CellBounds.Height), e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+					e.Handled = true;
+				}
+				else if (cell != null && (cell.ValueList ?? cell.Column.ValueList) is ValueList vl
 					&& (vl.DisplayStyle == ValueListDisplayStyle.Picture || vl.DisplayStyle == ValueListDisplayStyle.DisplayTextAndPicture || vl.DisplayStyle == ValueListDisplayStyle.DataValueAndPicture)
 					&& vl.ValueListItems.ValueListItemFromValue(cell.Value)?.Appearance.Image is Image img)
 				{
@@ -458,7 +537,23 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				base.OnSelectionChanged(e);
 				if (m_syncing) return;
-				if (m_input == 0) { PushSelection(); return; }
+				if (m_input == 0 || Layout.Override.SelectTypeRow == SelectType.None) PushSelection();
+				else m_selectionChanged = true;
+			}
+
+			/// <summary>Runs the view's handling of the user's mouse or key; a selection it changed is taken once at the end.</summary>
+			T Input<T>(Func<T> action)
+			{
+				m_input++;
+				try { return action(); }
+				finally
+				{
+					if (--m_input == 0 && m_selectionChanged) { m_selectionChanged = false; TakeSelection(); }
+				}
+			}
+
+			void TakeSelection()
+			{
 				var rows = SelectedRows.Cast<DataGridViewRow>().Select(r => RowAt(r.Index)).Where(r => r != null).OrderBy(r => Shown.IndexOf(r)).ToList();
 				if (rows.SequenceEqual(m_grid.Selected.Rows)) return;
 				var next = new Selected(null);
@@ -486,6 +581,7 @@ namespace Infragistics.Win.UltraWinGrid
 				base.OnCellClick(e);
 				UltraGridRow row = RowAt(e.RowIndex);
 				UltraGridColumn c = ColumnAt(e.ColumnIndex);
+				if (row is UltraGridGroupByRow g) g.Expanded = !g.Expanded;
 				UltraGridCell cell = row == null || c == null ? null : CellOf(row, c);
 				if (cell != null) m_grid.ClickCell?.Invoke(m_grid, new ClickCellEventArgs(cell));
 			}
@@ -508,11 +604,39 @@ namespace Infragistics.Win.UltraWinGrid
 				if (cell != null && IsCurrentCellDirty) m_grid.CellChange?.Invoke(m_grid, new CellEventArgs(cell));
 			}
 
+			/// <summary>A value the cell's type does not take leaves the cell as it was.</summary>
+			protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)
+			{
+				e.ThrowException = false;
+				e.Cancel = false;
+				base.OnDataError(false, e);
+			}
+
+			protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
+			{
+				base.OnEditingControlShowing(e);
+				if (!(e.Control is ComboBox combo)) return;
+				combo.DropDown -= OnCellListDropDown;
+				combo.DropDown += OnCellListDropDown;
+			}
+
+			/// <summary>Raises BeforeCellListDropDown; a cancel closes the list again.</summary>
+			void OnCellListDropDown(object sender, EventArgs e)
+			{
+				UltraGridCell cell = m_grid.ActiveCell;
+				if (cell == null) return;
+				var args = new CancelableCellEventArgs(cell);
+				m_grid.BeforeCellListDropDown?.Invoke(m_grid, args);
+				if (args.Cancel) BeginInvoke(new Action(() => ((ComboBox)sender).DroppedDown = false));
+			}
+
 			protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
 			{
 				var ce = new CancelEventArgs();
 				m_grid.BeforeEnterEditMode?.Invoke(m_grid, ce);
-				e.Cancel = ce.Cancel;
+				UltraGridRow row = RowAt(e.RowIndex);
+				UltraGridColumn c = ColumnAt(e.ColumnIndex);
+				e.Cancel = ce.Cancel || row == null || c == null || CellOf(row, c)?.Activation != Activation.AllowEdit;
 				base.OnCellBeginEdit(e);
 			}
 
@@ -584,18 +708,18 @@ namespace Infragistics.Win.UltraWinGrid
 			#endregion
 
 			#region mouse and keys handed to the grid
-			protected override void OnMouseDown(MouseEventArgs e) { m_input++; try { base.OnMouseDown(e); } finally { m_input--; } m_grid.OnMouseDown(e); }
-			protected override void OnMouseUp(MouseEventArgs e) { m_input++; try { base.OnMouseUp(e); } finally { m_input--; } m_grid.OnMouseUp(e); }
-			protected override void OnMouseMove(MouseEventArgs e) { m_input++; try { base.OnMouseMove(e); } finally { m_input--; } m_grid.OnMouseMove(e); }
-			protected override bool ProcessDataGridViewKey(KeyEventArgs e) { m_input++; try { return base.ProcessDataGridViewKey(e); } finally { m_input--; } }
-			protected override bool ProcessDialogKey(Keys keyData) { m_input++; try { return base.ProcessDialogKey(keyData); } finally { m_input--; } }
+			protected override void OnMouseDown(MouseEventArgs e) { Input(() => { base.OnMouseDown(e); return 0; }); m_grid.OnMouseDown(e); }
+			protected override void OnMouseUp(MouseEventArgs e) { Input(() => { base.OnMouseUp(e); return 0; }); m_grid.OnMouseUp(e); }
+			protected override void OnMouseMove(MouseEventArgs e) { Input(() => { base.OnMouseMove(e); return 0; }); m_grid.OnMouseMove(e); }
+			protected override bool ProcessDataGridViewKey(KeyEventArgs e) => Input(() => base.ProcessDataGridViewKey(e));
+			protected override bool ProcessDialogKey(Keys keyData) => Input(() => base.ProcessDialogKey(keyData));
 			protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); m_grid.OnMouseClick(e); }
 			protected override void OnMouseDoubleClick(MouseEventArgs e) { base.OnMouseDoubleClick(e); m_grid.OnMouseDoubleClick(e); }
 			protected override void OnMouseEnter(EventArgs e) { base.OnMouseEnter(e); m_grid.OnMouseEnter(e); }
 			protected override void OnMouseLeave(EventArgs e) { base.OnMouseLeave(e); m_grid.OnMouseLeave(e); }
 			protected override void OnClick(EventArgs e) { base.OnClick(e); m_grid.OnClick(e); }
 			protected override void OnDoubleClick(EventArgs e) { base.OnDoubleClick(e); m_grid.OnDoubleClick(e); }
-			protected override void OnKeyDown(KeyEventArgs e) { m_grid.OnKeyDown(e); m_input++; try { if (!e.Handled) base.OnKeyDown(e); } finally { m_input--; } }
+			protected override void OnKeyDown(KeyEventArgs e) { m_grid.OnKeyDown(e); if (!e.Handled) Input(() => { base.OnKeyDown(e); return 0; }); }
 			protected override void OnKeyUp(KeyEventArgs e) { m_grid.OnKeyUp(e); if (!e.Handled) base.OnKeyUp(e); }
 			protected override void OnKeyPress(KeyPressEventArgs e) { m_grid.OnKeyPress(e); if (!e.Handled) base.OnKeyPress(e); }
 			#endregion
