@@ -114,11 +114,12 @@ namespace OperatorUI
     #region Private methods
     /// <summary>
     /// Аргумент в кавычках по правилам разбора командной строки Windows: обратные косые перед
-    /// кавычкой удваиваются, кавычка экранируется.
+    /// кавычкой удваиваются, кавычка экранируется. Обратная косая и апостроф тоже берутся в
+    /// кавычки: вне кавычек Mono читает их как в командной оболочке.
     /// </summary>
     private static string Quote(string _arg)
     {
-      if (_arg.Length > 0 && _arg.IndexOfAny(new[] { ' ', '\t', '"' }) < 0)
+      if (_arg.Length > 0 && _arg.IndexOfAny(new[] { ' ', '\t', '"', '\\', '\'' }) < 0)
         return _arg;
 
       var sb = new StringBuilder("\"");

@@ -62,8 +62,8 @@ namespace OperatorUI.Tests
             Assert.True(received.UseWindowsAuthentification && received.UseLdapAuthentification && received.IsFullVersion);
             Assert.Equal(sent.CommandFile, received.CommandFile);
 
-            var plain = ProgramParameters.Parse(PassThroughProcess(new ProgramParameters { User = "op", Password = "" }.ToString()));
-            Assert.Equal("op", plain.User);
+            var plain = ProgramParameters.Parse(PassThroughProcess(new ProgramParameters { User = @"DOMAIN\op", Password = "" }.ToString()));
+            Assert.Equal(@"DOMAIN\op", plain.User);
             Assert.Equal("", plain.Password);
             Assert.False(plain.IsFullVersion || plain.UseLdapAuthentification);
             Assert.Equal(string.Empty, plain.ConnectionName);
