@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Security.Principal;
 using System.Windows.Forms;
 using DataService;
 using Infragistics.Win;
@@ -72,9 +73,12 @@ namespace Sl2Loader
         }
 
         #region Properties
+        /// <summary>
+        /// Empty for a Windows login: the console then signs in the account it runs under.
+        /// </summary>
         public string UserName
         {
-            get { return m_textUserName.Text.Trim(); }
+            get { return UseWindowsAuthentication ? string.Empty : m_textUserName.Text.Trim(); }
             set { m_textUserName.Text = value ?? string.Empty; }
         }
 
@@ -152,7 +156,7 @@ namespace Sl2Loader
         }
 
         /// <summary>
-        /// Windows login takes the current account and no password; a switch the user makes offers
+        /// Windows login shows the current account and takes no password; a switch the user makes offers
         /// the name last used with that method.
         /// </summary>
         private void radio_CheckedChanged(object sender, EventArgs e)
@@ -163,7 +167,7 @@ namespace Sl2Loader
             m_textUserName.Enabled = !windows;
             m_textPassword.Enabled = !windows;
             if (windows)
-                UserName = Environment.UserDomainName + "\\" + Environment.UserName;
+                UserName = WindowsIdentity.GetCurrent().Name;
             else if (Visible)
                 UserName = m_radioLdapUser.Checked ? LastLdapUserName : LastSmartLoggerUserName;
         }

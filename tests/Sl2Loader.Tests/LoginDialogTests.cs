@@ -13,8 +13,8 @@ namespace Sl2Loader.Tests
     public class LoginDialogTests
     {
         // Job: the dialog opens on the last choices, offers the name last used with the method the
-        // user switches to, and hands back the profile typed or chosen; a Windows login takes the
-        // current account and no password.
+        // user switches to, and hands back the profile typed or chosen; a Windows login leaves the
+        // account to the console (no name, no password).
         [Fact]
         public void FormUserLogin_GivesBackTheUsersChoices()
         {
@@ -39,7 +39,7 @@ namespace Sl2Loader.Tests
                 Assert.True(form.UseLdapAuthentication && !form.UseWindowsAuthentication);
 
                 radios[1].Checked = true;
-                Assert.Equal(Environment.UserDomainName + "\\" + Environment.UserName, form.UserName);
+                Assert.Equal(string.Empty, form.UserName);
                 Assert.True(form.UseWindowsAuthentication && form.UseLdapAuthentication);
                 Assert.Equal(string.Empty, form.Password);
 
