@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using OperatorUI;
 using Xunit;
@@ -18,7 +19,7 @@ namespace Sl2Loader.Tests
         private static readonly Type s_program = typeof(ProcessResult).Assembly.GetType("Sl2Loader.Program");
         private readonly string m_argsFile = Path.GetTempFileName();
         private readonly object[] m_saved;
-        private static readonly string[] s_remembered = { "RegistryLastUserName", "RegistryUseWindowsAuthentication", "RegistryUseLdapAuthentication" };
+        private static readonly string[] s_remembered = { "RegistryLastUserName", "RegistryUseWindowsAuthentication", "RegistryUseLdapAuthentication", "IsAccessRestrictionOff" };
 
         public LauncherTests()
         {
@@ -45,6 +46,21 @@ namespace Sl2Loader.Tests
         {
             Environment.SetEnvironmentVariable("SL2_TEST_EXIT", _exitCode.ToString());
             return (ProcessResult)s_program.GetMethod("ExecuteSmartLogger", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+
+        // Job: with access restriction off the launcher starts the console at once, on the default
+        // DataService profile, and ends with it.
+        [Fact]
+        public void Main_AccessRestrictionOffStartsConsoleOnDefaultProfile()
+        {
+            s_program.GetProperty("IsAccessRestrictionOff").SetValue(null, true);
+            Environment.SetEnvironmentVariable("SL2_TEST_EXIT", "0");
+
+            s_program.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
+
+            var passed = ProgramParameters.Parse(File.ReadAllLines(m_argsFile));
+            Assert.Equal(DataService.DBServiceConnection.LoadAll().First(x => x.IsDefault).Name, passed.ConnectionName);
+            Assert.False(passed.IsFullVersion);
         }
 
         // Job: the console gets the login dialog's values on its command line, the user name and the
