@@ -7,22 +7,15 @@ using System.Runtime.Versioning;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
-using ArGuiCommon;
 using CLIWrapper;
 using DigitalSignatureModels;
 using ErrorsHandling;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;
-using LastActivityTimerUtil;
-using MGen;
-using MixerWrapper.ChannelResponse;
 using NetUtils;
-using NetUtils.Streams;
 using OscillogramBuilder;
 using OscillogramBuilder.OscilloBox;
-using SL;
 using UVStream;
-using VideoPlayer;
 
 namespace PlayerGUI
 {
@@ -46,6 +39,15 @@ namespace PlayerGUI
 			INIT_STRETCHER_K = 0
 			,
 		}
+		/// <summary>
+		/// Processing objects of the player by their index in the engine (the order of CLIWrapper.ObjectOrder).
+		/// </summary>
+		internal enum ObjectButtonID
+		{
+			AGC,
+			Denoiser,
+			SpeechSearch
+		}
 		#endregion COSTANTS
 
 		#region UPDATED 2015-07-25 Oscillogram
@@ -59,12 +61,12 @@ namespace PlayerGUI
 			add
 			{
 				EventHandler<StateChangedEventArgs> oldHandler, prevHandler;
-				oldHandler = ao;
+				oldHandler = stateChanged;
 				do
 				{
 					prevHandler = oldHandler;
 					EventHandler<StateChangedEventArgs> newHandler = ( EventHandler<StateChangedEventArgs> )Delegate.Combine( prevHandler, value );
-					oldHandler = System.Threading.Interlocked.CompareExchange( ref ao, newHandler, prevHandler );
+					oldHandler = System.Threading.Interlocked.CompareExchange( ref stateChanged, newHandler, prevHandler );
 				} while( ( object )oldHandler != ( object )prevHandler );
 			}
 			// Same retry loop as add. Removing a handler that was never added leaves the list
@@ -72,12 +74,12 @@ namespace PlayerGUI
 			remove
 			{
 				EventHandler<StateChangedEventArgs> oldHandler, prevHandler;
-				oldHandler = ao;
+				oldHandler = stateChanged;
 				do
 				{
 					prevHandler = oldHandler;
 					EventHandler<StateChangedEventArgs> newHandler = ( EventHandler<StateChangedEventArgs> )Delegate.Remove( prevHandler, value );
-					oldHandler = System.Threading.Interlocked.CompareExchange( ref ao, newHandler, prevHandler );
+					oldHandler = System.Threading.Interlocked.CompareExchange( ref stateChanged, newHandler, prevHandler );
 				} while( ( object )oldHandler != ( object )prevHandler );
 			}
 		}
@@ -92,23 +94,23 @@ namespace PlayerGUI
 			add
 			{
 				EventHandler<AbsoluteTimeChangedEventArgs> oldHandler, prevHandler;
-				oldHandler = ap;
+				oldHandler = absoluteTimeChanged;
 				do
 				{
 					prevHandler = oldHandler;
 					EventHandler<AbsoluteTimeChangedEventArgs> newHandler = ( EventHandler<AbsoluteTimeChangedEventArgs> )Delegate.Combine( prevHandler, value );
-					oldHandler = System.Threading.Interlocked.CompareExchange( ref ap, newHandler, prevHandler );
+					oldHandler = System.Threading.Interlocked.CompareExchange( ref absoluteTimeChanged, newHandler, prevHandler );
 				} while( ( object )oldHandler != ( object )prevHandler );
 			}
 			remove
 			{
 				EventHandler<AbsoluteTimeChangedEventArgs> oldHandler, prevHandler;
-				oldHandler = ap;
+				oldHandler = absoluteTimeChanged;
 				do
 				{
 					prevHandler = oldHandler;
 					EventHandler<AbsoluteTimeChangedEventArgs> newHandler = ( EventHandler<AbsoluteTimeChangedEventArgs> )Delegate.Remove( prevHandler, value );
-					oldHandler = System.Threading.Interlocked.CompareExchange( ref ap, newHandler, prevHandler );
+					oldHandler = System.Threading.Interlocked.CompareExchange( ref absoluteTimeChanged, newHandler, prevHandler );
 				} while( ( object )oldHandler != ( object )prevHandler );
 			}
 		}
@@ -157,7 +159,7 @@ namespace PlayerGUI
 			public long CallId;
 			public int ChannelId;
 			public List<TextLabel> Labels;
-			public List<TextLabel> DesktopLoggerLabels;
+			public List<TextLabelDesktopEvent> DesktopLoggerLabels;
 			/// <summary>
 			/// UTC time for start of record
 			/// </summary>
@@ -261,34 +263,16 @@ namespace PlayerGUI
 		internal delegate void delegateOnSpeechSearchEnabled( bool enabled, int waveoutdevid );
 		internal delegate void delegateOnStretcherChanged( int k, int waveoutdevid );
 
-		public delegate void delegateOnTitleChanged( string title, string datetime );
 		internal delegate void delegateOnVolumeScroll( int pos, int waveoutdevid );
 
-		/// <summary>
-		/// Обработчик события при изменении позиции
-		/// </summary>
-		/// <param name="posMs">Новая позиция в мс</param>
-		/// <param name="waveoutdevid">Id устройства</param>
-		public delegate void delegatePositionChange( int posMs, int waveoutdevid );
 		private delegate void delegateChangeSettings( int code, object[] args );
-		private delegate void delegateChangeStretcherK( int k, bool blockEventSending2COM, int waveoutdevid );
-		private delegate void delegateEnableControls( bool enabled, int waveoutdevid );
 		private delegate void delegateEndOfFile( int waveoutdevid );
-		private delegate void delegateHideRemoteScr();
 
-		public delegate void delegateInvokeChangeVolumeBalance( int volume, int balance, int waveoutdevid );
-		private delegate void delegateLevelChange( int left, int right, int waveoutdevid );
 		
-		private delegate void delegateMakeApplyNewStateFromComponent( PlayerFormState playerFormState, int pos, int waveoutdevid );
 		private delegate void delegateMakeMixer( int _channel_id, bool _mute, bool _solo, int _left, int _right, int waveoutdevid );
 		private delegate void delegateMakeRingSize( int sizeS );
 		private delegate void delegateMixerChange( int cmd );
-		private delegate void delegateObjectEnabled( int objIndex, int cmd, int waveoutdevid );
-		private delegate void delegateSetFileSize( int sizeMs, int waveoutdevid );
-		private delegate void delegateSetLabelPosition( int posMs );
 		private delegate void delegateSetObjectButtonImage( ObjectOrder objectCode, bool enabled, int waveoutdevid );
-		internal delegate void delegateSetRingButtonImage( bool ringEnabled, int waveoutdevid );
-		private delegate void delegateShowRemoteScr( MonitoringSettings ms );
 		#endregion delegates
 	}
 
