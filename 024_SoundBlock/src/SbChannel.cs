@@ -42,7 +42,9 @@ namespace SoundBlock
 		{
 			Normal = 0,
 			Monitoring = 1,
-			Pause = 2
+			Pause = 2,
+			// The names the console (OperatorUI) gives the states: none, or both.
+			Empty = Normal, MonitoringPause = Monitoring | Pause
 		}
 
 		/// <summary>
@@ -71,7 +73,10 @@ namespace SoundBlock
 			Slave		= 4,   // Голубые
 			BrokenLine	= 8,    // Залит красным 
 			Recording	= 16,   // Окрашен в желтый цвет, если идет запись
-			RecordEnabled = 32  // Неактивные 
+			RecordEnabled = 32,  // Неактивные 
+			// The names the console (OperatorUI) gives the flags: the position in a group, and the
+			// pause and monitoring flags it keeps in the same set (as DomainModel's grouped state).
+			None = Single, Top = Master, Bottom = Slave, Pause = 64, Monitoring = 128
 		}
 		#endregion
 		#region Fields

@@ -65,7 +65,7 @@ namespace GatewayDataSource
 
         public void AddChannel(Guid _channelId, Guid _stationId, string _name)
         {
-            var poco = new ChannelStatePoco { ChannelId = _channelId, ChannelSourceId = _name, SourceId = _channelId, StationId = _stationId, Name1 = _name, ChannelVideoMode = ChannelState.Mode.VideoOff, OutFormat = ChannelState.OutputFormat.OutputFormat_0, UserDefinedCodec = string.Empty };
+            var poco = new ChannelStatePoco { ChannelId = _channelId, ChannelSourceId = _name, SourceId = _channelId, StationId = _stationId, Name1 = _name, ChannelVideoMode = ChannelState.Mode.VideoOff, ChannelOutputFormat = ChannelState.OutputFormat.OutputFormat_0, UserDefinedCodec = string.Empty };
             lock (m_sync) m_channels[_channelId] = poco;
             Report(new[] { poco.Clone() }, ChannelStateChangesType.ADDED);
         }
@@ -84,7 +84,7 @@ namespace GatewayDataSource
         /// <summary>A call starts on the channel: the line is tapped, the far party and direction known.</summary>
         public void SetCall(Guid _channelId, string _farName, CallState.Direction _direction, Guid _operatorId)
         {
-            Change(new[] { _channelId }, p => { p.LineState = CallState.LineState.ACTIVE; p.Name2 = _farName; p.Direction = _direction; p.OperatorID = _operatorId; p.Duration = 0; });
+            Change(new[] { _channelId }, p => { p.LineState = CallState.LineState.ACTIVE; p.Name2 = _farName; p.Direction = _direction; p.OperatorID = _operatorId; p.Duration = 0; p.StartTime = DateTime.Now; });
         }
 
         public void EndCall(Guid _channelId)
@@ -112,7 +112,7 @@ namespace GatewayDataSource
         {
             if (output_format == ChannelState.OutputFormat.UserDefined && Array.IndexOf(m_codecs, user_defined_codec) < 0)
                 throw new ArgumentException("Unknown codec: " + user_defined_codec);
-            Change(channels, p => { p.OutFormat = output_format; p.UserDefinedCodec = user_defined_codec; });
+            Change(channels, p => { p.ChannelOutputFormat = output_format; p.UserDefinedCodec = user_defined_codec; });
         }
 
         public void SetChannelsAudioContainer(Guid[] channels, ChannelState.AudioContainer audio_container) { Change(channels, p => p.AudioContainer = audio_container); }

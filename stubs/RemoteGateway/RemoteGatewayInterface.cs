@@ -75,12 +75,14 @@ namespace RemoteGatewayInterface
         public string Name2;
         public int Level;
         public int Duration;
+        /// <summary>When the call on the line started.</summary>
+        public DateTime StartTime;
         public CallState.LineState LineState;
         public CallState.Direction Direction;
         public ChannelState.Mode ChannelMode;
         public ChannelState.Mode ChannelVideoMode;
         public ChannelState.RecordMode ChannelRecordMode;
-        public ChannelState.OutputFormat OutFormat;
+        public ChannelState.OutputFormat ChannelOutputFormat;
         public string UserDefinedCodec;
         public ChannelState.AudioContainer AudioContainer;
         public bool WatermarkEnabled;
@@ -101,7 +103,8 @@ namespace RemoteGatewayInterface
         /// <summary>A channel's audio or video mode (flags as consoles read them: 4 is "on").</summary>
         [Flags]
         public enum Mode { VideoOff = 0, NORMAL = 1, NORECORD = 2, VideoOn = 4, ERR = 8, SOUNDERR = 16, DESTROY = 32, NET = 64, Control = 128 }
-        public enum RecordMode { rsNotRecord, WRITE, TRIGGER, SKIP, Record = WRITE, NORMAL = rsNotRecord }
+        /// <summary>How a channel records: normally, on a trigger (resource saving), by default on (skipped on demand), by default off (recorded on demand), partly.</summary>
+        public enum RecordMode { rsNotRecord, WRITE, TRIGGER, SKIP, PartialOn, PartialOff, Record = WRITE, NORMAL = rsNotRecord, Normal = rsNotRecord, Trigger = TRIGGER, DefaultOn = WRITE, DefaultOff = SKIP }
         public enum OutputFormat { Unknown, OutputFormat_0, Predefined, UserDefined }
         public enum AudioContainer { AudioContainer_WAV, AudioContainer_MP3 }
 
@@ -149,13 +152,14 @@ namespace RemoteGatewayInterface
         public int Level { get { return Poco.Level; } }
         public int Duration { get { return Poco.Duration; } }
         public int duration_ { get { return Poco.Duration; } }
+        public DateTime StartTime { get { return Poco.StartTime; } }
         public string DurationText { get; set; }
         public CallState.LineState LineState { get { return Poco.LineState; } }
         public CallState.Direction Direction { get { return Poco.Direction; } }
         public Mode ChannelMode { get { return Poco.ChannelMode; } }
         public Mode ChannelVideoMode { get { return Poco.ChannelVideoMode; } }
         public RecordMode ChannelRecordMode { get { return Poco.ChannelRecordMode; } }
-        public OutputFormat ChannelOutputFormat { get { return Poco.OutFormat; } set { Poco.OutFormat = value; } }
+        public OutputFormat ChannelOutputFormat { get { return Poco.ChannelOutputFormat; } set { Poco.ChannelOutputFormat = value; } }
         public string ChannelUserDefinedCodec { get { return Poco.UserDefinedCodec; } set { Poco.UserDefinedCodec = value; } }
         public AudioContainer ChannelAudioContainer { get { return Poco.AudioContainer; } set { Poco.AudioContainer = value; } }
         public bool ChannelWatermarkEnabled { get { return Poco.WatermarkEnabled; } set { Poco.WatermarkEnabled = value; } }
