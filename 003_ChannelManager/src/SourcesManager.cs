@@ -10,7 +10,9 @@ namespace ChannelManager
         Initialized = 1,
         Activating = 2,
         Active = 3,
-        Error = 4
+        Error = 4,
+        // The console (OperatorUI) calls a working station started.
+        Started = Active
     }
 
     public enum SourceEvent
