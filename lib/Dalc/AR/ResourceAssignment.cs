@@ -24,5 +24,20 @@ namespace Dalc.AR
         public DayOfWeek m_DayOfWeek;
         public int m_FromTime;
         public int m_ToTime;
+
+        /// <summary>
+        /// Одинаковые права с одинаковым расписанием (по ним ArManager узнает, изменились ли права пользователя)
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            var other = obj as ResourceAssignment;
+            return other != null && m_Type == other.m_Type && m_Privileges == other.m_Privileges && m_FromDate == other.m_FromDate &&
+                   m_ToDate == other.m_ToDate && m_DayOfWeek == other.m_DayOfWeek && m_FromTime == other.m_FromTime && m_ToTime == other.m_ToTime;
+        }
+
+        public override int GetHashCode()
+        {
+            return (int)m_Type ^ m_Privileges.GetHashCode() ^ m_FromTime ^ (m_ToTime << 16);
+        }
     }
 }

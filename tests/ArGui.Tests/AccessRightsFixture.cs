@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Dalc.AR;
+using EnumDescriptors;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ArGui.Tests
+{
+    /// <summary>
+    /// What the access-rights tests share: ArManager is one per process, the database one per machine, so each
+    /// test makes its own users and roles under fresh names.
+    /// </summary>
+    internal static class AccessRights
+    {
+        public static User NewUser(GlobalPrivileges _privileges = GlobalPrivileges.Undefined, string _password = "secret")
+        {
+            var user = new User { UserName = "u" + Guid.NewGuid().ToString("N").Substring(0, 10), Password = _password, Privileges = _privileges };
+            ArDalc.Instance.SetUser(user);
+            return user;
+        }
+
+        public static Role NewRole(GlobalPrivileges _privileges)
+        {
+            var role = new Role { RoleName = "r" + Guid.NewGuid().ToString("N").Substring(0, 10), Privileges = _privileges };
+            ArDalc.Instance.SetRole(role);
+            return role;
+        }
+
+        /// <summary>
+        /// Signs in as a new administrator with access restriction on, as the console does after its start
+        /// </summary>
+        public static User SignInAdministrator()
+        {
+            User admin = NewUser(GlobalPrivileges.GP_Administrator);
+            Assert.True(ArManager.Instance.Login(admin.UserName, admin.Password));
+            ArManager.Instance.SetAccessRestrictionEnabled(true, null, true);
+            return admin;
+        }
+
+        public static T Field<T>(object _owner, string _name)
+        {
+            return (T)_owner.GetType().GetField(_name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(_owner);
+        }
+
+        public static object Call(object _owner, string _name, params object[] _arguments)
+        {
+            return _owner.GetType().GetMethod(_name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_owner, _arguments);
+        }
+
+        /// <summary>
+        /// Runs the action and answers each message box it opens with the given result
+        /// </summary>
+        public static List<string> Answering(DialogResult _answer, Action _action)
+        {
+            var texts = new List<string>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        texts.Add(string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)) + " " + form.Text);
+                        form.DialogResult = _answer;
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                _action();
+            }
+            return texts;
+        }
+
+        /// <summary>
+        /// A directory of one domain for the directory stand-in, and the domain in the database
+        /// </summary>
+        public static LdapDomain NewDomain(string _directoryXml)
+        {
+            string name = "D" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ldap");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, name + ".xml"), _directoryXml);
+            var settings = new RALMEFEN.SmartLogger2.LDAP_Provider.DirectoryServiceSettings { DomainName = name, ServerName = "localhost", ServerPort = 389 };
+            var domain = new LdapDomain { Name = name, Settings = settings.SaveToXML() };
+            domain.Id = ArDalc.Instance.AddLdapDomain(domain);
+            return domain;
+        }
+    }
+}

@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+using Dalc;
+using Dalc.AR;
+using EnumDescriptors;
+using Xunit;
+
+namespace ArGui.Tests
+{
+    public class AccessRightsTests
+    {
+        // Job: sign in with a database user (OperatorUI Program's start with a user name).
+        [Fact]
+        public void Login_DatabaseUser_SignsInWithRolesAndDepartament()
+        {
+            AccessRights.SignInAdministrator();
+            Role role = AccessRights.NewRole(GlobalPrivileges.GP_ScoreCardView);
+            User user = AccessRights.NewUser();
+            user.Roles = new List<Role> { role };
+            ArDalc.Instance.SetUserRole(user);
+            var departament = new Departament { Name = "dep" + Guid.NewGuid().ToString("N") };
+            ArDalc.Instance.SetDepartament(departament);
+            departament.Users = new List<User> { user };
+            ArDalc.Instance.SetDepartamentUsers(departament);
+
+            Assert.True(ArManager.Instance.Login(user.UserName.ToUpperInvariant(), "secret"));
+
+            Assert.Equal(ArManager.LoginErrorType.None, ArManager.Instance.ErrorType);
+            Assert.Equal(user.ID, ArManager.Instance.User.ID);
+            Assert.True(ArManager.Instance.CanShowDepartament(departament.ID));
+            Assert.True(ArManager.Instance.CanScoreCardView);
+            Assert.False(ArManager.Instance.CanScoreCardDelete);
+            Assert.False(ArManager.Instance.IsAdministrator);
+        }
+
+        // Job: a wrong password, a blocked user and an unknown user are refused, each with its error.
+        [Fact]
+        public void Login_WrongPasswordBlockedOrUnknownUser_Refused()
+        {
+            User user = AccessRights.NewUser();
+
+            Assert.False(ArManager.Instance.Login(user.UserName, "wrong"));
+            Assert.Equal(ArManager.LoginErrorType.InvalidUserNameOrPassword, ArManager.Instance.ErrorType);
+            Assert.Null(ArManager.Instance.User);
+
+            user.IsBlocked = true;
+            ArDalc.Instance.SetUser(user);
+            Assert.False(ArManager.Instance.Login(user.UserName, "secret"));
+
+            Assert.False(ArManager.Instance.Login("nobody" + Guid.NewGuid().ToString("N"), "secret"));
+            Assert.Equal(ArManager.LoginErrorType.InvalidUserNameOrPassword, ArManager.Instance.ErrorType);
+        }
+
+        // Job: the sign-in dialog (also Lock and SwitchUser) accepts the user's password and refuses another.
+        [Fact]
+        public void FormUserLogin_AcceptsPasswordRefusesWrongOne()
+        {
+            User user = AccessRights.NewUser();
+            using (var form = new FormUserLogin(user.UserName, "wrong"))
+            {
+                form.Show();
+                var ok = (Button)form.Controls.Find("btnOK", true)[0];
+                ok.PerformClick();
+                Assert.NotEqual(DialogResult.OK, form.DialogResult);
+                Assert.Contains(user.UserName, form.Controls.Find("lblMessage", true)[0].Text);
+
+                form.Controls.Find("txtPassword", true)[0].Text = "secret";
+                ok.PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.Equal(user.ID, form.User.ID);
+                Assert.Equal("secret", form.User.Password);
+            }
+
+            // Locked: only the locked user's password opens it.
+            User other = AccessRights.NewUser();
+            using (var form = new FormUserLogin())
+            {
+                form.User = user;
+                form.WindowsFormRole = FormUserLogin.FormRoles.LockUser;
+                form.Show();
+                var name = (TextBox)form.Controls.Find("txtUserName", true)[0];
+                Assert.True(name.ReadOnly);
+                form.Controls.Find("txtPassword", true)[0].Text = "secret";
+                ((Button)form.Controls.Find("btnOK", true)[0]).PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.NotEqual(other.ID, form.User.ID);
+            }
+        }
+
+        // Job: access restriction off and on, kept in the constant AccessRestrictionMode.
+        [Fact]
+        public void SetAccessRestrictionEnabled_SwitchesTheConstant()
+        {
+            User admin = AccessRights.SignInAdministrator();
+            try
+            {
+                Assert.True(ArManager.Instance.SetAccessRestrictionEnabled(false, null, true));
+                Assert.False(ArManager.Instance.AccessRestrictionEnabled);
+                Assert.Equal("aabb3268", ConstantsDalc.GetConstant("AccessRestrictionMode"));
+                // Without restriction everybody may do everything.
+                Assert.True(ArManager.Instance.IsAdministrator);
+                Assert.True(ArManager.Instance.CanShowOperator(Guid.NewGuid()));
+            }
+            finally
+            {
+                // Switching on asks for an administrator's sign-in.
+                Assert.True(ArManager.Instance.Login(admin.UserName, admin.Password));
+                ArManager.Instance.SetAccessRestrictionEnabled(true, null, true);
+            }
+            Assert.True(ArManager.Instance.AccessRestrictionEnabled);
+            Assert.Equal("00000001", ConstantsDalc.GetConstant("AccessRestrictionMode"));
+        }
+
+        // A user that is no administrator cannot switch restriction on.
+        [Fact]
+        public void SetAccessRestrictionEnabled_OnlyByAnAdministrator()
+        {
+            AccessRights.SignInAdministrator();
+            User user = AccessRights.NewUser(GlobalPrivileges.GP_ShowEventLog);
+            Assert.True(ArManager.Instance.Login(user.UserName, user.Password));
+
+            Assert.False(ArManager.Instance.SetAccessRestrictionEnabled(true, null, true));
+            Assert.Null(ArManager.Instance.User);
+        }
+    }
+}
