@@ -4,7 +4,7 @@ using System.Text;
 
 namespace OperatorUI
 {
-	interface ICallTableExport
+	public interface ICallTableExport
 	{
 		void Init(string _fileName, List<CallsExportSettings.ExportedColumn> _exportColumns,
 			          bool _fileNamesColumn, Dalc.CallLabel[] _labels,bool isMultiBand);

@@ -7,7 +7,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
 using Dalc;
 using System.IO;
-using RALMEFENTimeControl;
 using Infragistics.Shared;
 using Infragistics.Excel;
 using System.Windows;

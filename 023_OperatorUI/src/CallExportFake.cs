@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Dalc;
 using RALMEFEN.Utils;
 namespace OperatorUI
 {

@@ -5,7 +5,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
 using Dalc;
 using System.IO;
-using RALMEFENTimeControl;
 using Infragistics.Shared;
 using System.Xml;
 using System.Xml.Xsl;

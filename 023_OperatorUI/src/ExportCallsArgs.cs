@@ -1,7 +1,6 @@
 using System;
 using Dalc;
 using RALMEFEN.Utils;
-using Utils;
 
 namespace OperatorUI
 {

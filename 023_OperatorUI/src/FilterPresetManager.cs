@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.IO;
 using Dalc.UserData;
 using RALMEFEN.Utils;
-using RALMEFEN.Common.Events.Common;
 using CallsFilterLib;
 
 namespace OperatorUI

@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinEditors;
 using CallsFilterLib;
-using SLNetUtils;
 using NetUIResources;
 namespace OperatorUI
 {
