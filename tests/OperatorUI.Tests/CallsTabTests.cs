@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using CallsFilterLib;
+using Dalc;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
+using OperatorUI;
+using Xunit;
+
+namespace OperatorUI.Tests
+{
+    /// <summary>
+    /// The calls tab's data side through 023's own classes: the table of calls that a tab binds (CallsTable over
+    /// db/30_calls.sql, January 2026), a filter that narrows it, filter presets, and the grid export of its rows.
+    /// </summary>
+    public class CallsTabTests
+    {
+        private static readonly DateTime s_from = new DateTime(2026, 1, 1);
+        private static readonly DateTime s_to = new DateTime(2026, 1, 31, 23, 59, 59);
+
+        public CallsTabTests()
+        {
+            // As Program.Main after a granted login: the restricted console shows calls to the signed-in user.
+            Assert.True(ArGui.ArManager.Instance.Login("admin", "admin"));
+        }
+
+        private static List<ComplexCall> LoadCalls(CallsFilterState _state)
+        {
+            var table = new CallsTable();
+            var parameters = new CallsRefreshParams(new FilterCommandData(s_from, s_to, _state), 1000);
+            table.Create(parameters, null, false, "CallsTabTests");
+            Assert.True(parameters.Result, Convert.ToString(parameters.ResultException));
+            return ((IEnumerable<ComplexCall>)table.DataSource).ToList();
+        }
+
+        // Job: a calls tab lists the calls db/ holds; the two parts of call 1005 make one row.
+        [Fact]
+        public void CallsTable_Create_ListsTheSeededCallsWithPartsJoined()
+        {
+            var calls = LoadCalls(CallsFilterState.CreateDefaultFilter());
+
+            var ids = calls.Select(x => x.m_CallLID).ToList();
+            Assert.Subset(new HashSet<string>(ids), new HashSet<string> { "1001", "1002", "1003", "1004", "1005" });
+            Assert.Single(ids, "1005");
+            Assert.Equal(2, calls.Single(x => x.m_CallLID == "1005").Count);
+        }
+
+        // Job: a filter narrows the list (duration from 100 s: calls 1002 and 1004 only).
+        [Fact]
+        public void CallsTable_Create_DurationFilterNarrowsTheList()
+        {
+            var state = CallsFilterState.CreateDefaultFilter();
+            state.Duration = new FilterText { Enabled = true, MinValue = 100 };
+
+            var ids = LoadCalls(state).Select(x => x.m_CallLID).ToList();
+
+            Assert.Contains("1002", ids);
+            Assert.Contains("1004", ids);
+            Assert.DoesNotContain("1001", ids);
+            Assert.DoesNotContain("1005", ids);
+        }
+
+        // Job: a preset is saved (as the signed-in user's data), read back by another manager and applied.
+        [Fact]
+        public void FilterPreset_SavedReadBackAndApplied()
+        {
+            var state = CallsFilterState.CreateDefaultFilter();
+            state.Comments = new FilterText { Enabled = true, Text = "Complaint" };
+            var preset = new FilterPreset { Name = "Complaints " + Guid.NewGuid().ToString("N"), CallsFilterState = state };
+            new FilterPresetManager().SaveFilterPreset(preset);
+
+            var manager = new FilterPresetManager();
+            manager.UpdateList(true);
+            var loaded = manager.GetFilterPresets().Single(x => x.ID == preset.ID);
+            CallsFilterState applied = null;
+            manager.OnFilterSelectionChanged += x => applied = x;
+            manager.UseFilterPreset(loaded);
+
+            Assert.True(manager.FilterPresetNameExists(preset.Name.ToUpperInvariant()));
+            Assert.NotNull(applied);
+            Assert.True(applied.IsFilterActive);
+            Assert.Equal(new[] { "1002" }, LoadCalls(applied).Select(x => x.m_CallLID).ToArray());
+        }
+
+        private static string ExportGrid(string _extension)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "CallsTabTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "calls" + _extension);
+            var columns = new List<CallsExportSettings.ExportedColumn>
+                {
+                    new CallsExportSettings.ExportedColumn("CallLID", "Call number", true, 0, 80, null),
+                    new CallsExportSettings.ExportedColumn("RemotePhoneNumber", "Remote number", true, 1, 120, null)
+                };
+            var labels = CallLabelDALC.Instance.GetLabels();
+            ICallTableExport export = CallExportFactory.Create(file, columns);
+            export.Init(file, columns, false, labels, true);
+            foreach (var call in LoadCalls(CallsFilterState.CreateDefaultFilter()).Where(x => x.m_CallLID.CompareTo("1006") < 0))
+            {
+                Func<CallBase, CallExportRow> row = x => new CallExportRow
+                    {
+                        LabelID = x.m_LabelID,
+                        RowCells =
+                            {
+                                new CallExportCell { Key = "CallLID", Value = x.m_CallLID, VisibleValue = x.m_CallLID },
+                                new CallExportCell { Key = "RemotePhoneNumber", Value = x.m_RemotePhoneNumber, VisibleValue = x.m_RemotePhoneNumber }
+                            }
+                    };
+                export.ExportRow(row(call), call.Count > 1 ? call.Calls.Select(row).ToList() : new List<CallExportRow>());
+            }
+            export.Close();
+            return file;
+        }
+
+        // Job: grid export writes a csv / xlsx file with the chosen columns and every listed call. (The xml and html
+        // exports read their page from the program's folder, Application.StartupPath, which under the test host is
+        // the SDK's, so they are not run here.)
+        [Fact]
+        public void GridExport_WritesACsvFile()
+        {
+            string text = File.ReadAllText(ExportGrid(".csv"));
+
+            Assert.Contains("\"Call number\";\"Remote number\";", text);
+            Assert.Contains("\"1001\";\"5551234\";", text);
+            Assert.Contains("\"1004\";\"5554321\";", text);
+            Assert.DoesNotContain("Petrov", text);
+        }
+
+        [Fact]
+        public void GridExport_WritesAnXlsxWorkbook()
+        {
+            using (var stream = File.OpenRead(ExportGrid(".xlsx")))
+            {
+                ISheet sheet = new XSSFWorkbook(stream).GetSheet("Calls");
+                Assert.Equal("Call number", sheet.GetRow(0).GetCell(0).StringCellValue);
+                Assert.Equal("Remote number", sheet.GetRow(0).GetCell(1).StringCellValue);
+                var numbers = Enumerable.Range(1, sheet.LastRowNum).Select(i => sheet.GetRow(i)?.GetCell(1)?.ToString()).ToList();
+                Assert.Contains("5551234", numbers);
+                Assert.Contains("5554321", numbers);
+            }
+        }
+    }
+}
