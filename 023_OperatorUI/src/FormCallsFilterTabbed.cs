@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using CallsFilterLib;
 using CallsFilterLib.ExtGuide;
 using Dalc;
-using Dalc.CallBase;
+using static Dalc.CallBase;
 using Dalc.ExternalGuide;
 using Infragistics.Win;
 using Infragistics.Win.Misc;

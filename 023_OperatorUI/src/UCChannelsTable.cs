@@ -12,6 +12,7 @@ using Dalc;
 using EnumDescriptors;
 using MediaUtils;
 using RALMEFEN.Utils;
+using Source = Dalc.Source;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolTip;
 

@@ -9,7 +9,6 @@ using Infragistics.Win.UltraWinGrid;
 using ArGui;
 using Dalc;
 using NetUIResources;
-using Localization;
 using QMCommon.BasicControls;
 using CallsFilterLib;
 
@@ -398,7 +397,7 @@ namespace OperatorUI
             CTIOperator op = new CTIOperator()
             {
                 ID = Guid.Empty,
-                OperatorName = ResStringLoader.LoadString("NoString"),
+                OperatorNameEx = ResStringLoader.LoadString("NoString"),
                 IsActual = true
             };
             // Selections are copied across by operator ID so that a repeated Load keeps what the

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using ArGui;
 using CallsFilterLib;
 using Dalc;
-using Dalc.CallBase;
+using static Dalc.CallBase;
 using Dalc.QM;
 using MMiscLib;
 using NetUIResources;

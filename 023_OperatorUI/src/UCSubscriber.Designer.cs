@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using CallsFilterLib;
-using DesktopLoggerUI;
-using UtilsLib;
 
 namespace OperatorUI
 {

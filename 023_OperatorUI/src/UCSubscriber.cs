@@ -7,14 +7,9 @@ using System.Resources;
 using System.Text;
 using System.Windows.Forms;
 using CallsFilterLib;
-using DesktopLoggerUI;
-using Domain;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolTip;
 using NetUIResources;
-using TranslatorVMEContext;
-using UtilsLib;
-using VIP.Common.Core;
 using OperatorUI.Properties;
 
 namespace OperatorUI

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using Dalc.CallBase;
+using static Dalc.CallBase;
 using NetUtils;
 using CallsFilterLib;
 

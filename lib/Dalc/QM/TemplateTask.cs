@@ -15,6 +15,10 @@ namespace Dalc.QM
         public string Creator { get; set; }
         public List<Guid> AssignedStations { get; set; }
         public List<Parameter> Parameters { get; set; }
+        /// <summary>
+        /// Диапазоны оценок шаблона (XmlScoreViewer); null - оценок по диапазонам нет
+        /// </summary>
+        public string GroupRanges { get; set; }
 
         public override string ToString()
         {

@@ -29,6 +29,11 @@ namespace Dalc
         public int CardSerial;
         public string CardType;
         public int ChannelNumberOnCard;
+        /// <summary>
+        /// Пароль источника и предыдущая регистрационная карта (SourceWrapper); база их не хранит
+        /// </summary>
+        public string Password;
+        public int PrevRCID;
 
         public override string ToString()
         {
