@@ -44,5 +44,28 @@ namespace Dalc
                     SourceType = (Source.SOURCETYPE)Convert.ToInt32(x["SourceType"])
                 }).ToArray();
         }
+    
+        /// <summary>
+        /// Сохраняет имя и папку источника; папка с новым идентификатором заводится на станции источника
+        /// </summary>
+        public void UpdateSourceAndFolders(Source _source, Guid _oldFolderID)
+        {
+            var command = new DataCommand
+            {
+                CommandText = (_source.FolderID != _oldFolderID
+                                   ? "INSERT INTO [dbo].[Folder] ([Id], [StationId], [Name]) SELECT @folderId, @stationId, @folderName " +
+                                     "FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM [dbo].[Folder] WHERE [Id] = @folderId); "
+                                   : string.Empty) +
+                              string.Format("UPDATE [dbo].[{0}] SET [Name] = @name, [FolderId] = @folderId WHERE [Id] = @id",
+                                            _source.SourceType == Source.SOURCETYPE.nSbChannel ? "SourceIP" : "SourceSB")
+            };
+            command.Parameters.AddWithValue("@id", _source.SourceID);
+            command.Parameters.AddWithValue("@name", _source.Name);
+            command.Parameters.AddWithValue("@folderId", _source.FolderID);
+            command.Parameters.AddWithValue("@folderName", _source.FolderName);
+            command.Parameters.AddWithValue("@stationId", _source.StationID);
+            using (DataClient.DataServiceClient serviceClient = DataClient.DataServiceClient.Create())
+                serviceClient.ExecuteNonQuery(command);
+        }
     }
 }

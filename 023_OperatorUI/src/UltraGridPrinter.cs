@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Linq;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+
+namespace OperatorUI
+{
+    /// <summary>
+    /// Что печатается: Default - все колонки полосы, Layout - видимые колонки в порядке таблицы
+    /// </summary>
+    public enum UltraGridPrinterMode
+    {
+        Default,
+        Layout
+    }
+
+    /// <summary>
+    /// Печать таблицы: строки таблицы (тексты ячеек) страницами, с предпросмотром
+    /// </summary>
+    public class UltraGridPrinter : IDisposable
+    {
+        private readonly UltraGrid m_grid;
+        private readonly UltraGridPrinterMode m_mode;
+        private readonly PrintDocument m_document = new PrintDocument();
+        private List<string[]> m_lines;
+        private int m_nextLine;
+
+        public UltraGridPrinter(UltraGrid _grid, UltraGridPrinterMode _mode)
+        {
+            if (_grid == null)
+                throw new ArgumentNullException("_grid");
+            m_grid = _grid;
+            m_mode = _mode;
+            m_document.BeginPrint += (s, e) => { m_lines = Lines(); m_nextLine = 0; };
+            m_document.PrintPage += PrintPage;
+        }
+
+        /// <summary>
+        /// Предпросмотр печати (из него - печать)
+        /// </summary>
+        public void Preview()
+        {
+            using (var dialog = new PrintPreviewDialog { Document = m_document })
+                dialog.ShowDialog(m_grid.FindForm());
+        }
+
+        public void Dispose()
+        {
+            m_document.Dispose();
+        }
+
+        private List<UltraGridColumn> Columns()
+        {
+            var columns = m_grid.DisplayLayout.Bands[0].Columns.Cast<UltraGridColumn>();
+            if (m_mode == UltraGridPrinterMode.Layout)
+                columns = columns.Where(x => !x.Hidden).OrderBy(x => x.Header.VisiblePosition);
+            return columns.ToList();
+        }
+
+        private List<string[]> Lines()
+        {
+            var columns = Columns();
+            var lines = new List<string[]> { columns.Select(x => x.Header.Caption).ToArray() };
+            foreach (UltraGridRow row in m_grid.Rows)
+                lines.Add(columns.Select(x => Convert.ToString(row.Cells[x.Key].Text)).ToArray());
+            return lines;
+        }
+
+        private void PrintPage(object _sender, PrintPageEventArgs _e)
+        {
+            using (var font = new Font(FontFamily.GenericSansSerif, 8))
+            {
+                int count = Math.Max(1, m_lines.Count == 0 ? 1 : m_lines[0].Length);
+                float width = _e.MarginBounds.Width / (float)count;
+                float y = _e.MarginBounds.Top;
+                float height = font.GetHeight(_e.Graphics) + 2;
+                while (m_nextLine < m_lines.Count && y + height <= _e.MarginBounds.Bottom)
+                {
+                    string[] line = m_lines[m_nextLine++];
+                    for (int i = 0; i < line.Length; i++)
+                        _e.Graphics.DrawString(line[i], font, Brushes.Black, new RectangleF(_e.MarginBounds.Left + i * width, y, width, height));
+                    y += height;
+                }
+                _e.HasMorePages = m_nextLine < m_lines.Count;
+            }
+        }
+    }
+}
