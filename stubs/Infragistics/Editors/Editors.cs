@@ -35,8 +35,10 @@ namespace Infragistics.Win.UltraWinEditors
     }
 
     /// <summary>A text box; the right-hand editor buttons show as small buttons inside it.</summary>
-    public class UltraTextEditor : TextBox
+    public class UltraTextEditor : TextBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         Appearance m_Appearance;
         public UltraTextEditor() { ButtonsRight = new EditorButtonsCollection(); }
         public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { m_Appearance = value; Appearance.Watch(this, value); } }
@@ -72,8 +74,10 @@ namespace Infragistics.Win.UltraWinEditors
         protected override void OnLeave(EventArgs e) { base.OnLeave(e); AfterExitEditMode?.Invoke(this, EventArgs.Empty); }
     }
 
-    public class UltraCheckEditor : CheckBox
+    public class UltraCheckEditor : CheckBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         Appearance m_Appearance;
         public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { m_Appearance = value; Appearance.Watch(this, value); } }
         public UIElementButtonStyle ButtonStyle { get; set; }
