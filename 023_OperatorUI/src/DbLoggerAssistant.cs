@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using RALMEFEN.Common.Events.Common;
 using ArGui;
 using CallsFilterLib;
 

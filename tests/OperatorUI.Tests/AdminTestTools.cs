@@ -44,6 +44,14 @@ namespace OperatorUI.Tests
         }
 
         /// <summary>
+        /// A click on a button the way the user makes it, on a form that is not shown.
+        /// </summary>
+        public static void Click(Control _button)
+        {
+            Call(_button, "OnClick", EventArgs.Empty);
+        }
+
+        /// <summary>
         /// Runs _action while a timer closes every modal form of type TForm that it opens (answering it
         /// with _result), and returns the number of such forms closed.
         /// </summary>
