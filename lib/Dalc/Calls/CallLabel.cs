@@ -14,7 +14,7 @@ namespace Dalc
         /// Имя пометки в базе; у локализуемых пометок это ключ строки ресурсов
         /// </summary>
         public string Name = string.Empty;
-        public string LocalizedName = string.Empty;
+        public string LocalizedName { get; set; } = string.Empty;
         /// <summary>
         /// Цвет фона, ARGB
         /// </summary>

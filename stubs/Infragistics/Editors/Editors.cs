@@ -35,10 +35,12 @@ namespace Infragistics.Win.UltraWinEditors
     }
 
     /// <summary>A text box; the right-hand editor buttons show as small buttons inside it.</summary>
-    public class UltraTextEditor : TextBox
+    public class UltraTextEditor : TextBox, ISupportInitialize
     {
         Appearance m_Appearance;
         public UltraTextEditor() { ButtonsRight = new EditorButtonsCollection(); }
+        public void BeginInit() { }
+        public void EndInit() { }
         public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { m_Appearance = value; Appearance.Watch(this, value); } }
         public EditorButtonsCollection ButtonsRight { get; private set; }
         public ScrollBars Scrollbars { get { return ScrollBars; } set { ScrollBars = value; } }

@@ -1,0 +1,97 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Dalc;
+using UserProfile;
+using Xunit;
+using static OperatorUI.Tests.AdminTestTools;
+
+namespace OperatorUI.Tests
+{
+    /// <summary>
+    /// The options dialog (main window, Options) and its pages: each change is kept after OK.
+    /// </summary>
+    public class AdminOptionsTests
+    {
+        private static FormOptions ShowOptions()
+        {
+            var form = new FormOptions { FullVersion = true, CallLabels = CallLabelDALC.Instance.GetLabels() };
+            form.Show();
+            return form;
+        }
+
+        /// <summary>
+        /// Opens the tab of a page, as the user does before changing it (the page loads its settings then)
+        /// </summary>
+        private static T Page<T>(FormOptions _form, string _field) where T : Control
+        {
+            var page = Field<T>(_form, _field);
+            Field<TabControl>(_form, "m_Tabs").SelectedTab = (TabPage)page.Parent;
+            Application.DoEvents();
+            return page;
+        }
+
+        private static void Ok(FormOptions _form)
+        {
+            // the recording page warns with a message box when it saved something
+            CloseDialogs<Form>(() => Click(Field<Button>(_form, "m_BtnOk")));
+            _form.Close();
+        }
+
+        // Job: a label added on the labels page is saved as the main window saves the dialog's labels.
+        [Fact]
+        public void CallsLabelsPage_AddedLabelIsSaved()
+        {
+            LoginAdmin();
+            string name = "Label " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var form = ShowOptions();
+            var page = Page<UCCallsLabels>(form, "ucCallsLabels");
+            CloseDialogs<FormEditCallLabelName>(() => Click(Field<Infragistics.Win.Misc.UltraButton>(page, "btn_add")),
+                                                DialogResult.OK, f => f.LabelName = name);
+            Ok(form);
+
+            Assert.Equal(DialogResult.OK, form.DialogResult);
+            CallLabelDALC.Instance.UpdateLabels(form.CallLabels);
+            Assert.Contains(CallLabelDALC.Instance.GetLabels(), x => x.LocalizedName == name);
+        }
+
+        // Job: the recording page's durations are kept in [dbo].[Constants].
+        [Fact]
+        public void RecordOptionsPage_ChangedDurationsAreKept()
+        {
+            LoginAdmin();
+            int minimum = new Random().Next(1, 100);
+            var form = ShowOptions();
+            // RecordOptions is internal: the page's object is reached as the property grid reaches it
+            object options = Field<object>(Page<UCRecordOptions>(form, "ucRecordOptions"), "m_RecOption");
+            options.GetType().GetProperty("MinimumCallDuration").SetValue(options, minimum);
+            options.GetType().GetProperty("MaximumCallDuration").SetValue(options, 3600);
+            Ok(form);
+
+            object kept = Activator.CreateInstance(options.GetType());
+            Call(kept, "Load");
+            Assert.Equal(minimum, kept.GetType().GetProperty("MinimumCallDuration").GetValue(kept));
+            Assert.Equal(3600, kept.GetType().GetProperty("MaximumCallDuration").GetValue(kept));
+        }
+
+        // Job: the start page's feed address and item count are kept in the user's profile; the general page's
+        // journal limit goes to the dialog's options.
+        [Fact]
+        public void StartPageAndGeneralPages_ChangesAreKept()
+        {
+            LoginAdmin();
+            var form = ShowOptions();
+            var page = Page<UCStartPageOptions>(form, "ucStartPageOptions");
+            Field<CheckBox>(page, "chkUseDefaultRss").Checked = false;
+            Field<TextBox>(page, "txtRssUri").Text = "http://127.0.0.1:1/feed.xml";
+            Field<NumericUpDown>(page, "numRssMaxCount").Value = 7;
+            Field<NumericUpDown>(form, "m_NumMaxJournalRecords").Value = 9;
+            Ok(form);
+
+            Assert.Equal("http://127.0.0.1:1/feed.xml", UserProfileConfig.Instance.StartPageOptions.RssUri);
+            Assert.False(UserProfileConfig.Instance.StartPageOptions.IsDefaultRss);
+            Assert.Equal(7, UserProfileConfig.Instance.StartPageOptions.RssMaxCount);
+            Assert.Equal(9, form._Options.MaxJournalRecordsCountThousands);
+        }
+    }
+}
