@@ -37,10 +37,14 @@ namespace OperatorUI.Tests
             using (var form = CreateForm())
             {
                 var state = CallsFilterState.CreateDefaultFilter();
-                state.Duration = new FilterText { Enabled = true, MinValue = 100.0, MaxValue = 300.0 };
+                state.Duration = new FilterText { Enabled = true, Text = "Duration >= 100 AND Duration <= 300" };
+                state.Comments = new FilterText { Enabled = true, Text = "Complaint" };
                 form.Filter = state;
 
                 var read = form.Filter;
+                Assert.Equal(100, Convert.ToInt32(read.Duration.MinValue));
+                Assert.Equal(300, Convert.ToInt32(read.Duration.MaxValue));
+                Assert.Equal("Complaint", read.Comments.Text);
                 var table = new CallsTable();
                 var parameters = new CallsRefreshParams(new FilterCommandData(new DateTime(2026, 1, 1), new DateTime(2026, 2, 1), read), 1000);
                 table.Create(parameters, null, false, "CallsTabFilterTests");

@@ -84,8 +84,10 @@ namespace Infragistics.Win.UltraWinEditors
     }
 
     /// <summary>A combo box whose items are value list items, filled by hand or from a bound list.</summary>
-    public class UltraComboEditor : ComboBox
+    public class UltraComboEditor : ComboBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         readonly ValueListItemsCollection m_Items = new ValueListItemsCollection();
         object m_DataSource;
         string m_DisplayMember;
