@@ -13,7 +13,6 @@ using MMiscLib;
 using SRSvcShared;
 using SRSvcShared.SRChat;
 using RALMEFEN.Utils;
-using Utils;
 
 namespace OperatorUI
 {

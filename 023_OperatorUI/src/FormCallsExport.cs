@@ -6,7 +6,6 @@ using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinEditors;
 using System.IO;
 using DomainModel;
-using SmartLogger2Desktop;
 using MediaUtils;
 
 namespace OperatorUI

@@ -1,5 +1,4 @@
 using System;
-using VidRecCommonModules;
 
 namespace OperatorUI
 {

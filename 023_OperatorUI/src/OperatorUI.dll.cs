@@ -11,7 +11,6 @@ using MWaveFileLib;
 using NetUIResources;
 using PlayerGUI;
 using QMUI;
-using RecordPropertyLib;
 using RALMEFEN.Utils;
 using System;
 using System.Collections.Generic;

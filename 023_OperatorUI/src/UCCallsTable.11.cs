@@ -6,63 +6,37 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using ArSeSp.Localization;
 
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Win.UltraWinTree;
-using Aga.Controls.Tree;
-using Aga.Controls.Tree.NodeControls;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.Misc;
 using Infragistics.Excel;
-using ParticipantInfoList = System.Collections.Generic.List<OperatorUI.ParticipantViews.ParticipantInfo>;
-using NHibernate.Criterion;
 
 using Dalc;
-using Dalc.CallBase;
-using Dalc.Domain;
-using RALMEFEN.Client.Common.Civilization;
-using RALMEFEN.Common.Exceptions;
-using RALMEFEN.Common.Service;
-using RALMEFEN.Common.Service.PlayerCommand;
-using RALMEFEN.Common.Service.MessageAttributes;
+using static Dalc.CallBase;
 using OperatorUI.Annotations;
 
 
 using NetUIResources;
 using MediaUtils;
-using OperatorUI.Dal;
-using OperatorUI.Decryption;
-using OperatorUI.ModelView;
-using OperatorUI.OtherForms;
-using OperatorUI.FileRegistrator;
-using OperatorUI.Utils;
-using OperatorUI.ParticipantViews;
-using Shortcuts;
-using RALMEFEN.Common.Logging;
-using RALMEFEN.Player;
 using PlayerGUI;
 using RALMEFEN.Utils;
-using RALMEFEN.Common;
-using Utils;
 using QMUI;
 using UserProfile;
 using Utils = RALMEFEN.Utils.Utils;
 using EnumDescriptors;
 using Dalc.QM;
 using ErrorsHandling;
-using Localization = ArSeSp.Localization.Localization;
-using Admin.PropertyBags;
-using SqlBaseWrap;
 
 namespace OperatorUI
 {
 	public partial class UCCallsTable : UserControl, INotifyPropertyChanged
 	{
-		public event PropertyChangedEventHandler PropertyChanged;
+		public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
 		[NotifyPropertyChangedInvocator]
 		protected virtual void OnPropertyChanged(string _propertyName)
@@ -70,7 +44,7 @@ namespace OperatorUI
 			// Copying to a local keeps a subscriber removed between the null check and the call
 			// from causing a null invocation.
 			var handler = PropertyChanged;
-			if (handler != null) handler(this, new PropertyChangedEventArgs(_propertyName));
+			if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(_propertyName));
 		}
 
 		private void ShowTopExceededWarning()

@@ -9,7 +9,6 @@ using OperatorUI.Properties;
 using ArGui;
 using CallsFilterLib;
 using Dalc;
-using DesktopLoggerUI;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinStatusBar;
@@ -17,13 +16,11 @@ using MMiscLib;
 using Microsoft.Win32;
 using System.Security.Cryptography;
 using RALMEFEN.Utils;
-using MediaUtils.Discrete;
 using UserProfile;
 using System.Data.SqlTypes;
 using FilenameSystem;
 using Infragistics.Excel;
 using System.Collections;
-using RecordingUtils.Common;
 using MediaUtils;
 
 
@@ -73,9 +70,7 @@ namespace OperatorUI
 			}
 		}
 
-		public event PropertyChangedEventHandler PropertyChanged = delegate
-		{
-		};
+		// PropertyChanged: UCCallsTable.11.cs
 
 		public event EventHandler<EventArgs<CallBase>> CurrentCallChanged;
         public void TriggerCurrentCallChanged()
@@ -105,13 +100,7 @@ namespace OperatorUI
 			ucCalendar.SetPrecisionDateTimeRange(m_options.CustomDateTimeFrom, m_options.CustomDateTimeTo);
 		}
 
-		public delegate void delegateOnPlaySoundFile(Call call);
-		public delegate void delegateOnPlaySoundWithVideoFile(Call call);		
-		public delegate void delegateOnDeleteCalls(Call call);
-		
-		public event delegateOnPlaySoundFile OnPlaySoundFile;
-		public event delegateOnPlaySoundWithVideoFile OnPlaySoundWithVideoFile;
-		public event delegateOnDeleteCalls OnDeleteCalls;
+		// OnPlaySoundFile, OnPlaySoundWithVideoFile, OnDeleteCalls and their delegates: UCCallsTable.cs / .11.cs (the form NetUIForm handles)
 
 		public event EventHandler<EventArgs<CallsFilterState>> RequestOpenInNewTab = delegate
 		{

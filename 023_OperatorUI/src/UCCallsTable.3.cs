@@ -22,17 +22,14 @@ using MediaUtils;
 using MMiscLib;
 using NetUIResources;
 using NetUtils;
-using OperatorUI.Contexts;
 using OscillogramBuilder.OscilloBox;
 using PlayerGUI;
-using QMDalc;
 using RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis.Domain;
 using RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.OperatorUI;
 using RALMEFEN.Utils;
 using UserProfile;
 using CarrierDataService = RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.OperatorUI.DesktopLoggerDataServiceDalc;
 using UserDefinedFieldsDictionary = System.Collections.Generic.Dictionary<string, string>;
-using RALMEFEN.SmartLogger2.DesktopLogger.UserControls;
 
 namespace OperatorUI
 {
@@ -561,7 +558,7 @@ namespace OperatorUI
                 RebuildFilterDescription(_callsFilterState);
             }
             // Description is notified even for a null filter, so bound UI clears the old text.
-            qm.Notify(() => Description);
+            PropertyChanged.Notify(() => Description);
             OnRefresh();
         }
 
@@ -593,7 +590,7 @@ namespace OperatorUI
             // notifies again anyway.
             if (_callsFilterState == m_options.Filter)
             {
-                qm.Notify(() => Description);
+                PropertyChanged.Notify(() => Description);
             }
         }
 

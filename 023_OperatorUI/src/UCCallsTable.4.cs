@@ -36,15 +36,12 @@ using OscillogramBuilder.OscilloBox;
 
 using PlayerGUI;
 
-using RecordsDispatcherClient;
 
 using RALMEFEN.Utils;
 
-using UCCalendarLib;
 
 using UserProfile;
 
-using UVStreamPlayer;
 
 namespace OperatorUI
 {
@@ -406,7 +403,7 @@ namespace OperatorUI
                 }
                 else if (res == DialogResult.Yes)
                 {
-                    qk.Invoke(this, new EventArgs<CallsFilterLib.CallsFilterState>(newFilter));
+                    RequestOpenInNewTab.Invoke(this, new EventArgs<CallsFilterLib.CallsFilterState>(newFilter));
                 }
             }
             catch (Exception ex)
@@ -522,9 +519,9 @@ namespace OperatorUI
 
                 // With no active row left after rebinding, subscribers get a null call so they can
                 // clear anything that depended on the old selection.
-                if ((ActiveRowCall == null) && (qg != null))
+                if ((ActiveRowCall == null) && (CurrentCallChanged != null))
                 {
-                    qg.Invoke(this, new EventArgs<CallBase>(null));
+                    CurrentCallChanged.Invoke(this, new EventArgs<CallBase>(null));
                 }
             }
         }

@@ -21,13 +21,9 @@ using Infragistics.Win;
 using Dalc;
 using Dalc.QM;
 using CallsFilterLib;
-using CdrLib.DataProvider;
-using ContactProvider;
 using EnumDescriptors;
-using VIPCommon.Client;
 
 using ErrorsHandling;
-using Orm;
 using Genname;
 using RALMEFEN.Utils;
 using ArGui;
@@ -113,7 +109,7 @@ namespace OperatorUI
                 ids.Add(call.CallID);
             }
             // All selected call ids are passed together before any file or row is removed.
-            qj(ids);
+            OnDeleteCalls(ids);
 
             {
                 Dictionary<Call, Exception> failedCalls = new Dictionary<Call, Exception>();
@@ -492,7 +488,7 @@ namespace OperatorUI
                 gCalls.Selected.Rows.Add(gCalls.Rows[0]);
         }
 
-        private delegate void delegateMakeDelete();
+        // delegateMakeDelete: UCCallsTable.11.cs
 
         void OnDelete2Bin()
         {

@@ -2,9 +2,7 @@ namespace OperatorUI
 {
     using ArGui;
     using ChannelManager;
-    using CommonGUI;
     using Dalc;
-    using DesktopLoggerDALC;
     using DomainModel;
     using EnumDescriptors;
     using ErrorsHandling;
@@ -12,23 +10,12 @@ namespace OperatorUI
     using Infragistics.Win;
     using Infragistics.Win.UltraWinGrid;
     using Infragistics.Win.UltraWinToolbars;
-    using LDAP.ModelView.StaticNodes;
-    using LogsGatherer;
     using MMiscLib;
-    using MMiscLib.Generics;
     using NetUIResources;
     using NetUtils;
-    using NetUtils.Controls;
     using RALMEFEN.Utils;
     using OperatorUI.Controls;
-    using OperatorUI.QualityAssessment.Controls;
-    using OScillogramBuilder;
     using OscillogramBuilder.OscilloBox;
-    using OscillogramBuilder.Utils.Colors;
-    using OscillogramService;
-    using QualityAssessmentUIModels.APIModels;
-    using QualityAssessmentUIModels.ModelsTask;
-    using StartString;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -38,11 +25,6 @@ namespace OperatorUI
     using System.Linq;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
-    using Transcr2SL;
-    using TTSServiceWrapper;
-    using QualityAssessmentUIModels.Tasks;
-    using Utils;
-    using VidRecCommonModules;
 
     public partial class UCCallsTable : UserControl, INotifyPropertyChanged
     {
@@ -543,9 +525,9 @@ namespace OperatorUI
                             string videoFileName = GetVideoFileName(call);
                             bool wasProcessed = call.IsProcessed;
 
-                            // Video calls need the qi handler. Without it the call falls through
-                            // to the sound handler qh, and with neither handler nothing plays.
-                            if (videoFileName != null && qi != null)
+                            // Video calls need the OnPlaySoundWithVideoFile handler. Without it the call falls through
+                            // to the sound handler OnPlaySoundFile, and with neither handler nothing plays.
+                            if (videoFileName != null && OnPlaySoundWithVideoFile != null)
                             {
                                 DbLoggerAssistant.Write(EventType.OperatorGUI, MessageID.OperatorGUI_11, call.CallID, call.m_CallLID);
 
@@ -563,11 +545,11 @@ namespace OperatorUI
 
                                 var playerDataLoader = new PlayerGUI.PlayerDataLoader(fileData);
 
-                                qi(playerDataLoader, this, new Call[] { call }, offset);
+                                OnPlaySoundWithVideoFile(playerDataLoader, this, new Call[] { call }, offset);
                             }
                             else
                             {
-                                if (qh != null)
+                                if (OnPlaySoundFile != null)
                                 {
                                     DbLoggerAssistant.Write(EventType.OperatorGUI, MessageID.OperatorGUI_11, call.CallID, call.m_CallLID);
 
@@ -582,7 +564,7 @@ namespace OperatorUI
 
                                     var playerDataLoader = new PlayerGUI.PlayerDataLoader(fileData);
 
-                                    qh(playerDataLoader, this, new Call[] { call }, offset);
+                                    OnPlaySoundFile(playerDataLoader, this, new Call[] { call }, offset);
                                 }
                             }
                             // Playback may set IsProcessed, so the call is written back only when
@@ -688,10 +670,10 @@ namespace OperatorUI
                     fileIndex++;
                 }
 
-                // Batches go only to the qi handler; if it is missing, nothing plays but the
+                // Batches go only to the OnPlaySoundWithVideoFile handler; if it is missing, nothing plays but the
                 // processed flags below still apply.
-                if (qi != null)
-                    qi(new PlayerGUI.PlayerDataLoader(files), this, calls, offset);
+                if (OnPlaySoundWithVideoFile != null)
+                    OnPlaySoundWithVideoFile(new PlayerGUI.PlayerDataLoader(files), this, calls, offset);
 
                 // If the earliest call is already processed, every call in the batch and the
                 // parent complex call are marked processed too.
@@ -731,7 +713,7 @@ namespace OperatorUI
             }
             // Copied to a local first so the event cannot become null between the check and the
             // call.
-            var handler = ql;
+            var handler = OnShowStatisticsForCallRequest;
             if (handler == null)
             {
                 return;

@@ -16,11 +16,8 @@ using DomainModel;
 using Infragistics.Documents.Excel;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
-using LogsLoader;
 using NetUIResources;
-using QM;
 using QMCommon;
-using QMDalc;
 using UserProfile;
 using VIPCommon;
 

@@ -5,22 +5,14 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using CallsFilterLib;
-using ContactHistoryControl;
-using CrmIntegrationLib;
 using Dalc;
-using DesktopLoggerDALC;
 using DomainModel;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
-using LogsGatherer;
-using MediaUtils.VLCWrapperDLL;
 using NetUIResources;
 using OperatorUI.Properties;
 using QMCommon;
-using qmDataGrid;
-using Utils;
-using VidRecStateInterface;
 using callBase = Dalc.CallBase;
 
 namespace OperatorUI

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using CallsExportSettings;
+using static OperatorUI.CallsExportSettings;
 using Infragistics.Win.UltraWinTree;
 
 namespace OperatorUI

@@ -6,7 +6,6 @@ using Infragistics.Win.UltraWinEditors;
 namespace OperatorUI
 {
     using Dalc;
-    using DesktopLoggerUI;
     using Infragistics.Win.UltraWinTabControl;
     using Infragistics.Win.Misc;
     using NetUtils;

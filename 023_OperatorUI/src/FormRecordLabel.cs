@@ -1,0 +1,42 @@
+using System;
+using System.Windows.Forms;
+using NetUIResources;
+
+namespace OperatorUI
+{
+    /// <summary>
+    /// Окно карточки записи (UCRecordLabel), одно на главное окно: вкладки вызовов загружают в него текущий вызов.
+    /// Закрытие окна только прячет его.
+    /// </summary>
+    public class FormRecordLabel : Form
+    {
+        private readonly UCRecordLabel m_ucRecordLabel;
+
+        public FormRecordLabel()
+        {
+            Text = ResStringLoader.LoadString("FormRecordLabel");
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            m_ucRecordLabel = new UCRecordLabel { Dock = DockStyle.Fill };
+            ClientSize = m_ucRecordLabel.Size;
+            Controls.Add(m_ucRecordLabel);
+            CancelButton = m_ucRecordLabel.ultraButtonClose;
+            m_ucRecordLabel.ultraButtonClose.Click += (s, e) => Hide();
+        }
+
+        public UCRecordLabel UCRecordLabel
+        {
+            get { return m_ucRecordLabel; }
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                Hide();
+            }
+            base.OnFormClosing(e);
+        }
+    }
+}
