@@ -17,7 +17,8 @@ namespace OperatorUI.Tests
     {
         public CallsTabFilterTests()
         {
-            Assert.True(ArGui.ArManager.Instance.Login("admin", "admin"));
+            if (ArGui.ArManager.Instance.User == null)
+                Assert.True(ArGui.ArManager.Instance.Login("admin", "admin"));
         }
 
         private static FormCallsFilterTabbed CreateForm()

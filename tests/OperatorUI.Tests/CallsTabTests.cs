@@ -24,7 +24,8 @@ namespace OperatorUI.Tests
         public CallsTabTests()
         {
             // As Program.Main after a granted login: the restricted console shows calls to the signed-in user.
-            Assert.True(ArGui.ArManager.Instance.Login("admin", "admin"));
+            if (ArGui.ArManager.Instance.User == null)
+                Assert.True(ArGui.ArManager.Instance.Login("admin", "admin"));
         }
 
         private static List<ComplexCall> LoadCalls(CallsFilterState _state)
