@@ -3,6 +3,9 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
+// Windows Forms under Mono: the forms of one test at a time (tests on several UI threads at once disturb each other)
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace OperatorUI.Tests
 {
     /// <summary>
