@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using Dalc;
-using RALMEFEN.Common;
-using RALMEFEN.Common.DAL;
 using RALMEFEN.Utils;
 
 namespace OperatorUI
