@@ -19,10 +19,6 @@ namespace Dalc.QM
         public string GroupRanges { get; set; }
         public List<Guid> AssignedStations { get; set; }
         public List<Parameter> Parameters { get; set; }
-        /// <summary>
-        /// Диапазоны оценок шаблона (XmlScoreViewer); null - оценок по диапазонам нет
-        /// </summary>
-        public string GroupRanges { get; set; }
 
         public override string ToString()
         {

@@ -41,8 +41,6 @@ namespace Infragistics.Win.UltraWinEditors
         public void EndInit() { }
         Appearance m_Appearance;
         public UltraTextEditor() { ButtonsRight = new EditorButtonsCollection(); }
-        public void BeginInit() { }
-        public void EndInit() { }
         public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { m_Appearance = value; Appearance.Watch(this, value); } }
         public EditorButtonsCollection ButtonsRight { get; private set; }
         public ScrollBars Scrollbars { get { return ScrollBars; } set { ScrollBars = value; } }
