@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ArGui;
 using Dalc;
-using DbLogView;
+using DBLogView;
 
 namespace OperatorUI 
 {

@@ -357,7 +357,7 @@ namespace OperatorUI
         private UltraToolbarsDockArea _UCStations_Toolbars_Dock_Area_Right;
         private UltraToolbarsDockArea _UCStations_Toolbars_Dock_Area_Top;
         private UltraToolbarsDockArea _UCStations_Toolbars_Dock_Area_Bottom;
-        private ToolTip toolTip1;
+        private System.Windows.Forms.ToolTip toolTip1;
 
         private void InitializeComponent()
         {

@@ -70,8 +70,10 @@ namespace DomainModel
         cdUndefined = Undefined,
         In = 1,
         Incoming = In,
+        DF_INCOMING = In,
         Out = 2,
         Outgoing = Out,
+        DF_OUTGOING = Out,
     }
 
     /// <summary>
@@ -92,6 +94,7 @@ namespace DomainModel
     public enum ChannelMode
     {
         Hook = 0,
+        RealTime = Hook,
         Acoustic = 1,
         Sensors = 2,
         RemoteControl = 3,

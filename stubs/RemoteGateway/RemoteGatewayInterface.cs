@@ -101,7 +101,7 @@ namespace RemoteGatewayInterface
         /// <summary>A channel's audio or video mode (flags as consoles read them: 4 is "on").</summary>
         [Flags]
         public enum Mode { VideoOff = 0, NORMAL = 1, NORECORD = 2, VideoOn = 4, ERR = 8, SOUNDERR = 16, DESTROY = 32, NET = 64, Control = 128 }
-        public enum RecordMode { rsNotRecord, WRITE, TRIGGER, SKIP, Record = WRITE, NORMAL = rsNotRecord }
+        public enum RecordMode { rsNotRecord, WRITE, TRIGGER, SKIP, PartialOn, PartialOff, Record = WRITE, NORMAL = rsNotRecord, Normal = WRITE, Trigger = TRIGGER, DefaultOn = SKIP, DefaultOff = rsNotRecord }
         public enum OutputFormat { Unknown, OutputFormat_0, Predefined, UserDefined }
         public enum AudioContainer { AudioContainer_WAV, AudioContainer_MP3 }
 

@@ -8,7 +8,7 @@ using System.Text;
 using ChannelManager;
 using Common.Data;
 using DomainModel;
-using OperatorUI.ChanneList.ChannelsTree;
+using static OperatorUI.ChanneList.ChannelsTree;
 using Dalc.VIP;
 using VIPCommon;
 using VidRecStateInterface;

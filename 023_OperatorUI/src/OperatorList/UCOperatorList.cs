@@ -6,7 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
-using OperatorUI.ChanneList.ChannelsTree;
+using static OperatorUI.ChanneList.ChannelsTree;
 using QMCommon.BasicControls;
 using ArGui;
 using RALMEFEN.Utils;
