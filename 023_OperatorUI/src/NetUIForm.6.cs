@@ -196,10 +196,10 @@ namespace OperatorUI
                         foreach (var channelState in channelStates)
                         {
                             // A channel is reset only if a codec is set on it (format not Unknown)
-                            // and its ChannelId matches one of the changed sources' IDs.
+                            // and its source is one of the changed sources.
                             if (channelState.ChannelOutputFormat != ChannelState.OutputFormat.Unknown)
                             {
-                                if (src_sb_ch.ContainsKey(channelState.ChannelId))
+                                if (src_sb_ch.ContainsKey(channelState.SourceId))
                                 {
                                     src_id_list.Add(channelState.ChannelId);
                                 }
