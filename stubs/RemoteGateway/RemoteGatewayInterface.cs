@@ -148,6 +148,7 @@ namespace RemoteGatewayInterface
         public string Name2 { get { return Poco.Name2; } }
         public int Level { get { return Poco.Level; } }
         public int Duration { get { return Poco.Duration; } }
+        public DateTime StartTime { get { return DateTime.Now.AddSeconds(-Poco.Duration); } }
         public int duration_ { get { return Poco.Duration; } }
         public string DurationText { get; set; }
         public CallState.LineState LineState { get { return Poco.LineState; } }

@@ -70,7 +70,7 @@ namespace OperatorUI.OperatorList
 
         public string Extension
         {
-            get { return m_Operator.Phone != null ? m_Operator.Phone.Number : null; }
+            get { return m_Operator.Phone != null ? m_Operator.Phone.Address : null; }
         }
 
         public string FarName

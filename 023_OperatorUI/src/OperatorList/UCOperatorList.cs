@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
+using Infragistics.Win;
 using static OperatorUI.ChanneList.ChannelsTree;
 using QMCommon.BasicControls;
 using ArGui;
