@@ -37,8 +37,6 @@ namespace Infragistics.Win.UltraWinEditors
     /// <summary>A text box; the right-hand editor buttons show as small buttons inside it.</summary>
     public class UltraTextEditor : TextBox, ISupportInitialize
     {
-        public void BeginInit() { }
-        public void EndInit() { }
         Appearance m_Appearance;
         public UltraTextEditor() { ButtonsRight = new EditorButtonsCollection(); }
         public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { m_Appearance = value; Appearance.Watch(this, value); } }
@@ -84,8 +82,10 @@ namespace Infragistics.Win.UltraWinEditors
     }
 
     /// <summary>A combo box whose items are value list items, filled by hand or from a bound list.</summary>
-    public class UltraComboEditor : ComboBox
+    public class UltraComboEditor : ComboBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         readonly ValueListItemsCollection m_Items = new ValueListItemsCollection();
         object m_DataSource;
         string m_DisplayMember;
