@@ -366,7 +366,7 @@ namespace OperatorUI
 			foreach (UltraGridRow row in this.gCalls.Rows)
 			{
 				CallBase callBase = (CallBase)row.ListObject;
-				long callLid = (callBase != null) ? callBase.m_CallLID : -1L;
+				long callLid = (callBase != null) ? Convert.ToInt64(callBase.m_CallLID) : -1L;
 				// Rows not requested are cleared so the selection ends up matching exactly the
 				// requested IDs.
 				bool isRequested = calllids.Contains(callLid);
@@ -394,7 +394,7 @@ namespace OperatorUI
 					foreach (UltraGridRow childRow in row.ChildBands[0].Rows)
 					{
 						callBase = (CallBase)childRow.ListObject;
-						callLid = ((callBase != null) ? callBase.m_CallLID : -1L);
+						callLid = ((callBase != null) ? Convert.ToInt64(callBase.m_CallLID) : -1L);
 						isRequested = calllids.Contains(callLid);
 						if (callLid != -1L && isRequested && !foundRows.ContainsKey(callLid))
 						{
@@ -717,7 +717,7 @@ namespace OperatorUI
 			{
 				complexCall.FirstCall.m_HasTextFile = value;
 			}
-			rowCall.Refresh(RefreshRow.RefreshDisplay);
+			rowCall.Refresh(Infragistics.Win.UltraWinGrid.RefreshRow.RefreshDisplay);
 			return true;
 		}
 
@@ -744,7 +744,7 @@ namespace OperatorUI
 				BasicDalc<QMDalc>.Instance.ToogleTaskResults(selectedTask.ID, TaskResultState.Correct, firstCalls);
 				foreach (Call call in firstCalls)
 				{
-					DbLoggerAssistant.Write(EventType.LogAction, MessageID.TaskResultIncludedForCalls, call.CallID, call.m_CallLID, new string[]
+					DbLoggerAssistant.Write(EventType.LogAction, MessageID.TaskResultIncludedForCalls, call.CallID, Convert.ToInt64(call.m_CallLID), new string[]
 					{
 						selectedTask.Name,
 						"{" + selectedTask.ID.ToString() + "}"

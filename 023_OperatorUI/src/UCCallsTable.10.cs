@@ -726,7 +726,7 @@ namespace OperatorUI
                 {
                     // Each change string is split on "=>" into its "field: old" and "new" parts
                     // for the audit message. A value that itself contains "=>" yields extra parts.
-                    DbLoggerAssistant.Write(EventType.Atas, MessageID.ATAS_Call_Change, call.CallID, call.m_CallLID, item.Split(new string[] {"=>"}, StringSplitOptions.None));
+                    DbLoggerAssistant.Write(EventType.Atas, MessageID.ATAS_Call_Change, call.CallID, Convert.ToInt64(call.m_CallLID), item.Split(new string[] {"=>"}, StringSplitOptions.None));
                 }
             }
             catch (SqlException ex)

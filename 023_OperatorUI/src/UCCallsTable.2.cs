@@ -459,7 +459,7 @@ namespace OperatorUI
                         }
                     }
 
-                    gCalls.Rows.Refresh(RefreshRow.RefreshDisplay);                    
+                    gCalls.Rows.Refresh(Infragistics.Win.UltraWinGrid.RefreshRow.RefreshDisplay);                    
                 }
                 catch (Exception ex)
                 {

@@ -26,6 +26,7 @@ using OscillogramBuilder.OscilloBox;
 using PlayerGUI;
 using RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis.Domain;
 using RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.OperatorUI;
+using RALMEFEN.SmartLogger2.DesktopLogger.UserControls;
 using RALMEFEN.Utils;
 using UserProfile;
 using CarrierDataService = RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.OperatorUI.DesktopLoggerDataServiceDalc;
@@ -266,7 +267,7 @@ namespace OperatorUI
 
         private Boolean IsMultiBand
         {
-            get { return gCalls.DisplayLayout.ViewStyle == ViewStyle.MultiBand; }
+            get { return gCalls.DisplayLayout.ViewStyle == Infragistics.Win.UltraWinGrid.ViewStyle.MultiBand; }
             set
             {
                 // Layout changes are skipped once the grid is disposed, because this can be
@@ -276,7 +277,7 @@ namespace OperatorUI
                     gCalls.DisplayLayout.Override.ExpansionIndicator = value
                                                                            ? ShowExpansionIndicator.CheckOnExpand
                                                                            : ShowExpansionIndicator.Never;
-                    gCalls.DisplayLayout.ViewStyle = value ? ViewStyle.MultiBand : ViewStyle.SingleBand;
+                    gCalls.DisplayLayout.ViewStyle = value ? Infragistics.Win.UltraWinGrid.ViewStyle.MultiBand : Infragistics.Win.UltraWinGrid.ViewStyle.SingleBand;
                 }
             }
         }

@@ -535,7 +535,7 @@ namespace OperatorUI
                 _data.Description,
                 _data.Position / 1000d /*sec*/,
                 OscillogramBuilder.OscilloBox.TextLabel.ManualLength,
-                PlayerGUI.LabelChannel.BOTH,
+                PlayerGUI.LabelChannel.Both,
                 OscillogramBuilder.OscilloBox.TextLabel.ManualClor,
                 OscillogramBuilder.OscilloBox.TextLabel.ManualGroup,
                 OscillogramBuilder.OscilloBox.TextLabel.ManualPosition,

@@ -27,6 +27,7 @@ using ErrorsHandling;
 using Genname;
 using RALMEFEN.Utils;
 using ArGui;
+using FilenameSystem;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinSchedule;
 using Infragistics.Shared;
@@ -196,7 +197,7 @@ namespace OperatorUI
                             this.Invoke((MethodInvoker)delegate()
                             {
                                 removeErroneousCallsFromDatabase = MessageBox.Show(
-                                ActiveForm,
+                                Form.ActiveForm,
                                     string.Format(
                                         Localization.UCCallsTable_errorDuringImmediateMultipleCallsRemoval,
                                         callsInfo
@@ -220,7 +221,7 @@ namespace OperatorUI
                             this.Invoke((MethodInvoker)delegate()
                             {
                                 removeErroneousCallsFromDatabase = MessageBox.Show(
-                                ActiveForm,
+                                Form.ActiveForm,
                                     string.Format(
                                         Localization.UCCallsTable_errorDuringImmediateCallRemoval,
                                         callFile,

@@ -25,6 +25,7 @@ namespace OperatorUI
     using System.Linq;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
+    using Transcr2SL;
 
     public partial class UCCallsTable : UserControl, INotifyPropertyChanged
     {

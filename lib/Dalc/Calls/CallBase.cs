@@ -177,7 +177,7 @@ namespace Dalc
         public CallStateValues CallState { get; set; }
         public CallPhonogramState PhonogramState { get; set; }
         public TaskStateValues TaskState { get; set; }
-        public string CtiCallID { get; set; }
+        public Guid CtiCallID { get; set; }
         public string NativeCtiCallId { get; set; }
         public string TransferredTo { get; set; }
         public CallBreakInitiator BreakInitiator { get; set; }
@@ -296,7 +296,7 @@ namespace Dalc
                     continue;
                 Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
                 object value = _row[property.Name];
-                property.SetValue(this, type.IsEnum ? Enum.ToObject(type, value) : Convert.ChangeType(value, type), null);
+                property.SetValue(this, type.IsEnum ? Enum.ToObject(type, value) : type == typeof(Guid) ? new Guid(value.ToString()) : Convert.ChangeType(value, type), null);
             }
             UserDef1 = Get<string>(_row, "UserField1", null);
             UserDef2 = Get<string>(_row, "UserField2", null);

@@ -197,7 +197,8 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridBand this[string key] => m_bands.FirstOrDefault(b => b.Key == key);
 		public void Add(UltraGridBand band) { band.Layout = m_layout; band.Index = m_bands.Count; m_bands.Add(band); }
 		internal void Clear() { m_bands.Clear(); }
-		public IEnumerator GetEnumerator() => m_bands.GetEnumerator();
+		public List<UltraGridBand>.Enumerator GetEnumerator() => m_bands.GetEnumerator();
+		IEnumerator IEnumerable.GetEnumerator() => m_bands.GetEnumerator();
 	}
 
 	public class UltraGridBand

@@ -1,0 +1,16 @@
+namespace OperatorUI
+{
+    /// <summary>
+    /// Расширения файлов записи вызова в хранилище (с точкой, в нижнем регистре)
+    /// </summary>
+    public static class StorageConsts
+    {
+        public const string WAV_RECORD = ".wav";
+        public const string SL2_RECORD = ".sl2";
+        public const string WMV_RECORD = ".wmv";
+        public const string RVF_RECORD = ".rvf";
+        public const string BMP_RECORD = ".bmp";
+        public const string DOC_RECORD = ".doc";
+        public const string TXT_RECORD = ".txt";
+    }
+}
