@@ -54,6 +54,13 @@ namespace QMCommon.BasicControls
             set { m_Details.Text = value; }
         }
 
+        /// <summary>Поле поиска в фокусе (пользователь набирает текст).</summary>
+        [Browsable(false)]
+        public bool SearchBoxFocused
+        {
+            get { return m_Search.Focused; }
+        }
+
         private void Search()
         {
             string text = m_Search.Text.Trim();

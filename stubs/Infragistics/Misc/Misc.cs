@@ -82,6 +82,8 @@ namespace Infragistics.Win.Misc
         public DefaultableBoolean UseHotTracking { get; set; }
         public DefaultableBoolean UseFlatMode { get; set; }
         public bool WrapText { get; set; } = true;
+        /// <summary>Space round the text: Width left and right, Height above and below.</summary>
+        public new Size Padding { get { return new Size(base.Padding.Left, base.Padding.Top); } set { base.Padding = new Padding(value.Width, value.Height, value.Width, value.Height); } }
         public Color BackColorInternal { get { return BackColor; } set { BackColor = value; } }
     }
 

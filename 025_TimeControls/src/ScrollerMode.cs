@@ -1,0 +1,11 @@
+namespace TimeControls
+{
+    /// <summary>
+    /// Полоса прокрутки таймлайна
+    /// </summary>
+    public enum ScrollerMode
+    {
+        Vertical,
+        Horizontal
+    }
+}
