@@ -1,0 +1,227 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Dalc;
+using Infragistics.Win.UltraWinTabControl;
+using RALMEFEN.Utils;
+using TimeControls;
+
+namespace OperatorUI
+{
+    /// <summary>
+    /// Tab hosting the operators' video timeline (025) of a day: the operators' screen recordings and their
+    /// calls. A span selected on an operator's line is played by moving the selection's slider through it
+    /// (the screen frames themselves are not shown here); Go to recordings hands the span to the form, which
+    /// opens a calls tab filtered by the operator and the span.
+    /// </summary>
+    internal class UltraTabOperatorsVideo : UltraTab
+    {
+        private const int PlayerInterval = 200;
+
+        private readonly OperatorsSchedule m_schedule;
+        private readonly DateTimePicker m_date;
+        private readonly Button m_play;
+        private readonly Button m_goToRecordings;
+        private readonly Timer m_player;
+        private DateTime m_playerTick;
+
+        /// <summary>
+        /// The user asks for the calls of the selected span.
+        /// </summary>
+        public event EventHandler<GoToRecordingsEventArgs> GoToRecordings;
+
+        public UltraTabOperatorsVideo()
+        {
+            TabPage = new UltraTabPageControl();
+            Key = "OperatorsVideo";
+            Text = string.Format(Localization.txt_OperatorsVideo, string.Empty);
+
+            m_schedule = new OperatorsSchedule { Dock = DockStyle.Fill };
+            m_schedule.SelectionChanged += (sender, e) => UpdateButtons();
+
+            m_date = new DateTimePicker { Format = DateTimePickerFormat.Short, Value = DateTime.Today, Dock = DockStyle.Left };
+            m_date.ValueChanged += (sender, e) => Refresh();
+            m_play = new Button { Text = "\u25B6", Width = 32, Dock = DockStyle.Left };
+            m_play.Click += (sender, e) => PlayerPlay();
+            m_goToRecordings = new Button { Text = "Перейти к записям", AutoSize = true, Dock = DockStyle.Left };
+            m_goToRecordings.Click += (sender, e) => OnGoToRecordings();
+
+            var toolbar = new Panel { Dock = DockStyle.Top, Height = m_date.PreferredHeight + 4, Padding = new Padding(2) };
+            toolbar.Controls.Add(m_goToRecordings);
+            toolbar.Controls.Add(m_play);
+            toolbar.Controls.Add(m_date);
+
+            TabPage.Controls.Add(m_schedule);
+            TabPage.Controls.Add(toolbar);
+
+            m_player = new Timer { Interval = PlayerInterval };
+            m_player.Tick += Player_Tick;
+            UpdateButtons();
+        }
+
+        public sealed override string Key
+        {
+            get { return base.Key; }
+            set { base.Key = value; }
+        }
+
+        public OperatorsSchedule Schedule
+        {
+            get { return m_schedule; }
+        }
+
+        /// <summary>
+        /// The day shown (setting it loads that day).
+        /// </summary>
+        public DateTime Date
+        {
+            get { return m_date.Value.Date; }
+            set { m_date.Value = value.Date; }
+        }
+
+        /// <summary>
+        /// Loads the day's operators and their recordings; a selection stays on its operator.
+        /// </summary>
+        public void Refresh()
+        {
+            try
+            {
+                DateTime date = Date;
+                m_schedule.Model = OperatorsVideoDalc.Instance.GetOperatorsModel(date);
+                m_schedule.DrawDate = date;
+                m_schedule.ReloadSelection();
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Exception(ex).Error("UltraTabOperatorsVideo.Refresh()");
+            }
+            UpdateButtons();
+        }
+
+        /// <summary>
+        /// Binds the saved selection again to the loaded operators.
+        /// </summary>
+        public void Reload()
+        {
+            m_schedule.SelectionRestore();
+            UpdateButtons();
+        }
+
+        /// <summary>
+        /// Plays the selected span from its slider (from its start when it has none).
+        /// </summary>
+        public void PlayerPlay()
+        {
+            var selection = m_schedule.OperatorSelection;
+            if (selection == null)
+                return;
+            if (selection.SliderPosition < selection.Start || selection.SliderPosition >= selection.Stop)
+                selection.SliderPosition = selection.Start;
+            m_playerTick = DateTime.Now;
+            m_player.Start();
+        }
+
+        public void PlayerPause()
+        {
+            m_player.Stop();
+        }
+
+        /// <summary>
+        /// Stops playing and puts the slider back at the start of the span.
+        /// </summary>
+        public void PlayerClose()
+        {
+            m_player.Stop();
+            var selection = m_schedule.OperatorSelection;
+            if (selection != null)
+                selection.SliderPosition = selection.Start;
+        }
+
+        private void Player_Tick(object sender, EventArgs e)
+        {
+            var selection = m_schedule.OperatorSelection;
+            DateTime now = DateTime.Now;
+            if (selection == null || selection.SliderPosition >= selection.Stop)
+            {
+                m_player.Stop();
+                return;
+            }
+            selection.SliderPosition += now - m_playerTick;
+            m_playerTick = now;
+        }
+
+        private void UpdateButtons()
+        {
+            m_play.Enabled = m_goToRecordings.Enabled = m_schedule.OperatorSelection != null;
+        }
+
+        private void OnGoToRecordings()
+        {
+            var selection = m_schedule.OperatorSelection;
+            if (selection == null)
+                return;
+
+            var span = new SelectedSpan(selection);
+            DateTime pointed = selection.SliderPosition > TimeSpan.MinValue ? span.ToDate(selection.SliderPosition) : span.DateStart;
+            DateTime end = span.DateStart + span.Length;
+            // The call under the slider, else the first call of the span
+            var calls = (span.Video ?? Enumerable.Empty<IVideo>()).SelectMany(v => v.Calls ?? Enumerable.Empty<IVideoCall>())
+                .Where(c => c.DateStart < end && c.DateStart + c.Length > span.DateStart).OrderBy(c => c.DateStart).ToList();
+            var call = calls.FirstOrDefault(c => c.DateStart <= pointed && c.DateStart + c.Length >= pointed) ?? calls.FirstOrDefault();
+
+            EventHandler<GoToRecordingsEventArgs> handler = GoToRecordings;
+            if (handler != null)
+                handler(this, GoToRecordingsEventArgs.Create(span, call));
+        }
+
+        /// <summary>
+        /// The timeline's selection as a span of the day: the timeline counts from TimeLine.DefaultBorderHours
+        /// before the day's start.
+        /// </summary>
+        private class SelectedSpan : IOperatorTimeLineSelection
+        {
+            private readonly OperatorsSchedule.Selection m_selection;
+
+            public SelectedSpan(OperatorsSchedule.Selection _selection)
+            {
+                m_selection = _selection;
+                DateStart = ToDate(_selection.Start);
+            }
+
+            public DateTime ToDate(TimeSpan _timeLine)
+            {
+                return m_selection.Date.Date + _timeLine - TimeSpan.FromHours(TimeLine.DefaultBorderHours);
+            }
+
+            public string OperatorName
+            {
+                get { return m_selection.Operator.OperatorName; }
+                set { m_selection.Operator.OperatorName = value; }
+            }
+
+            public Guid OperatorId
+            {
+                get { return m_selection.Operator.OperatorId; }
+                set { m_selection.Operator.OperatorId = value; }
+            }
+
+            public IEnumerable<IVideo> Video
+            {
+                get { return m_selection.Operator.Video; }
+            }
+
+            public TimeSpan Start
+            {
+                get { return DateStart - m_selection.Date.Date; }
+            }
+
+            public TimeSpan Length
+            {
+                get { return m_selection.Length; }
+            }
+
+            public DateTime DateStart { get; set; }
+        }
+    }
+}
