@@ -22,17 +22,15 @@ using MediaUtils;
 using MMiscLib;
 using NetUIResources;
 using NetUtils;
-using OperatorUI.Contexts;
 using OscillogramBuilder.OscilloBox;
 using PlayerGUI;
-using QMDalc;
 using RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis.Domain;
 using RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.OperatorUI;
+using RALMEFEN.SmartLogger2.DesktopLogger.UserControls;
 using RALMEFEN.Utils;
 using UserProfile;
 using CarrierDataService = RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.OperatorUI.DesktopLoggerDataServiceDalc;
 using UserDefinedFieldsDictionary = System.Collections.Generic.Dictionary<string, string>;
-using RALMEFEN.SmartLogger2.DesktopLogger.UserControls;
 
 namespace OperatorUI
 {
@@ -269,7 +267,7 @@ namespace OperatorUI
 
         private Boolean IsMultiBand
         {
-            get { return gCalls.DisplayLayout.ViewStyle == ViewStyle.MultiBand; }
+            get { return gCalls.DisplayLayout.ViewStyle == Infragistics.Win.UltraWinGrid.ViewStyle.MultiBand; }
             set
             {
                 // Layout changes are skipped once the grid is disposed, because this can be
@@ -279,7 +277,7 @@ namespace OperatorUI
                     gCalls.DisplayLayout.Override.ExpansionIndicator = value
                                                                            ? ShowExpansionIndicator.CheckOnExpand
                                                                            : ShowExpansionIndicator.Never;
-                    gCalls.DisplayLayout.ViewStyle = value ? ViewStyle.MultiBand : ViewStyle.SingleBand;
+                    gCalls.DisplayLayout.ViewStyle = value ? Infragistics.Win.UltraWinGrid.ViewStyle.MultiBand : Infragistics.Win.UltraWinGrid.ViewStyle.SingleBand;
                 }
             }
         }
@@ -561,7 +559,7 @@ namespace OperatorUI
                 RebuildFilterDescription(_callsFilterState);
             }
             // Description is notified even for a null filter, so bound UI clears the old text.
-            qm.Notify(() => Description);
+            PropertyChanged.Notify(() => Description);
             OnRefresh();
         }
 
@@ -593,7 +591,7 @@ namespace OperatorUI
             // notifies again anyway.
             if (_callsFilterState == m_options.Filter)
             {
-                qm.Notify(() => Description);
+                PropertyChanged.Notify(() => Description);
             }
         }
 

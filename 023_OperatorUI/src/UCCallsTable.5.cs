@@ -21,16 +21,13 @@ using Infragistics.Win;
 using Dalc;
 using Dalc.QM;
 using CallsFilterLib;
-using CdrLib.DataProvider;
-using ContactProvider;
 using EnumDescriptors;
-using VIPCommon.Client;
 
 using ErrorsHandling;
-using Orm;
 using Genname;
 using RALMEFEN.Utils;
 using ArGui;
+using FilenameSystem;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinSchedule;
 using Infragistics.Shared;
@@ -113,7 +110,7 @@ namespace OperatorUI
                 ids.Add(call.CallID);
             }
             // All selected call ids are passed together before any file or row is removed.
-            qj(ids);
+            OnDeleteCalls(ids);
 
             {
                 Dictionary<Call, Exception> failedCalls = new Dictionary<Call, Exception>();
@@ -200,7 +197,7 @@ namespace OperatorUI
                             this.Invoke((MethodInvoker)delegate()
                             {
                                 removeErroneousCallsFromDatabase = MessageBox.Show(
-                                ActiveForm,
+                                Form.ActiveForm,
                                     string.Format(
                                         Localization.UCCallsTable_errorDuringImmediateMultipleCallsRemoval,
                                         callsInfo
@@ -224,7 +221,7 @@ namespace OperatorUI
                             this.Invoke((MethodInvoker)delegate()
                             {
                                 removeErroneousCallsFromDatabase = MessageBox.Show(
-                                ActiveForm,
+                                Form.ActiveForm,
                                     string.Format(
                                         Localization.UCCallsTable_errorDuringImmediateCallRemoval,
                                         callFile,
@@ -492,7 +489,7 @@ namespace OperatorUI
                 gCalls.Selected.Rows.Add(gCalls.Rows[0]);
         }
 
-        private delegate void delegateMakeDelete();
+        // delegateMakeDelete: UCCallsTable.11.cs
 
         void OnDelete2Bin()
         {

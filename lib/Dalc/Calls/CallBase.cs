@@ -78,7 +78,7 @@ namespace Dalc
 
         #region Fields
         public Guid m_CallID;
-        public string m_CallLID = string.Empty;
+        public long m_CallLID;
         public Guid m_SourceID;
         public Guid m_OperatorID;
         public Guid m_GroupID;
@@ -135,9 +135,9 @@ namespace Dalc
         #endregion
 
         #region Properties shown by the calls table
-        public Guid CallID { get { return m_CallID; } }
-        public string CallLID { get { return m_CallLID; } }
-        public DateTime StartTime { get { return m_StartTime; } }
+        public Guid CallID { get { return m_CallID; } set { m_CallID = value; } }
+        public string CallLID { get { return m_CallLID.ToString(); } }
+        public DateTime StartTime { get { return m_StartTime; } set { m_StartTime = value; } }
         /// <summary>
         /// Длительность в виде чч:мм:сс
         /// </summary>
@@ -177,7 +177,7 @@ namespace Dalc
         public CallStateValues CallState { get; set; }
         public CallPhonogramState PhonogramState { get; set; }
         public TaskStateValues TaskState { get; set; }
-        public string CtiCallID { get; set; }
+        public Guid CtiCallID { get; set; }
         public string NativeCtiCallId { get; set; }
         public string TransferredTo { get; set; }
         public CallBreakInitiator BreakInitiator { get; set; }
@@ -251,7 +251,7 @@ namespace Dalc
         internal void Read(DataRow _row)
         {
             m_CallID = Get(_row, "CallID", Guid.Empty);
-            m_CallLID = Get(_row, "CallLID", string.Empty);
+            m_CallLID = Get(_row, "CallLID", 0L);
             m_SourceID = Get(_row, "SourceID", Guid.Empty);
             m_OperatorID = Get(_row, "OperatorID", Guid.Empty);
             m_GroupID = Get(_row, "GroupID", Guid.Empty);
@@ -296,7 +296,7 @@ namespace Dalc
                     continue;
                 Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
                 object value = _row[property.Name];
-                property.SetValue(this, type.IsEnum ? Enum.ToObject(type, value) : Convert.ChangeType(value, type), null);
+                property.SetValue(this, type.IsEnum ? Enum.ToObject(type, value) : type == typeof(Guid) ? new Guid(value.ToString()) : Convert.ChangeType(value, type), null);
             }
             UserDef1 = Get<string>(_row, "UserField1", null);
             UserDef2 = Get<string>(_row, "UserField2", null);

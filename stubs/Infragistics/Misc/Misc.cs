@@ -16,8 +16,9 @@ namespace Infragistics.Win.Misc
     {
         Appearance m_Appearance;
         public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { m_Appearance = value; Appearance.Watch(this, value); } }
-        public Appearance HotTrackAppearance { get; set; }
-        public Appearance PressedAppearance { get; set; }
+        public Appearance HotTrackAppearance { get { return m_HotTrackAppearance ?? (m_HotTrackAppearance = new Appearance()); } set { m_HotTrackAppearance = value; } }
+        public Appearance PressedAppearance { get { return m_PressedAppearance ?? (m_PressedAppearance = new Appearance()); } set { m_PressedAppearance = value; } }
+        Appearance m_HotTrackAppearance, m_PressedAppearance;
         public bool ShowFocusRect { get; set; }
 
         /// <summary>Flat styles show as a flat button, the borderless ones without a border.</summary>
@@ -81,6 +82,8 @@ namespace Infragistics.Win.Misc
         public DefaultableBoolean UseHotTracking { get; set; }
         public DefaultableBoolean UseFlatMode { get; set; }
         public bool WrapText { get; set; } = true;
+        /// <summary>Space round the text: Width left and right, Height above and below.</summary>
+        public new Size Padding { get { return new Size(base.Padding.Left, base.Padding.Top); } set { base.Padding = new Padding(value.Width, value.Height, value.Width, value.Height); } }
         public Color BackColorInternal { get { return BackColor; } set { BackColor = value; } }
     }
 
@@ -90,8 +93,10 @@ namespace Infragistics.Win.Misc
         public UltraLabelControlUIElement(UltraLabel label) : base(null, label) { }
     }
 
-    public class UltraGroupBox : GroupBox
+    public class UltraGroupBox : GroupBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public GroupBoxBorderStyle BorderStyle { get; set; }
         public bool SupportThemes { get; set; }
         public Color BackColorInternal { get { return BackColor; } set { BackColor = value; } }
