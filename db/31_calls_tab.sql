@@ -15,3 +15,13 @@ CREATE OR REPLACE TABLE [TextLabel] (
 
 -- The CTI call that the parts of a call belong to (a joined export gathers the selected parts by it).
 UPDATE [Calls] SET [CtiCallID] = CONCAT('c7100000-0000-4000-8000-00000000', [CallLID]) WHERE [CallID] LIKE 'ca110000-0000-4000-8000-%' AND [CtiCallID] IS NULL;
+
+-- Words the speech recognition service found in a call (SRDalc.GetFTRResult): channel, start and length in ms.
+CREATE OR REPLACE TABLE [FTRWord] (
+  [CallID] char(36) NOT NULL,
+  [Channel] tinyint NOT NULL,
+  [StartMs] int NOT NULL,
+  [DurationMs] int NOT NULL,
+  [Word] nvarchar(256) NOT NULL,
+  KEY ([CallID], [StartMs])
+);

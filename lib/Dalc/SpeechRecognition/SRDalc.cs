@@ -55,5 +55,31 @@ namespace SRSvcShared
                 serviceClient.ExecuteNonQuery(command);
             }
         }
+    
+        /// <summary>
+        /// Результат распознавания вызова: слова из [dbo].[FTRWord] по порядку (нет распознавания - пустой)
+        /// </summary>
+        public FTRResult GetFTRResult(Guid _callID, DateTime _startTime)
+        {
+            var command = new DataCommand
+            {
+                CommandText = "SELECT [Channel], [StartMs], [DurationMs], [Word] FROM [dbo].[FTRWord] WHERE [CallID] = @callID ORDER BY [StartMs]",
+                CommandType = CommandType.Text
+            };
+            command.Parameters.AddWithValue("@callID", _callID);
+            var result = new FTRResult();
+            using (DataServiceClient serviceClient = DataServiceClient.Create())
+            {
+                foreach (DataRow row in serviceClient.ExecuteQuery(command).Tables[0].Rows)
+                    result.Words.Add(new SRWord
+                        {
+                            Channel = Convert.ToByte(row["Channel"]),
+                            Start = TimeSpan.FromMilliseconds(Convert.ToInt64(row["StartMs"])),
+                            Duration = TimeSpan.FromMilliseconds(Convert.ToInt64(row["DurationMs"])),
+                            Text = row["Word"] as string
+                        });
+            }
+            return result;
+        }
     }
 }
