@@ -18,6 +18,16 @@
                   <xsl:attribute name="style">background-color:<xsl:value-of select="key('label', @label_id)/@back_color" />;color:<xsl:value-of select="key('label', @label_id)/@fore_color" /></xsl:attribute>
                 </xsl:if>
                 <!-- insert rules here -->
+                <xsl:if test="@call_id">
+                  <!-- a recordings export's index (IndexFileWriter): the call's own fields and its files -->
+                  <td><xsl:value-of select="@date_time" /></td>
+                  <td><xsl:value-of select="@duration" /></td>
+                  <td><xsl:value-of select="@abonent1" /></td>
+                  <td><xsl:value-of select="@abonent2" /></td>
+                  <td><xsl:value-of select="@operator" /></td>
+                  <td><xsl:value-of select="@comment" /></td>
+                  <td><xsl:for-each select="file"><p><a href="{@href}"><xsl:value-of select="@href" /></a></p></xsl:for-each></td>
+                </xsl:if>
               </tr>
               <xsl:if test="calls">
                 <tr class="subrows">
@@ -27,6 +37,15 @@
                         <xsl:for-each select="calls/call">
                           <tr>
                             <!-- insert rules here -->
+                            <xsl:if test="@call_id">
+                              <td><xsl:value-of select="@date_time" /></td>
+                              <td><xsl:value-of select="@duration" /></td>
+                              <td><xsl:value-of select="@abonent1" /></td>
+                              <td><xsl:value-of select="@abonent2" /></td>
+                              <td><xsl:value-of select="@operator" /></td>
+                              <td><xsl:value-of select="@comment" /></td>
+                              <td><xsl:for-each select="file"><p><a href="{@href}"><xsl:value-of select="@href" /></a></p></xsl:for-each></td>
+                            </xsl:if>
                           </tr>
                         </xsl:for-each>
                       </tbody>
