@@ -54,5 +54,32 @@ namespace OperatorUI.Tests
                 Assert.Equal(new[] { "1002" }, ((IEnumerable<ComplexCall>)table.DataSource).Select(x => x.m_CallLID).ToArray());
             }
         }
+    
+        // Rule: the query's filter XML is built from the dialog's state: a flag, the direction, a subscriber and a
+        // colour label each become a condition of the row; what is switched off adds none.
+        [Fact]
+        public void FilterDialog_StateBecomesTheQueryXml()
+        {
+            using (var form = CreateForm())
+            {
+                var state = CallsFilterState.CreateDefaultFilter();
+                state.IsImportant = new Filter2State { Enabled = true, State = true };
+                state.CallDirection = new Filter3State { Enabled = true, State = 2 };
+                state.FarEnd = new SubscriberFilterState { SubscriberCheckBox = true, Subscriber = "555*" };
+                state.CallLabel = new FilterText { Enabled = true, Text = "'ca11abe1-0000-4000-8000-000000000001'" };
+                state.IsTrash = new Filter2State { Enabled = false, State = true };
+                form.Filter = state;
+
+                var xml = System.Xml.Linq.XElement.Parse(new FilterCommandData(new DateTime(2026, 1, 1), new DateTime(2026, 2, 1), form.Filter).ToXml(100)).Element("row");
+
+                Assert.Equal("100", (string)xml.Attribute("Top"));
+                Assert.Equal("1", (string)xml.Attribute("IsImportant"));
+                Assert.Equal("2", (string)xml.Attribute("CallDirection"));
+                Assert.Equal("555*", (string)xml.Attribute("FarEndSubscriber"));
+                Assert.Contains("ca11abe1-0000-4000-8000-000000000001", (string)xml.Attribute("CallLabelText"));
+                Assert.Null(xml.Attribute("IsTrash"));
+                Assert.Null(xml.Attribute("DurationMin"));
+            }
+        }
     }
 }
