@@ -58,5 +58,50 @@ namespace OperatorUI.Tests
             Assert.Contains(kept, u => u.Name == userName && u.Score >= 5);
             Assert.Contains(shown, u => u.Name == userName);
         }
+    
+
+        private static List<LinesUser> Ranking()
+        {
+            string data = Dalc.ConstantsDalc.GetConstant("GLines");
+            return data == null ? new List<LinesUser>() : Serializer<List<LinesUser>>.Deserialize(data);
+        }
+
+        /// <summary>
+        /// Ends a Lines game of the signed-in user with _score and returns the ranking the dialog showed
+        /// (null when none was shown).
+        /// </summary>
+        private static List<LinesUser> FinishLines(int _score)
+        {
+            var form = new FormLines();
+            form.Show();
+            Field<UCGameField>(form, "ucGame").GetType().GetField("m_Score", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(Field<UCGameField>(form, "ucGame"), _score);
+            List<LinesUser> shown = null;
+            CloseDialogs<FormLinesStats>(() => form.Close(), DialogResult.OK, f => shown = f.Users);
+            return shown;
+        }
+
+        // Rule: the ranking keeps one entry per player, replaced only by a better score, ten entries at most
+        // with the best first; a game scoring nothing is neither kept nor followed by the ranking.
+        [Fact]
+        public void Lines_RankingKeepsBestScorePerPlayer_TopTenBestFirst()
+        {
+            LoginAdmin();
+            var others = Enumerable.Range(0, 12).Select(i => new LinesUser { Name = "player" + i, Score = 1000 + i }).ToList();
+            Dalc.ConstantsDalc.SetConstant("GLines", Serializer<List<LinesUser>>.Serialize(others));
+
+            Assert.Null(FinishLines(0));
+            Assert.Equal(12, Ranking().Count);
+
+            var shown = FinishLines(5000);
+            var ranking = Ranking();
+            Assert.Equal(10, ranking.Count);
+            Assert.Equal(5000, ranking[0].Score);
+            Assert.Equal(ranking.Select(u => u.Score).OrderByDescending(x => x), ranking.Select(u => u.Score));
+            Assert.Equal(ranking.Select(u => u.Name), shown.Select(u => u.Name));
+
+            FinishLines(4000);
+            Assert.Equal(5000, Ranking().Single(u => u.Name == ranking[0].Name).Score);
+        }
     }
 }
