@@ -51,7 +51,7 @@ namespace OperatorUI.Tests
                 table.Create(parameters, null, false, "CallsTabFilterTests");
 
                 Assert.True(parameters.Result, Convert.ToString(parameters.ResultException));
-                Assert.Equal(new[] { "1002" }, ((IEnumerable<ComplexCall>)table.DataSource).Select(x => x.m_CallLID).ToArray());
+                Assert.Equal(new[] { "1002" }, ((IEnumerable<ComplexCall>)table.DataSource).Select(x => x.CallLID).ToArray());
             }
         }
     }

@@ -43,10 +43,10 @@ namespace OperatorUI.Tests
         {
             var calls = LoadCalls(CallsFilterState.CreateDefaultFilter());
 
-            var ids = calls.Select(x => x.m_CallLID).ToList();
+            var ids = calls.Select(x => x.CallLID).ToList();
             Assert.Subset(new HashSet<string>(ids), new HashSet<string> { "1001", "1002", "1003", "1004", "1005" });
             Assert.Single(ids, "1005");
-            Assert.Equal(2, calls.Single(x => x.m_CallLID == "1005").Count);
+            Assert.Equal(2, calls.Single(x => x.CallLID == "1005").Count);
         }
 
         // Job: a filter narrows the list (duration from 100 s: calls 1002 and 1004 only).
@@ -56,7 +56,7 @@ namespace OperatorUI.Tests
             var state = CallsFilterState.CreateDefaultFilter();
             state.Duration = new FilterText { Enabled = true, MinValue = 100 };
 
-            var ids = LoadCalls(state).Select(x => x.m_CallLID).ToList();
+            var ids = LoadCalls(state).Select(x => x.CallLID).ToList();
 
             Assert.Contains("1002", ids);
             Assert.Contains("1004", ids);
@@ -83,7 +83,7 @@ namespace OperatorUI.Tests
             Assert.True(manager.FilterPresetNameExists(preset.Name.ToUpperInvariant()));
             Assert.NotNull(applied);
             Assert.True(applied.IsFilterActive);
-            Assert.Equal(new[] { "1002" }, LoadCalls(applied).Select(x => x.m_CallLID).ToArray());
+            Assert.Equal(new[] { "1002" }, LoadCalls(applied).Select(x => x.CallLID).ToArray());
         }
 
         private static string ExportGrid(string _extension)
@@ -99,14 +99,14 @@ namespace OperatorUI.Tests
             var labels = CallLabelDALC.Instance.GetLabels();
             ICallTableExport export = CallExportFactory.Create(file, columns);
             export.Init(file, columns, false, labels, true);
-            foreach (var call in LoadCalls(CallsFilterState.CreateDefaultFilter()).Where(x => x.m_CallLID.CompareTo("1006") < 0))
+            foreach (var call in LoadCalls(CallsFilterState.CreateDefaultFilter()).Where(x => x.CallLID.CompareTo("1006") < 0))
             {
                 Func<CallBase, CallExportRow> row = x => new CallExportRow
                     {
                         LabelID = x.m_LabelID,
                         RowCells =
                             {
-                                new CallExportCell { Key = "CallLID", Value = x.m_CallLID, VisibleValue = x.m_CallLID },
+                                new CallExportCell { Key = "CallLID", Value = x.CallLID, VisibleValue = x.CallLID },
                                 new CallExportCell { Key = "RemotePhoneNumber", Value = x.m_RemotePhoneNumber, VisibleValue = x.m_RemotePhoneNumber }
                             }
                     };
