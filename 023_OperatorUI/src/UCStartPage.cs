@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 using CallsFilterLib;
 using ErrorsHandling;
-using InfragisticsWinProvider;
 using MMiscLib;
 using NetUIResources;
 using OperatorUI.Properties;
