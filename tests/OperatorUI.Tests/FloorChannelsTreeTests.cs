@@ -54,6 +54,13 @@ namespace OperatorUI.Tests
                 client.ExecuteQuery(command);
         }
 
+        /// <summary>The channel source of the channels pane over 003's manager, as the main window starts them.</summary>
+        public static ChannelSource Start(Manager _manager)
+        {
+            _manager.Initialize();
+            return new ChannelSource(_manager);
+        }
+
         public static bool WaitFor(Func<bool> _condition, int _ms = 15000)
         {
             for (int i = 0; i < _ms / 20; i++) { System.Windows.Forms.Application.DoEvents(); if (_condition()) return true; Thread.Sleep(20); }
@@ -68,7 +75,7 @@ namespace OperatorUI.Tests
         }
     }
 
-    [CollectionDefinition("Floor station")]
+    [CollectionDefinition("Floor station", DisableParallelization = true)]
     public class FloorStationCollection : ICollectionFixture<FloorStationFixture> { }
 
     /// <summary>
@@ -91,10 +98,9 @@ namespace OperatorUI.Tests
         public void Tree_ShowsChannelsOfDatabase_WithLiveStateOfGateway()
         {
             using (var manager = new Manager())
+            using (var source = FloorStationFixture.Start(manager))
             using (var tree = new ChannelsTree())
             {
-                manager.Initialize();
-                var source = new ChannelSource(manager);
                 tree.DataSource = source;
                 source.RefreshModel();
 
@@ -111,10 +117,9 @@ namespace OperatorUI.Tests
         public void Tree_GroupsByStationAndByGroup()
         {
             using (var manager = new Manager())
+            using (var source = FloorStationFixture.Start(manager))
             using (var tree = new ChannelsTree())
             {
-                manager.Initialize();
-                var source = new ChannelSource(manager);
                 tree.DataSource = source;
                 source.RefreshModel();
                 Assert.True(FloorStationFixture.WaitFor(() => tree.Root.Children.Count == 3));
@@ -136,10 +141,9 @@ namespace OperatorUI.Tests
         public void Tree_BringActiveOnTop_PutsCallFirst()
         {
             using (var manager = new Manager())
+            using (var source = FloorStationFixture.Start(manager))
             using (var tree = new ChannelsTree())
             {
-                manager.Initialize();
-                var source = new ChannelSource(manager);
                 tree.DataSource = source;
                 source.RefreshModel();
                 Assert.True(FloorStationFixture.WaitFor(() => { source.RefreshModel(); return Top(tree).Any(x => x.Contains("5550100")); }));
@@ -187,10 +191,9 @@ namespace OperatorUI.Tests
         public void ContextMenu_RaisesActionsOnSelectedChannel()
         {
             using (var manager = new Manager())
+            using (var source = FloorStationFixture.Start(manager))
             using (var tree = new ChannelsTree())
             {
-                manager.Initialize();
-                var source = new ChannelSource(manager);
                 tree.DataSource = source;
                 source.RefreshModel();
                 Assert.True(FloorStationFixture.WaitFor(() => { source.RefreshModel(); return Top(tree).Any(x => x.Contains("5550100")); }));
@@ -221,6 +224,7 @@ namespace OperatorUI.Tests
                 Assert.Equal(false, actions[0].Parameter);
                 Assert.Equal(ChannelState.RecordMode.TRIGGER, actions[2].Parameter);
                 Assert.Equal(phone.SourceId, Assert.Single(monitoring).SourceId);
+                Item(tree, "btnGwSettings").Owner.Hide();
             }
         }
 
@@ -229,10 +233,9 @@ namespace OperatorUI.Tests
         public void Monitoring_StartsAndStopsOnRequest()
         {
             using (var manager = new Manager())
+            using (var source = FloorStationFixture.Start(manager))
             using (var tree = new ChannelsTree())
             {
-                manager.Initialize();
-                var source = new ChannelSource(manager);
                 tree.DataSource = source;
                 source.RefreshModel();
                 ScreenChannel phone = null;

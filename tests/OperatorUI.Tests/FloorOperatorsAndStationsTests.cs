@@ -42,10 +42,9 @@ namespace OperatorUI.Tests
         public void OperatorsList_FiltersByStateAndSearches()
         {
             using (var manager = new Manager())
+            using (var source = FloorStationFixture.Start(manager))
             using (var list = new UCOperatorList())
             {
-                manager.Initialize();
-                var source = new ChannelSource(manager);
                 list.DataSource = source;
                 source.RefreshModel();
                 var grid = Find<UltraGrid>(list, "ultraGrid1");
