@@ -43,7 +43,7 @@ namespace OperatorUI
                     // Only the first channel's flag on its station is set and the player listens
                     // to that channel alone; the others just get SetMonitoringEnabled. An empty
                     // list throws here and is logged.
-                    _Channels[0].Station().SbConfigurator().State.MonitoringEnabled[_Channels[0].ChannelID] = 1;
+                    _Channels[0].Station().SbConfigurator().State.set_MonitoringEnabled(_Channels[0].ChannelID, 1);
 
                     _Player.OpenMonitoring(channels[0].ChannelID);
 
@@ -76,7 +76,7 @@ namespace OperatorUI
 
                     _Player.CloseMonitoring();
 
-                    _Channels[0].Station().SbConfigurator().State.MonitoringEnabled[_Channels[0].ChannelID] = 0;
+                    _Channels[0].Station().SbConfigurator().State.set_MonitoringEnabled(_Channels[0].ChannelID, 0);
 
                     _Channels = null;
                 }

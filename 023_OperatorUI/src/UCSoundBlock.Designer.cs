@@ -290,7 +290,7 @@ namespace OperatorUI
     private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _UCSoundBlock_Toolbars_Dock_Area_Right;
     private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _UCSoundBlock_Toolbars_Dock_Area_Top;
     private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _UCSoundBlock_Toolbars_Dock_Area_Bottom;
-    FormObjectSettings formChannelsSettings = null;
+    SoundBlock.FormObjectSettings formChannelsSettings = null;
     private System.Windows.Forms.ToolTip toolTip1;
 
   }

@@ -51,6 +51,18 @@ namespace NetUtils
                 ListChanged(this, new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
+        /// <summary>Сообщает сетке, что строка с этим индексом изменилась.</summary>
+        public void SendChangeEvent(int _index)
+        {
+            if (m_Control != null && m_Control.IsHandleCreated && m_Control.InvokeRequired)
+            {
+                m_Control.BeginInvoke(new MethodInvoker(() => SendChangeEvent(_index)));
+                return;
+            }
+            if (ListChanged != null)
+                ListChanged(this, new ListChangedEventArgs(ListChangedType.ItemChanged, _index));
+        }
+
         #region IBindingList
         public bool AllowNew { get { return m_AllowNew; } }
         public bool AllowEdit { get { return m_AllowEdit; } }

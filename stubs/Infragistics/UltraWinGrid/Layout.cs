@@ -370,7 +370,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public Size PreferredCellSize { get; set; }
 	}
 
-	public class ColumnHeader
+	public class ColumnHeader : Infragistics.Shared.SubObjectBase
 	{
 		string m_caption;
 		int m_visiblePosition = -1;
@@ -385,7 +385,6 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 		internal void SetVisiblePosition(int position) { m_visiblePosition = position; }
 		public Appearance Appearance { get; set; } = new Appearance();
-		public object Tag { get; set; }
 		public string ToolTipText { get; set; }
 	}
 
