@@ -26,7 +26,7 @@ namespace OperatorUI.Tests
             var table = new CallsTable();
             var parameters = new CallsRefreshParams(new FilterCommandData(new DateTime(2026, 1, 1), new DateTime(2026, 2, 1), CallsFilterState.CreateDefaultFilter()), 1000);
             table.Create(parameters, null, false, "CallsTabIndexTests");
-            var calls = ((IEnumerable<ComplexCall>)table.DataSource).Where(x => x.m_CallLID == "1001" || x.m_CallLID == "1005").ToList();
+            var calls = ((IEnumerable<ComplexCall>)table.DataSource).Where(x => x.m_CallLID == 1001 || x.m_CallLID == 1005).ToList();
             string dir = Path.Combine(Path.GetTempPath(), "CallsTabIndexTests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string index = Path.Combine(dir, "index.xml");
