@@ -35,6 +35,11 @@ namespace QMUI.Tests
         [Fact]
         public void CleanKeywords_RemovesTheChosenWordFromTheCallsOfThePeriod()
         {
+            // "refund" in the two calls of 2026-01-15, as db/ seeds it (again, if an earlier run cleaned it)
+            foreach (string isAdd in new[] { "0", "1" })
+                Dalc.QM.QMDalc.Instance.UpdateCallKeywords("<Calls>"
+                    + "<Call id=\"ca110000-0000-4000-8000-000000000001\" startTime=\"2026-01-15T09:00:00\" word=\"refund\" isAdd=\"" + isAdd + "\"/>"
+                    + "<Call id=\"ca110000-0000-4000-8000-000000000002\" startTime=\"2026-01-15T10:30:00\" word=\"refund\" isAdd=\"" + isAdd + "\"/></Calls>");
             Assert.Equal(2, CallWords("refund"));
             using (var form = new FormClearKeywords
             {

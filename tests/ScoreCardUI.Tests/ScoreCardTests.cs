@@ -185,7 +185,7 @@ namespace ScoreCardUI.Tests
         {
             var form = new FormCard();
             form.Card = _card;
-            form.Call = new Call { m_CallLID = _card.CallLID.ToString(), m_StartTime = _card.StartTime };
+            form.Call = new Call { m_CallLID = _card.CallLID, m_StartTime = _card.StartTime };
             form.EditMode = _editMode;
             form.Show();
             return form;
