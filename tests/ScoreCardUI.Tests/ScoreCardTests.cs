@@ -74,6 +74,37 @@ namespace ScoreCardUI.Tests
         }
 
         [Fact]
+        public void BlockTypes_AddedAndDeletedThroughTheManager_ButNotOneATemplateUses()
+        {
+            string name = Unique("Closing");
+            using (var form = new FormBlockManager())
+            {
+                form.Show();
+                var blocks = Field<ComboBox>(form, "cb_blocks");
+                blocks.Text = name;
+                Call(form, "btn_add_Click", null, EventArgs.Empty);
+                Call(form, "btn_ok_Click", null, EventArgs.Empty);
+            }
+            Assert.Contains(ScoreDalc.Instance.GetBlockTypes(), t => t.Name == name);
+
+            using (var form = new FormBlockManager())
+            {
+                form.Show();
+                var blocks = Field<ComboBox>(form, "cb_blocks");
+                foreach (string removed in new[] { name, "Greeting" })
+                {
+                    blocks.SelectedIndex = blocks.Items.Cast<BlockType>().ToList().FindIndex(t => t.Name == removed);
+                    Call(form, "btn_delete_Click", null, EventArgs.Empty);
+                }
+                Call(form, "btn_ok_Click", null, EventArgs.Empty);
+            }
+            List<BlockType> types = ScoreDalc.Instance.GetBlockTypes();
+            Assert.DoesNotContain(types, t => t.Name == name);
+            // the template Service is made of Greeting blocks
+            Assert.Contains(types, t => t.Name == "Greeting");
+        }
+
+        [Fact]
         public void GlobalParameter_CreatedWithItsValuesInTheEditDialog()
         {
             string name = Unique("Customer");
