@@ -129,7 +129,7 @@ namespace NetUtils
 
         private void OnItemCheck(object sender, ItemCheckEventArgs e)
         {
-            if (m_Updating)
+            if (m_Updating || !IsHandleCreated)
                 return;
             // ItemCheck приходит до смены отметки: текст и событие - после неё.
             BeginInvoke(new MethodInvoker(delegate

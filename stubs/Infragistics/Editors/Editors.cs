@@ -114,7 +114,8 @@ namespace Infragistics.Win.UltraWinEditors
             set { base.DropDownStyle = value == DropDownStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown; }
         }
 
-        public new object DataSource { get { return m_DataSource; } set { m_DataSource = value; DataBind(); } }
+        public new object DataSource { get { return m_DataSource; } set { if (m_DataSource is IBindingList old) old.ListChanged -= OnListChanged; m_DataSource = value; if (value is IBindingList bl) bl.ListChanged += OnListChanged; DataBind(); } }
+        void OnListChanged(object sender, ListChangedEventArgs e) { DataBind(); }
         public new string DisplayMember { get { return m_DisplayMember; } set { m_DisplayMember = value; DataBind(); } }
 
         public void SetDataBinding(object dataSource, string dataMember)
@@ -175,8 +176,10 @@ namespace Infragistics.Win.UltraWinEditors
     }
 
     /// <summary>A date and time picker; Value is the DateTime or null when unchecked.</summary>
-    public class UltraDateTimeEditor : DateTimePicker
+    public class UltraDateTimeEditor : DateTimePicker, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         string m_MaskInput;
         public UltraDateTimeEditor() { }
 
