@@ -80,7 +80,6 @@ namespace Aga.Controls.Tree
         readonly NodeCollection m_nodes;
 
         public Node() { m_nodes = new NodeCollection(this); }
-        public Node(string text) : this() { Text = text; }
 
         public Node Parent
         {
@@ -100,27 +99,6 @@ namespace Aga.Controls.Tree
         public override string ToString() { return Text ?? base.ToString(); }
     }
 
-    /// <summary>Model over a root Node.</summary>
-    public class TreeModel : ITreeModel
-    {
-        readonly Node m_root = new Node();
-        public Node Root { get { return m_root; } }
-        public Collection<Node> Nodes { get { return m_root.Nodes; } }
-
-        public IEnumerable GetChildren(TreePath treePath)
-        {
-            Node node = treePath.IsEmpty() ? m_root : treePath.LastNode as Node;
-            return node != null ? node.Nodes.ToArray() : new Node[0];
-        }
-        public bool IsLeaf(TreePath treePath) { Node node = treePath.LastNode as Node; return node != null && node.IsLeaf; }
-        public void OnStructureChanged() { var h = StructureChanged; if (h != null) h(this, new TreePathEventArgs()); }
-
-        public event EventHandler<TreeModelEventArgs> NodesChanged { add { } remove { } }
-        public event EventHandler<TreeModelEventArgs> NodesInserted { add { } remove { } }
-        public event EventHandler<TreeModelEventArgs> NodesRemoved { add { } remove { } }
-        public event EventHandler<TreePathEventArgs> StructureChanged;
-    }
-
     /// <summary>Hands on the inner model's children sorted by Comparer.</summary>
     public class SortedTreeModel : ITreeModel
     {
@@ -136,7 +114,6 @@ namespace Aga.Controls.Tree
             m_inner.StructureChanged += (s, e) => Raise(StructureChanged, e);
         }
 
-        public ITreeModel InnerModel { get { return m_inner; } }
         public IComparer Comparer
         {
             get { return m_comparer; }

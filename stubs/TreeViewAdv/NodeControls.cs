@@ -12,8 +12,6 @@ namespace Aga.Controls.Tree.NodeControls
     {
         public TreeColumn ParentColumn { get; set; }
         public int LeftMargin { get; set; }
-        public IToolTipProvider ToolTipProvider { get; set; }
-        public bool IsVisibleForNode(TreeNodeAdv node) { return true; }
     }
 
     public abstract class BindableControl : NodeControl
@@ -40,7 +38,6 @@ namespace Aga.Controls.Tree.NodeControls
         public TreeNodeAdv Node { get; private set; }
         public Font Font { get; set; }
         public Color TextColor { get; set; }
-        public Brush BackgroundBrush { get; set; }
         public string Text { get; set; }
     }
 
@@ -48,17 +45,15 @@ namespace Aga.Controls.Tree.NodeControls
     {
         public bool IncrementalSearchEnabled { get; set; }
         public HorizontalAlignment TextAlign { get; set; }
-        public bool EditEnabled { get; set; }
-        public StringTrimming Trimming { get; set; }
         public event EventHandler<DrawEventArgs> DrawText;
 
-        /// <summary>The text as the callers' DrawText handlers leave it.</summary>
-        public string GetLabel(TreeNodeAdv node, Font font)
+        /// <summary>The font and colour the callers' DrawText handlers give the node's text.</summary>
+        internal DrawEventArgs Draw(TreeNodeAdv node, Font font, Color color)
         {
             object value = GetValue(node);
-            DrawEventArgs e = new DrawEventArgs(node, font, SystemColors.ControlText, value == null ? "" : value.ToString());
+            DrawEventArgs e = new DrawEventArgs(node, font, color, value == null ? "" : value.ToString());
             if (DrawText != null) DrawText(this, e);
-            return e.Text;
+            return e;
         }
     }
 
@@ -70,6 +65,5 @@ namespace Aga.Controls.Tree.NodeControls
     public class NodeProgress : BindableControl
     {
         public int MaxValue { get; set; } = 100;
-        public int MinValue { get; set; }
     }
 }

@@ -19,21 +19,17 @@ namespace Aga.Controls.Tree
 
     public interface IToolTipProvider
     {
-        string GetToolTip(TreeNodeAdv node, NodeControl nodeControl);
     }
 
     public class TreeColumn : Component
     {
         public string Header { get; set; }
         public int Width { get; set; } = 50;
-        public int MinColumnWidth { get; set; }
-        public int MaxColumnWidth { get; set; }
         public bool IsVisible { get; set; } = true;
         public Image Image { get; set; }
         public bool Sortable { get; set; }
         public SortOrder SortOrder { get; set; }
         public HorizontalAlignment TextAlign { get; set; }
-        public string TooltipText { get; set; }
         public object Tag { get; set; }
         public int Index { get; internal set; } = -1;
     }
@@ -51,18 +47,11 @@ namespace Aga.Controls.Tree
         public TreeColumn Column { get; private set; }
     }
 
-    public class TreeNodeAdvEventArgs : EventArgs
-    {
-        public TreeNodeAdvEventArgs(TreeNodeAdv node) { Node = node; }
-        public TreeNodeAdv Node { get; private set; }
-    }
-
     public class TreeNodeAdvMouseEventArgs : MouseEventArgs
     {
         public TreeNodeAdvMouseEventArgs(MouseEventArgs e) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta) { }
         public TreeNodeAdv Node { get; internal set; }
         public NodeControl Control { get; internal set; }
-        public Keys ModifierKeys { get; internal set; }
         public bool Handled { get; set; }
     }
 
@@ -124,9 +113,6 @@ namespace Aga.Controls.Tree
             }
         }
 
-        public void Expand() { IsExpanded = true; }
-        public void Collapse() { IsExpanded = false; }
-        public void ExpandAll() { if (m_viewNode != null) m_viewNode.ExpandAll(); }
         public override string ToString() { return Tag != null ? Tag.ToString() : "root"; }
     }
 
@@ -185,7 +171,6 @@ namespace Aga.Controls.Tree
         public Collection<NodeControl> NodeControls { get { return m_nodeControls; } }
         public ReadOnlyCollection<TreeNodeAdv> SelectedNodes { get { return m_selection.AsReadOnly(); } }
         public IEnumerable<TreeNodeAdv> AllNodes { get { return Enumerate(m_root).ToList(); } }
-        public int ItemCount { get { return AllNodes.Count(); } }
 
         [Browsable(false)]
         public TreeNodeAdv SelectedNode
@@ -198,7 +183,6 @@ namespace Aga.Controls.Tree
             }
         }
 
-        public TreeNodeAdv CurrentNode { get { return SelectedNode; } }
 
         public TreeSelectionMode SelectionMode { get; set; }
         public TreeListBackgroundMode BackgroundMode { get; set; }
@@ -207,8 +191,6 @@ namespace Aga.Controls.Tree
         public bool AllowColumnReorder { get; set; }
         public bool UseColumns { get; set; }
         public bool FullRowSelect { get; set; }
-        public bool ShowLines { get; set; } = true;
-        public bool ShowPlusMinus { get; set; } = true;
         public int ColumnHeaderHeight { get; set; }
         public int RowHeight { get; set; }
         public Color HighlightBorderClor { get; set; }
@@ -219,8 +201,6 @@ namespace Aga.Controls.Tree
         public Color GridLineColor { get; set; }
         public Color LineColor { get; set; }
 
-        /// <summary>The view that shows the nodes (for the program's callers: lines of text).</summary>
-        protected TreeView View { get { return m_view; } }
         #endregion
 
         #region Events
@@ -229,14 +209,12 @@ namespace Aga.Controls.Tree
         public event EventHandler<TreeColumnEventArgs> ColumnClicked;
         public event EventHandler SelectionChanged;
         public event EventHandler<TreeViewRowDrawEventArgs> RowDraw;
-        public event EventHandler<TreeViewAdvEventArgs> Expanded;
         #endregion
 
         #region Methods
         public void BeginUpdate() { m_updateCount++; }
         public void EndUpdate() { if (m_updateCount > 0 && --m_updateCount == 0) FullUpdate(); }
         public void ExpandAll() { OnUi(() => m_view.ExpandAll()); }
-        public void CollapseAll() { OnUi(() => m_view.CollapseAll()); }
 
         public void ClearSelection()
         {
@@ -248,29 +226,6 @@ namespace Aga.Controls.Tree
         {
             if (m_updateCount > 0) return;
             OnUi(Rebuild);
-        }
-
-        public TreePath GetPath(TreeNodeAdv node)
-        {
-            List<object> path = new List<object>();
-            for (TreeNodeAdv n = node; n != null && n != m_root; n = n.Parent) path.Insert(0, n.Tag);
-            return new TreePath(path.ToArray());
-        }
-
-        public TreeNodeAdv FindNode(TreePath path)
-        {
-            TreeNodeAdv node = m_root;
-            foreach (object tag in path.FullPath)
-            {
-                node = node.m_children.FirstOrDefault(x => Equals(x.Tag, tag));
-                if (node == null) break;
-            }
-            return node;
-        }
-
-        public TreeNodeAdv FindNodeByTag(object tag)
-        {
-            return Enumerate(m_root).FirstOrDefault(x => Equals(x.Tag, tag));
         }
 
         /// <summary>The text a node shows: the values of the text node controls, in column order.</summary>
@@ -338,9 +293,20 @@ namespace Aga.Controls.Tree
                 TreePath childPath = new TreePath(path, tag);
                 node.IsLeaf = m_model.IsLeaf(childPath);
                 node.m_viewNode = new TreeNode(GetNodeText(node)) { Tag = node };
+                Style(node);
                 viewNodes.Add(node.m_viewNode);
                 if (!node.IsLeaf) AddChildren(node, childPath, node.m_viewNode.Nodes);
             }
+        }
+
+        /// <summary>The node's line takes the font and colour that the first text control's DrawText handlers give it.</summary>
+        void Style(TreeNodeAdv node)
+        {
+            NodeTextBox text = m_nodeControls.OfType<NodeTextBox>().FirstOrDefault();
+            if (text == null) return;
+            DrawEventArgs e = text.Draw(node, Font, ForeColor);
+            node.m_viewNode.NodeFont = e.Font;
+            node.m_viewNode.ForeColor = e.TextColor;
         }
 
         void Model_StructureChanged(object sender, TreePathEventArgs e) { FullUpdate(); }
@@ -350,7 +316,7 @@ namespace Aga.Controls.Tree
             OnUi(() =>
             {
                 foreach (TreeNodeAdv node in Enumerate(m_root))
-                    if (node.m_viewNode != null) node.m_viewNode.Text = GetNodeText(node);
+                    if (node.m_viewNode != null) { node.m_viewNode.Text = GetNodeText(node); Style(node); }
             });
         }
 
@@ -375,7 +341,7 @@ namespace Aga.Controls.Tree
             TreeNodeAdv node = e.Node == null ? null : e.Node.Tag as TreeNodeAdv;
             if (node != null && e.Button == MouseButtons.Right && !node.IsSelected) SelectedNode = node;
             if (handler != null)
-                handler(this, new TreeNodeAdvMouseEventArgs(e) { Node = node, Control = m_nodeControls.FirstOrDefault(), ModifierKeys = Control.ModifierKeys });
+                handler(this, new TreeNodeAdvMouseEventArgs(e) { Node = node, Control = m_nodeControls.FirstOrDefault() });
         }
 
         void OnUi(Action action)
@@ -393,11 +359,5 @@ namespace Aga.Controls.Tree
             }
         }
         #endregion
-    }
-
-    public class TreeViewAdvEventArgs : EventArgs
-    {
-        public TreeViewAdvEventArgs(TreeNodeAdv node) { Node = node; }
-        public TreeNodeAdv Node { get; private set; }
     }
 }
