@@ -15,7 +15,7 @@ namespace Dalc.AR
     /// <summary>
     /// Разграничение доступа: пользователи, роли, отделы, назначения прав, сеансы, домены LDAP (база [Rights])
     /// </summary>
-    public class ArDalc : BasicDalc<ArDalc>
+    public partial class ArDalc : BasicDalc<ArDalc>
     {
         /// <summary>
         /// Значения параметров текстов команд, собранных Get...SqlCommandText, до их выполнения в ExecuteWithLogger

@@ -21,7 +21,7 @@ namespace Dalc
         /// </summary>
         public CTIGroup[] GetGroups()
         {
-            var command = new DataCommand { CommandText = "SELECT [Id], [Name], [Description] FROM [dbo].[Group] ORDER BY [Name]" };
+            var command = new DataCommand { CommandText = "SELECT [Id], [Name], [Description], [CTI_ID] FROM [dbo].[Group] ORDER BY [Name]" };
             return Query(command).Select(ReadGroup).ToArray();
         }
 
@@ -40,7 +40,7 @@ namespace Dalc
         {
             var command = new DataCommand
             {
-                CommandText = "SELECT o.[Id], o.[Name], o.[MailAddress], o.[IsSupervisor], o.[IsDeleted], p.[Address] AS [PhoneAddress] FROM [dbo].[Operator] o " +
+                CommandText = "SELECT o.*, p.[Address] AS [PhoneAddress], p.[Number] AS [PhoneNumber], p.[OperatorAddress] AS [PhoneOperatorAddress] FROM [dbo].[Operator] o " +
                               "LEFT JOIN [dbo].[Phone] p ON p.[Id] = o.[PhoneId] " +
                               "WHERE (@onlyActual = 0 OR o.[IsDeleted] = 0) AND (@groupId IS NULL OR EXISTS " +
                               "(SELECT 1 FROM [dbo].[OperatorGroup] og WHERE og.[OperatorId] = o.[Id] AND og.[GroupId] = @groupId)) ORDER BY o.[Name]"
@@ -83,7 +83,7 @@ namespace Dalc
 
         internal static CTIOperator ReadOperator(DataRow _row)
         {
-            return new CTIOperator
+            var op = new CTIOperator
             {
                 ID = ToGuid(_row["Id"]),
                 OperatorNameEx = _row["Name"] as string,
@@ -92,11 +92,14 @@ namespace Dalc
                 IsActual = !Convert.ToBoolean(_row["IsDeleted"]),
                 PhoneAddress = _row.Table.Columns.Contains("PhoneAddress") ? _row["PhoneAddress"] as string : null
             };
+            ReadOperatorOps(op, _row);
+            return op;
         }
 
         internal static CTIGroup ReadGroup(DataRow _row)
         {
-            return new CTIGroup { ID = ToGuid(_row["Id"]), Name = _row["Name"] as string, Description = _row["Description"] as string };
+            return new CTIGroup { ID = ToGuid(_row["Id"]), Name = _row["Name"] as string, Description = _row["Description"] as string,
+                CTI_ID = _row.Table.Columns.Contains("CTI_ID") ? _row["CTI_ID"] as string : null };
         }
 
         internal static IEnumerable<DataRow> Query(DataCommand _command)

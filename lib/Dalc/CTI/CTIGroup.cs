@@ -6,11 +6,11 @@ namespace Dalc
     /// Группа операторов ([dbo].[Group])
     /// </summary>
     [Serializable]
-    public class CTIGroup
+    public partial class CTIGroup
     {
         public Guid ID;
-        public string Name;
-        public string Description;
+        public string Name { get; set; }
+        public string Description { get; set; }
 
         public override string ToString()
         {

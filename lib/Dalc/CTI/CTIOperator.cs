@@ -6,7 +6,7 @@ namespace Dalc
     /// Оператор ([dbo].[Operator])
     /// </summary>
     [Serializable]
-    public class CTIOperator
+    public partial class CTIOperator
     {
         public Guid ID;
         public string OperatorNameEx;

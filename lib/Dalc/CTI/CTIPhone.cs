@@ -8,11 +8,11 @@ namespace Dalc
     /// Телефон ([dbo].[Phone]): адрес (у канала звуковой платы - номер канала) и его номер
     /// </summary>
     [Serializable]
-    public class CTIPhone
+    public partial class CTIPhone
     {
         public Guid ID;
-        public string PhoneNumber;
-        public string PhoneAddress;
+        public string PhoneNumber { get; set; }
+        public string PhoneAddress { get; set; }
 
         public override string ToString()
         {
@@ -27,12 +27,15 @@ namespace Dalc
         /// </summary>
         public CTIPhone[] GetPhones()
         {
-            var command = new DataCommand { CommandText = "SELECT [Id], [Number], [Address] FROM [dbo].[Phone] ORDER BY [Number]" };
+            var command = new DataCommand { CommandText = "SELECT [Id], [Number], [Address], [OperatorAddress], " +
+                "NOT EXISTS (SELECT 1 FROM [dbo].[Operator] o WHERE o.[PhoneId] = p.[Id] AND o.[IsDeleted] = 0) AS [CanDelete] FROM [dbo].[Phone] p ORDER BY [Number]" };
             return CTIDALC.Query(command).Select(x => new CTIPhone
                 {
                     ID = CTIDALC.ToGuid(x["Id"]),
                     PhoneNumber = x["Number"] as string,
-                    PhoneAddress = x["Address"] as string
+                    PhoneAddress = x["Address"] as string,
+                    OperatorAddress = x["OperatorAddress"] as string,
+                    bCanDelete = Convert.ToBoolean(x["CanDelete"])
                 }).ToArray();
         }
     }
