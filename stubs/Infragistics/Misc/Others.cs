@@ -120,11 +120,20 @@ namespace Infragistics.Win.UltraWinSchedule
     {
         public List<CalendarCombo.DateButton> DateButtons { get; } = new List<CalendarCombo.DateButton>();
         public int NonAutoSizeHeight { get; set; }
+        /// <summary>A date outside the picker's range (DateTime.MinValue: no date), kept until the user picks one.</summary>
+        DateTime? m_outside;
         public new object Value
         {
-            get { return ShowCheckBox && !Checked ? null : (object)base.Value; }
-            set { if (value == null || value is DBNull) { if (ShowCheckBox) Checked = false; } else base.Value = Convert.ToDateTime(value); }
+            get { return ShowCheckBox && !Checked ? null : (object)(m_outside ?? base.Value); }
+            set
+            {
+                m_outside = null;
+                if (value == null || value is DBNull) { if (ShowCheckBox) Checked = false; return; }
+                DateTime date = Convert.ToDateTime(value);
+                if (date < MinDate || date > MaxDate) m_outside = date; else base.Value = date;
+            }
         }
+        protected override void OnValueChanged(EventArgs eventargs) { m_outside = null; base.OnValueChanged(eventargs); }
         public void BeginInit() { }
         public void EndInit() { }
     }
