@@ -22,13 +22,21 @@ namespace OperatorUI.Tests
         internal static int Answer(Action _action, Func<Form, bool> _answer)
         {
             int answered = 0;
+            // a window is answered once each time it is shown (a dialog shown again keeps its last DialogResult under Mono)
+            var shown = new System.Collections.Generic.HashSet<Form>();
             using (var timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.DialogResult == DialogResult.None).ToList())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !shown.Contains(f)).ToList())
+                    {
+                        shown.Add(form);
+                        EventHandler hidden = null;
+                        hidden = (o, a) => { if (!form.Visible) { shown.Remove(form); form.VisibleChanged -= hidden; } };
+                        form.VisibleChanged += hidden;
                         if (_answer(form))
                             answered++;
+                    }
                 };
                 timer.Start();
                 _action();
