@@ -13,6 +13,7 @@ namespace VIPCommon.Tests
     /// The VIP cache over db/'s [VIP] tables, as the console uses it: VIPs saved through VIPDALC, found by
     /// VIPList by the tail of a caller's number and by id. One class: the cache and the pattern length are shared.
     /// </summary>
+    [Collection("VIP")]
     public class VIPListTests
     {
         private static readonly Random s_random = new Random();

@@ -74,16 +74,20 @@ namespace Infragistics.Win.UltraWinEditors
         protected override void OnLeave(EventArgs e) { base.OnLeave(e); AfterExitEditMode?.Invoke(this, EventArgs.Empty); }
     }
 
-    public class UltraCheckEditor : CheckBox
+    public class UltraCheckEditor : CheckBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         Appearance m_Appearance;
         public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { m_Appearance = value; Appearance.Watch(this, value); } }
         public UIElementButtonStyle ButtonStyle { get; set; }
     }
 
     /// <summary>A combo box whose items are value list items, filled by hand or from a bound list.</summary>
-    public class UltraComboEditor : ComboBox
+    public class UltraComboEditor : ComboBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         readonly ValueListItemsCollection m_Items = new ValueListItemsCollection();
         object m_DataSource;
         string m_DisplayMember;

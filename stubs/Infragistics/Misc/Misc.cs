@@ -93,8 +93,10 @@ namespace Infragistics.Win.Misc
         public UltraLabelControlUIElement(UltraLabel label) : base(null, label) { }
     }
 
-    public class UltraGroupBox : GroupBox
+    public class UltraGroupBox : GroupBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public GroupBoxBorderStyle BorderStyle { get; set; }
         public bool SupportThemes { get; set; }
         public Color BackColorInternal { get { return BackColor; } set { BackColor = value; } }

@@ -35,6 +35,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public CheckedListSettings CheckedListSettings { get; } = new CheckedListSettings();
 		public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
 		public Size PreferredDropDownSize { get; set; }
+		public int DropDownWidth { get { return m_combo.DropDownWidth; } set { if (value > 0) m_combo.DropDownWidth = value; } }
 		public new Size Padding { get; set; }
 		public string ValueMember { get; set; }
 		public string DisplayMember { get; set; }
