@@ -10,7 +10,7 @@ namespace OperatorUI
     /// Tab hosting the desktop logger's call analytics (005): the work in applications during the calls
     /// the calls table hands over.
     /// </summary>
-    internal class UltraTabDesktopLoggerCallAnalytic : UltraTab
+    public class UltraTabDesktopLoggerCallAnalytic : UltraTab
     {
         private readonly CallSatisticsUI m_callStatistics;
 

@@ -7,7 +7,7 @@ namespace OperatorUI
     /// <summary>
     /// Tab hosting the desktop logger's operator analytics (005): one operator's day in applications and calls.
     /// </summary>
-    internal class UltraTabDesktopLoggerOperatorAnalytic : UltraTab
+    public class UltraTabDesktopLoggerOperatorAnalytic : UltraTab
     {
         private readonly OperatorStatisticsUC m_operatorStatistics;
 

@@ -15,7 +15,7 @@ namespace OperatorUI
     /// (the screen frames themselves are not shown here); Go to recordings hands the span to the form, which
     /// opens a calls tab filtered by the operator and the span.
     /// </summary>
-    internal class UltraTabOperatorsVideo : UltraTab
+    public class UltraTabOperatorsVideo : UltraTab
     {
         private const int PlayerInterval = 200;
 

@@ -7,7 +7,7 @@ namespace OperatorUI
     /// <summary>
     /// Tab hosting the VIP list editor (028), filling the whole tab page.
     /// </summary>
-    internal class UltraTabVipEditor : UltraTab
+    public class UltraTabVipEditor : UltraTab
     {
         private readonly UCVIPEditor m_editor;
 
