@@ -1,0 +1,98 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DataClient;
+using DataService;
+using TimeControls;
+using Xunit;
+
+namespace OperatorUI.Tests
+{
+    /// <summary>
+    /// The operators' video tab: the picked day's screen recordings from db/, a span selected on an operator's
+    /// line, and Go to recordings, which hands the form the operator, the span and the call in it (the form then
+    /// opens a calls tab filtered by them, CreateFilteredCallsTable).
+    /// </summary>
+    public class OperatorsVideoTabTests : IDisposable
+    {
+        private readonly DateTime m_date = new DateTime(2041, 3, 1).AddDays(new Random().Next(3000));
+        private readonly Guid m_operator = Guid.NewGuid();
+        private readonly Guid m_call = Guid.NewGuid();
+        private readonly Guid m_video = Guid.NewGuid();
+
+        public OperatorsVideoTabTests()
+        {
+            Execute("INSERT INTO [dbo].[Operator] ([Id], [Name]) VALUES (@p0, @p1)", m_operator.ToString(), "Video " + m_operator.ToString("N"));
+            Execute("INSERT INTO [dbo].[OperatorVideo] ([VideoID], [OperatorID], [StartTime], [EndTime]) VALUES (@p0, @p1, @p2, @p3)",
+                m_video.ToString(), m_operator.ToString(), m_date.AddHours(3), m_date.AddHours(4));
+            Execute("INSERT INTO [dbo].[OperatorVideoCall] ([VideoID], [CallID], [StartTime], [EndTime], [AudioFile]) VALUES (@p0, @p1, @p2, @p3, NULL)",
+                m_video.ToString(), m_call.ToString(), m_date.AddHours(3).AddMinutes(20), m_date.AddHours(3).AddMinutes(30));
+        }
+
+        public void Dispose()
+        {
+            Execute("DELETE FROM [dbo].[OperatorVideoCall] WHERE [VideoID] = @p0", m_video.ToString());
+            Execute("DELETE FROM [dbo].[OperatorVideo] WHERE [VideoID] = @p0", m_video.ToString());
+            Execute("DELETE FROM [dbo].[Operator] WHERE [Id] = @p0", m_operator.ToString());
+        }
+
+        private static void Execute(string _sql, params object[] _values)
+        {
+            using (var client = DataServiceClient.Create())
+            {
+                var command = new DataCommand { CommandText = _sql, CommandType = CommandType.Text };
+                for (int i = 0; i < _values.Length; i++)
+                    command.Parameters.AddWithValue("@p" + i, _values[i]);
+                client.ExecuteNonQuery(command);
+            }
+        }
+
+        private static void Mouse(Control _control, string _event, MouseButtons _button, int _x, int _y)
+        {
+            typeof(Control).GetMethod("On" + _event, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(_control, new object[] { new MouseEventArgs(_button, 1, _x, _y, 0) });
+        }
+
+        // Job: the picked day loads; a span dragged over the call on the operator's line, then Go to recordings,
+        // hands over the operator, the span's times and the call.
+        [Fact]
+        public void GoToRecordings_HandsOverOperatorSpanAndCall()
+        {
+            using (var form = new Form { Width = 1000, Height = 500 })
+            {
+                var tab = new UltraTabOperatorsVideo();
+                tab.TabPage.Dock = DockStyle.Fill;
+                form.Controls.Add(tab.TabPage);
+                form.Show();
+                GoToRecordingsEventArgs handed = null;
+                tab.GoToRecordings += (sender, e) => handed = e;
+                var goTo = tab.TabPage.Controls.OfType<Panel>().SelectMany(x => x.Controls.OfType<Button>()).Single(x => x.Text == "Перейти к записям");
+                Assert.False(goTo.Enabled);
+
+                tab.Date = m_date;
+                Application.DoEvents();
+                Assert.Equal(m_operator, tab.Schedule.Model.Single().OperatorId);
+
+                // 03:10 to 03:40 on the first line (below the 45 px ruler)
+                var timeLine = (TimeLine)typeof(OperatorsSchedule).GetField("m_timeLine", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tab.Schedule);
+                Func<double, int> x = hours => timeLine.Left + (int)Math.Round(timeLine.GetTimeOffset(TimeSpan.FromHours(hours + TimeLine.DefaultBorderHours)));
+                Mouse(tab.Schedule, "MouseMove", MouseButtons.None, x(3 + 10 / 60.0), 56);
+                Mouse(tab.Schedule, "MouseDown", MouseButtons.Left, x(3 + 10 / 60.0), 56);
+                Mouse(tab.Schedule, "MouseMove", MouseButtons.Left, x(3 + 40 / 60.0), 56);
+                Mouse(tab.Schedule, "MouseUp", MouseButtons.Left, x(3 + 40 / 60.0), 56);
+                Assert.True(goTo.Enabled);
+
+                goTo.PerformClick();
+
+                Assert.NotNull(handed);
+                Assert.Equal(m_operator, handed.OperatorId);
+                Assert.Equal("Video " + m_operator.ToString("N"), handed.OperatorName);
+                Assert.InRange((handed.StartDate - m_date.AddHours(3).AddMinutes(10)).TotalMinutes, -1, 1);
+                Assert.InRange((handed.FinishDate - m_date.AddHours(3).AddMinutes(40)).TotalMinutes, -1, 1);
+                Assert.Equal(m_call, handed.CallId);
+            }
+        }
+    }
+}
