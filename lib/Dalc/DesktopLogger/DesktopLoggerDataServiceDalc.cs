@@ -85,7 +85,8 @@ DELETE FROM [DesktopLogger].[ApplicationGroup] WHERE [ApplicationGroupId] = @id"
 
         #region Работа в приложениях
         /// <summary>
-        /// Работа в приложениях за время каждого звонка, по порядку; отрезки обрезаны границами звонка
+        /// Работа в приложениях за время каждого звонка, по порядку; отрезки обрезаны границами звонка.
+        /// Звонки без работы в приложениях в результат не входят (пустой результат - нечего показать)
         /// </summary>
         public ApplicationTimelineResult[] GetCallResultTimeline(Call[] _calls)
         {
@@ -96,7 +97,7 @@ DELETE FROM [DesktopLogger].[ApplicationGroup] WHERE [ApplicationGroupId] = @id"
                 CallStartTime = x.CallStartTime,
                 CallEndTime = x.CallEndTime,
                 ApplicationsTimeline = Clip(events.Where(y => y.Key == x.CallId).Select(y => y.Value), x.CallStartTime, x.CallEndTime)
-            }).ToArray();
+            }).Where(x => x.ApplicationsTimeline.Any()).ToArray();
         }
 
         /// <summary>
