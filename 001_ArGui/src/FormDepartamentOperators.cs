@@ -31,7 +31,8 @@ namespace ArGui
             Controls.Add(buttons);
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            ucDepartamentOperators.Departament = _departament;
+            // The lists are bound when the control loads: the department is given to it then
+            Load += (s, e) => ucDepartamentOperators.Departament = _departament;
         }
 
         /// <summary>

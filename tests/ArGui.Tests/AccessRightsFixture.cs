@@ -65,9 +65,13 @@ namespace ArGui.Tests
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                     {
-                        texts.Add(string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)) + " " + form.Text);
-                        form.DialogResult = _answer;
-                        form.Close();
+                        texts.Add(form.Text);
+                        Button button = form.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == _answer ||
+                                                                                       b.Text.Replace("&", "") == _answer.ToString());
+                        if (button != null)
+                            button.PerformClick();
+                        else
+                            form.DialogResult = _answer;
                     }
                 };
                 timer.Start();
