@@ -49,12 +49,13 @@ namespace RALMEFEN.SmartLogger2.LDAP_Provider
         public override bool Equals(object obj)
         {
             var other = obj as DirectoryServiceSettings;
-            return other != null && other.SaveToXML() == SaveToXML();
+            return other != null && Id == other.Id && DomainName == other.DomainName && ServerName == other.ServerName && ServerPort == other.ServerPort &&
+                   ServerType == other.ServerType && BaseDN == other.BaseDN && UserName == other.UserName && Password == other.Password;
         }
 
         public override int GetHashCode()
         {
-            return SaveToXML().GetHashCode();
+            return Id ^ (DomainName ?? string.Empty).GetHashCode();
         }
     }
 }

@@ -1,0 +1,44 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Dalc.AR;
+using EnumDescriptors;
+using Xunit;
+
+namespace ArGui.Tests
+{
+    public class AccessRightsLdapTests
+    {
+        // Job: a directory user signs in as DOMAIN\name with the roles matched to his directory groups.
+        [Fact]
+        public void Login_DirectoryUser_GetsTheRolesOfHisGroups()
+        {
+            AccessRights.SignInAdministrator();
+            LdapDomain domain = AccessRights.NewDomain(
+                "<directory><group name='Supervisors'/><group name='Others'/>" +
+                "<user name='ivanov' password='pw1'><member group='Supervisors'/></user>" +
+                "<user name='petrov' password='pw2'><member group='Others'/></user></directory>");
+            Role role = AccessRights.NewRole(GlobalPrivileges.GP_ScoreCardCreate);
+
+            var form = new FormLdapMatchingGroups();
+            form.Show();
+            var grid = (DataGridView)form.Controls.Find("gridGroups", true)[0];
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Group"].Value == domain.Name + "\\Supervisors");
+            row.Cells["Role"].Value = role.RoleName;
+            form.Save();
+            form.Hide();
+
+            Assert.True(ArManager.Instance.Login(domain.Name + "\\ivanov", "pw1", true));
+            Assert.True(ArManager.Instance.CanScoreCardCreate);
+            Assert.Equal(new[] { role.ID }, ArDalc.Instance.GetUserRoles(ArManager.Instance.User.ID).Select(r => r.ID));
+
+            // A wrong password, a group without a role and an unknown domain are refused, each with its error.
+            Assert.False(ArManager.Instance.Login(domain.Name + "\\ivanov", "bad", true));
+            Assert.Equal(ArManager.LoginErrorType.InvalidUserNameOrPassword, ArManager.Instance.ErrorType);
+            Assert.False(ArManager.Instance.Login(domain.Name + "\\petrov", "pw2", true));
+            Assert.Equal(ArManager.LoginErrorType.UserNotFound, ArManager.Instance.ErrorType);
+            Assert.False(ArManager.Instance.Login("NODOMAIN\\ivanov", "pw1", true));
+            Assert.Equal(ArManager.LoginErrorType.InvalidDomain, ArManager.Instance.ErrorType);
+        }
+    }
+}
