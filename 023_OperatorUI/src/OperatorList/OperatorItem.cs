@@ -8,7 +8,7 @@ using System.Text;
 using ChannelManager;
 using Common.Data;
 using DomainModel;
-using OperatorUI.ChanneList.ChannelsTree;
+using static OperatorUI.ChanneList.ChannelsTree;
 using Dalc.VIP;
 using VIPCommon;
 using VidRecStateInterface;
@@ -70,7 +70,7 @@ namespace OperatorUI.OperatorList
 
         public string Extension
         {
-            get { return m_Operator.Phone != null ? m_Operator.Phone.Number : null; }
+            get { return m_Operator.Phone != null ? m_Operator.Phone.Address : null; }
         }
 
         public string FarName

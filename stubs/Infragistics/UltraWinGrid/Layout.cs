@@ -197,7 +197,8 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridBand this[string key] => m_bands.FirstOrDefault(b => b.Key == key);
 		public void Add(UltraGridBand band) { band.Layout = m_layout; band.Index = m_bands.Count; m_bands.Add(band); }
 		internal void Clear() { m_bands.Clear(); }
-		public IEnumerator GetEnumerator() => m_bands.GetEnumerator();
+		public List<UltraGridBand>.Enumerator GetEnumerator() => m_bands.GetEnumerator();
+		IEnumerator IEnumerable.GetEnumerator() => m_bands.GetEnumerator();
 	}
 
 	public class UltraGridBand
@@ -369,7 +370,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public Size PreferredCellSize { get; set; }
 	}
 
-	public class ColumnHeader
+	public class ColumnHeader : Infragistics.Shared.SubObjectBase
 	{
 		string m_caption;
 		int m_visiblePosition = -1;
@@ -384,7 +385,6 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 		internal void SetVisiblePosition(int position) { m_visiblePosition = position; }
 		public Appearance Appearance { get; set; } = new Appearance();
-		public object Tag { get; set; }
 		public string ToolTipText { get; set; }
 	}
 
