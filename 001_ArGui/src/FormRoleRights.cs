@@ -151,9 +151,9 @@ namespace ArGui
 			// cancelled below.
 			UserProfileConfig.Instance.Save(this);
 
-			// Closing via OK leaves CloseReason other than UserClosing, and Cancel sets
+			// Closing via OK (under Mono its CloseReason is UserClosing too) or otherwise than by the user, and Cancel sets
 			// m_CancelPressed, so validation and GetFormData run only for OK.
-			if(e.CloseReason != CloseReason.UserClosing && !m_CancelPressed)
+			if((e.CloseReason != CloseReason.UserClosing || DialogResult == DialogResult.OK) && !m_CancelPressed)
 			{
 				// OK Pressed
 				// Verify that all controls are valid

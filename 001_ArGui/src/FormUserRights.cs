@@ -186,7 +186,7 @@ namespace ArGui
             //Если форма закрывается НЕ в результате нажатия кнопки Отмена, то
             //для выбранного юзера устанавливаются права
 
-            if ((e.CloseReason != CloseReason.UserClosing) && (m_CancelPressed == false))
+            if ((e.CloseReason != CloseReason.UserClosing || DialogResult == DialogResult.OK) && (m_CancelPressed == false))
             {
                 bool res = true;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -44,7 +45,10 @@ namespace ArGui
                 Int64 bit = Convert.ToInt64(field.GetValue(null));
                 if (bit == 0 || (bit & (bit - 1)) != 0 || m_Actions.Any(x => x.Key == bit))
                     continue;
-                string text = EnumDescriptors.EnumHelper.GetResourceString(_enumType.Name + "_" + field.Name);
+                // The enum texts are by language: the invariant culture has none
+                CultureInfo culture = CultureInfo.CurrentUICulture;
+                string text = culture.Equals(CultureInfo.InvariantCulture) ? null
+                            : EnumDescriptors.EnumHelper.GetResourceString(_enumType.Name + "_" + field.Name, culture);
                 if (string.IsNullOrWhiteSpace(text))
                     text = ResStringLoader.LoadString(field.Name);
                 m_Actions.Add(new KeyValuePair<Int64, string>(bit, string.IsNullOrWhiteSpace(text) ? field.Name : text));

@@ -81,6 +81,28 @@ namespace ArGui.Tests
         }
 
         /// <summary>
+        /// Runs the action; the first dialog of type T it opens is filled in by _fill and then accepted with its OK button
+        /// </summary>
+        public static void Driving<T>(Action<T> _fill, Action _action) where T : Form
+        {
+            bool done = false;
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                    if (form == null || done)
+                        return;
+                    done = true;
+                    _fill(form);
+                    form.AcceptButton.PerformClick();
+                };
+                timer.Start();
+                _action();
+            }
+        }
+
+        /// <summary>
         /// A directory of one domain for the directory stand-in, and the domain in the database
         /// </summary>
         public static LdapDomain NewDomain(string _directoryXml)

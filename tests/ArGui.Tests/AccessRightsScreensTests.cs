@@ -43,6 +43,28 @@ namespace ArGui.Tests
             }
         }
 
+        // Job: a new user made in the users screen (its account page and roles), then able to sign in.
+        [Fact]
+        public void FormUsersRoles_NewUser()
+        {
+            AccessRights.SignInAdministrator();
+            string name = "u" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            var form = new FormUsersRoles();
+            form.Show();
+            AccessRights.Driving<FormUserRights>(rights =>
+                {
+                    var edit = AccessRights.Field<UCEditUser>(rights, "ucEditUser1");
+                    AccessRights.Field<TextBox>(edit, "txtUserName").Text = name;
+                    AccessRights.Field<TextBox>(edit, "txtUserPassword").Text = "pw-" + name;
+                    AccessRights.Field<TextBox>(edit, "txtUserRetypedPassword").Text = "pw-" + name;
+                }, () => AccessRights.Call(form, "btnNewUser_Click", form, EventArgs.Empty));
+            form.Hide();
+
+            User user = ArDalc.Instance.GetUsers().Single(x => x.UserName == name);
+            Assert.Contains(AccessRights.Field<UCUserGrid>(form, "ucUserRole1").Users, x => x.Id == user.ID);
+            Assert.True(ArManager.Instance.Login(name, "pw-" + name));
+        }
+
         // The last administrators are not deleted: removing every administrator of the list is refused.
         [Fact]
         public void FormUsersRoles_RemovingAllAdministratorsRefused()
