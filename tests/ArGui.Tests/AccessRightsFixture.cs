@@ -65,15 +65,41 @@ namespace ArGui.Tests
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                     {
-                        texts.Add(string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)) + " " + form.Text);
-                        form.DialogResult = _answer;
-                        form.Close();
+                        texts.Add(form.Text);
+                        Button button = form.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == _answer ||
+                                                                                       b.Text.Replace("&", "") == _answer.ToString());
+                        if (button != null)
+                            button.PerformClick();
+                        else
+                            form.DialogResult = _answer;
                     }
                 };
                 timer.Start();
                 _action();
             }
             return texts;
+        }
+
+        /// <summary>
+        /// Runs the action; the first dialog of type T it opens is filled in by _fill and then accepted with its OK button
+        /// </summary>
+        public static void Driving<T>(Action<T> _fill, Action _action) where T : Form
+        {
+            bool done = false;
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                    if (form == null || done)
+                        return;
+                    done = true;
+                    _fill(form);
+                    form.AcceptButton.PerformClick();
+                };
+                timer.Start();
+                _action();
+            }
         }
 
         /// <summary>
