@@ -38,7 +38,7 @@ using CallsFilterLib;
 using PropertyGridUtils;
 using ReportsBrowserUI;
 using OperatorUI.Tabs.StartPage;
-using BubbleBreaker;
+using Bubblebreaker;
 
 namespace OperatorUI
 {

@@ -14,6 +14,7 @@ using System.Windows.Forms;
 using DBLoggerLib;
 using System.Runtime.InteropServices;
 using DomainModel;
+using SourceType = DomainModel.SourceType;
 using EnumDescriptors;
 using Microsoft.Win32;
 using Plugin;

@@ -461,7 +461,7 @@ namespace OperatorUI
             }
         }
 
-        private UltraTabCalls AddNewCallsTab(OperatorUI.UserProfile.OperatorTabOptions _options)
+        private UltraTabCalls AddNewCallsTab(UserProfile.OperatorTabOptions _options)
         {
             if (_options == null) { throw new ArgumentNullException("_options"); }
             Log.Instance.Information("[Operator.AddNewCallsTab] Adding new calls tab - {0}...", _options);
@@ -494,7 +494,7 @@ namespace OperatorUI
                 tab.CallsTable.Connection_OnConnect(true);
                 // Description is not raised by the table at creation, so it is raised here to set
                 // the caption, icon and tooltip of the new tab right away.
-                CallsTableOnPropertyChanged(tab.CallsTable, new PropertyChangedEventArgs("Description"));
+                CallsTableOnPropertyChanged(tab.CallsTable, new System.ComponentModel.PropertyChangedEventArgs("Description"));
                 if (m_karaokeControl != null)
                 {
                     // The controller's absolute time is seeded from the player and then follows
@@ -588,7 +588,7 @@ namespace OperatorUI
                 // a refusal at the tab limit leaves nothing saved.
                 if (tab != null)
                 {
-                    OperatorUI.UserProfile.UserProfileConfig.Instance.OperatorTabs.Add(newOptions);
+                    UserProfile.UserProfileConfig.Instance.OperatorTabs.Add(newOptions);
                     this.ultraTabControlCalls.SelectedTab = tab;
                     tab.CallsTable.OnRefresh();
                 }
@@ -610,7 +610,7 @@ namespace OperatorUI
             }
         }
 
-        private void CallsTableOnPropertyChanged(object _sender, PropertyChangedEventArgs _propertyChangedEventArgs)
+        private void CallsTableOnPropertyChanged(object _sender, System.ComponentModel.PropertyChangedEventArgs _propertyChangedEventArgs)
         {
             var callsTable = _sender as UCCallsTable;
             if (callsTable != null)

@@ -17,6 +17,7 @@ using DesktopLoggerDALC;
 using DesktopLoggerUI;
 
 using DomainModel;
+using SourceType = DomainModel.SourceType;
 
 using ErrorsHandling;
 

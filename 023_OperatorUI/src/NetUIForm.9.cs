@@ -7,7 +7,6 @@ using System.Drawing.Printing;
 using NetUIResources;
 using CallsFilterLib;
 using Infragistics.Win.UltraWinToolbars;
-using CallsFilterLib.CodePacks;
 using MMiscLib;
 
 namespace OperatorUI 
