@@ -609,7 +609,7 @@ namespace OperatorUI
                                 Warnings.ShowWarning("NetUIFormUserShouldBeAdministrator", this);
                                 break;
                             }
-                            var wndCardTemplateManager = new FormCardTemplateManager();
+                            var wndCardTemplateManager = new FormCardTemplatesHistory();
                             wndCardTemplateManager.ShowDialog();
                         }
                         break;
