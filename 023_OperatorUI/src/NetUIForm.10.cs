@@ -316,7 +316,7 @@ namespace OperatorUI
                         }
                         try
                         {
-                            var wnd = new FormSourcesEditor();
+                            var wnd = new FormChannels();
                             // The change warning is shown only when the editor is confirmed with
                             // OK.
                             if (wnd.ShowDialog() == DialogResult.OK)
