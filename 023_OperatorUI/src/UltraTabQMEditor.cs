@@ -45,6 +45,15 @@ namespace OperatorUI
         }
 
         /// <summary>
+        /// The signed-in user the editor works for
+        /// </summary>
+        public string UserName
+        {
+            get { return m_editor.UserName; }
+            set { m_editor.UserName = value; }
+        }
+
+        /// <summary>
         /// Reloads the templates
         /// </summary>
         public void Refresh()
