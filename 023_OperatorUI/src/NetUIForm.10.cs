@@ -9,35 +9,20 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinDock;
 
 using ArGui;
-using ClientChannelCreator;
 using Dalc;
 using Dalc.QM;
-using DesktopLoggerDALC;
-using DesktopLoggerUI;
-using Driver2Lib;
-using drv2_iface;
 using EnumDescriptors;
 using ErrorsHandling;
-using Interfaces.Shared.Group;
 using MediaUtils;
-using Media = MediaUtils.Media;
-using MediaNames = MediaUtils.MediaNames;
 using NetUIResources;
 using QMCommon;
 using QMUI;
 using ScoreCardUI;
-using RALMEFEN.Common.Shared;
-using TDS.C2CGateway.GUI;
-using VidCapture.UI.Forms;
 
-using OperatorUI.Dialogs;
-using SLNetUtils;
 using DomainModel;
 using System.Threading;
 using CallsFilterLib;
 using PropertyGridUtils;
-using ReportsBrowserUI;
-using OperatorUI.Tabs.StartPage;
 using Bubblebreaker;
 
 namespace OperatorUI

@@ -26,15 +26,11 @@ using QMUI;
 using RALMEFEN.Utils;
 using UserProfile;
 using ArGui;
-using SmartLogger6;
 using System.Runtime.InteropServices;
 using System.Runtime.Remoting.Channels;
 using CallsFilterLib;
 using MMiscLib;
-using Dalc.EventLogger;
 using OperatorUI.OperatorList;
-using OperatorUI.OperatorList.OperatorRTState;
-using Channel = Dalc.Channel;
 #endregion
 
 namespace OperatorUI

@@ -12,17 +12,13 @@ using CallsFilterLib;
 using CallsFilterLib.ExtGuide;
 using ChannelManager;
 using Common.Data;
-using Common.Enums;
-using Common.Exceptions;
 using DataClient;
 using Dalc;
 using Dalc.AR;
 using Dalc.QM;
-using Dalc.RecBuf;
 using DomainModel;
 using SourceType = DomainModel.SourceType;
 using GatewayGUI;
-using GwGuiLib;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinDock;
@@ -32,29 +28,19 @@ using Infragistics.Win.UltraWinToolbars;
 using IMClient;
 using Microsoft.Win32;
 using Mixer;
-using MonitoringSatellite;
-using NetUIControls;
 using NetUIResources;
-using NetUIResources.ProcessedGridResources;
 using OperatorUI.ChanneList;
-using OperatorUI.ChannelProperties;
 using PlayerGUI;
 using RemoteGatewayInterface;
 using ChannelState = RemoteGatewayInterface.ChannelState;
 using ReportsBrowserPlugin;
-using RPlayerGUI;
-using SignalStatistics;
 using SoundBlock;
-using RALMEFEN.Common.Code;
 using RALMEFEN.Utils;
 using Transcr2SL;
 using UserProfile;
 
-using SearchProvider;
 using System.IO;
 using System.Data.SqlClient;
-using QueryHelperLib;
-using VipSatellite;
 
 namespace OperatorUI
 {

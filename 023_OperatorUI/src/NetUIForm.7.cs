@@ -17,7 +17,6 @@ using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win.UltraWinToolbars;
 using MMiscLib;
-using OperatorUI.CallsList;
 using OperatorUI.Controls.wpf_TranscrResults;
 using OperatorUI.Properties;
 using PlayerGUI;

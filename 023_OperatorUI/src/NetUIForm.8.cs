@@ -12,9 +12,7 @@ using CallsFilterLib;
 
 using Dalc;
 
-using DesktopLoggerDALC;
 
-using DesktopLoggerUI;
 
 using DomainModel;
 using SourceType = DomainModel.SourceType;
@@ -23,7 +21,6 @@ using ErrorsHandling;
 
 using Genname;
 
-using GwGUI;
 
 using Infragistics.Win.UltraWinDock;
 
@@ -57,10 +54,7 @@ using OperatorUI.ChanneList;
 
 using PlayerGUI;
 
-using QMDalc;
-using QMDalc.ReadOnlyEntities;
 
-using RemoteGatewayInterface.UnitState;
 
 using System.Diagnostics;
 

@@ -5,38 +5,20 @@ using Infragistics.Win.UltraWinDock;
 using Dalc;
 
 using PlayerGUI;
-using LogsGatherer;
 using Bubblebreaker;
 using GatewayGUI;
 using System.Threading;
 using ColorLines;
-using OperatorUI.StationFilterPopup;
 using ChannelManager;
 using System.Runtime.InteropServices;
 using UserProfile;
 using NetUIResources;
-using MediaUtilities;
-using DesktopLoggerUI.FragmentControl;
 using CallsFilterLib;
-using QueueViewDialogLib.ChainIndication;
-using SLNetUtils;
-using DesktopLoggerUI.Dialogs;
-using SLQMDBLib;
 using OperatorUI.ChanneList;
 using System.Linq.Expressions;
-using SLDataEncryptor;
-using OperatorUI.controls.CustomTabControl;
 using QMControlLib;
-using SLTextPannerLibrary;
 using OperatorUI.Controls.wpf_TranscrResults;
-using OperatorUI.TestControlTab;
-using VipBundleChannelLib;
-using SLVipNetLib;
-using SLVlcBackendWrapper;
-using SLMediaCommunicationEncoding;
 using OperatorUI.Controls;
-using Utils;
-using TestControlLib;
 
 namespace OperatorUI
 {
