@@ -7,52 +7,28 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using CallsFilterLib;
-using DesktopLoggerDALC;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
 using MMiscLib;
-using MMiscLib.Threading;
 using NetUtils;
-using NetUtils.Plugins;
 using NetUIResources;
-using OperatorUI.AboutBox;
 using OperatorUI.ChanneList;
-using OperatorUI.ComplexCallMtd;
 using OperatorUI.Controls.wpf_TranscrResults;
-using OperatorUI.GroupsEditor;
-using OperatorUI.Operator.UCFilters;
 using OperatorUI.OperatorList;
 using PlayerGUI;
-using UVStream.Helpers;
 using Dalc;
 using Log = RALMEFEN.Utils.Log;
 using System.Xml.Serialization;
-using NetChannelAction;
-using OperatorUI.Operator;
 using OperatorUI.Properties;
 using OperatorUI.Controls;
-using Async;
 using UserProfile;
 using VidRecStateInterface;
-using VidRecCommonModules.VersionManager;
-using DfsAdapter;
-using Filesystem;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabControl;
 using RALMEFEN.Utils;
-using MMiscLib.Threading.Tasks;
-using MMiscLib.Math;
-using NetUtils.Helpers;
-using PropertyGrid;
-using PropertyGridHelperLib.DirectoryFileEditors;
-using RecordLabel.EditorControl;
-using UVStreamAnaliticer;
-using Utils;
-using QMUI.DFS_enchancement;
-using _Utils = Utils.Utils;
 using MessageBox = System.Windows.Forms.MessageBox;
 namespace OperatorUI
 {
@@ -461,7 +437,7 @@ namespace OperatorUI
             }
         }
 
-        private UltraTabCalls AddNewCallsTab(OperatorUI.UserProfile.OperatorTabOptions _options)
+        private UltraTabCalls AddNewCallsTab(UserProfile.OperatorTabOptions _options)
         {
             if (_options == null) { throw new ArgumentNullException("_options"); }
             Log.Instance.Information("[Operator.AddNewCallsTab] Adding new calls tab - {0}...", _options);
@@ -494,7 +470,7 @@ namespace OperatorUI
                 tab.CallsTable.Connection_OnConnect(true);
                 // Description is not raised by the table at creation, so it is raised here to set
                 // the caption, icon and tooltip of the new tab right away.
-                CallsTableOnPropertyChanged(tab.CallsTable, new PropertyChangedEventArgs("Description"));
+                CallsTableOnPropertyChanged(tab.CallsTable, new System.ComponentModel.PropertyChangedEventArgs("Description"));
                 if (m_karaokeControl != null)
                 {
                     // The controller's absolute time is seeded from the player and then follows
@@ -588,7 +564,7 @@ namespace OperatorUI
                 // a refusal at the tab limit leaves nothing saved.
                 if (tab != null)
                 {
-                    OperatorUI.UserProfile.UserProfileConfig.Instance.OperatorTabs.Add(newOptions);
+                    UserProfile.UserProfileConfig.Instance.OperatorTabs.Add(newOptions);
                     this.ultraTabControlCalls.SelectedTab = tab;
                     tab.CallsTable.OnRefresh();
                 }
@@ -610,7 +586,7 @@ namespace OperatorUI
             }
         }
 
-        private void CallsTableOnPropertyChanged(object _sender, PropertyChangedEventArgs _propertyChangedEventArgs)
+        private void CallsTableOnPropertyChanged(object _sender, System.ComponentModel.PropertyChangedEventArgs _propertyChangedEventArgs)
         {
             var callsTable = _sender as UCCallsTable;
             if (callsTable != null)

@@ -12,17 +12,15 @@ using CallsFilterLib;
 
 using Dalc;
 
-using DesktopLoggerDALC;
 
-using DesktopLoggerUI;
 
 using DomainModel;
+using SourceType = DomainModel.SourceType;
 
 using ErrorsHandling;
 
 using Genname;
 
-using GwGUI;
 
 using Infragistics.Win.UltraWinDock;
 
@@ -56,10 +54,7 @@ using OperatorUI.ChanneList;
 
 using PlayerGUI;
 
-using QMDalc;
-using QMDalc.ReadOnlyEntities;
 
-using RemoteGatewayInterface.UnitState;
 
 using System.Diagnostics;
 
