@@ -12,6 +12,8 @@ using Infragistics.Win.UltraWinToolbars;
 using RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.OperatorUI;
 using RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis.Domain.Applications;
 using UCStringArrangement = OperatorUI.UCApplicationGroups.Group;
+using ColumnHeader = Infragistics.Win.UltraWinGrid.ColumnHeader;
+using Application = RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis.Domain.Applications.Application;
 
 namespace OperatorUI
 {

@@ -16,7 +16,7 @@ using QMCommon.BasicControls;
 using RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis.Domain.Applications;
 using RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.OperatorUI;
 using RALMEFEN.SmartLogger2.DesktopLogger.UserControls;
-using UCApplicationGroups;
+using static OperatorUI.UCApplicationGroups;
 using Application = RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis.Domain.Applications.Application;
 
 #endregion

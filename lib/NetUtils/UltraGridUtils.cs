@@ -33,7 +33,7 @@ namespace NetUtils
         }
 
         /// <summary>Общий вид; выбирается одна строка, активная строка подсвечена.</summary>
-        public static void SetCommonLayoutActive(UltraGridLayout _layout)
+        public static void SetCommonLayoutActive(this UltraGridLayout _layout)
         {
             SetCommonLayout(_layout);
             _layout.Override.SelectTypeRow = SelectType.Single;
