@@ -1,9 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis.APILC.Work;
 using RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis.Domain.Applications;
-using RALMEFEN.QualityControl.ICSCCEx2.LibCollections;
 using ApplicationGroup = RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis.Domain.Applications.ApplicationGroup;
 using Application = RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis.Domain.Applications.Application;
 

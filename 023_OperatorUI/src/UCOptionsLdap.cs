@@ -1,10 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using RALMEFEN.SmartLogger2.LDAP_Provider.Dalc;
-using RALMEFEN.Common.StandartWindows;
-using RALMEFEN.SmartLogger2.Utils;
-using RALMEFEN.Common;
+using RALMEFEN.SmartLogger2.LDAP_Provider;
 
 namespace OperatorUI
 {

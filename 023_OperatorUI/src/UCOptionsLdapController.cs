@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
-using RALMEFEN.SmartLogger2.LDAP_Provider.Dalc;
-using RALMEFEN.SmartLogger2.Utils;
-using RALMEFEN.Common;
-using RALMEFEN.Common.StandartWindows;
+using RALMEFEN.SmartLogger2.LDAP_Provider;
 
 namespace OperatorUI
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using Dalc;
 using Dalc.AR;
 using RALMEFEN.SmartLogger2.LDAP_Provider;
-using RALMEFEN.SmartLogger2.LDAP_Provider.Dalc;
 
 namespace OperatorUI
 {
