@@ -9,36 +9,21 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinDock;
 
 using ArGui;
-using ClientChannelCreator;
 using Dalc;
 using Dalc.QM;
-using DesktopLoggerDALC;
-using DesktopLoggerUI;
-using Driver2Lib;
-using drv2_iface;
 using EnumDescriptors;
 using ErrorsHandling;
-using Interfaces.Shared.Group;
 using MediaUtils;
-using Media = MediaUtils.Media;
-using MediaNames = MediaUtils.MediaNames;
 using NetUIResources;
 using QMCommon;
 using QMUI;
 using ScoreCardUI;
-using RALMEFEN.Common.Shared;
-using TDS.C2CGateway.GUI;
-using VidCapture.UI.Forms;
 
-using OperatorUI.Dialogs;
-using SLNetUtils;
 using DomainModel;
 using System.Threading;
 using CallsFilterLib;
 using PropertyGridUtils;
-using ReportsBrowserUI;
-using OperatorUI.Tabs.StartPage;
-using BubbleBreaker;
+using Bubblebreaker;
 
 namespace OperatorUI
 {
@@ -316,7 +301,7 @@ namespace OperatorUI
                         }
                         try
                         {
-                            var wnd = new FormSourcesEditor();
+                            var wnd = new FormChannels();
                             // The change warning is shown only when the editor is confirmed with
                             // OK.
                             if (wnd.ShowDialog() == DialogResult.OK)
@@ -609,7 +594,7 @@ namespace OperatorUI
                                 Warnings.ShowWarning("NetUIFormUserShouldBeAdministrator", this);
                                 break;
                             }
-                            var wndCardTemplateManager = new FormCardTemplateManager();
+                            var wndCardTemplateManager = new FormCardTemplatesHistory();
                             wndCardTemplateManager.ShowDialog();
                         }
                         break;
