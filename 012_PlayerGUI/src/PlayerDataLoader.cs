@@ -16,7 +16,7 @@ namespace PlayerGUI
     /// Конструктор
     /// </summary>
     /// <param name="_files"></param>
-    public PlayerDataLoader(FileData[] _files)
+    public PlayerDataLoader(params FileData[] _files)
     {
       m_files = _files;
     }

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Packaging;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.Drawing.Imaging;
