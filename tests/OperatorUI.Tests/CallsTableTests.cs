@@ -21,6 +21,18 @@ namespace OperatorUI.Tests
 
         public CallsTableTests()
         {
+            var app = new log4net.Appender.FileAppender { File = "/tmp/table-log.txt", Layout = new log4net.Layout.PatternLayout("%m%n%exception%n") };
+            app.ActivateOptions();
+            log4net.Config.BasicConfigurator.Configure(app);
+            var dbg = new Timer { Interval = 500 };
+            dbg.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    System.IO.File.AppendAllText("/tmp/table-dbg.txt", f.GetType() + " modal=" + f.Modal + " " + f.Text + " | " + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f) + Environment.StackTrace + "\n");
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    f.DialogResult = DialogResult.Cancel;
+            };
+            dbg.Start();
             AdminTestTools.LoginAdmin();
             var options = new OperatorTabOptions
                 {
@@ -34,11 +46,18 @@ namespace OperatorUI.Tests
             m_tab.CallsTable.SetFormRecordLabel(new FormRecordLabel());
             m_tab.CallsTable.CheckQMFilterState(options.Filter);
             m_tab.CallsTable.InitializeFiltersForm();
+            m_tab.CallsTable.SetTimeRange(options.CustomDateTimeFrom, options.CustomDateTimeTo);
             m_form = new Form { Width = 1000, Height = 700 };
-            m_form.Controls.Add(m_tab.TabPage);
-            m_form.Show();
+            var tabs = new Infragistics.Win.UltraWinTabControl.UltraTabControl { Dock = DockStyle.Fill };
+            m_form.Controls.Add(tabs);
+            tabs.Controls.Add(m_tab.TabPage);
+            tabs.Tabs.Add(m_tab);
+            // As in the main window: the page is connected before it is first shown (its Load refreshes the list).
+            IntPtr handle = m_form.Handle;
             AdminTestTools.Call(m_tab.CallsTable, "Connection_OnConnect", true);
-            Pump(() => Grid.Rows.Count > 0);
+            Application.DoEvents();
+            m_form.Show();
+            Pump(() => { var ct = AdminTestTools.Field<CallsTable>(m_tab.CallsTable, "m_callsTable"); var w = AdminTestTools.Field<object>(m_tab.CallsTable, "m_refreshWorker"); System.IO.File.AppendAllText("/tmp/table-dbg.txt", "P " + ((System.Collections.IList)ct.DataSource)?.Count + " w=" + w + " " + (w as System.ComponentModel.BackgroundWorker)?.IsBusy + " rows=" + Grid.Rows.Count + "\n"); return ListedIds().Contains("1001"); });
         }
 
         public void Dispose()

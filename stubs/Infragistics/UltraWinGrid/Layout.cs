@@ -193,7 +193,8 @@ namespace Infragistics.Win.UltraWinGrid
 		readonly List<UltraGridBand> m_bands = new List<UltraGridBand>();
 		internal BandsCollection(UltraGridLayout layout) { m_layout = layout; }
 		public int Count => m_bands.Count;
-		public UltraGridBand this[int index] => m_bands[index];
+		/// <summary>Band 0 stands before any data is bound (a grid always has its root band).</summary>
+		public UltraGridBand this[int index] { get { if (index == 0 && m_bands.Count == 0) Add(new UltraGridBand(string.Empty)); return m_bands[index]; } }
 		public UltraGridBand this[string key] => m_bands.FirstOrDefault(b => b.Key == key);
 		public void Add(UltraGridBand band) { band.Layout = m_layout; band.Index = m_bands.Count; m_bands.Add(band); }
 		internal void Clear() { m_bands.Clear(); }
