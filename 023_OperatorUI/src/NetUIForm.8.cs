@@ -329,7 +329,7 @@ namespace OperatorUI
 
                 var videoIds = new HashSet<Guid>();
                 var cids = calls.Select(cls => cls.CallID);
-                var videos = OperatorDALC.Instance.GetOperatorsVideoByCallId(cids);
+                var videos = OperatorsVideoDalc.Instance.GetOperatorsVideoByCallId(cids);
                 // Only the first operator entry returned is used. Videos of any further entries
                 // are not added.
                 if (videos != null && videos.Count() != 0)

@@ -19,5 +19,13 @@ namespace NativeWindowsMessagesWrapper
         public static void SendMessageToEditor(EditorCommands _command, byte[] _data, int _length)
         {
         }
+
+        /// <summary>
+        /// Whether the editor runs: it does not run here
+        /// </summary>
+        public static bool IsEditorStarted()
+        {
+            return false;
+        }
     }
 }

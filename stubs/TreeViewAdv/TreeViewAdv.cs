@@ -215,6 +215,7 @@ namespace Aga.Controls.Tree
         public void BeginUpdate() { m_updateCount++; }
         public void EndUpdate() { if (m_updateCount > 0 && --m_updateCount == 0) FullUpdate(); }
         public void ExpandAll() { OnUi(() => m_view.ExpandAll()); }
+        public void CollapseAll() { OnUi(() => m_view.CollapseAll()); }
 
         public void ClearSelection()
         {

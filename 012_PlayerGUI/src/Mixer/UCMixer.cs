@@ -15,6 +15,9 @@ namespace Mixer
         private int m_ChannelsCount;
         private bool m_Updating;
 
+        /// <summary>Не больше стольких строк каналов показывает панель (настройка MaxMixerChannelsCount).</summary>
+        public static int MaxChannelsCount = int.MaxValue;
+
         public int ChannelsCount
         {
             get { return m_ChannelsCount; }
@@ -54,7 +57,7 @@ namespace Mixer
         private void Build()
         {
             Controls.Clear();
-            int count = m_Mixer != null ? Math.Min(m_ChannelsCount, m_Mixer.Count) : 0;
+            int count = m_Mixer != null ? Math.Min(Math.Min(m_ChannelsCount, m_Mixer.Count), MaxChannelsCount) : 0;
             for (int i = 0; i < count; i++)
             {
                 var row = new Panel { Location = new Point(0, i * ROW_HEIGHT), Size = new Size(260, ROW_HEIGHT), Tag = i };

@@ -30,6 +30,12 @@ namespace Dalc
     /// </summary>
     public interface IVideo : IInterval
     {
+        Guid VideoId { get; }
+        /// <summary>
+        /// Полное имя файла видеозаписи
+        /// </summary>
+        string VideoFile { get; }
+        int VideoType { get; }
         IEnumerable<IVideoCall> Calls { get; }
     }
 

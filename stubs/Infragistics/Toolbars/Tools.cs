@@ -342,6 +342,7 @@ namespace Infragistics.Win.UltraWinToolbars
     public class ToolClickEventArgs : ToolEventArgs
     {
         public ToolClickEventArgs(ToolBase tool) : base(tool) { }
+        public ToolClickEventArgs(ToolBase tool, object listToolItem) : base(tool) { }
     }
 
     public class BeforeToolDropdownEventArgs : ToolEventArgs

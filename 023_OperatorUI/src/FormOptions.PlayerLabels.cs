@@ -1,0 +1,16 @@
+namespace OperatorUI
+{
+    /// <summary>
+    /// The player labels colours page: the caller (NetUIForm.OnOptions) reads its colours on OK and saves them
+    /// </summary>
+    public partial class FormOptions
+    {
+        public UCPlayerLabelsColors ucPlayerLabelsColors;
+
+        partial void AddPages()
+        {
+            this.ucPlayerLabelsColors = new UCPlayerLabelsColors();
+            AddPage("Player labels", this.ucPlayerLabelsColors);
+        }
+    }
+}
