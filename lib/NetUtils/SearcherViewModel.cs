@@ -11,8 +11,8 @@ namespace NetUtils.Wpf.Controls.Searcher
     public class SearcherViewModel : INotifyPropertyChanged
     {
         private string m_Text;
-        private int m_Count;
-        private int m_Current;
+        private long m_Count;
+        private long m_Current;
 
         public event PropertyChangedEventHandler PropertyChanged;
         public event EventHandler<EventArgs<string>> Changed;
@@ -33,16 +33,34 @@ namespace NetUtils.Wpf.Controls.Searcher
             }
         }
 
-        public int Count
+        public long Count
         {
             get { return m_Count; }
             set { m_Count = value; OnPropertyChanged("Count"); }
         }
 
-        public int Current
+        public long Current
         {
             get { return m_Current; }
             set { m_Current = value; OnPropertyChanged("Current"); }
+        }
+
+        /// <summary>
+        /// Переход к следующему найденному (кнопка вида)
+        /// </summary>
+        public void OnNext()
+        {
+            if (Next != null)
+                Next(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Переход к предыдущему найденному (кнопка вида)
+        /// </summary>
+        public void OnBack()
+        {
+            if (Back != null)
+                Back(this, EventArgs.Empty);
         }
 
         private void OnPropertyChanged(string _name)

@@ -55,6 +55,19 @@ namespace OperatorUI.Controls.wpf_TranscrResults
 			m_action();
 		}
 
+		/// <summary>
+		/// Drops the pending run
+		/// </summary>
+		public void Stop()
+		{
+			lock (m_lock)
+			{
+				m_pending = false;
+				if (m_timer != null)
+					m_timer.Change(Timeout.Infinite, Timeout.Infinite);
+			}
+		}
+
 		private void Arm()
 		{
 			if (m_timer == null)

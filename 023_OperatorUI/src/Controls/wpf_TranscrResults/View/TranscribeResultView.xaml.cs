@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using CommonControls.Properties;
 using CommonControls.wpf_TranscrResults.Model;
 using OperatorUI.Controls.wpf_TranscrResults.ViewModel;
 using OperatorUI.Controls.wpf_TranscrResults.Wrapper;
