@@ -52,6 +52,7 @@ namespace Infragistics.Win.UltraWinTabControl
         internal UltraTabControlBase Owner;
         public virtual string Key { get { return m_Key; } set { m_Key = value; } }
         public string Text { get { return m_Text; } set { m_Text = value; if (m_TabPage != null) m_TabPage.Text = value; } }
+        public string ToolTipText { get { return TabPage.ToolTipText; } set { TabPage.ToolTipText = value; } }
         public object Tag { get; set; }
         public string ForceApplyResources { get; set; }
         public DefaultableBoolean AllowClosing { get; set; }
