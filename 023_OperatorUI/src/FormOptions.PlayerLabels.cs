@@ -11,6 +11,7 @@ namespace OperatorUI
         {
             this.ucPlayerLabelsColors = new UCPlayerLabelsColors();
             AddPage("Player labels", this.ucPlayerLabelsColors);
+            AddLdapPage();
         }
     }
 }

@@ -94,6 +94,7 @@ namespace OperatorUI
             _Options.DownloadFileBeforePlay = m_ChkDownloadBeforePlay.Checked;
             if (m_FullVersion)
                 ucRecordOptions.SaveOptions();
+            m_LdapController.Save();
             DialogResult = DialogResult.OK;
         }
 
