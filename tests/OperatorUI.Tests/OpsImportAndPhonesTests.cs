@@ -86,6 +86,8 @@ namespace OperatorUI.Tests
                 Assert.Equal("ann@example.org", op.MailAddress);
                 Assert.Equal("Ops import group", op.Group.Name);
                 Assert.DoesNotContain(CTIDALC.Instance.GetOperators(true), x => x.OperatorName == name + " bad date");
+                CTIDALC.Instance.DeleteOperator(op.ID);
+                CTIDALC.Instance.DeleteGroup(op.Group.ID);
             }
         }
 

@@ -30,7 +30,8 @@ namespace OperatorUI.Tests
                 CloseDialogs<Form>(() => Click(Field<Button>(form, "m_BtnOk")));
             }
             Assert.Equal(before + 1, ArDalc.Instance.GetLdapDomainList().Count());
-            Assert.Contains(ArDalc.Instance.GetLdapDomainList(), d => d.Name == name);
+            LdapDomain added = ArDalc.Instance.GetLdapDomainList().Single(d => d.Name == name);
+            ArDalc.Instance.DeleteLdapDomain(added.Id);
         }
     }
 }
