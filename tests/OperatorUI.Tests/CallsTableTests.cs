@@ -12,7 +12,7 @@ namespace OperatorUI.Tests
 {
     /// <summary>
     /// The calls table of a calls tab (UltraTabCalls with its UCCallsTable), made as NetUIForm.AddNewCallsTab makes it,
-    /// over the calls of db/30_calls.sql (January 2026).
+    /// over calls of their own in February 2026 (see ResetCall).
     /// </summary>
     public class CallsTableTests : IDisposable
     {
@@ -21,24 +21,14 @@ namespace OperatorUI.Tests
 
         public CallsTableTests()
         {
-            var app = new log4net.Appender.FileAppender { File = "/tmp/table-log.txt", Layout = new log4net.Layout.PatternLayout("%m%n%exception%n") };
-            app.ActivateOptions();
-            log4net.Config.BasicConfigurator.Configure(app);
-            var dbg = new Timer { Interval = 500 };
-            dbg.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    System.IO.File.AppendAllText("/tmp/table-dbg.txt", f.GetType() + " modal=" + f.Modal + " " + f.Text + " | " + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f) + Environment.StackTrace + "\n");
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    f.DialogResult = DialogResult.Cancel;
-            };
-            dbg.Start();
             AdminTestTools.LoginAdmin();
+            ResetCall(s_call1, "3001", new DateTime(2026, 2, 10, 9, 0, 0));
+            ResetCall(s_call2, "3002", new DateTime(2026, 2, 10, 10, 0, 0));
             var options = new OperatorTabOptions
                 {
                     TabName = "CallsTableTests",
-                    CustomDateTimeFrom = new DateTime(2026, 1, 1),
-                    CustomDateTimeTo = new DateTime(2026, 1, 31, 23, 59, 59)
+                    CustomDateTimeFrom = new DateTime(2026, 2, 1),
+                    CustomDateTimeTo = new DateTime(2026, 2, 28, 23, 59, 59)
                 };
             m_tab = new UltraTabCalls(options);
             m_tab.CallsTable.CallLabels = CallLabelDALC.Instance.GetLabels();
@@ -57,7 +47,7 @@ namespace OperatorUI.Tests
             AdminTestTools.Call(m_tab.CallsTable, "Connection_OnConnect", true);
             Application.DoEvents();
             m_form.Show();
-            Pump(() => { var ct = AdminTestTools.Field<CallsTable>(m_tab.CallsTable, "m_callsTable"); var w = AdminTestTools.Field<object>(m_tab.CallsTable, "m_refreshWorker"); System.IO.File.AppendAllText("/tmp/table-dbg.txt", "P " + ((System.Collections.IList)ct.DataSource)?.Count + " w=" + w + " " + (w as System.ComponentModel.BackgroundWorker)?.IsBusy + " rows=" + Grid.Rows.Count + "\n"); return ListedIds().Contains("1001"); });
+            Pump(() => ListedIds().Contains("3001"));
         }
 
         public void Dispose()
@@ -87,14 +77,86 @@ namespace OperatorUI.Tests
             return Grid.Rows.Select(r => ((CallBase)r.ListObject).CallLID).ToList();
         }
 
-        // Job: a calls tab lists the calls db/ holds (call 1005's two parts as one row).
+        private static readonly Guid s_call1 = new Guid("ca120000-0000-4000-8000-000000000001");
+        private static readonly Guid s_call2 = new Guid("ca120000-0000-4000-8000-000000000002");
+        private static readonly Guid s_yellow = new Guid("ca11abe1-0000-4000-8000-000000000002");
+
+        /// <summary>
+        /// A call of the tests' own (they label, bin and delete it), written anew on a source, operator and group of
+        /// db/02_channels.sql, so that the calls of db/30_calls.sql stay as other tests read them.
+        /// </summary>
+        private static void ResetCall(Guid _callID, string _callLID, DateTime _start)
+        {
+            var command = new DataService.DataCommand
+                {
+                    CommandText = "DELETE FROM [dbo].[Calls] WHERE [CallID] = @id; " +
+                                  "INSERT INTO [dbo].[Calls] ([CallID], [CallLID], [SourceID], [OperatorID], [GroupID], [FolderID], [StartTime], [Duration], " +
+                                  "[CallDirection], [ObjectName], [RemotePhoneNumber], [IsImportant], [ChannelID], [RCID]) " +
+                                  "VALUES (@id, @lid, @source, @operator, @group, @folder, @start, 45, 1, '100', @lid, 0, 2, @lid)"
+                };
+            command.Parameters.AddWithValue("@id", _callID);
+            command.Parameters.AddWithValue("@lid", _callLID);
+            command.Parameters.AddWithValue("@source", new Guid("5a1d0a9e-0000-4000-8000-000000000005"));
+            command.Parameters.AddWithValue("@operator", new Guid("5a1d0a9e-0000-4000-8000-000000000008"));
+            command.Parameters.AddWithValue("@group", new Guid("5a1d0a9e-0000-4000-8000-000000000007"));
+            command.Parameters.AddWithValue("@folder", new Guid("5a1d0a9e-0000-4000-8000-000000000002"));
+            command.Parameters.AddWithValue("@start", _start);
+            DataClient.DataServiceClient.Create().ExecuteNonQuery(command);
+        }
+
+        private static Call Stored(Guid _callID)
+        {
+            return BasicDalc<CallDALC>.Instance.GetCallsByIDs(_callID.ToString()).Single();
+        }
+
+        private void Select(Guid _callID)
+        {
+            // as a click on the row leaves the grid's selection
+            AdminTestTools.Call(Grid.Selected.Rows, "Set", (object)new[] { Grid.Rows.Single(r => ((CallBase)r.ListObject).CallID == _callID) });
+        }
+
+        /// <summary>A click on a tool of the table's menus, as the toolbars manager raises it.</summary>
+        private void ClickTool(string _key)
+        {
+            var manager = AdminTestTools.Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(m_tab.CallsTable, "ultraToolbarsManager1");
+            AdminTestTools.Call(manager.Tools[_key], "OnItemClick");
+        }
+
+        // Job: a calls tab lists the calls db/ holds for its dates.
         [Fact]
-        public void CallsTab_ListsTheCallsOfTheDatabase()
+        public void CallsTab_ListsTheCallsOfItsDates()
         {
             var ids = ListedIds();
 
-            Assert.Subset(new HashSet<string>(ids), new HashSet<string> { "1001", "1002", "1003", "1004", "1005" });
-            Assert.Single(ids, "1005");
+            Assert.Contains("3001", ids);
+            Assert.Contains("3002", ids);
+            Assert.DoesNotContain("1001", ids);
+        }
+
+        // Job: a colour label chosen in the row menu is stored with the call.
+        [Fact]
+        public void ColourLabel_ChosenInTheMenu_IsStored()
+        {
+            Select(s_call1);
+
+            ClickTool(s_yellow.ToString());
+
+            Assert.Equal(s_yellow, Stored(s_call1).m_LabelID);
+            Assert.Equal(Guid.Empty, Stored(s_call2).m_LabelID);
+        }
+
+        // Job: a call deleted to the bin stays in the database, marked as in the bin.
+        [Fact]
+        public void Delete_ToTheBin_MarksTheCall()
+        {
+            Select(s_call2);
+
+            int dialogs = AdminTestTools.CloseDialogs<FormDeleteCallsConditions>(() => ClickTool("Delete"), DialogResult.OK,
+                f => f.DeleteImmediately = false);
+
+            Assert.Equal(1, dialogs);
+            Assert.True(Stored(s_call2).m_IsTrash);
+            Assert.False(Stored(s_call1).m_IsTrash);
         }
     }
 }
