@@ -18,6 +18,7 @@ namespace OperatorUI.Tests
     {
         private readonly Form m_form;
         private readonly UltraTabCalls m_tab;
+        private readonly List<Guid> m_deleted = new List<Guid>();
 
         public CallsTableTests()
         {
@@ -31,6 +32,8 @@ namespace OperatorUI.Tests
                     CustomDateTimeTo = new DateTime(2026, 2, 28, 23, 59, 59)
                 };
             m_tab = new UltraTabCalls(options);
+            // the main window hears of deleted calls (its player lets them go)
+            m_tab.CallsTable.OnDeleteCalls += ids => m_deleted.AddRange(ids);
             m_tab.CallsTable.CallLabels = CallLabelDALC.Instance.GetLabels();
             m_tab.CallsTable.FilterPresetManager = new FilterPresetManager();
             m_tab.CallsTable.SetFormRecordLabel(new FormRecordLabel());
@@ -52,6 +55,8 @@ namespace OperatorUI.Tests
 
         public void Dispose()
         {
+            // a refresh the test started ends before the grid goes
+            Pump(() => AdminTestTools.Field<object>(m_tab.CallsTable, "m_refreshWorker") == null);
             m_form.Close();
             m_form.Dispose();
         }
@@ -157,6 +162,21 @@ namespace OperatorUI.Tests
             Assert.Equal(1, dialogs);
             Assert.True(Stored(s_call2).m_IsTrash);
             Assert.False(Stored(s_call1).m_IsTrash);
+        }
+
+        // Job: a call deleted for good leaves the database; the others stay.
+        [Fact]
+        public void Delete_ForGood_RemovesTheCall()
+        {
+            Select(s_call2);
+
+            int dialogs = AdminTestTools.CloseDialogs<FormDeleteCallsConditions>(() => ClickTool("Delete"), DialogResult.OK,
+                f => f.DeleteImmediately = true);
+
+            Assert.Equal(1, dialogs);
+            Assert.Equal(new[] { s_call2 }, m_deleted);
+            Assert.Empty(BasicDalc<CallDALC>.Instance.GetCallsByIDs(s_call2.ToString()));
+            Assert.NotNull(Stored(s_call1));
         }
     }
 }
