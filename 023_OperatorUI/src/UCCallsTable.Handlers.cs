@@ -147,12 +147,15 @@ namespace OperatorUI
             string key = e.Tool.Key;
             try
             {
-                // Quick filter items built from a cell carry their action.
+                // Quick filter items built from a cell carry their action; the changed filter is applied.
                 if (key.StartsWith("ButtonTool_Filter", StringComparison.Ordinal))
                 {
                     var action = e.Tool.Tag as Action;
                     if (action != null)
+                    {
                         action();
+                        ApplyFilter(m_options.Filter);
+                    }
                     return;
                 }
                 // Colour label items are keyed by the label's id.

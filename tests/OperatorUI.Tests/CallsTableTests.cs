@@ -178,5 +178,21 @@ namespace OperatorUI.Tests
             Assert.Empty(BasicDalc<CallDALC>.Instance.GetCallsByIDs(s_call2.ToString()));
             Assert.NotNull(Stored(s_call1));
         }
+
+        // Job: the row menu of a cell filters the list by the cell's value (here the remote number of call 3001).
+        [Fact]
+        public void QuickFilter_FromACell_NarrowsTheList()
+        {
+            Select(s_call1);
+            var manager = AdminTestTools.Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(m_tab.CallsTable, "ultraToolbarsManager1");
+            var menu = (Infragistics.Win.UltraWinToolbars.PopupMenuTool)manager.Tools["UCCallsTableMenu"];
+            menu.Tools.Clear();
+            AdminTestTools.Call(m_tab.CallsTable, "AddFilterMenuItem", "RemotePhoneNumber", Stored(s_call1), menu);
+
+            AdminTestTools.Call(menu.Tools["ButtonTool_FilterAddRemove"], "OnItemClick");
+            Pump(() => !ListedIds().Contains("3002"), 10000);
+
+            Assert.Equal(new[] { "3001" }, ListedIds());
+        }
     }
 }
