@@ -19,6 +19,7 @@ namespace OperatorUI.Tests
         private readonly Form m_form;
         private readonly UltraTabCalls m_tab;
         private readonly List<Guid> m_deleted = new List<Guid>();
+        private readonly FormRecordLabel m_recordLabel = new FormRecordLabel();
 
         public CallsTableTests()
         {
@@ -36,7 +37,7 @@ namespace OperatorUI.Tests
             m_tab.CallsTable.OnDeleteCalls += ids => m_deleted.AddRange(ids);
             m_tab.CallsTable.CallLabels = CallLabelDALC.Instance.GetLabels();
             m_tab.CallsTable.FilterPresetManager = new FilterPresetManager();
-            m_tab.CallsTable.SetFormRecordLabel(new FormRecordLabel());
+            m_tab.CallsTable.SetFormRecordLabel(m_recordLabel);
             m_tab.CallsTable.CheckQMFilterState(options.Filter);
             m_tab.CallsTable.InitializeFiltersForm();
             m_tab.CallsTable.SetTimeRange(options.CustomDateTimeFrom, options.CustomDateTimeTo);
@@ -57,6 +58,7 @@ namespace OperatorUI.Tests
         {
             // a refresh the test started ends before the grid goes
             Pump(() => AdminTestTools.Field<object>(m_tab.CallsTable, "m_refreshWorker") == null);
+            m_recordLabel.Close();
             m_form.Close();
             m_form.Dispose();
         }
@@ -193,6 +195,22 @@ namespace OperatorUI.Tests
             Pump(() => !ListedIds().Contains("3002"), 10000);
 
             Assert.Equal(new[] { "3001" }, ListedIds());
+        }
+
+        // Job: the record label of the active call, edited and saved, is stored with the call.
+        [Fact]
+        public void RecordLabel_EditedAndSaved_IsStored()
+        {
+            Grid.ActiveRow = Grid.Rows.Single(r => ((CallBase)r.ListObject).CallID == s_call1);
+            ClickTool("Edit");
+            UCRecordLabel label = m_recordLabel.UCRecordLabel;
+            Assert.Equal(s_call1, label.CallID);
+
+            label.Comment = "Asked for a refund";
+            AdminTestTools.Call(label, "ultraButtonSave_Click", label, EventArgs.Empty);
+
+            Assert.Equal("Asked for a refund", Stored(s_call1).m_Comments);
+            Assert.True(string.IsNullOrEmpty(Stored(s_call2).m_Comments));
         }
     }
 }
