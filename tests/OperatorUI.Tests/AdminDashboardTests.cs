@@ -24,7 +24,7 @@ namespace OperatorUI.Tests
                     CommandType = CommandType.Text
                 };
                 command.Parameters.AddWithValue("@id", Guid.NewGuid().ToString());
-                command.Parameters.AddWithValue("@lid", "dashboard");
+                command.Parameters.AddWithValue("@lid", "9100");
                 command.Parameters.AddWithValue("@start", _start);
                 command.Parameters.AddWithValue("@duration", _duration);
                 client.ExecuteNonQuery(command);

@@ -88,6 +88,9 @@ namespace OperatorUI.Tests
             splash.Version = "2.0.0";
             splash.Message = "Connecting";
 
+            // the form takes the texts on its own thread
+            for (int i = 0; i < 100 && (splash.Version != "2.0.0" || splash.Message != "Connecting"); i++)
+                Thread.Sleep(20);
             Assert.Equal("2.0.0", splash.Version);
             Assert.Equal("Connecting", splash.Message);
             Assert.True(splash.SplashForm.Visible);
