@@ -20,6 +20,15 @@ namespace OperatorUI
     /// </summary>
     public partial class UCCallsTable
     {
+        /// <summary>
+        /// Stops the refresh that is still loading calls (NetUIForm, before the tab goes away).
+        /// </summary>
+        public void AbortRefresh()
+        {
+            if ((m_refreshWorker != null) && m_refreshWorker.IsBusy && m_refreshWorker.WorkerSupportsCancellation)
+                m_refreshWorker.CancelAsync();
+        }
+
         #region Grid event handlers
 
         private void ultraGridCalls_InitializeLayout(object sender, InitializeLayoutEventArgs e)

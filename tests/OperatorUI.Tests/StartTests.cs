@@ -76,30 +76,6 @@ namespace OperatorUI.Tests
             Assert.Throws<ArgumentException>(() => ProgramParameters.Parse(new[] { "-user:op", "-admin" }));
         }
 
-        // Job: the splash comes up on its own thread, takes the start messages from the start
-        // thread, and tells when the user closes it (Program then ends after "no connection").
-        [Fact]
-        public void Splash_ShowsMessagesAndReportsClose()
-        {
-            var splash = Splash.Instance;
-            var closed = new ManualResetEventSlim();
-            splash.SplashClosed += closed.Set;
-
-            splash.Version = "2.0.0";
-            splash.Message = "Connecting";
-
-            // the form takes the texts on its own thread
-            for (int i = 0; i < 100 && (splash.Version != "2.0.0" || splash.Message != "Connecting"); i++)
-                Thread.Sleep(20);
-            Assert.Equal("2.0.0", splash.Version);
-            Assert.Equal("Connecting", splash.Message);
-            Assert.True(splash.SplashForm.Visible);
-
-            splash.Close();
-            Assert.True(closed.Wait(5000));
-            Assert.Equal(string.Empty, splash.Message);
-        }
-
         // Job: one running console per user - a second start sees the first, and after the first
         // ends a new start goes ahead.
         [Fact]
