@@ -61,7 +61,8 @@ CREATE OR REPLACE TABLE [Task] (
   [DurationMax] int NOT NULL DEFAULT 0,
   [Direction] int NOT NULL DEFAULT 0,
   [State] int NOT NULL DEFAULT 0,
-  [Filter] mediumtext NULL
+  [Filter] mediumtext NULL,
+  [LimitCount] int NOT NULL DEFAULT 0
 );
 -- The operators (Kind 0), groups (1) and departments (2) a task picks calls from.
 CREATE OR REPLACE TABLE [TaskResource] (

@@ -106,7 +106,8 @@ SELECT [TaskID], [ParameterID], [Explanation], [Threshold] FROM [QM].[TaskConstr
                     Direction = (CallDirection)Convert.ToInt32(row["Direction"]),
                     State = (TaskState)Convert.ToInt32(row["State"]),
                     Filter = Read<string>(row, "Filter"),
-                    Processed = Convert.ToInt32(row["Processed"])
+                    Processed = Convert.ToInt32(row["Processed"]),
+                    LimitCount = Convert.ToInt32(row["LimitCount"])
                 });
             }
             var byId = tasks.ToDictionary(x => x.ID);

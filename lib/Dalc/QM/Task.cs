@@ -86,6 +86,10 @@ namespace Dalc.QM
         /// </summary>
         public int Processed { get; set; }
         /// <summary>
+        /// Сколько звонков задача должна отметить (0 - не ограничено)
+        /// </summary>
+        public int LimitCount { get; set; }
+        /// <summary>
         /// null - отбор не ограничен сотрудниками (группами, отделами)
         /// </summary>
         public List<Guid> Operators { get; set; }
