@@ -52,12 +52,8 @@ namespace OperatorUI.Controls.wpf_TranscrResults.View
                     attribute.Remove();
                 }
             }
-            // The search line is built into this assembly.
-            foreach (var ns in root.Attributes())
-                if (ns.IsNamespaceDeclaration && ns.Value.Contains("assembly=SLNetUtils"))
-                    ns.Value = ns.Value.Replace("assembly=SLNetUtils", "assembly=" + typeof(SearcherView).Assembly.GetName().Name);
-
-            var loaded = (UserControl)XamlReader.Parse(markup.ToString());
+            // The search line is built into this assembly (the elements' names carry the namespace, so the text is changed).
+            var loaded = (UserControl)XamlReader.Parse(markup.ToString().Replace("assembly=SLNetUtils", "assembly=" + typeof(SearcherView).Assembly.GetName().Name));
             Searcher = (SearcherView)loaded.FindName("Searcher");
             Sentences = (ListBox)loaded.FindName("Sentences");
             LinkOn = (Label)loaded.FindName("LinkOn");
