@@ -6,7 +6,7 @@ using CallsFilterLib;
 using Infragistics.Win.UltraWinGrid;
 using NetUtils;
 using Xunit;
-using static QMUI.Tests.QMTestTools;
+using static Tests.Shared.FormTestTools;
 
 namespace QMUI.Tests
 {

@@ -7,7 +7,7 @@ using Dalc.QM;
 using Infragistics.Win.UltraWinGrid;
 using NetUtils;
 using Xunit;
-using static QMUI.Tests.QMTestTools;
+using static Tests.Shared.FormTestTools;
 
 namespace QMUI.Tests
 {

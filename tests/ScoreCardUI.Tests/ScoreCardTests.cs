@@ -8,7 +8,7 @@ using Dalc.Score;
 using Infragistics.Win.UltraWinGrid;
 using NetUtils;
 using Xunit;
-using static ScoreCardUI.Tests.ScoreTestTools;
+using static Tests.Shared.FormTestTools;
 
 namespace ScoreCardUI.Tests
 {

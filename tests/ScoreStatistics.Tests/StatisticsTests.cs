@@ -7,7 +7,7 @@ using NetUtils;
 using ScoreStatistics.Classes;
 using ScoreStatistics.Controls;
 using Xunit;
-using static ScoreStatistics.Tests.StatisticsTestTools;
+using static Tests.Shared.FormTestTools;
 
 namespace ScoreStatistics.Tests
 {

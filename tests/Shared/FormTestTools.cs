@@ -3,13 +3,13 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
-namespace ScoreCardUI.Tests
+namespace Tests.Shared
 {
     /// <summary>
-    /// What the score card tests share: the administrator login Program.Main makes after a granted licence, a form's
+    /// What the QM and score card tests share: the administrator login Program.Main makes after a granted licence, a form's
     /// designer fields and handlers, and answering the modal dialogs the code opens (they would block the test).
     /// </summary>
-    internal static class ScoreTestTools
+    internal static class FormTestTools
     {
         public static void LoginAdmin()
         {
