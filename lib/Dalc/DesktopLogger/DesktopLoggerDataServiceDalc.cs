@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Linq;
 using DataClient;
 using DataService;
+using static Dalc.TextCommands;
 using Dalc;
 using RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis;
 using RALMEFEN.SmartLogger2.DesktopLogger.Server.Dalc.Analysis.Domain;
@@ -213,29 +214,6 @@ WHERE " + _where + " ORDER BY E.[Timestamp]", _args).Tables[0];
                 args.AddRange(new object[] { _prefix + args.Count / 2, value.ToString() });
             _args = args.ToArray();
             return args.Count == 0 ? "NULL" : string.Join(", ", args.Where((x, i) => i % 2 == 0));
-        }
-
-        /// <summary>
-        /// Выполняет запрос; _args - пары имя параметра, значение
-        /// </summary>
-        private static DataSet Query(string _text, params object[] _args)
-        {
-            using (DataServiceClient serviceClient = DataServiceClient.Create())
-                return serviceClient.ExecuteQuery(Command(_text, _args));
-        }
-
-        private static int Execute(string _text, params object[] _args)
-        {
-            using (DataServiceClient serviceClient = DataServiceClient.Create())
-                return serviceClient.ExecuteNonQuery(Command(_text, _args));
-        }
-
-        private static DataCommand Command(string _text, object[] _args)
-        {
-            var command = new DataCommand { CommandText = _text, CommandType = CommandType.Text };
-            for (int i = 0; i + 1 < _args.Length; i += 2)
-                command.Parameters.AddWithValue((string)_args[i], _args[i + 1]);
-            return command;
         }
         #endregion
     }

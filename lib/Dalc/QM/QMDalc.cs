@@ -6,6 +6,7 @@ using System.Text;
 using System.Xml;
 using DataClient;
 using DataService;
+using static Dalc.TextCommands;
 
 namespace Dalc.QM
 {
@@ -323,29 +324,6 @@ SELECT [StationID] FROM [QM].[TemplateTaskStation] WHERE [TemplateTaskID] = @id"
         #endregion
 
         #region Выполнение команд
-        /// <summary>
-        /// Выполняет запрос; _args - пары имя параметра, значение
-        /// </summary>
-        private static DataSet Query(string _text, params object[] _args)
-        {
-            using (DataServiceClient serviceClient = DataServiceClient.Create())
-                return serviceClient.ExecuteQuery(Command(_text, _args));
-        }
-
-        private static int Execute(string _text, params object[] _args)
-        {
-            using (DataServiceClient serviceClient = DataServiceClient.Create())
-                return serviceClient.ExecuteNonQuery(Command(_text, _args));
-        }
-
-        private static DataCommand Command(string _text, object[] _args)
-        {
-            var command = new DataCommand { CommandText = _text, CommandType = CommandType.Text };
-            for (int i = 0; i + 1 < _args.Length; i += 2)
-                command.Parameters.AddWithValue((string)_args[i], _args[i + 1]);
-            return command;
-        }
-
         private static Guid ReadGuid(DataRow _row, string _column)
         {
             return _row[_column] == DBNull.Value ? Guid.Empty : new Guid(_row[_column].ToString());

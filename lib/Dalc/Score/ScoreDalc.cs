@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using DataClient;
 using DataService;
+using static Dalc.TextCommands;
 
 namespace Dalc.Score
 {
@@ -506,29 +507,6 @@ VALUES (@id, @templateId, @dateStart, @dateFinish, @number, @operatorId, @operat
         #endregion
 
         #region Выполнение команд
-        /// <summary>
-        /// Выполняет запрос; _args - пары имя параметра, значение
-        /// </summary>
-        private static DataSet Query(string _text, params object[] _args)
-        {
-            using (DataServiceClient serviceClient = DataServiceClient.Create())
-                return serviceClient.ExecuteQuery(Command(_text, _args));
-        }
-
-        private static int Execute(string _text, params object[] _args)
-        {
-            using (DataServiceClient serviceClient = DataServiceClient.Create())
-                return serviceClient.ExecuteNonQuery(Command(_text, _args));
-        }
-
-        private static DataCommand Command(string _text, object[] _args)
-        {
-            var command = new DataCommand { CommandText = _text, CommandType = CommandType.Text };
-            for (int i = 0; i + 1 < _args.Length; i += 2)
-                command.Parameters.AddWithValue((string)_args[i], _args[i + 1]);
-            return command;
-        }
-
         private static IEnumerable<DataRow> Rows(DataSet _ds)
         {
             return Rows(_ds.Tables[_ds.Tables.Count - 1]);
