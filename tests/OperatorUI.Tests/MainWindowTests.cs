@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using DataClient;
+using DataService;
+using Infragistics.Win.UltraWinDock;
+using Infragistics.Win.UltraWinTabControl;
+using Infragistics.Win.UltraWinToolbars;
+using NetUIResources;
+using Xunit;
+using static OperatorUI.Tests.AdminTestTools;
+using static OperatorUI.Tests.MainWindowTools;
+
+namespace OperatorUI.Tests
+{
+    /// <summary>
+    /// The main window's jobs through its tool keys (NetUIForm's ToolClick), the window created as Program.Main
+    /// creates it after a granted login; the dialogs a key opens are checked and closed as they show.
+    /// </summary>
+    public class MainWindowTests
+    {
+        private static void Execute(string _sql, params object[] _values)
+        {
+            using (var client = DataServiceClient.Create())
+            {
+                var command = new DataCommand { CommandText = _sql, CommandType = CommandType.Text };
+                for (int i = 0; i < _values.Length; i++)
+                    command.Parameters.AddWithValue("@p" + i, _values[i]);
+                client.ExecuteNonQuery(command);
+            }
+        }
+
+        /// <summary>
+        /// Presses _key and returns the one dialog it opened, with what that dialog showed.
+        /// </summary>
+        private static Form Dialog(NetUIForm _form, string _key, out List<string> _shown)
+        {
+            var shown = new List<string>();
+            var dialogs = Press(_form, _key, f => shown.AddRange(Shown(f)));
+            _shown = shown;
+            Assert.True(dialogs.Count == 1, _key + ": " + string.Join(" | ", dialogs.Select(f => f.GetType().Name + " " + Text(f))));
+            return dialogs[0];
+        }
+
+        private static Form Dialog(NetUIForm _form, string _key)
+        {
+            List<string> shown;
+            return Dialog(_form, _key, out shown);
+        }
+
+        // Job: the View keys show and hide the tabs of the calls area; a shown tab, once selected, loads its data
+        // (the VIP editor lists db/'s VIP clients).
+        [Fact]
+        public void ViewKeys_ShowAndHideTheTabs_AndAShownTabLoadsItsData()
+        {
+            var vip = Guid.NewGuid();
+            Execute("INSERT INTO [VIP].[VIP] ([VIPID], [Name]) VALUES (@p0, @p1)", vip.ToString(), "VIP " + vip.ToString("N"));
+            Execute("UPDATE [VIP].[VIPSettings] SET [Version] = [Version] + 1");
+            try
+            {
+                Run(form =>
+                {
+                    var tabs = Field<UltraTabControl>(form, "ultraTabControlCalls");
+                    var keys = new Dictionary<string, string>
+                    {
+                        { "ShowStartPage", "StartPage" }, { "ShowDashboard", "Dashboard" }, { "ShowEventLog", "EventLog" },
+                        { "ShowQMTemplates", "QMEditor" }, { "ShowVipsEditor", "VIPEditor" }, { "ShowOperatorsVideo", "OperatorsVideo" },
+                        { "ShowReports", "ReportsBrowser" }, { "ShowOperatorAnalytic", "OperatorAnalytic" }, { "ShowCallAnalytic", "CallAnalytic" }
+                    };
+                    foreach (var key in keys)
+                    {
+                        bool before = tabs.Tabs[key.Value].Visible;
+                        Assert.Empty(Press(form, key.Key));
+                        Assert.True(before != tabs.Tabs[key.Value].Visible, key.Key);
+                        Assert.Empty(Press(form, key.Key));
+                        Assert.True(before == tabs.Tabs[key.Value].Visible, key.Key);
+                    }
+
+                    if (!tabs.Tabs["VIPEditor"].Visible)
+                        Press(form, "ShowVipsEditor");
+                    tabs.SelectedTab = tabs.Tabs["VIPEditor"];
+                    Assert.True(Pump(() => Shown(tabs.Tabs["VIPEditor"].TabPage).Contains("VIP " + vip.ToString("N"))));
+                });
+            }
+            finally
+            {
+                Execute("DELETE FROM [VIP].[VIP] WHERE [VIPID] = @p0", vip.ToString());
+                Execute("UPDATE [VIP].[VIPSettings] SET [Version] = [Version] + 1");
+            }
+        }
+
+        // Job: the View keys of the panes (channels, calls, player, karaoke) close and show them.
+        [Fact]
+        public void PaneKeys_CloseAndShowThePanes()
+        {
+            Run(form =>
+            {
+                var panes = Field<UltraDockManager>(form, "ultraDockManager1").ControlPanes;
+                var tools = Field<UltraToolbarsManager>(form, "ultraToolbarsManager1").Tools;
+                var keys = new Dictionary<string, string> { { "ChannelsTabEnabled", "Sb" }, { "DbTabEnabled", "Db" }, { "PlayerTabEnabled", "Player" }, { "ShowKaraoke", "Karaoke" } };
+                foreach (var key in keys)
+                {
+                    for (int i = 0; i < 2; i++)
+                    {
+                        bool before = panes[key.Value].IsVisible;
+                        Press(form, key.Key);
+                        Assert.True(((StateButtonTool)tools[key.Key]).Checked == panes[key.Value].IsVisible, key.Key);
+                        if (i == 1)
+                            Assert.True(before != panes[key.Value].IsVisible, key.Key);
+                    }
+                }
+            });
+        }
+
+        // Job: the Settings, Call center and Help keys open their dialogs, each with its data from db/.
+        [Fact]
+        public void DialogKeys_OpenTheirDialogsWithTheirData()
+        {
+            Run(form =>
+            {
+                List<string> shown;
+                Assert.IsType<FormApplicationSettings>(Dialog(form, "ApplicationSettings"));
+                Assert.IsType<BWListEx>(Dialog(form, "BWLists"));
+                Assert.IsType<FormOperatorGroup>(Dialog(form, "Operators", out shown));
+                Assert.Contains("Operator 1", shown);
+                Assert.IsType<FormApplicationGroup>(Dialog(form, "Applications"));
+                Assert.IsType<FormChannels>(Dialog(form, "ManagePhoneList", out shown));
+                Assert.Contains("Local station", shown);
+                Assert.IsType<FormOptions>(Dialog(form, "Options"));
+                Assert.IsType<QMUI.FormTasksHistory>(Dialog(form, "QMAnalyzerTasks"));
+                Assert.IsType<QMUI.FormClearKeywords>(Dialog(form, "CleanKeywords"));
+                Assert.IsType<FormBubbleBreaker>(Dialog(form, "BubbleBreaker"));
+                Assert.IsType<FormLogsGatherer>(Dialog(form, "ReportError"));
+                Assert.IsType<SplashForm>(Dialog(form, "AboutProgram"));
+                Assert.Equal(ResStringLoader.LoadString("ShowEventViewerFailed"), Text(Dialog(form, "EventViewer")));
+            });
+        }
+
+        // Job: the access-restriction keys open users, roles, LDAP group matching and departments with db/'s
+        // rights; turning the restriction off asks the administrator to confirm, and cancelled it stays on.
+        [Fact]
+        public void AccessRestrictionKeys_OpenTheRightsDialogs_AndTurningOffAsksToConfirm()
+        {
+            Run(form =>
+            {
+                List<string> shown;
+                Assert.IsType<ArGui.FormUsersRoles>(Dialog(form, "ArUsers", out shown));
+                Assert.Contains("admin", shown);
+                Assert.IsType<ArGui.FormRoles>(Dialog(form, "ArRoles", out shown));
+                Assert.Contains("Administrators", shown);
+                Assert.IsType<ArGui.FormLdapMatchingGroups>(Dialog(form, "LDAPAssociate"));
+                Assert.IsType<ArGui.FormDepartament>(Dialog(form, "ArDepartaments"));
+
+                Assert.IsType<ArGui.FormUserLogin>(Dialog(form, "AccessRestrictionEnabled"));
+                Assert.True(ArGui.ArManager.Instance.AccessRestrictionEnabled);
+                Assert.True(((StateButtonTool)Field<UltraToolbarsManager>(form, "ultraToolbarsManager1").Tools["AccessRestrictionEnabled"]).Checked);
+            });
+        }
+
+        // Job: the score-card keys open the score types, parameters, blocks, card templates and statistics with
+        // db/'s score data.
+        [Fact]
+        public void ScoreCardKeys_OpenTheScoreCardDialogs()
+        {
+            Run(form =>
+            {
+                List<string> shown;
+                Assert.IsType<ScoreCardUI.FormScoreTypeManager>(Dialog(form, "ScoreTypes"));
+                Assert.IsType<ScoreCardUI.FormGlobalParameterManager>(Dialog(form, "CommonParameters", out shown));
+                Assert.Contains("Call reason", shown);
+                Assert.IsType<ScoreCardUI.FormParameterManager>(Dialog(form, "BlockParameters"));
+                Assert.IsType<ScoreCardUI.FormBlockManager>(Dialog(form, "Blocks"));
+                Assert.IsType<ScoreCardUI.FormCardTemplatesHistory>(Dialog(form, "CardTemplates"));
+                Assert.IsType<ScoreStatistics.FormStatisticsWizard>(Dialog(form, "Statistics"));
+            });
+        }
+
+        // Rule: the administrator's keys refuse a user without administrator rights: the warning, no dialog.
+        [Fact]
+        public void AdministratorKeys_RefuseAUserWithoutAdministratorRights()
+        {
+            var user = Guid.NewGuid();
+            Execute("INSERT INTO [Rights].[User] ([ID], [UserName], [Password], [Privileges]) VALUES (@p0, @p1, 'op', 0)", user.ToString(), "op" + user.ToString("N"));
+            try
+            {
+                // signed in before the window opens, as Program.Main signs in
+                Assert.True(ArGui.ArManager.Instance.Login("op" + user.ToString("N"), "op"));
+                Run(form =>
+                {
+                    foreach (var key in new[] { "ArUsers", "ArRoles", "LDAPAssociate", "ArDepartaments", "ScoreTypes", "CommonParameters", "BlockParameters",
+                                                "Blocks", "CardTemplates", "ManagePhoneList", "BWLists", "Operators", "Applications" })
+                    {
+                        var dialogs = Press(form, key);
+                        Assert.True(dialogs.All(f => Text(f) == ResStringLoader.LoadString("NetUIFormUserShouldBeAdministrator")), key);
+                    }
+                });
+            }
+            finally
+            {
+                Assert.True(ArGui.ArManager.Instance.Login("admin", "admin"));
+                Execute("DELETE FROM [Rights].[User] WHERE [ID] = @p0", user.ToString());
+            }
+        }
+
+        // Job: Exit closes the main window; Restart closes it asking for a restart (Program.Main then returns the
+        // exit code the launcher restarts on); AdministratorRights locks it behind the login, cancelled it closes.
+        [Fact]
+        public void SessionKeys_ExitRestartAndLockCloseTheWindow()
+        {
+            Run(form =>
+            {
+                Press(form, "Exit");
+                Assert.True(form.IsDisposed);
+                Assert.False(form.RestartSystem);
+            });
+            Run(form =>
+            {
+                Press(form, "Restart");
+                Assert.True(form.IsDisposed);
+                Assert.True(form.RestartSystem);
+            });
+            Run(form =>
+            {
+                Assert.IsType<ArGui.FormUserLogin>(Assert.Single(Press(form, "AdministratorRights")));
+                Assert.True(form.IsDisposed);
+            });
+        }
+    }
+}
