@@ -1,3 +1,5 @@
+using EnumDescriptors;
+
 namespace EnumDescriptors
 {
 	/// <summary>
@@ -9,15 +11,43 @@ namespace EnumDescriptors
 		UserAction = 15,
 		Warn = 20,
 		Info = 30,
-		Debug = 40,
+		Debug = 40
+	}
+}
+
+/// <summary>
+/// The other names the parts use for these values: names only, not members, so that each value stays
+/// one member of the enum (Enum.GetValues, the descriptors, the audit). In the global namespace, so
+/// that they resolve also where EnumDescriptors is written out rather than imported.
+/// </summary>
+public static class EventTypeNames
+{
+	extension(EventType)
+	{
 		/// <summary>
 		/// The same levels under the names the parts log with.
 		/// </summary>
-		ERR = Error, CL_APP_ERROR = Error, TranscriberMessageError = Error,
-		INF = Info, Information = Info, Informational = Info, EventLog = Info, Atas = Info, Info_UIScreenOpen_UIVisibility_StartPage = Info,
-		SystemFunctions = UserAction, Administrative = UserAction, SourceChanged = UserAction, ManualOp = UserAction,
-		ChangeSoftwareSetting = UserAction, LogAction = UserAction, Config = UserAction, CL_OPERATOR_EXCLUDE_RESULT = UserAction,
-		ET_UserEditMessage = UserAction, OperatorGUI = UserAction, RESP_EQUIPMENT = UserAction, et_Settings = UserAction,
-		TaskEdit = UserAction
+		public static EventType ERR => EventType.Error;
+		public static EventType CL_APP_ERROR => EventType.Error;
+		public static EventType TranscriberMessageError => EventType.Error;
+		public static EventType INF => EventType.Info;
+		public static EventType Information => EventType.Info;
+		public static EventType Informational => EventType.Info;
+		public static EventType EventLog => EventType.Info;
+		public static EventType Atas => EventType.Info;
+		public static EventType Info_UIScreenOpen_UIVisibility_StartPage => EventType.Info;
+		public static EventType SystemFunctions => EventType.UserAction;
+		public static EventType Administrative => EventType.UserAction;
+		public static EventType SourceChanged => EventType.UserAction;
+		public static EventType ManualOp => EventType.UserAction;
+		public static EventType ChangeSoftwareSetting => EventType.UserAction;
+		public static EventType LogAction => EventType.UserAction;
+		public static EventType Config => EventType.UserAction;
+		public static EventType CL_OPERATOR_EXCLUDE_RESULT => EventType.UserAction;
+		public static EventType ET_UserEditMessage => EventType.UserAction;
+		public static EventType OperatorGUI => EventType.UserAction;
+		public static EventType RESP_EQUIPMENT => EventType.UserAction;
+		public static EventType et_Settings => EventType.UserAction;
+		public static EventType TaskEdit => EventType.UserAction;
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using EnumDescriptors;
 
 namespace EnumDescriptors
 {
@@ -52,35 +53,80 @@ namespace EnumDescriptors
 		GP_ReportGroupScoreCardsShow = 1L << 37,
 		GP_ReportGroupUsersShow = 1L << 38,
 		GP_ShowEventLog = 1L << 39,
-		GP_SecurityAdministrator = 1L << 40,
+		GP_SecurityAdministrator = 1L << 40
+	}
+}
+
+/// <summary>
+/// The other names the parts use for these values: names only, not members, so that each value stays
+/// one member of the enum (Enum.GetValues, the descriptors, the audit). In the global namespace, so
+/// that they resolve also where EnumDescriptors is written out rather than imported.
+/// </summary>
+public static class GlobalPrivilegesNames
+{
+	extension(GlobalPrivileges)
+	{
 		/// <summary>
 		/// The same bits under the names the access-rights screens and their callers use.
 		/// </summary>
-		Undefined = 0,
-		IsAdministrator = GP_Administrator, Administrator = GP_Administrator, AdministratorPriveleges = GP_Administrator, Priveleges_Admin = GP_Administrator,
-		MaySeeUnverifiedByBWListRecs = GP_ViewBwUnprocessed, BWPriveleges = GP_ViewBwUnprocessed, BlackAndWhitesList = GP_ViewBwUnprocessed,
-		ScoreCardTemplateCreate = GP_ScoreCardTemplateCreate, AdvancedTrainingService = GP_ScoreCardTemplateCreate,
-		ScoreCardTemplateDelete = GP_ScoreCardTemplateDelete, ScoreCardCreate = GP_ScoreCardCreate, ScoreCardView = GP_ScoreCardView,
-		ScoreCardEdit = GP_ScoreCardEdit, ScoreCardDelete = GP_ScoreCardDelete, TaskEditDeleteCancelMerge = GP_TaskEditDeleteCancel,
-		ManageArchiverTask = GP_ManageArchiverTask, CanViewDeletedParamters = GP_ViewDeletedParameters,
-		ViewQMTemplateTask = GP_QMTemplateTaskView, EditQMTemplateTask = GP_QMTemplateTaskEdit, CreateQMTasks = GP_QMTaskCreate,
-		DeleteQMTasks = GP_QMTaskDelete, ViewQMStatistic = GP_QMStatisticView, CanIncludeExcludeTaskResults = GP_IncludeExcludeTaskResults,
-		CanCleanKeywords = GP_CleanKeywords, DeleteQMTemplateTask = GP_QMDeleteTemplate, CanPublishQMTemplate = GP_QMPublishTemplate,
-		BrowseQMReports = GP_QMBrowseReports, VisibleVipList = GP_WorkWithVipList, VisibleVipDetail = GP_ViewVipDetails,
-		VisibleOperatorsVideo = GP_WorkWithOperatorsVideo, VisibleOperatorsEdit = GP_OperatorsEdit,
-		CanBrowseCallsReports = GP_ReportGroupCallsShow, CanBrowseRightsReports = GP_ReportGroupRightsShow,
-		CanBrowseScoreCardsReports = GP_ReportGroupScoreCardsShow, CanBrowseUsersReports = GP_ReportGroupUsersShow,
-		VisibleEventLog = GP_ShowEventLog, IsSecurityAdministrator = GP_SecurityAdministrator,
+		public static GlobalPrivileges Undefined => 0;
+		public static GlobalPrivileges IsAdministrator => GlobalPrivileges.GP_Administrator;
+		public static GlobalPrivileges Administrator => GlobalPrivileges.GP_Administrator;
+		public static GlobalPrivileges AdministratorPriveleges => GlobalPrivileges.GP_Administrator;
+		public static GlobalPrivileges Priveleges_Admin => GlobalPrivileges.GP_Administrator;
+		public static GlobalPrivileges MaySeeUnverifiedByBWListRecs => GlobalPrivileges.GP_ViewBwUnprocessed;
+		public static GlobalPrivileges BWPriveleges => GlobalPrivileges.GP_ViewBwUnprocessed;
+		public static GlobalPrivileges BlackAndWhitesList => GlobalPrivileges.GP_ViewBwUnprocessed;
+		public static GlobalPrivileges ScoreCardTemplateCreate => GlobalPrivileges.GP_ScoreCardTemplateCreate;
+		public static GlobalPrivileges AdvancedTrainingService => GlobalPrivileges.GP_ScoreCardTemplateCreate;
+		public static GlobalPrivileges ScoreCardTemplateDelete => GlobalPrivileges.GP_ScoreCardTemplateDelete;
+		public static GlobalPrivileges ScoreCardCreate => GlobalPrivileges.GP_ScoreCardCreate;
+		public static GlobalPrivileges ScoreCardView => GlobalPrivileges.GP_ScoreCardView;
+		public static GlobalPrivileges ScoreCardEdit => GlobalPrivileges.GP_ScoreCardEdit;
+		public static GlobalPrivileges ScoreCardDelete => GlobalPrivileges.GP_ScoreCardDelete;
+		public static GlobalPrivileges TaskEditDeleteCancelMerge => GlobalPrivileges.GP_TaskEditDeleteCancel;
+		public static GlobalPrivileges ManageArchiverTask => GlobalPrivileges.GP_ManageArchiverTask;
+		public static GlobalPrivileges CanViewDeletedParamters => GlobalPrivileges.GP_ViewDeletedParameters;
+		public static GlobalPrivileges ViewQMTemplateTask => GlobalPrivileges.GP_QMTemplateTaskView;
+		public static GlobalPrivileges EditQMTemplateTask => GlobalPrivileges.GP_QMTemplateTaskEdit;
+		public static GlobalPrivileges CreateQMTasks => GlobalPrivileges.GP_QMTaskCreate;
+		public static GlobalPrivileges DeleteQMTasks => GlobalPrivileges.GP_QMTaskDelete;
+		public static GlobalPrivileges ViewQMStatistic => GlobalPrivileges.GP_QMStatisticView;
+		public static GlobalPrivileges CanIncludeExcludeTaskResults => GlobalPrivileges.GP_IncludeExcludeTaskResults;
+		public static GlobalPrivileges CanCleanKeywords => GlobalPrivileges.GP_CleanKeywords;
+		public static GlobalPrivileges DeleteQMTemplateTask => GlobalPrivileges.GP_QMDeleteTemplate;
+		public static GlobalPrivileges CanPublishQMTemplate => GlobalPrivileges.GP_QMPublishTemplate;
+		public static GlobalPrivileges BrowseQMReports => GlobalPrivileges.GP_QMBrowseReports;
+		public static GlobalPrivileges VisibleVipList => GlobalPrivileges.GP_WorkWithVipList;
+		public static GlobalPrivileges VisibleVipDetail => GlobalPrivileges.GP_ViewVipDetails;
+		public static GlobalPrivileges VisibleOperatorsVideo => GlobalPrivileges.GP_WorkWithOperatorsVideo;
+		public static GlobalPrivileges VisibleOperatorsEdit => GlobalPrivileges.GP_OperatorsEdit;
+		public static GlobalPrivileges CanBrowseCallsReports => GlobalPrivileges.GP_ReportGroupCallsShow;
+		public static GlobalPrivileges CanBrowseRightsReports => GlobalPrivileges.GP_ReportGroupRightsShow;
+		public static GlobalPrivileges CanBrowseScoreCardsReports => GlobalPrivileges.GP_ReportGroupScoreCardsShow;
+		public static GlobalPrivileges CanBrowseUsersReports => GlobalPrivileges.GP_ReportGroupUsersShow;
+		public static GlobalPrivileges VisibleEventLog => GlobalPrivileges.GP_ShowEventLog;
+		public static GlobalPrivileges IsSecurityAdministrator => GlobalPrivileges.GP_SecurityAdministrator;
 		/// <summary>
 		/// The rights editors hide these from the checklist: the QM session rights are the QM task
 		/// rights; the others are rights this product does not grant, so they hold no bit.
 		/// </summary>
-		Priveleges_CanViewSessions = GP_QMTemplateTaskView, Priveleges_CanEditSessions = GP_QMTemplateTaskEdit,
-		Priveleges_CanCreateSessions = GP_QMTaskCreate, Priveleges_CanViewActiveSessions = GP_QMStatisticView,
-		Priveleges_CanModifyReportTemplates = GP_QMPublishTemplate, Priveleges_CanViewReports = GP_QMBrowseReports,
-		Priveleges_CanAccessToRegistryScanner = 0, Priveleges_CanAccessToADScanner = 0, Priveleges_DisabledUser = 0,
-		Priveleges_DisabledRole = 0, Priveleges_ChangePassword = 0, Priveleges_ChangeOwnProfile = 0,
-		Priveleges_ImportExportConfiguration = 0, Priveleges_BackupRestoreConfiguration = 0, Priveleges_ManageQMsRules = 0,
-		Priveleges_QMSessionFromOtherWS = 0, Priveleges_ServiceAccess = 0
+		public static GlobalPrivileges Priveleges_CanViewSessions => GlobalPrivileges.GP_QMTemplateTaskView;
+		public static GlobalPrivileges Priveleges_CanEditSessions => GlobalPrivileges.GP_QMTemplateTaskEdit;
+		public static GlobalPrivileges Priveleges_CanCreateSessions => GlobalPrivileges.GP_QMTaskCreate;
+		public static GlobalPrivileges Priveleges_CanViewActiveSessions => GlobalPrivileges.GP_QMStatisticView;
+		public static GlobalPrivileges Priveleges_CanModifyReportTemplates => GlobalPrivileges.GP_QMPublishTemplate;
+		public static GlobalPrivileges Priveleges_CanViewReports => GlobalPrivileges.GP_QMBrowseReports;
+		public static GlobalPrivileges Priveleges_CanAccessToRegistryScanner => 0;
+		public static GlobalPrivileges Priveleges_CanAccessToADScanner => 0;
+		public static GlobalPrivileges Priveleges_DisabledUser => 0;
+		public static GlobalPrivileges Priveleges_DisabledRole => 0;
+		public static GlobalPrivileges Priveleges_ChangePassword => 0;
+		public static GlobalPrivileges Priveleges_ChangeOwnProfile => 0;
+		public static GlobalPrivileges Priveleges_ImportExportConfiguration => 0;
+		public static GlobalPrivileges Priveleges_BackupRestoreConfiguration => 0;
+		public static GlobalPrivileges Priveleges_ManageQMsRules => 0;
+		public static GlobalPrivileges Priveleges_QMSessionFromOtherWS => 0;
+		public static GlobalPrivileges Priveleges_ServiceAccess => 0;
 	}
 }

@@ -1,3 +1,5 @@
+using EnumDescriptors;
+
 namespace EnumDescriptors
 {
 	/// <summary>
@@ -288,46 +290,103 @@ namespace EnumDescriptors
 		PostProcessorTaskStatistics = 145002,
 		PostProcessorSaveSettings = 145003,
 		MediaSenseCloseErrorMessage = 146000,
-		MediaSenseImportFail = 146001,
+		MediaSenseImportFail = 146001
+	}
+}
+
+/// <summary>
+/// The other names the parts use for these values: names only, not members, so that each value stays
+/// one member of the enum (Enum.GetValues, the descriptors, the audit). In the global namespace, so
+/// that they resolve also where EnumDescriptors is written out rather than imported.
+/// </summary>
+public static class MessageIDNames
+{
+	extension(MessageID)
+	{
 		/// <summary>
 		/// The same codes under the names the parts log with.
 		/// </summary>
-		ProgramStarted = ApplicationStarted, ProgramStopped = ApplicationStopped,
-		INF_ARTurnOn = NetUIAdminIsEnabledAccessRestriction, INF_ARTurnOff = NetUIAdminIsDisabledAccessRestriction,
-		INF_UsSuccessLo = NetUIUserLogon, INF_UsSuccessAl = NetUIUserAdminLogon, ERR_LoginFailed = NetUILoginFailed,
-		INF_RightsForUserChanged = NetUIUserRightsWasChanged,
-		AR_NewDepartament = NetUIAdminCreateDepartment, AR_EditDepartament = NetUIAdminChangeDepartment, AR_DeleteDepartament = NetUIAdminDeleteDepartment,
-		emAdmAddedUser = NetUIAdminCreatedUser, emAdmModifiedUser = NetUIAdminChangedUser, emAdmDeletedUser = NetUIAdminDeleteUser,
-		emAdmBlockedUser = NetUIAdminBlockUser, emAdmUnblockedUser = NetUIAdminUnblockUser,
-		emAdmRoleAdded = NetUIAdminAddRoleToUser, emAdmRoleExcluded = NetUIAdminRemoveRoleFromUser,
-		STR_USERACTION_MONITORING_ENABLED = NetUIAuditGwChannelMonitoringEnable, STR_USERACTION_MONITORING_DISABLED = NetUIAuditGwChannelMonitoringDisable,
-		STR_USERACTION_RECORD_CHANNEL_ENABLED = NetUIAuditGwChannelEnableRecording, STR_USERACTION_RECORD_CHANNEL_DISABLED = NetUIAuditGwChannelDisableRecording,
-		STR_USERACTION_RECORD_COMMON = NetUIAuditGwChannelSetRecordModeNormal, STR_USERACTION_RECORD_TRIGGER = NetUIAuditGwChannelSetRecordModeTrigger,
-		STR_USERACTION_RECORD_WRITE = NetUIAuditGwChannelSetRecordModeDefaultOn, STR_USERACTION_RECORD_SKIP = NetUIAuditGwChannelSetRecordModeDefaultOff,
-		STR_USERACTION_CHANNEL_MONITORING_SETTINGS = NetUIAuditGwChannelSettingsChanged, SourceSettingsChanged = NetUIAuditGwChannelSettingsChanged,
-		PgSourceAudioRecordOn = NetUIAuditGwChannelEnableRecording, PgSourceAudioRecordOff = NetUIAuditGwChannelDisableRecording,
-		PgSourceMonitoringOn = NetUIAuditGwChannelMonitoringEnable, PgSourceMonitoringOff = NetUIAuditGwChannelMonitoringDisable,
-		QMTaskCreationBegin = QMTaskAdd, QMTaskCreationFinished = QMTaskStart, QMTaskDeleted = QMTaskDelete,
-		QMTaskPaused = QMTaskPause, QMTaskResumed = QMTaskResume,
-		diViewCardTemplate = NetUIUserViewCardTemplate, diChangeCardTemplate = NetUIUserCreateCardTemplate, diDeleteCardTemplate = NetUIUserDeleteCardTemplate,
-		TaskAdd = NetUIUserCreateScoreCardTask, TaskEdit = NetUIUserEditScoreCardTask, TaskDel = NetUIUserCancelScoreCardTask,
-		ID_BWLISTS_VIEW_EVENT = NetUIAuditBWListOpen, ID_BWLISTS_CHANGE_EVENT = NetUIAuditBWListUpdate,
-		ID_BWLIST_ENABLED = NetUIAuditBWListEnabled, ID_BWLIST_DISABLED = NetUIAuditBWListDisabled,
-		RecordingExportSuccess = NetUIAuditExportCall, CallExported = NetUIAuditExportCall, MID_UserExportedPhonograms = NetUIAuditPhonogramsExport,
-		_LOG_CHANNELS_MODIFY_FIELD = NetUIOptionsUserFieldChanged, RCIDChanged = NetUIOptionsChannelRCIDChanged, CallLabels = NetUIOptionsColoredLabelChanged,
-		_120074 = NetUIOptionsStartPageEnabled, _120075 = NetUIOptionsStartPageDisabled,
-		StartPageShow = NetUIOptionsStartPageEnabled, StartPageHide = NetUIOptionsStartPageDisabled, RssAddressChanged = NetUIOptionsRssUriChange,
-		TaskResultIncludedForCalls = NetUIUserIncludedTaskResults, TASK_EXCLUDE_RESULT = NetUIUserExcludedTaskResults,
-		ATAS_Call_Change = NetUIAuditCallCardChanged, ATAS_PopupMenu_No_Items = ClientSideMessage,
-		MID_PhonogrammLabelChanged = NetUIAuditMarkSet, MID_PhonogrammLabelClear = NetUIAuditMarkClear,
-		MID_UserDeletePhonogramm = NetUIAuditHardDelete, MID_UserMovingPhonogramToTrash = NetUIAuditSoftDelete,
-		MID_UserRunHiddenSignalRecognition = NetUIAuditASRManualEnqueue, OperatorGUI_142 = NetUIAuditASRManualEnqueue,
-		OperatorGUI_10 = NetUIAuditPlaybackDeny, OperatorGUI_11 = NetUIAuditPlaybackStart, OperatorGUI_13 = NetUIAuditPrintDialog,
-		OperatorGUI_18 = NetUIAuditFaxViewer, OperatorGUI_20 = NetUIAuditTranscFwd,
-		Listen_Live_Begin = NetUIAuditChannelMonOn, Listen_Live_End = NetUIAuditChannelMonOff,
-		Attempt_Listen_Live_restricted = NetUIAuditChannelMonDeny, Listen_Live_Failed_Open_level_access = NetUIAuditLineNoAccess,
-		Listen_Live_PUSed = NetUIAuditChannelPaused, Listen_Live_PUS_canceled = NetUIAuditChannelUnpaused,
-		Listen_Live_Settings_changed = NetUIAuditChannelSetFwd, Listen_Live_Switched_on = NetUIAuditLineRecEnabled,
-		Listen_Live_Switched_off = NetUIAuditLineRecDisabled
+		public static MessageID ProgramStarted => MessageID.ApplicationStarted;
+		public static MessageID ProgramStopped => MessageID.ApplicationStopped;
+		public static MessageID INF_ARTurnOn => MessageID.NetUIAdminIsEnabledAccessRestriction;
+		public static MessageID INF_ARTurnOff => MessageID.NetUIAdminIsDisabledAccessRestriction;
+		public static MessageID INF_UsSuccessLo => MessageID.NetUIUserLogon;
+		public static MessageID INF_UsSuccessAl => MessageID.NetUIUserAdminLogon;
+		public static MessageID ERR_LoginFailed => MessageID.NetUILoginFailed;
+		public static MessageID INF_RightsForUserChanged => MessageID.NetUIUserRightsWasChanged;
+		public static MessageID AR_NewDepartament => MessageID.NetUIAdminCreateDepartment;
+		public static MessageID AR_EditDepartament => MessageID.NetUIAdminChangeDepartment;
+		public static MessageID AR_DeleteDepartament => MessageID.NetUIAdminDeleteDepartment;
+		public static MessageID emAdmAddedUser => MessageID.NetUIAdminCreatedUser;
+		public static MessageID emAdmModifiedUser => MessageID.NetUIAdminChangedUser;
+		public static MessageID emAdmDeletedUser => MessageID.NetUIAdminDeleteUser;
+		public static MessageID emAdmBlockedUser => MessageID.NetUIAdminBlockUser;
+		public static MessageID emAdmUnblockedUser => MessageID.NetUIAdminUnblockUser;
+		public static MessageID emAdmRoleAdded => MessageID.NetUIAdminAddRoleToUser;
+		public static MessageID emAdmRoleExcluded => MessageID.NetUIAdminRemoveRoleFromUser;
+		public static MessageID STR_USERACTION_MONITORING_ENABLED => MessageID.NetUIAuditGwChannelMonitoringEnable;
+		public static MessageID STR_USERACTION_MONITORING_DISABLED => MessageID.NetUIAuditGwChannelMonitoringDisable;
+		public static MessageID STR_USERACTION_RECORD_CHANNEL_ENABLED => MessageID.NetUIAuditGwChannelEnableRecording;
+		public static MessageID STR_USERACTION_RECORD_CHANNEL_DISABLED => MessageID.NetUIAuditGwChannelDisableRecording;
+		public static MessageID STR_USERACTION_RECORD_COMMON => MessageID.NetUIAuditGwChannelSetRecordModeNormal;
+		public static MessageID STR_USERACTION_RECORD_TRIGGER => MessageID.NetUIAuditGwChannelSetRecordModeTrigger;
+		public static MessageID STR_USERACTION_RECORD_WRITE => MessageID.NetUIAuditGwChannelSetRecordModeDefaultOn;
+		public static MessageID STR_USERACTION_RECORD_SKIP => MessageID.NetUIAuditGwChannelSetRecordModeDefaultOff;
+		public static MessageID STR_USERACTION_CHANNEL_MONITORING_SETTINGS => MessageID.NetUIAuditGwChannelSettingsChanged;
+		public static MessageID SourceSettingsChanged => MessageID.NetUIAuditGwChannelSettingsChanged;
+		public static MessageID PgSourceAudioRecordOn => MessageID.NetUIAuditGwChannelEnableRecording;
+		public static MessageID PgSourceAudioRecordOff => MessageID.NetUIAuditGwChannelDisableRecording;
+		public static MessageID PgSourceMonitoringOn => MessageID.NetUIAuditGwChannelMonitoringEnable;
+		public static MessageID PgSourceMonitoringOff => MessageID.NetUIAuditGwChannelMonitoringDisable;
+		public static MessageID QMTaskCreationBegin => MessageID.QMTaskAdd;
+		public static MessageID QMTaskCreationFinished => MessageID.QMTaskStart;
+		public static MessageID QMTaskDeleted => MessageID.QMTaskDelete;
+		public static MessageID QMTaskPaused => MessageID.QMTaskPause;
+		public static MessageID QMTaskResumed => MessageID.QMTaskResume;
+		public static MessageID diViewCardTemplate => MessageID.NetUIUserViewCardTemplate;
+		public static MessageID diChangeCardTemplate => MessageID.NetUIUserCreateCardTemplate;
+		public static MessageID diDeleteCardTemplate => MessageID.NetUIUserDeleteCardTemplate;
+		public static MessageID TaskAdd => MessageID.NetUIUserCreateScoreCardTask;
+		public static MessageID TaskEdit => MessageID.NetUIUserEditScoreCardTask;
+		public static MessageID TaskDel => MessageID.NetUIUserCancelScoreCardTask;
+		public static MessageID ID_BWLISTS_VIEW_EVENT => MessageID.NetUIAuditBWListOpen;
+		public static MessageID ID_BWLISTS_CHANGE_EVENT => MessageID.NetUIAuditBWListUpdate;
+		public static MessageID ID_BWLIST_ENABLED => MessageID.NetUIAuditBWListEnabled;
+		public static MessageID ID_BWLIST_DISABLED => MessageID.NetUIAuditBWListDisabled;
+		public static MessageID RecordingExportSuccess => MessageID.NetUIAuditExportCall;
+		public static MessageID CallExported => MessageID.NetUIAuditExportCall;
+		public static MessageID MID_UserExportedPhonograms => MessageID.NetUIAuditPhonogramsExport;
+		public static MessageID _LOG_CHANNELS_MODIFY_FIELD => MessageID.NetUIOptionsUserFieldChanged;
+		public static MessageID RCIDChanged => MessageID.NetUIOptionsChannelRCIDChanged;
+		public static MessageID CallLabels => MessageID.NetUIOptionsColoredLabelChanged;
+		public static MessageID _120074 => MessageID.NetUIOptionsStartPageEnabled;
+		public static MessageID _120075 => MessageID.NetUIOptionsStartPageDisabled;
+		public static MessageID StartPageShow => MessageID.NetUIOptionsStartPageEnabled;
+		public static MessageID StartPageHide => MessageID.NetUIOptionsStartPageDisabled;
+		public static MessageID RssAddressChanged => MessageID.NetUIOptionsRssUriChange;
+		public static MessageID TaskResultIncludedForCalls => MessageID.NetUIUserIncludedTaskResults;
+		public static MessageID TASK_EXCLUDE_RESULT => MessageID.NetUIUserExcludedTaskResults;
+		public static MessageID ATAS_Call_Change => MessageID.NetUIAuditCallCardChanged;
+		public static MessageID ATAS_PopupMenu_No_Items => MessageID.ClientSideMessage;
+		public static MessageID MID_PhonogrammLabelChanged => MessageID.NetUIAuditMarkSet;
+		public static MessageID MID_PhonogrammLabelClear => MessageID.NetUIAuditMarkClear;
+		public static MessageID MID_UserDeletePhonogramm => MessageID.NetUIAuditHardDelete;
+		public static MessageID MID_UserMovingPhonogramToTrash => MessageID.NetUIAuditSoftDelete;
+		public static MessageID MID_UserRunHiddenSignalRecognition => MessageID.NetUIAuditASRManualEnqueue;
+		public static MessageID OperatorGUI_142 => MessageID.NetUIAuditASRManualEnqueue;
+		public static MessageID OperatorGUI_10 => MessageID.NetUIAuditPlaybackDeny;
+		public static MessageID OperatorGUI_11 => MessageID.NetUIAuditPlaybackStart;
+		public static MessageID OperatorGUI_13 => MessageID.NetUIAuditPrintDialog;
+		public static MessageID OperatorGUI_18 => MessageID.NetUIAuditFaxViewer;
+		public static MessageID OperatorGUI_20 => MessageID.NetUIAuditTranscFwd;
+		public static MessageID Listen_Live_Begin => MessageID.NetUIAuditChannelMonOn;
+		public static MessageID Listen_Live_End => MessageID.NetUIAuditChannelMonOff;
+		public static MessageID Attempt_Listen_Live_restricted => MessageID.NetUIAuditChannelMonDeny;
+		public static MessageID Listen_Live_Failed_Open_level_access => MessageID.NetUIAuditLineNoAccess;
+		public static MessageID Listen_Live_PUSed => MessageID.NetUIAuditChannelPaused;
+		public static MessageID Listen_Live_PUS_canceled => MessageID.NetUIAuditChannelUnpaused;
+		public static MessageID Listen_Live_Settings_changed => MessageID.NetUIAuditChannelSetFwd;
+		public static MessageID Listen_Live_Switched_on => MessageID.NetUIAuditLineRecEnabled;
+		public static MessageID Listen_Live_Switched_off => MessageID.NetUIAuditLineRecDisabled;
 	}
 }

@@ -18,7 +18,7 @@ namespace ArGui.Tests
     /// </summary>
     internal static class AccessRights
     {
-        public static User NewUser(GlobalPrivileges _privileges = GlobalPrivileges.Undefined, string _password = "secret")
+        public static User NewUser(GlobalPrivileges _privileges = 0, string _password = "secret")
         {
             var user = new User { UserName = "u" + Guid.NewGuid().ToString("N").Substring(0, 10), Password = _password, Privileges = _privileges };
             ArDalc.Instance.SetUser(user);
