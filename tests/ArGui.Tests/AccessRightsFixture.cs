@@ -116,5 +116,18 @@ namespace ArGui.Tests
             domain.Id = ArDalc.Instance.AddLdapDomain(domain);
             return domain;
         }
+
+        /// <summary>
+        /// Removes the domain, its groups' matching to roles and its directory file
+        /// </summary>
+        public static void DropDomain(LdapDomain _domain)
+        {
+            Dictionary<string, Guid> matching = ArDalc.Instance.GetLdapGroupRoles();
+            foreach (string group in matching.Keys.Where(k => k.StartsWith(_domain.Name + "\\")).ToList())
+                matching.Remove(group);
+            ArDalc.Instance.SetLdapGroupRoles(matching);
+            ArDalc.Instance.DeleteLdapDomain(_domain.Id);
+            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ldap", _domain.Name + ".xml"));
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Dalc.AR;
@@ -22,6 +23,9 @@ namespace ArGui.Tests
 
             var form = new FormLdapMatchingGroups();
             form.Show();
+            // The form opens on the first domain by name, which need not be this one.
+            var domains = form.Controls.OfType<ComboBox>().Single();
+            domains.SelectedItem = ((List<LdapDomain>)domains.DataSource).Single(d => d.Id == domain.Id);
             var grid = (DataGridView)form.Controls.Find("gridGroups", true)[0];
             DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Group"].Value == domain.Name + "\\Supervisors");
             row.Cells["Role"].Value = role.RoleName;
@@ -39,6 +43,8 @@ namespace ArGui.Tests
             Assert.Equal(ArManager.LoginErrorType.UserNotFound, ArManager.Instance.ErrorType);
             Assert.False(ArManager.Instance.Login("NODOMAIN\\ivanov", "pw1", true));
             Assert.Equal(ArManager.LoginErrorType.InvalidDomain, ArManager.Instance.ErrorType);
+
+            AccessRights.DropDomain(domain);
         }
     }
 }
