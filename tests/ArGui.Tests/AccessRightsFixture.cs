@@ -18,7 +18,7 @@ namespace ArGui.Tests
     /// </summary>
     internal static class AccessRights
     {
-        public static User NewUser(GlobalPrivileges _privileges = GlobalPrivileges.Undefined, string _password = "secret")
+        public static User NewUser(GlobalPrivileges _privileges = 0, string _password = "secret")
         {
             var user = new User { UserName = "u" + Guid.NewGuid().ToString("N").Substring(0, 10), Password = _password, Privileges = _privileges };
             ArDalc.Instance.SetUser(user);
@@ -115,6 +115,19 @@ namespace ArGui.Tests
             var domain = new LdapDomain { Name = name, Settings = settings.SaveToXML() };
             domain.Id = ArDalc.Instance.AddLdapDomain(domain);
             return domain;
+        }
+
+        /// <summary>
+        /// Removes the domain, its groups' matching to roles and its directory file
+        /// </summary>
+        public static void DropDomain(LdapDomain _domain)
+        {
+            Dictionary<string, Guid> matching = ArDalc.Instance.GetLdapGroupRoles();
+            foreach (string group in matching.Keys.Where(k => k.StartsWith(_domain.Name + "\\")).ToList())
+                matching.Remove(group);
+            ArDalc.Instance.SetLdapGroupRoles(matching);
+            ArDalc.Instance.DeleteLdapDomain(_domain.Id);
+            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ldap", _domain.Name + ".xml"));
         }
     }
 }
