@@ -97,6 +97,30 @@ namespace OperatorUI.Tests
             Assert.False(otherStart());
         }
 
+        // Job: the start's database-version check: the version Program reads from [dbo].[Constants] is the
+        // one db/ holds and the one this build's create script makes (DBToolsNew). A schema "3" is told
+        // apart by the columns of Calls (dbo.syscolumns): CtiCallID without StationID is "3c".
+        [Fact]
+        public void GetDatabaseVersion_IsTheCreateDatabaseVersion()
+        {
+            var getVersion = typeof(NetUIForm).Assembly.GetType("OperatorUI.Program").GetMethod("GetDatabaseVersion");
+            Func<string> version = () => (string)getVersion.Invoke(null, new object[] { "" });
+
+            Assert.Equal(ConstantsDalc.GetConstant("SchemaVersion"), version());
+            Assert.Equal(DBToolsNew.DALC.Instance.GetVersionFromCreateDatabase(), version());
+
+            var saved = ConstantsDalc.GetConstant("SchemaVersion");
+            try
+            {
+                ConstantsDalc.SetConstant("SchemaVersion", "3");
+                Assert.Equal("3c", version());
+            }
+            finally
+            {
+                ConstantsDalc.SetConstant("SchemaVersion", saved);
+            }
+        }
+
         // Job: the start reads how recordings are reached: a RecordingAccess host in the database
         // means access by the host, none means files; SSL only when RecordingAccessSsl is 1.
         [Fact]
