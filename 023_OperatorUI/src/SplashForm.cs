@@ -33,7 +33,8 @@ namespace OperatorUI
       ClientSize = new Size(420, 160);
 
       m_labelVersion = new Label { Dock = DockStyle.Bottom, Height = 24, TextAlign = ContentAlignment.MiddleRight };
-      m_labelMessage = new LinkLabel { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter, LinkArea = new LinkArea(0, 0) };
+      // Текст не пустой с самого начала: LinkLabel в Mono, ни разу не получивший текста, падает на движении мыши
+      m_labelMessage = new LinkLabel { Text = " ", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter, LinkArea = new LinkArea(0, 0) };
       m_labelMessage.LinkClicked += labelMessage_LinkClicked;
       m_labelMessage.Click += (s, e) => Close();
       m_labelVersion.Click += (s, e) => Close();

@@ -1,10 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using OperatorUI;
 using Xunit;
+
+// The launcher's and the console's starts show their dialogs on the test threads: one at a time, as Mono's
+// Windows Forms takes them.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Sl2Loader.Tests
 {
@@ -19,7 +25,7 @@ namespace Sl2Loader.Tests
         private static readonly Type s_program = typeof(ProcessResult).Assembly.GetType("Sl2Loader.Program");
         private readonly string m_argsFile = Path.GetTempFileName();
         private readonly object[] m_saved;
-        private static readonly string[] s_remembered = { "RegistryLastUserName", "RegistryUseWindowsAuthentication", "RegistryUseLdapAuthentication", "IsAccessRestrictionOff" };
+        private static readonly string[] s_remembered = { "RegistryLastUserName", "RegistryUseWindowsAuthentication", "RegistryUseLdapAuthentication", "IsAccessRestrictionOff", "RegistryLastSmartLoggerUserName" };
 
         public LauncherTests()
         {
@@ -61,6 +67,68 @@ namespace Sl2Loader.Tests
             var passed = ProgramParameters.Parse(File.ReadAllLines(m_argsFile));
             Assert.Equal(DataService.DBServiceConnection.LoadAll().First(x => x.IsDefault).Name, passed.ConnectionName);
             Assert.False(passed.IsFullVersion);
+        }
+
+        // Job: with access restriction on the launcher asks for the login in its dialog, starts the console
+        // with what the user gives there and, after a successful run, remembers the name for the method used
+        // and ends. A console that ends abnormally (Fatal) ends the launcher too: the dialog does not come again.
+        [Fact]
+        public void Main_LoginDialogStartsConsoleWithUsersLogin()
+        {
+            s_program.GetProperty("IsAccessRestrictionOff").SetValue(null, false);
+            var parameters = (ProgramParameters)Member("Parameters");
+            parameters.UseWindowsAuthentification = parameters.UseLdapAuthentification = false;
+            var profiles = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "DataService", "Connections.txt");
+            var savedProfiles = File.Exists(profiles) ? File.ReadAllText(profiles) : null;
+            var main = s_program.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+            var shown = 0;
+            var answered = new HashSet<Form>();
+            // The user, as the dialog comes up: types a name and a password and presses OK; a dialog that
+            // comes again is cancelled.
+            using (new System.Threading.Timer(_ =>
+            {
+                foreach (var form in Application.OpenForms.OfType<FormUserLogin>().ToList())
+                    form.Invoke(new Action(() =>
+                    {
+                        if (!form.Visible || !answered.Add(form))
+                            return;
+                        form.VisibleChanged += (s, e) => answered.Remove(form);
+                        if (++shown > 2)
+                        {
+                            form.DialogResult = DialogResult.Cancel;
+                            return;
+                        }
+                        form.UserName = "operator";
+                        form.Controls.OfType<TextBox>().Single(x => x.UseSystemPasswordChar).Text = "secret";
+                        form.AcceptButton.PerformClick();
+                    }));
+            }, null, 200, 200))
+            try
+            {
+                Environment.SetEnvironmentVariable("SL2_TEST_EXIT", "0");
+                main.Invoke(null, new object[] { new string[0] });
+
+                var passed = ProgramParameters.Parse(File.ReadAllLines(m_argsFile));
+                Assert.Equal("operator", passed.User);
+                Assert.Equal("secret", passed.Password);
+                Assert.True(passed.IsUserEncrypted && passed.IsPasswordEncrypted);
+                Assert.Equal("operator", Member("RegistryLastSmartLoggerUserName"));
+                Assert.Equal(1, shown);
+
+                Environment.SetEnvironmentVariable("SL2_TEST_EXIT", "7");
+                main.Invoke(null, new object[] { new string[0] });
+                Assert.Equal(2, shown);
+            }
+            finally
+            {
+                // Main leaves its dialogs undisposed (the process ends after it).
+                foreach (var form in Application.OpenForms.OfType<FormUserLogin>().ToList())
+                    form.Dispose();
+                if (savedProfiles == null)
+                    File.Delete(profiles);
+                else
+                    File.WriteAllText(profiles, savedProfiles);
+            }
         }
 
         // Job: the console gets the login dialog's values on its command line, the user name and the
