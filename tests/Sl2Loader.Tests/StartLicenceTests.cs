@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using RALMEFEN.Utils;
 using Xunit;
 
 namespace OperatorUI.Tests
@@ -13,13 +15,17 @@ namespace OperatorUI.Tests
     public class StartLicenceTests
     {
         // Job: the start asks the DataService for a licensed session, is refused (AccessDenied), shows the licence
-        // message over the splash and ends with exit code 0, no main window made.
+        // message over the splash and ends with exit code 0, no main window made. A command file on its command
+        // line (NZBD, as Product writes one) is read into the command for a running copy and deleted; no running
+        // copy found (under Mono none is: FindWindow is Windows' own), the start goes on by itself.
         [Fact]
         public void Start_EndsAtLicenceMessage()
         {
             MethodInfo main = typeof(NetUIForm).Assembly.GetType("OperatorUI.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
             var shown = new List<string>();
             int exitCode;
+            var commandFile = Path.GetTempFileName();
+            File.WriteAllText(commandFile, "NZBD\n2\ncall 1\n");
             // The message box would wait for the user: it is read and closed as it comes up.
             using (new System.Threading.Timer(_ =>
             {
@@ -32,7 +38,7 @@ namespace OperatorUI.Tests
                 }
             }, null, 200, 200))
             {
-                exitCode = (int)main.Invoke(null, new object[] { new string[0] });
+                exitCode = (int)main.Invoke(null, new object[] { new[] { commandFile } });
             }
             // Main leaves its handlers on the DataService client: off again, for the tests that follow.
             foreach (string name in new[] { "AccessDenied", "ConnectionLost" })
@@ -40,6 +46,10 @@ namespace OperatorUI.Tests
                     Delegate.CreateDelegate(typeof(EventHandler), main.DeclaringType.GetMethod("DataService_" + name, BindingFlags.NonPublic | BindingFlags.Static)));
 
             Assert.Equal(0, exitCode);
+            var command = (WindowMessenger.Message)main.DeclaringType.GetField("CmdMessage").GetValue(null);
+            Assert.Equal(1, command.id);
+            Assert.Equal("2\ncall 1\n", command.message);
+            Assert.False(File.Exists(commandFile));
             Assert.Equal(new[] { Localization.txt_haspError_notFound_Lite }, shown.Distinct().ToArray());
             Assert.Empty(Application.OpenForms.OfType<NetUIForm>());
         }
