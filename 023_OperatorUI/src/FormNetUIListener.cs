@@ -161,17 +161,17 @@ namespace OperatorUI
         Guid ExtractGuid(IntPtr cd)
         {
             int a = Marshal.ReadInt32(cd);
-            short b = Marshal.ReadInt16(new IntPtr((int)cd + 4));
-            short c = Marshal.ReadInt16(new IntPtr((int)cd + 6));
+            short b = Marshal.ReadInt16(new IntPtr((long)cd + 4));
+            short c = Marshal.ReadInt16(new IntPtr((long)cd + 6));
             byte[] d = new byte[8];
-            d[0] = Marshal.ReadByte(new IntPtr((int)cd + 8));
-            d[1] = Marshal.ReadByte(new IntPtr((int)cd + 9));
-            d[2] = Marshal.ReadByte(new IntPtr((int)cd + 10));
-            d[3] = Marshal.ReadByte(new IntPtr((int)cd + 11));
-            d[4] = Marshal.ReadByte(new IntPtr((int)cd + 12));
-            d[5] = Marshal.ReadByte(new IntPtr((int)cd + 13));
-            d[6] = Marshal.ReadByte(new IntPtr((int)cd + 14));
-            d[7] = Marshal.ReadByte(new IntPtr((int)cd + 15));
+            d[0] = Marshal.ReadByte(new IntPtr((long)cd + 8));
+            d[1] = Marshal.ReadByte(new IntPtr((long)cd + 9));
+            d[2] = Marshal.ReadByte(new IntPtr((long)cd + 10));
+            d[3] = Marshal.ReadByte(new IntPtr((long)cd + 11));
+            d[4] = Marshal.ReadByte(new IntPtr((long)cd + 12));
+            d[5] = Marshal.ReadByte(new IntPtr((long)cd + 13));
+            d[6] = Marshal.ReadByte(new IntPtr((long)cd + 14));
+            d[7] = Marshal.ReadByte(new IntPtr((long)cd + 15));
             Guid retVal = new Guid(a, b, c, d[0], d[1], d[2], d[3], d[4], d[5], d[6], d[7]);
             return retVal;
         }
