@@ -114,6 +114,25 @@ namespace OperatorUI.Tests
             });
         }
 
+        // Job: the calls toolbar's Filter and Find recording keys open their dialogs for the selected calls tab, and
+        // for no other tab.
+        [Fact]
+        public void CallsToolbarKeys_OpenFilterAndFindForTheSelectedCallsTab()
+        {
+            Run(form =>
+            {
+                var tabs = Field<UltraTabControl>(form, "ultraTabControlCalls");
+                tabs.SelectedTab = tabs.Tabs["StartPage"];
+                Idle();
+                Assert.Empty(Press(form, "UltraToolbarCallsMainExt_Filter"));
+
+                tabs.SelectedTab = tabs.Tabs.Cast<UltraTab>().OfType<UltraTabCalls>().First();
+                Idle();
+                Assert.IsType<FormCallsFilterTabbed>(Dialog(form, "UltraToolbarCallsMainExt_Filter"));
+                Assert.IsType<FormCallIDFilter>(Dialog(form, "FindRecording"));
+            });
+        }
+
         // Job: the Settings, Call center and Help keys open their dialogs, each with its data from db/.
         [Fact]
         public void DialogKeys_OpenTheirDialogsWithTheirData()
