@@ -133,6 +133,115 @@ namespace OperatorUI.Tests
             });
         }
 
+        // Job: the calls toolbar's Refresh reloads the selected calls tab from db/ (a call recorded since it loaded
+        // shows), its AutoUpdate turns the tab's auto-update on and off.
+        [Fact]
+        public void CallsToolbarKeys_RefreshReloadsTheCallsTab_AndAutoUpdateTurnsItsUpdateOnAndOff()
+        {
+            var call = Guid.NewGuid();
+            try
+            {
+                Run(form =>
+                {
+                    var tabs = Field<UltraTabControl>(form, "ultraTabControlCalls");
+                    var tab = tabs.Tabs.Cast<UltraTab>().OfType<UltraTabCalls>().First();
+                    tabs.SelectedTab = tab;
+                    var table = tab.CallsTable;
+                    // the tab's own first load is over before the call is recorded
+                    Assert.True(Pump(() => Field<object>(table, "m_refreshWorker") == null));
+                    Assert.DoesNotContain("9015", Shown(table));
+                    Execute("INSERT INTO [dbo].[Calls] ([CallID], [CallLID], [SourceID], [OperatorID], [GroupID], [FolderID], [StartTime], [Duration], " +
+                            "[CallDirection], [ObjectName], [RemotePhoneNumber], [IsImportant], [ChannelID], [RCID]) " +
+                            "VALUES (@p0, '9015', '5a1d0a9e-0000-4000-8000-000000000005', '5a1d0a9e-0000-4000-8000-000000000008', " +
+                            "'5a1d0a9e-0000-4000-8000-000000000007', '5a1d0a9e-0000-4000-8000-000000000002', @p1, 45, 1, '100', '9015', 0, 2, '9015')",
+                            call.ToString(), DateTime.Now);
+                    Press(form, "UltraToolbarCallsMainExt_Refresh");
+                    Assert.True(Pump(() => Shown(table).Contains("9015")));
+
+                    var timer = Field<System.Timers.Timer>(table, "timerAutoUpdate");
+                    bool before = timer.Enabled;
+                    Press(form, "UltraToolbarCallsAUExt_AutoUpdate");
+                    Assert.NotEqual(before, timer.Enabled);
+                    Press(form, "UltraToolbarCallsAUExt_AutoUpdate");
+                    Assert.Equal(before, timer.Enabled);
+                });
+            }
+            finally
+            {
+                Execute("DELETE FROM [dbo].[Calls] WHERE [CallID] = @p0", call.ToString());
+            }
+        }
+
+        // Job: the channel tree's keys regroup it by station and by operators' group, collapse and expand it, bring
+        // the active channels on top; its refresh key reloads it and the operator list from db/ (a new operator shows).
+        [Fact]
+        public void ChannelTreeKeys_GroupCollapseExpandAndRefreshTheTree()
+        {
+            Run(form =>
+            {
+                var tree = Field<OperatorUI.ChanneList.ChannelsTree>(form, "trwChannels");
+                Func<List<string>> top = () => tree.Root.Children.Select(n => tree.GetNodeText(n)).ToList();
+                Assert.True(Pump(() => tree.Root.Children.Count == 3));
+
+                Press(form, "SbActivateStationGroupMode");
+                Assert.Equal(3, Assert.Single(tree.Root.Children).Children.Count);
+                Press(form, "GroupCollapseAll");
+                Assert.False(tree.Root.Children[0].IsExpanded);
+                Press(form, "GroupExpandAll");
+                Assert.True(tree.Root.Children[0].IsExpanded);
+                Press(form, "SbActivateStationGroupMode");
+                Assert.Equal(3, tree.Root.Children.Count);
+
+                Press(form, "SbActivateGroupMode");
+                Assert.Contains("Operators", top());
+                Assert.DoesNotContain(top(), x => x.StartsWith("Radio"));
+                Press(form, "SbActivateGroupMode");
+                Assert.Contains(top(), x => x.StartsWith("Radio 1"));
+
+                Press(form, "SbBringActiveOnTop");
+                Assert.True(tree.BringActiveOnTop);
+                Press(form, "SbBringActiveOnTop");
+                Assert.False(tree.BringActiveOnTop);
+
+                var op = Guid.NewGuid();
+                Execute("INSERT INTO [dbo].[Operator] ([Id], [Name], [PhoneId], [IsDeleted]) VALUES (@p0, 'Operator 15', NULL, 0)", op.ToString());
+                try
+                {
+                    var operators = Field<Control>(form, "ucOperatorList1");
+                    Assert.DoesNotContain("Operator 15", Shown(operators));
+                    Press(form, "RefreshStationsChannelsList");
+                    Assert.True(Pump(() => Shown(operators).Contains("Operator 15")), string.Join("; ", Shown(operators)));
+                }
+                finally
+                {
+                    Execute("DELETE FROM [dbo].[Operator] WHERE [Id] = @p0", op.ToString());
+                }
+            });
+        }
+
+        // Job: the filter menu of the calls toolbar lists db/'s filter presets for the selected calls tab; a preset
+        // chosen filters the tab, and the menu's ClearFilter then turns its filter off.
+        [Fact]
+        public void FilterMenuKeys_APresetFiltersTheCallsTab_AndClearFilterTurnsItOff()
+        {
+            var state = CallsFilterLib.CallsFilterState.CreateDefaultFilter();
+            state.Comments = new CallsFilterLib.FilterText { Enabled = true, Text = "Complaint" };
+            var preset = new CallsFilterLib.FilterPreset { Name = "Complaints " + Guid.NewGuid().ToString("N"), CallsFilterState = state };
+            new FilterPresetManager().SaveFilterPreset(preset);
+            Run(form =>
+            {
+                var tabs = Field<UltraTabControl>(form, "ultraTabControlCalls");
+                var tab = tabs.Tabs.Cast<UltraTab>().OfType<UltraTabCalls>().First();
+                tabs.SelectedTab = tab;
+                var table = tab.CallsTable;
+                Idle();
+                Press(form, "filterPreset" + preset.ID);
+                Assert.Equal("Complaint", table.Options.Filter.Comments.Text);
+                Press(form, "ClearFilter");
+                Assert.Null(table.Options.Filter);
+            });
+        }
+
         // Job: the Settings, Call center and Help keys open their dialogs, each with its data from db/.
         [Fact]
         public void DialogKeys_OpenTheirDialogsWithTheirData()
