@@ -181,7 +181,13 @@ namespace OperatorUI.Tests
             {
                 var tree = Field<OperatorUI.ChanneList.ChannelsTree>(form, "trwChannels");
                 Func<List<string>> top = () => tree.Root.Children.Select(n => tree.GetNodeText(n)).ToList();
-                Assert.True(Pump(() => tree.Root.Children.Count == 3));
+                // the window starts in the grouping the user's profile keeps (other tests change it): the keys are
+                // pressed until the tree lists the channels themselves
+                for (int i = 0; i < 2 && tree.GroupByStation; i++)
+                    Press(form, "SbActivateStationGroupMode");
+                for (int i = 0; i < 2 && tree.GroupByGroup; i++)
+                    Press(form, "SbActivateGroupMode");
+                Assert.True(Pump(() => tree.Root.Children.Count == 3), string.Join("; ", top()));
 
                 Press(form, "SbActivateStationGroupMode");
                 Assert.Equal(3, Assert.Single(tree.Root.Children).Children.Count);
