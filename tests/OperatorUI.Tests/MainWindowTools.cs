@@ -39,6 +39,21 @@ namespace OperatorUI.Tests
         /// </summary>
         public static NetUIForm Start()
         {
+            var parameters = Setup();
+            var form = new NetUIForm();
+            ArManager.Instance.SetMainForm(form);
+            form.ConnectionName = parameters.ConnectionName;
+            form.FullVersion = parameters.IsFullVersion;
+            form.Show();
+            Idle();
+            return form;
+        }
+
+        /// <summary>
+        /// What Program.Main sets up behind the licence before it creates the main window.
+        /// </summary>
+        public static ProgramParameters Setup()
+        {
             Log.Instance.ConfigureFromFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Operator.log4net"), "operator");
             Localizer.Initialize();
             Locker.GlobalLockType = Locker.LockType.Monitor;
@@ -70,14 +85,7 @@ namespace OperatorUI.Tests
                 BusConnectionFactory.Instance.Initialize();
             else
                 BusConnectionFactory.Instance.Initialize(new BusConfig(bus));
-
-            var form = new NetUIForm();
-            ArManager.Instance.SetMainForm(form);
-            form.ConnectionName = parameters.ConnectionName;
-            form.FullVersion = parameters.IsFullVersion;
-            form.Show();
-            Idle();
-            return form;
+            return parameters;
         }
 
         /// <summary>
