@@ -309,13 +309,13 @@ namespace ArGui
                 {
                     // turn on logging events
                     Log.Information("Access Restriction system was turned on");
-                    DBLoggerLib.DBLogger.Instance.Write(User.UserName, EventType.INF, MessageID.INF_ARTurnOn);
+                    DBLoggerLib.DBLogger.Instance.Write(User.UserName, EventType.Info, MessageID.NetUIAdminIsEnabledAccessRestriction);
                 }
                 else
                 {
                     // turn off logging events
                     Log.Information("Access Restriction system was turned off");
-                    DBLoggerLib.DBLogger.Instance.Write(User.UserName, EventType.INF, MessageID.INF_ARTurnOff);
+                    DBLoggerLib.DBLogger.Instance.Write(User.UserName, EventType.Info, MessageID.NetUIAdminIsDisabledAccessRestriction);
                     m_User = null;
                 }
                 if (OnRightsChanged != null) OnRightsChanged();
@@ -341,9 +341,9 @@ namespace ArGui
                 {
                     LoadUserPrivileges(user);
                     if (IsAdministrator)
-                        DBLoggerLib.DBLogger.Instance.Write(user.UserName, EventType.INF, MessageID.INF_UsSuccessAl, m_User.ID);
+                        DBLoggerLib.DBLogger.Instance.Write(user.UserName, EventType.Info, MessageID.NetUIUserAdminLogon, m_User.ID);
                     else
-                        DBLoggerLib.DBLogger.Instance.Write(user.UserName, EventType.INF, MessageID.INF_UsSuccessLo, m_User.ID);
+                        DBLoggerLib.DBLogger.Instance.Write(user.UserName, EventType.Info, MessageID.NetUIUserLogon, m_User.ID);
                     CreateAndBreakSession(user);
                     return true;
                 }
@@ -352,7 +352,7 @@ namespace ArGui
                 {
                     ErrorType = LoginErrorType.UserNotFound;
                 }
-                DBLoggerLib.DBLogger.Instance.Write(EventType.ERR, MessageID.ERR_LoginFailed, userName);
+                DBLoggerLib.DBLogger.Instance.Write(EventType.Error, MessageID.NetUILoginFailed, userName);
                 if (OnRightsChanged != null) OnRightsChanged();
             }
             return false;
@@ -413,15 +413,15 @@ namespace ArGui
                 {
                     ErrorType = LoginErrorType.UserNotFound;
                 }
-                DBLoggerLib.DBLogger.Instance.Write(EventType.ERR, MessageID.ERR_LoginFailed, userName);
+                DBLoggerLib.DBLogger.Instance.Write(EventType.Error, MessageID.NetUILoginFailed, userName);
                 return false;
             }
 
             LoadUserPrivileges(user);
             if (IsAdministrator)
-                DBLoggerLib.DBLogger.Instance.Write(user.UserName, EventType.INF, MessageID.INF_UsSuccessAl, user.ID);
+                DBLoggerLib.DBLogger.Instance.Write(user.UserName, EventType.Info, MessageID.NetUIUserAdminLogon, user.ID);
             else
-                DBLoggerLib.DBLogger.Instance.Write(user.UserName, EventType.INF, MessageID.INF_UsSuccessLo, user.ID);
+                DBLoggerLib.DBLogger.Instance.Write(user.UserName, EventType.Info, MessageID.NetUIUserLogon, user.ID);
             CreateAndBreakSession(user);
             return true;
         }
@@ -461,7 +461,7 @@ namespace ArGui
             if(domain == null)
             {
                 Log.Information("CheckUserFromLdap: domain wasn't found in database");
-                DBLoggerLib.DBLogger.Instance.Write(EventType.ERR, MessageID.ERR_LoginFailed, domainName);
+                DBLoggerLib.DBLogger.Instance.Write(EventType.Error, MessageID.NetUILoginFailed, domainName);
                 ErrorType = LoginErrorType.InvalidDomain;
                 return null;
             }
@@ -483,7 +483,7 @@ namespace ArGui
                 if (!result)
                 {
                     Log.Information("CheckUserFromLdap: invalid login or password.");
-                    DBLoggerLib.DBLogger.Instance.Write(EventType.ERR, MessageID.ERR_LoginFailed, userName);
+                    DBLoggerLib.DBLogger.Instance.Write(EventType.Error, MessageID.NetUILoginFailed, userName);
                     ErrorType = LoginErrorType.InvalidUserNameOrPassword;
                     return null;
                 }
@@ -504,7 +504,7 @@ namespace ArGui
                 {
                     bool isAnyAssignments = ArDalc.Instance.GetUserAssignments(curUser.ID).Any();
                     bool isAnyRole = ArDalc.Instance.GetUserRoles(curUser.ID).Any();
-                    bool isAnyPriveligies = curUser.Privileges != GlobalPrivileges.Undefined;
+                    bool isAnyPriveligies = curUser.Privileges != 0;
 
                     Log.Debug("CheckUserFromLdap: isAnyAssignments:{0}; isAnyRole:{1}; isAnyPriveligies:{2};",isAnyAssignments, isAnyRole, isAnyPriveligies  );
 
@@ -515,14 +515,14 @@ namespace ArGui
                     }
                     else
                     {
-                        DBLoggerLib.DBLogger.Instance.Write(EventType.ERR, MessageID.ERR_LoginFailed, "No roles");
+                        DBLoggerLib.DBLogger.Instance.Write(EventType.Error, MessageID.NetUILoginFailed, "No roles");
                         ErrorType = LoginErrorType.UserHasNoRoles;
                     }
                 } else
                 {
                     Log.Information("CheckUserFromLdap: User wasn't found in database");
                     ErrorType = LoginErrorType.UserNotFound;
-                    DBLoggerLib.DBLogger.Instance.Write(EventType.ERR, MessageID.ERR_LoginFailed, "User not found");
+                    DBLoggerLib.DBLogger.Instance.Write(EventType.Error, MessageID.NetUILoginFailed, "User not found");
                 }
 
                 return null;
@@ -615,77 +615,77 @@ namespace ArGui
         
         private bool IsAdmin // unsafe()
         {
-            get { return (m_GlobalPrivileges & GlobalPrivileges.IsAdministrator) != 0; }
+            get { return (m_GlobalPrivileges & GlobalPrivileges.GP_Administrator) != 0; }
         }
 
         public bool IsAdministrator // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || (m_GlobalPrivileges & GlobalPrivileges.IsAdministrator) != 0; }
+            get { return m_AccessRestrictionEnabled == false || (m_GlobalPrivileges & GlobalPrivileges.GP_Administrator) != 0; }
         }
         public bool MaySeeUnverifiedByBWListRecs // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.MaySeeUnverifiedByBWListRecs) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_ViewBwUnprocessed) != 0; }
         }
 
         public bool CanScoreCardTemplateCreate // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.ScoreCardTemplateCreate) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_ScoreCardTemplateCreate) != 0; }
         }
         public bool CanScoreCardTemplateDelete // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.ScoreCardTemplateDelete) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_ScoreCardTemplateDelete) != 0; }
         }
         public bool CanScoreCardCreate // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.ScoreCardCreate) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_ScoreCardCreate) != 0; }
         }
         public bool CanScoreCardView // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.ScoreCardView) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_ScoreCardView) != 0; }
         }
         public bool CanScoreCardEdit // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.ScoreCardEdit) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_ScoreCardEdit) != 0; }
         }
         public bool CanScoreCardDelete // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.ScoreCardDelete) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_ScoreCardDelete) != 0; }
         }
         public bool CanTaskEditDeleteCancel // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.TaskEditDeleteCancelMerge) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_TaskEditDeleteCancel) != 0; }
         }
         public bool CanManageArchiverTask // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.ManageArchiverTask) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_ManageArchiverTask) != 0; }
         }
         public bool CanViewDeletedParamters
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.CanViewDeletedParamters) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_ViewDeletedParameters) != 0; }
         }
         public bool CanPublishQMTemplate
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.CanPublishQMTemplate) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_QMPublishTemplate) != 0; }
         }
         public bool CanBrowseQMReports // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.BrowseQMReports) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_QMBrowseReports) != 0; }
         }
         public bool CanBrowseCallsReports // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.CanBrowseCallsReports) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_ReportGroupCallsShow) != 0; }
         }
         public bool CanBrowseRightsReports // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || IsSecurityAdmin || (m_GlobalPrivileges & GlobalPrivileges.CanBrowseRightsReports) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || IsSecurityAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_ReportGroupRightsShow) != 0; }
         }
         public bool CanBrowseScoreCardsReports // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.CanBrowseScoreCardsReports) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_ReportGroupScoreCardsShow) != 0; }
         }
         public bool CanBrowseUsersReports // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || IsSecurityAdmin || (m_GlobalPrivileges & GlobalPrivileges.CanBrowseUsersReports) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || IsSecurityAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_ReportGroupUsersShow) != 0; }
         }
         public bool CanBrowseReports // Thread-safe()
         {
@@ -701,63 +701,63 @@ namespace ArGui
         }
         public bool CanDeleteQMTemplate // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.DeleteQMTemplateTask) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_QMDeleteTemplate) != 0; }
         }
         public bool CanViewQMTemplateTask // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.ViewQMTemplateTask) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_QMTemplateTaskView) != 0; }
         }
         public bool CanEditQMTemplateTask // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.EditQMTemplateTask) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_QMTemplateTaskEdit) != 0; }
         }
         public bool CanCreateQMTask // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.CreateQMTasks) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_QMTaskCreate) != 0; }
         }
         public bool CanDeleteQMTask // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.DeleteQMTasks) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_QMTaskDelete) != 0; }
         }
         public bool CanViewQMStatistic // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.ViewQMStatistic) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_QMStatisticView) != 0; }
         }
         public bool CanIncludeExcludeTaskResults
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.CanIncludeExcludeTaskResults) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_IncludeExcludeTaskResults) != 0; }
         }
         public bool CanCleanKeywords
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.CanCleanKeywords) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_CleanKeywords) != 0; }
         }
         public bool CanWorkWithVipList
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.VisibleVipList) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_WorkWithVipList) != 0; }
         }
         public bool CanWorkWithOperatorsVideo // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.VisibleOperatorsVideo) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_WorkWithOperatorsVideo) != 0; }
         }
         public bool CanOperatorsEdit // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.VisibleOperatorsEdit) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_OperatorsEdit) != 0; }
         }
         public bool CanViewVipDetails
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.VisibleVipDetail) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_ViewVipDetails) != 0; }
         }
         public bool CanShowEventLog
         {
-            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.VisibleEventLog) != 0; }
+            get { return m_AccessRestrictionEnabled == false || IsAdmin || (m_GlobalPrivileges & GlobalPrivileges.GP_ShowEventLog) != 0; }
         }
         private bool IsSecurityAdmin // Unsafe()
         {
-            get { return (m_GlobalPrivileges & GlobalPrivileges.IsSecurityAdministrator) != 0; }
+            get { return (m_GlobalPrivileges & GlobalPrivileges.GP_SecurityAdministrator) != 0; }
         }
         public bool IsSecurityAdministrator // Thread-safe()
         {
-            get { return m_AccessRestrictionEnabled == false || (m_GlobalPrivileges & GlobalPrivileges.IsSecurityAdministrator) != 0; }
+            get { return m_AccessRestrictionEnabled == false || (m_GlobalPrivileges & GlobalPrivileges.GP_SecurityAdministrator) != 0; }
         }
         public bool CanShow(Call call)
         {
@@ -1309,7 +1309,7 @@ namespace ArGui
                                         departament != null ?
                                         departament :
                                         m_DummyDepartament;
-                                    DBLoggerLib.DBLogger.Instance.Write(m_User.UserName, EventType.INF, MessageID.INF_RightsForUserChanged);
+                                    DBLoggerLib.DBLogger.Instance.Write(m_User.UserName, EventType.Info, MessageID.NetUIUserRightsWasChanged);
                                     m_MainForm.BeginInvoke(new MethodInvoker(RightsWasChangedOutside));
                                 }
                             }

@@ -126,7 +126,7 @@ namespace ArGui
                     Dalc.AR.ArDalc.Instance.SetDepartament(formEditDepartament.returnDepartament.Departament);
                     m_Departaments.Add(formEditDepartament.returnDepartament);
                     DBLogger.Instance.Write(ArManager.Instance.User.UserName, EnumDescriptors.EventType.Info,
-                                            EnumDescriptors.MessageID.AR_NewDepartament,
+                                            EnumDescriptors.MessageID.NetUIAdminCreateDepartment,
                                             new string[1] { formEditDepartament.returnDepartament.Departament.Name });
                 }
                 catch (Exception exception)
@@ -172,7 +172,7 @@ namespace ArGui
                         if (!oldDep.Name.Equals(departament.Departament.Name))
                         {
                             DBLogger.Instance.Write(ArManager.Instance.User.UserName, EnumDescriptors.EventType.Info,
-                                                    EnumDescriptors.MessageID.AR_EditDepartament,
+                                                    EnumDescriptors.MessageID.NetUIAdminChangeDepartment,
                                                     new string[1] { String.Format("'{0}' => '{1}'", oldDep.Name, departament.Departament.Name) });
                         }
                     }
@@ -208,7 +208,7 @@ namespace ArGui
                         Dalc.AR.ArDalc.Instance.DeleteDepartament(departament.ID);
                         m_Departaments.RemoveAt(index);
                         DBLogger.Instance.Write(ArManager.Instance.User.UserName, EnumDescriptors.EventType.Info,
-                                                EnumDescriptors.MessageID.AR_DeleteDepartament, new string[1] { departament.Name });
+                                                EnumDescriptors.MessageID.NetUIAdminDeleteDepartment, new string[1] { departament.Name });
                     }
                     catch (Exception exception)
                     {

@@ -141,7 +141,7 @@ namespace ArGui
             GlobalPrivileges privileges = _user.Privileges;
             foreach (Role role in ArDalc.Instance.GetUserRoles(_user.ID).Where(r => r.ID != _roleId))
                 privileges |= role.Privileges;
-            return (privileges & GlobalPrivileges.IsAdministrator) != 0;
+            return (privileges & GlobalPrivileges.GP_Administrator) != 0;
         }
     }
 }

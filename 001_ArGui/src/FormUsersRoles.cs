@@ -112,7 +112,7 @@ namespace ArGui
                         var index = ucUserRole1.Users.IndexOf(user);
                         ucUserRole1.Users.RemoveAt(index);
                         ucUserRole1.RecalculateShownUserCount();
-                        DBLogger.Instance.Write(ArManager.Instance.User.UserName, EventType.SystemFunctions, MessageID.emAdmDeletedUser, user.Id, user.Name);
+                        DBLogger.Instance.Write(ArManager.Instance.User.UserName, EventType.UserAction, MessageID.NetUIAdminDeleteUser, user.Id, user.Name);
                     }
                 }
                 catch (Exception ex)
@@ -142,7 +142,7 @@ namespace ArGui
                 var index = ucUserRole1.Users.IndexOf(_userWrapper);
                 ucUserRole1.Users.ResetItem(index);
                 RefreshFilters();
-                DBLogger.Instance.Write(ArManager.Instance.User.UserName, EventType.SystemFunctions, MessageID.emAdmBlockedUser, _userWrapper.Id, _userWrapper.Name);
+                DBLogger.Instance.Write(ArManager.Instance.User.UserName, EventType.UserAction, MessageID.NetUIAdminBlockUser, _userWrapper.Id, _userWrapper.Name);
             }
             catch (Exception ex)
             {
@@ -161,7 +161,7 @@ namespace ArGui
                 var index = ucUserRole1.Users.IndexOf(_userWrapper);
                 ucUserRole1.Users.ResetItem(index);
                 RefreshFilters();
-                DBLogger.Instance.Write(ArManager.Instance.User.UserName, EventType.SystemFunctions, MessageID.emAdmUnblockedUser, _userWrapper.Id, _userWrapper.Name);
+                DBLogger.Instance.Write(ArManager.Instance.User.UserName, EventType.UserAction, MessageID.NetUIAdminUnblockUser, _userWrapper.Id, _userWrapper.Name);
             }
             catch (Exception ex)
             {
@@ -191,14 +191,14 @@ namespace ArGui
             {
                 if (!newRoles.Exists(r => r.ID == oldRole.ID))
                 {
-                    DBLogger.Instance.Write(ArManager.Instance.User.UserName, EventType.SystemFunctions, MessageID.emAdmRoleExcluded, userId, userName, oldRole.RoleName);
+                    DBLogger.Instance.Write(ArManager.Instance.User.UserName, EventType.UserAction, MessageID.NetUIAdminRemoveRoleFromUser, userId, userName, oldRole.RoleName);
                 }
             }
 
             foreach (Role newRole in newRoles)
             {
                 if (!oldRoles.Exists(r => r.ID == newRole.ID))
-                    DBLogger.Instance.Write(ArManager.Instance.User.UserName, EventType.SystemFunctions, MessageID.emAdmRoleAdded, userId, userName, newRole.RoleName);
+                    DBLogger.Instance.Write(ArManager.Instance.User.UserName, EventType.UserAction, MessageID.NetUIAdminAddRoleToUser, userId, userName, newRole.RoleName);
             }
         }
 
@@ -330,13 +330,13 @@ namespace ArGui
 
                                 foreach (var str in changes)
                                 {
-                                    DBLogger.Instance.Write(ArManager.Instance.User.UserName, EventType.SystemFunctions, MessageID.emAdmModifiedUser, user.Id, user.Name, str);
+                                    DBLogger.Instance.Write(ArManager.Instance.User.UserName, EventType.UserAction, MessageID.NetUIAdminChangedUser, user.Id, user.Name, str);
                                 }
                             }
                             else
                             {
                                 ucUserRole1.Users.Add(user);
-                                DBLogger.Instance.Write(ArManager.Instance.User.UserName, EventType.SystemFunctions, MessageID.emAdmAddedUser, user.Id, user.Name);
+                                DBLogger.Instance.Write(ArManager.Instance.User.UserName, EventType.UserAction, MessageID.NetUIAdminCreatedUser, user.Id, user.Name);
                             }
 
                             ArDalc.Instance.ExecuteWithLogger(SL2Module.SecurityManager, ArManager.Instance.User.UserName, userId: user.Id, parameters: updateCommands.ToString());

@@ -37,14 +37,14 @@ namespace ArGui
     {
       get
       {
-        return (m_Role.Privileges & GlobalPrivileges.Administrator) > 0;
+        return (m_Role.Privileges & GlobalPrivileges.GP_Administrator) > 0;
       }
       set
       {
         if (value)
-            m_Role.Privileges |= GlobalPrivileges.Administrator;
+            m_Role.Privileges |= GlobalPrivileges.GP_Administrator;
         else
-            m_Role.Privileges &= ~GlobalPrivileges.Administrator;
+            m_Role.Privileges &= ~GlobalPrivileges.GP_Administrator;
       }
     }
 
@@ -53,14 +53,14 @@ namespace ArGui
     {
       get
       {
-        return (m_Role.Privileges & GlobalPrivileges.BlackAndWhitesList) > 0;
+        return (m_Role.Privileges & GlobalPrivileges.GP_ViewBwUnprocessed) > 0;
       }
       set
       {
         if (value)
-            m_Role.Privileges |= GlobalPrivileges.BlackAndWhitesList;
+            m_Role.Privileges |= GlobalPrivileges.GP_ViewBwUnprocessed;
         else
-            m_Role.Privileges &= ~GlobalPrivileges.BlackAndWhitesList;
+            m_Role.Privileges &= ~GlobalPrivileges.GP_ViewBwUnprocessed;
       }
     }
 

@@ -80,7 +80,7 @@ namespace ArGui
 
                 // This is the complement of the Admin flag: every bit except Admin is set, so an
                 // admin role shows only the Admin checkbox.
-                m_AdminHideMask = ~(Int64)GlobalPrivileges.Priveleges_Admin;
+                m_AdminHideMask = ~(Int64)GlobalPrivileges.GP_Administrator;
                 ucGlobalPriveleges.Init(typeof(GlobalPrivileges), m_CommonHideMask);
             }
 
@@ -160,7 +160,7 @@ namespace ArGui
 
         private void ActionsChanged(Int64 mask, Boolean state)
         {
-            if (mask == (Int64)GlobalPrivileges.Priveleges_Admin)
+            if (mask == (Int64)GlobalPrivileges.GP_Administrator)
             {
                 // Rights is captured before HideMask changes, and the Admin bit is then written
                 // back explicitly so the checklist matches the toggled state.

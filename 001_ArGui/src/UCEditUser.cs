@@ -91,7 +91,7 @@ namespace ArGui
                     m_CommonHideMask |= (Int64)GlobalPrivileges.Priveleges_CanCreateSessions;
                 }
 
-                m_AdminHideMask = ~(Int64)GlobalPrivileges.Priveleges_Admin;
+                m_AdminHideMask = ~(Int64)GlobalPrivileges.GP_Administrator;
                 ucGlobalPriveleges.Init(typeof(GlobalPrivileges), m_CommonHideMask);
             }
 
@@ -220,7 +220,7 @@ namespace ArGui
         /// </summary>
         private void ActionsChanged(Int64 mask, Boolean state)
         {
-            if (mask == (Int64)GlobalPrivileges.Priveleges_Admin)
+            if (mask == (Int64)GlobalPrivileges.GP_Administrator)
             {
                 // The edited user's id is excluded so that only other admins are counted.
                 Guid userId = m_User != null ? m_User.Id : Guid.Empty;
@@ -256,9 +256,9 @@ namespace ArGui
             ucGlobalPriveleges.HideMask = _active ? m_AdminHideMask : m_CommonHideMask;
 
             if (_active)
-                rights |= (Int64)GlobalPrivileges.Priveleges_Admin;
+                rights |= (Int64)GlobalPrivileges.GP_Administrator;
             else
-                rights &= (~(Int64)GlobalPrivileges.Priveleges_Admin);
+                rights &= (~(Int64)GlobalPrivileges.GP_Administrator);
 
             ucGlobalPriveleges.Rights = rights;
         }

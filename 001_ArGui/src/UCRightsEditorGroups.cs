@@ -447,8 +447,8 @@ namespace ArGui
             Assignment assignment = (Assignment)ultraTabStripControl1.Tabs[ultraTabStripControl1.ActiveTab.Index].Tag;
             // The dialog receives fiUse and fiDelayedSwitch combined as flags and passed as a
             // long.
-            ResourcePrivileges privileges = ResourcePrivileges.fiUse;
-            privileges |= ResourcePrivileges.fiDelayedSwitch;
+            ResourcePrivileges privileges = ResourcePrivileges.RP_RecordEnabling;
+            privileges |= ResourcePrivileges.RP_SettingsChanging;
             FormAssignmentRights formRights = new FormAssignmentRights(assignment,(long)privileges,FormImportStrings.RightsTitleGroup);
             formRights.ShowDialog();           
         }

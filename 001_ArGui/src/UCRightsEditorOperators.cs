@@ -543,7 +543,7 @@ namespace ArGui
             Assignment assignment = (Assignment)this.ultraTabStripControl1.Tabs[this.ultraTabStripControl1.ActiveTab.Index].Tag;
 
             // The privilege flags are combined and passed to the form as a long.
-            ResourcePrivileges operatorPriline = ResourcePrivileges.Access | ResourcePrivileges.QM;
+            ResourcePrivileges operatorPriline = ResourcePrivileges.RP_RecordEnabling | ResourcePrivileges.RP_SettingsChanging;
             
             FormAssignmentRights rightsForm = new FormAssignmentRights(assignment, (long)operatorPriline, FormImportStrings.RightsTitleOperator);
             rightsForm.ShowDialog();

@@ -90,18 +90,18 @@ namespace ArGui
         {
             // Tests only the administrator bit; the setter sets or clears that bit and keeps all
             // other privilege bits.
-            get { return (m_User.Privileges & GlobalPrivileges.AdministratorPriveleges) > 0; }
+            get { return (m_User.Privileges & GlobalPrivileges.GP_Administrator) > 0; }
             set
             {
                 if (value)
                 {
                     // The privilege setter resets the search cache, but this direct write does
                     // not.
-                    m_User.Privileges = m_User.Privileges | GlobalPrivileges.AdministratorPriveleges;
+                    m_User.Privileges = m_User.Privileges | GlobalPrivileges.GP_Administrator;
                 }
                 else
                 {
-                    m_User.Privileges = m_User.Privileges & (~GlobalPrivileges.AdministratorPriveleges);
+                    m_User.Privileges = m_User.Privileges & (~GlobalPrivileges.GP_Administrator);
                 }
             }
         }
@@ -109,16 +109,16 @@ namespace ArGui
         [Browsable(false)]
         public bool IsBWPriveleges
         {
-            get { return (m_User.Privileges & GlobalPrivileges.BWPriveleges) > 0; }
+            get { return (m_User.Privileges & GlobalPrivileges.GP_ViewBwUnprocessed) > 0; }
             set
             {
                 if (value)
                 {
-                    m_User.Privileges = m_User.Privileges | GlobalPrivileges.BWPriveleges;
+                    m_User.Privileges = m_User.Privileges | GlobalPrivileges.GP_ViewBwUnprocessed;
                 }
                 else
                 {
-                    m_User.Privileges = m_User.Privileges & (~GlobalPrivileges.BWPriveleges);
+                    m_User.Privileges = m_User.Privileges & (~GlobalPrivileges.GP_ViewBwUnprocessed);
                 }
             }
         }

@@ -1,5 +1,4 @@
 using System;
-using EnumDescriptors;
 
 namespace EnumDescriptors
 {
@@ -53,80 +52,24 @@ namespace EnumDescriptors
 		GP_ReportGroupScoreCardsShow = 1L << 37,
 		GP_ReportGroupUsersShow = 1L << 38,
 		GP_ShowEventLog = 1L << 39,
-		GP_SecurityAdministrator = 1L << 40
-	}
-}
-
-/// <summary>
-/// The other names the parts use for these values: names only, not members, so that each value stays
-/// one member of the enum (Enum.GetValues, the descriptors, the audit). In the global namespace, so
-/// that they resolve also where EnumDescriptors is written out rather than imported.
-/// </summary>
-public static class GlobalPrivilegesNames
-{
-	extension(GlobalPrivileges)
-	{
-		/// <summary>
-		/// The same bits under the names the access-rights screens and their callers use.
-		/// </summary>
-		public static GlobalPrivileges Undefined => 0;
-		public static GlobalPrivileges IsAdministrator => GlobalPrivileges.GP_Administrator;
-		public static GlobalPrivileges Administrator => GlobalPrivileges.GP_Administrator;
-		public static GlobalPrivileges AdministratorPriveleges => GlobalPrivileges.GP_Administrator;
-		public static GlobalPrivileges Priveleges_Admin => GlobalPrivileges.GP_Administrator;
-		public static GlobalPrivileges MaySeeUnverifiedByBWListRecs => GlobalPrivileges.GP_ViewBwUnprocessed;
-		public static GlobalPrivileges BWPriveleges => GlobalPrivileges.GP_ViewBwUnprocessed;
-		public static GlobalPrivileges BlackAndWhitesList => GlobalPrivileges.GP_ViewBwUnprocessed;
-		public static GlobalPrivileges ScoreCardTemplateCreate => GlobalPrivileges.GP_ScoreCardTemplateCreate;
-		public static GlobalPrivileges AdvancedTrainingService => GlobalPrivileges.GP_ScoreCardTemplateCreate;
-		public static GlobalPrivileges ScoreCardTemplateDelete => GlobalPrivileges.GP_ScoreCardTemplateDelete;
-		public static GlobalPrivileges ScoreCardCreate => GlobalPrivileges.GP_ScoreCardCreate;
-		public static GlobalPrivileges ScoreCardView => GlobalPrivileges.GP_ScoreCardView;
-		public static GlobalPrivileges ScoreCardEdit => GlobalPrivileges.GP_ScoreCardEdit;
-		public static GlobalPrivileges ScoreCardDelete => GlobalPrivileges.GP_ScoreCardDelete;
-		public static GlobalPrivileges TaskEditDeleteCancelMerge => GlobalPrivileges.GP_TaskEditDeleteCancel;
-		public static GlobalPrivileges ManageArchiverTask => GlobalPrivileges.GP_ManageArchiverTask;
-		public static GlobalPrivileges CanViewDeletedParamters => GlobalPrivileges.GP_ViewDeletedParameters;
-		public static GlobalPrivileges ViewQMTemplateTask => GlobalPrivileges.GP_QMTemplateTaskView;
-		public static GlobalPrivileges EditQMTemplateTask => GlobalPrivileges.GP_QMTemplateTaskEdit;
-		public static GlobalPrivileges CreateQMTasks => GlobalPrivileges.GP_QMTaskCreate;
-		public static GlobalPrivileges DeleteQMTasks => GlobalPrivileges.GP_QMTaskDelete;
-		public static GlobalPrivileges ViewQMStatistic => GlobalPrivileges.GP_QMStatisticView;
-		public static GlobalPrivileges CanIncludeExcludeTaskResults => GlobalPrivileges.GP_IncludeExcludeTaskResults;
-		public static GlobalPrivileges CanCleanKeywords => GlobalPrivileges.GP_CleanKeywords;
-		public static GlobalPrivileges DeleteQMTemplateTask => GlobalPrivileges.GP_QMDeleteTemplate;
-		public static GlobalPrivileges CanPublishQMTemplate => GlobalPrivileges.GP_QMPublishTemplate;
-		public static GlobalPrivileges BrowseQMReports => GlobalPrivileges.GP_QMBrowseReports;
-		public static GlobalPrivileges VisibleVipList => GlobalPrivileges.GP_WorkWithVipList;
-		public static GlobalPrivileges VisibleVipDetail => GlobalPrivileges.GP_ViewVipDetails;
-		public static GlobalPrivileges VisibleOperatorsVideo => GlobalPrivileges.GP_WorkWithOperatorsVideo;
-		public static GlobalPrivileges VisibleOperatorsEdit => GlobalPrivileges.GP_OperatorsEdit;
-		public static GlobalPrivileges CanBrowseCallsReports => GlobalPrivileges.GP_ReportGroupCallsShow;
-		public static GlobalPrivileges CanBrowseRightsReports => GlobalPrivileges.GP_ReportGroupRightsShow;
-		public static GlobalPrivileges CanBrowseScoreCardsReports => GlobalPrivileges.GP_ReportGroupScoreCardsShow;
-		public static GlobalPrivileges CanBrowseUsersReports => GlobalPrivileges.GP_ReportGroupUsersShow;
-		public static GlobalPrivileges VisibleEventLog => GlobalPrivileges.GP_ShowEventLog;
-		public static GlobalPrivileges IsSecurityAdministrator => GlobalPrivileges.GP_SecurityAdministrator;
-		/// <summary>
-		/// The rights editors hide these from the checklist: the QM session rights are the QM task
-		/// rights; the others are rights this product does not grant, so they hold no bit.
-		/// </summary>
-		public static GlobalPrivileges Priveleges_CanViewSessions => GlobalPrivileges.GP_QMTemplateTaskView;
-		public static GlobalPrivileges Priveleges_CanEditSessions => GlobalPrivileges.GP_QMTemplateTaskEdit;
-		public static GlobalPrivileges Priveleges_CanCreateSessions => GlobalPrivileges.GP_QMTaskCreate;
-		public static GlobalPrivileges Priveleges_CanViewActiveSessions => GlobalPrivileges.GP_QMStatisticView;
-		public static GlobalPrivileges Priveleges_CanModifyReportTemplates => GlobalPrivileges.GP_QMPublishTemplate;
-		public static GlobalPrivileges Priveleges_CanViewReports => GlobalPrivileges.GP_QMBrowseReports;
-		public static GlobalPrivileges Priveleges_CanAccessToRegistryScanner => 0;
-		public static GlobalPrivileges Priveleges_CanAccessToADScanner => 0;
-		public static GlobalPrivileges Priveleges_DisabledUser => 0;
-		public static GlobalPrivileges Priveleges_DisabledRole => 0;
-		public static GlobalPrivileges Priveleges_ChangePassword => 0;
-		public static GlobalPrivileges Priveleges_ChangeOwnProfile => 0;
-		public static GlobalPrivileges Priveleges_ImportExportConfiguration => 0;
-		public static GlobalPrivileges Priveleges_BackupRestoreConfiguration => 0;
-		public static GlobalPrivileges Priveleges_ManageQMsRules => 0;
-		public static GlobalPrivileges Priveleges_QMSessionFromOtherWS => 0;
-		public static GlobalPrivileges Priveleges_ServiceAccess => 0;
+		GP_SecurityAdministrator = 1L << 40,
+		AdvancedTrainingService = 1L << 41,
+		Priveleges_DisabledUser = 1L << 42,
+		Priveleges_DisabledRole = 1L << 43,
+		Priveleges_ChangePassword = 1L << 44,
+		Priveleges_ChangeOwnProfile = 1L << 45,
+		Priveleges_ImportExportConfiguration = 1L << 46,
+		Priveleges_BackupRestoreConfiguration = 1L << 47,
+		Priveleges_ManageQMsRules = 1L << 48,
+		Priveleges_QMSessionFromOtherWS = 1L << 49,
+		Priveleges_ServiceAccess = 1L << 50,
+		Priveleges_CanViewSessions = 1L << 51,
+		Priveleges_CanEditSessions = 1L << 52,
+		Priveleges_CanCreateSessions = 1L << 53,
+		Priveleges_CanViewActiveSessions = 1L << 54,
+		Priveleges_CanModifyReportTemplates = 1L << 55,
+		Priveleges_CanViewReports = 1L << 56,
+		Priveleges_CanAccessToRegistryScanner = 1L << 57,
+		Priveleges_CanAccessToADScanner = 1L << 58
 	}
 }

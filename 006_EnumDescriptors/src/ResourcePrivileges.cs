@@ -1,5 +1,4 @@
 using System;
-using EnumDescriptors;
 
 namespace EnumDescriptors
 {
@@ -27,27 +26,5 @@ namespace EnumDescriptors
 		/// MaxValue automatically.
 		/// </summary>
 		RP_RecordsExportWithConverting = 1 << 16
-	}
-}
-
-/// <summary>
-/// The other names the parts use for these values: names only, not members, so that each value stays
-/// one member of the enum (Enum.GetValues, the descriptors, the audit). In the global namespace, so
-/// that they resolve also where EnumDescriptors is written out rather than imported.
-/// </summary>
-public static class ResourcePrivilegesNames
-{
-	extension(ResourcePrivileges)
-	{
-		/// <summary>
-		/// The operator, group and department rights editors hand these pairs to the rights dialog
-		/// as the rights it hides there: the two that only a recording channel has.
-		/// </summary>
-		public static ResourcePrivileges Access => ResourcePrivileges.RP_RecordEnabling;
-		public static ResourcePrivileges QM => ResourcePrivileges.RP_SettingsChanging;
-		public static ResourcePrivileges fiUse => ResourcePrivileges.RP_RecordEnabling;
-		public static ResourcePrivileges fiDelayedSwitch => ResourcePrivileges.RP_SettingsChanging;
-		public static ResourcePrivileges Read => ResourcePrivileges.RP_RecordEnabling;
-		public static ResourcePrivileges Change => ResourcePrivileges.RP_SettingsChanging;
 	}
 }

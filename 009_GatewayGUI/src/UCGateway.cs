@@ -433,7 +433,7 @@ namespace GatewayGUI
             UserName = ArManager.Instance.User.UserName;
           else
             UserName = (string) null;
-          MessageID message = enable ? MessageID.STR_USERACTION_RECORD_CHANNEL_ENABLED : MessageID.STR_USERACTION_RECORD_CHANNEL_DISABLED;
+          MessageID message = enable ? MessageID.NetUIAuditGwChannelEnableRecording : MessageID.NetUIAuditGwChannelDisableRecording;
           if (this.ultraGrid1.Selected.Rows[index].ListObject is Operator operator1)
             DBLogger.Instance.Write(UserName, EventType.UserAction, message, new string[1]
             {
@@ -489,7 +489,7 @@ namespace GatewayGUI
           UserName = ArManager.Instance.User.UserName;
         else
           UserName = (string) null;
-        MessageID message = enabled ? MessageID.STR_USERACTION_MONITORING_ENABLED : MessageID.STR_USERACTION_MONITORING_DISABLED;
+        MessageID message = enabled ? MessageID.NetUIAuditGwChannelMonitoringEnable : MessageID.NetUIAuditGwChannelMonitoringDisable;
         if (this.ultraGrid1.Selected.Rows[0].ListObject is Operator operator1)
           DBLogger.Instance.Write(UserName, EventType.UserAction, message, new string[1]
           {
@@ -527,16 +527,16 @@ namespace GatewayGUI
           switch (record_mode)
           {
             case ChannelState.RecordMode.TRIGGER:
-              message = MessageID.STR_USERACTION_RECORD_TRIGGER;
+              message = MessageID.NetUIAuditGwChannelSetRecordModeTrigger;
               break;
             case ChannelState.RecordMode.WRITE:
-              message = MessageID.STR_USERACTION_RECORD_WRITE;
+              message = MessageID.NetUIAuditGwChannelSetRecordModeDefaultOn;
               break;
             case ChannelState.RecordMode.SKIP:
-              message = MessageID.STR_USERACTION_RECORD_SKIP;
+              message = MessageID.NetUIAuditGwChannelSetRecordModeDefaultOff;
               break;
             default:
-              message = MessageID.STR_USERACTION_RECORD_COMMON;
+              message = MessageID.NetUIAuditGwChannelSetRecordModeNormal;
               break;
           }
           if (row.ListObject is Operator operator1)
@@ -594,7 +594,7 @@ namespace GatewayGUI
         UserName = ArManager.Instance.User.UserName;
       else
         UserName = (string) null;
-      DBLogger.Instance.Write(UserName, EventType.UserAction, MessageID.STR_USERACTION_CHANNEL_MONITORING_SETTINGS, new string[1]
+      DBLogger.Instance.Write(UserName, EventType.UserAction, MessageID.NetUIAuditGwChannelSettingsChanged, new string[1]
       {
         stringBuilder.ToString()
       });

@@ -198,11 +198,11 @@ namespace QMUI
                     // keeps "\r\n".
                     summaryMsg = summaryMsg.Replace("\r", "");
                 }
-			    DBLogger.Instance.Write(wrapper.UserName, EventType.UserAction, MessageID.QMTaskCreationBegin, wrapper.TaskName, wrapper.ID.ToString(), wrapper.UserName, summaryMsg);
+			    DBLogger.Instance.Write(wrapper.UserName, EventType.UserAction, MessageID.QMTaskAdd, wrapper.TaskName, wrapper.ID.ToString(), wrapper.UserName, summaryMsg);
                 // This pause runs on the UI thread, so the window stops responding for half a
                 // second after every task creation.
                 System.Threading.Thread.Sleep(500); // выставлять задержку так, чтобы событие 1-3-2 прошло после события 1-3-1.
-                DBLogger.Instance.Write(wrapper.UserName, EventType.UserAction, MessageID.QMTaskCreationFinished, wrapper.TaskName, wrapper.ID.ToString(), wrapper.UserName);
+                DBLogger.Instance.Write(wrapper.UserName, EventType.UserAction, MessageID.QMTaskStart, wrapper.TaskName, wrapper.ID.ToString(), wrapper.UserName);
 
                 UpdateTasksList();
 			}
@@ -214,7 +214,7 @@ namespace QMUI
 			{
 				var wrapper = (TaskWrapper)gridTasks.ActiveRow.ListObject;
                 BasicDalc<QMDalc>.Instance.TaskSetState(wrapper.ID, TaskState.Paused);
-                DBLogger.Instance.Write(wrapper.UserName, EventType.UserAction, MessageID.QMTaskPaused, wrapper.TaskName, wrapper.ID.ToString(), wrapper.UserName);
+                DBLogger.Instance.Write(wrapper.UserName, EventType.UserAction, MessageID.QMTaskPause, wrapper.TaskName, wrapper.ID.ToString(), wrapper.UserName);
                 UpdateTasksList();
 			}
 		}
@@ -225,7 +225,7 @@ namespace QMUI
             {
                 var wrapper = (TaskWrapper)gridTasks.ActiveRow.ListObject;
                 BasicDalc<QMDalc>.Instance.TaskSetState(wrapper.ID, TaskState.InWork);
-                DBLogger.Instance.Write(wrapper.UserName, EventType.UserAction, MessageID.QMTaskResumed, wrapper.TaskName, wrapper.ID.ToString(), wrapper.UserName);
+                DBLogger.Instance.Write(wrapper.UserName, EventType.UserAction, MessageID.QMTaskResume, wrapper.TaskName, wrapper.ID.ToString(), wrapper.UserName);
                 UpdateTasksList();
             }
         }
@@ -243,7 +243,7 @@ namespace QMUI
                     MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     BasicDalc<QMDalc>.Instance.TaskSetState(wrapper.ID, TaskState.Closed);
-                    DBLogger.Instance.Write(wrapper.UserName, EventType.UserAction, MessageID.QMTaskDeleted, wrapper.TaskName, wrapper.ID.ToString(), wrapper.UserName);
+                    DBLogger.Instance.Write(wrapper.UserName, EventType.UserAction, MessageID.QMTaskDelete, wrapper.TaskName, wrapper.ID.ToString(), wrapper.UserName);
                     UpdateTasksList();
                 }
             }

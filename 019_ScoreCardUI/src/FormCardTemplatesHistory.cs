@@ -146,7 +146,7 @@ namespace ScoreCardUI {
 
 				// Записываем в журнал информацию о просмотре строки в таблице
 				DBLogger.Instance.Write(ArGui.ArManager.Instance.AccessRestrictionEnabled ? ArGui.ArManager.Instance.User.UserName : null,
-					EnumDescriptors.EventType.et_Settings, EnumDescriptors.MessageID.diViewCardTemplate,
+					EnumDescriptors.EventType.UserAction, EnumDescriptors.MessageID.NetUIUserViewCardTemplate,
 					templateActive.Name);
 			}
 		}
@@ -180,7 +180,7 @@ namespace ScoreCardUI {
 
 				// Записываем в журнал информацию о редактировании строки в таблице
 				DBLogger.Instance.Write(ArGui.ArManager.Instance.AccessRestrictionEnabled ? ArGui.ArManager.Instance.User.UserName : null,
-					EnumDescriptors.EventType.et_Settings, EnumDescriptors.MessageID.diChangeCardTemplate,
+					EnumDescriptors.EventType.UserAction, EnumDescriptors.MessageID.NetUIUserCreateCardTemplate,
 					template.Name);
 			}
 		}
@@ -209,7 +209,7 @@ namespace ScoreCardUI {
 
 					// Записываем в журнал информацию о редактировании строки в таблице
 					DBLogger.Instance.Write(ArGui.ArManager.Instance.AccessRestrictionEnabled ? ArGui.ArManager.Instance.User.UserName : null,
-						EnumDescriptors.EventType.et_Settings, EnumDescriptors.MessageID.diChangeCardTemplate,
+						EnumDescriptors.EventType.UserAction, EnumDescriptors.MessageID.NetUIUserCreateCardTemplate,
 						template.Name);
 				}
 			}
@@ -225,7 +225,7 @@ namespace ScoreCardUI {
 
 				// Записываем в журнал информацию об удалении строки в таблице
 				DBLogger.Instance.Write(ArGui.ArManager.Instance.AccessRestrictionEnabled ? ArGui.ArManager.Instance.User.UserName : null,
-					EnumDescriptors.EventType.et_Settings, EnumDescriptors.MessageID.diDeleteCardTemplate,
+					EnumDescriptors.EventType.UserAction, EnumDescriptors.MessageID.NetUIUserDeleteCardTemplate,
 					templateActive.Name);
 			}
 		}

@@ -264,8 +264,8 @@ namespace ScoreCardUI
                             // null is passed.
                             DBLogger.Instance.Write(
                                 ArManager.Instance.AccessRestrictionEnabled ? ArManager.Instance.User.UserName : null,
-                                EventType.TaskEdit,
-                                MessageID.TaskEdit,
+                                EventType.UserAction,
+                                MessageID.NetUIUserEditScoreCardTask,
                                 t2.UserName, t2.OperatorName, t2.Number.ToString(),
                                 t2.CardTemplate.Name, t2.DateStart.ToString("G"), t2.DateFinish.ToString("G")
                                 );
@@ -320,8 +320,8 @@ namespace ScoreCardUI
 
                         DBLogger.Instance.Write(
                             ArManager.Instance.AccessRestrictionEnabled ? ArManager.Instance.User.UserName : null,
-                            EventType.TaskEdit,
-                            MessageID.TaskAdd,
+                            EventType.UserAction,
+                            MessageID.NetUIUserCreateScoreCardTask,
                             t.UserName, t.OperatorName, t.Number.ToString(),
                             t.CardTemplate.Name, t.DateStart.ToString("G"), t.DateFinish.ToString("G")
                             );
@@ -384,8 +384,8 @@ namespace ScoreCardUI
                             // so a failed save leaves no entry.
                             DBLogger.Instance.Write(
                                 ArManager.Instance.AccessRestrictionEnabled ? ArManager.Instance.User.UserName : null,
-                                EventType.TaskEdit,
-                                MessageID.TaskDel,
+                                EventType.UserAction,
+                                MessageID.NetUIUserCancelScoreCardTask,
                                 t.UserName, t.OperatorName, t.Number.ToString(),
                                 t.CardTemplate.Name, t.DateStart.ToString("G"), t.DateFinish.ToString("G")
                                 );

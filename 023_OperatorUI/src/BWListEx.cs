@@ -15,8 +15,8 @@ namespace OperatorUI
         {
             InitializeComponent();
             // A view event is logged each time the dialog is opened, before the lists are read.
-            DbLoggerAssistant.Write(EnumDescriptors.EventType.Administrative,
-                                     EnumDescriptors.MessageID.ID_BWLISTS_VIEW_EVENT);
+            DbLoggerAssistant.Write(EnumDescriptors.EventType.UserAction,
+                                     EnumDescriptors.MessageID.NetUIAuditBWListOpen);
             BwListsDbRead();
         }
 
@@ -323,13 +323,13 @@ namespace OperatorUI
                 {
                     if (IsBWListEnabled.Checked)
                     {
-                        DbLoggerAssistant.Write(EnumDescriptors.EventType.Administrative,
-                                                EnumDescriptors.MessageID.ID_BWLIST_ENABLED);
+                        DbLoggerAssistant.Write(EnumDescriptors.EventType.UserAction,
+                                                EnumDescriptors.MessageID.NetUIAuditBWListEnabled);
                     }
                     else
                     {
-                        DbLoggerAssistant.Write(EnumDescriptors.EventType.Administrative,
-                                                EnumDescriptors.MessageID.ID_BWLIST_DISABLED);
+                        DbLoggerAssistant.Write(EnumDescriptors.EventType.UserAction,
+                                                EnumDescriptors.MessageID.NetUIAuditBWListDisabled);
                     }
                 }
 
@@ -379,8 +379,8 @@ namespace OperatorUI
 
                         foreach (string logMessage in loggerHelper)
                         {
-                            DbLoggerAssistant.Write(EnumDescriptors.EventType.Administrative,
-                              EnumDescriptors.MessageID.ID_BWLISTS_CHANGE_EVENT, logMessage);
+                            DbLoggerAssistant.Write(EnumDescriptors.EventType.UserAction,
+                              EnumDescriptors.MessageID.NetUIAuditBWListUpdate, logMessage);
                         }
 
                         // The form closes only after a successful write. The other results keep it

@@ -243,7 +243,7 @@ namespace OperatorUI
 				fileNameListByCallId[_call.CallID] = fileNameList;
 
 				Log.Instance.Debug("FileExporter.ExportJoinedCall: {0} files for recording: '{1}' was written OK.", fileNameList.Count, _call.CallLID);
-				DbLoggerAssistant.Write(EnumDescriptors.EventType.Informational, EnumDescriptors.MessageID.RecordingExportSuccess, _call.CallID, _call.CallLID);
+				DbLoggerAssistant.Write(EnumDescriptors.EventType.Info, EnumDescriptors.MessageID.NetUIAuditExportCall, _call.CallID, _call.CallLID);
 			}
 			catch (Exception error)
 			{
@@ -528,7 +528,7 @@ namespace OperatorUI
 
 				fileNameListByCallId[_call.m_CallID] = exportedFileNameList;
 				Log.Instance.Debug("FileExporter.ExportOneCall: {0} files for recording: '{1}' was written OK.", exportedFileNameList.Count, _call.CallLID);
-				DbLoggerAssistant.Write(EnumDescriptors.EventType.Informational, EnumDescriptors.MessageID.RecordingExportSuccess, _call.CallID, _call.m_CallLID);
+				DbLoggerAssistant.Write(EnumDescriptors.EventType.Info, EnumDescriptors.MessageID.NetUIAuditExportCall, _call.CallID, _call.m_CallLID);
 			}
 			catch (Exception error)
 			{

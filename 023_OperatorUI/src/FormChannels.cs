@@ -265,7 +265,7 @@ namespace OperatorUI
 							ls_args.AddRange(lstr_SourceChange.Split(new string[]{ "=>" }, StringSplitOptions.None));
 							// Writes one log entry per changed field. Nothing is logged when no
 							// field changed or when the update throws.
-							DbLoggerAssistant.Write(EventType.SourceChanged, MessageID._LOG_CHANNELS_MODIFY_FIELD,
+							DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIOptionsUserFieldChanged,
 													_source.SourceID, ls_args.ToArray());
 						}
 					}

@@ -385,11 +385,11 @@ namespace OperatorUI
                     case "ShowStartPage":
                         {
                                 var tool = (StateButtonTool)e.Tool;
-                                var eventTyp = EventType.Info_UIScreenOpen_UIVisibility_StartPage;
+                                var eventTyp = EventType.Info;
                                 // Showing the start page logs the first message id and hiding it
                                 // logs the second, so the logged event always matches the new tool
                                 // state.
-                                var eventMessageId = tool.Checked ? MessageID._120074 : MessageID._120075;
+                                var eventMessageId = tool.Checked ? MessageID.NetUIOptionsStartPageEnabled : MessageID.NetUIOptionsStartPageDisabled;
 								DbLoggerAssistant.Write(eventTyp, eventMessageId);
                                 // The profile flag is written before AfterToolManagerTabsClick and
                                 // is read back below to set visibility, so this assignment has to

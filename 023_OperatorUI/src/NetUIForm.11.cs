@@ -203,8 +203,8 @@ namespace OperatorUI
 
                             // The entry is written when the dialog opens, before ShowDialog, not
                             // after the user saves anything.
-                            DBLogger.Instance.Write(userName, EventType.ManualOp,
-                              MessageID.SourceSettingsChanged, sourceNames);
+                            DBLogger.Instance.Write(userName, EventType.UserAction,
+                              MessageID.NetUIAuditGwChannelSettingsChanged, sourceNames);
                             break;
                         // VoIP settings are shown without a log entry.
                         case SourceType.VoIP:

@@ -472,7 +472,7 @@ namespace OperatorUI
                         pluginInstance.InitializePlugin(ArManager.Instance.User.ID,
                                                         ArManager.Instance.User.UserName,
                                                         ArManager.Instance.User.Privileges.HasFlag(
-                                                            GlobalPrivileges.Administrator));
+                                                            GlobalPrivileges.GP_Administrator));
                     }
                 }
 
@@ -494,7 +494,7 @@ namespace OperatorUI
                 }
                 else
                     Log.Instance.Error(string.Format("Не удалось загрузить плагин из файла - {0}", pluginFileName), ex);
-                DBLogger.Instance.Write(EventType.TranscriberMessageError, ex);
+                DBLogger.Instance.Write(EventType.Error, ex);
                 throw;
             }
         }

@@ -133,8 +133,8 @@ namespace OperatorUI
                                     // the on or off message chosen by the new value.
                                     foreach (var c in e.Channels)
                                     {
-                                        DbLoggerAssistant.Write(EventType.ChangeSoftwareSetting, 
-                                            val ? MessageID.PgSourceAudioRecordOn : MessageID.PgSourceAudioRecordOff,
+                                        DbLoggerAssistant.Write(EventType.UserAction, 
+                                            val ? MessageID.NetUIAuditGwChannelEnableRecording : MessageID.NetUIAuditGwChannelDisableRecording,
                                             c.SourceId,
                                             c.StationName,c.ChannelNumber);
 
@@ -229,8 +229,8 @@ namespace OperatorUI
                         {
                             if (channel.State != null)
                             {
-                                DbLoggerAssistant.Write(EventType.ChangeSoftwareSetting,
-                                    MessageID.PgSourceMonitoringOn, 
+                                DbLoggerAssistant.Write(EventType.UserAction,
+                                    MessageID.NetUIAuditGwChannelMonitoringEnable, 
                                     channel.SourceId,
                                     channel.StationName,
                                     channel.SourceIdentifier,
@@ -255,8 +255,8 @@ namespace OperatorUI
                         }
                         else
                         {
-                            DbLoggerAssistant.Write(EventType.ChangeSoftwareSetting,
-                                MessageID.PgSourceMonitoringOff, 
+                            DbLoggerAssistant.Write(EventType.UserAction,
+                                MessageID.NetUIAuditGwChannelMonitoringDisable, 
                                 channel.SourceId,
                                 channel.StationName,
                                 channel.SourceIdentifier,

@@ -130,7 +130,7 @@ namespace OperatorUI
 				// The index record and the export log entry come after all files are in place, so
 				// a failed copy leaves no index line for the call.
 				_index.AddRecord(_call, exportedFiles.ToArray());
-				DbLoggerAssistant.Write(EventType.LogAction, MessageID.CallExported, _call.CallID, _call.m_CallLID);
+				DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditExportCall, _call.CallID, _call.m_CallLID);
 			}
 			catch (Exception ex2)
 			{
@@ -227,7 +227,7 @@ namespace OperatorUI
 				slavic.SaveToFolder(_destDir);
 				exportedFiles.Add(slavic.AssociatedFileName);
 				_index.AddRecord(_call, exportedFiles.ToArray());
-				DbLoggerAssistant.Write(EventType.LogAction, MessageID.CallExported, _call.CallID, _call.m_CallLID);
+				DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditExportCall, _call.CallID, _call.m_CallLID);
 			}
 			catch (Exception ex)
 			{
@@ -744,7 +744,7 @@ namespace OperatorUI
 				BasicDalc<QMDalc>.Instance.ToogleTaskResults(selectedTask.ID, TaskResultState.Correct, firstCalls);
 				foreach (Call call in firstCalls)
 				{
-					DbLoggerAssistant.Write(EventType.LogAction, MessageID.TaskResultIncludedForCalls, call.CallID, Convert.ToInt64(call.m_CallLID), new string[]
+					DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIUserIncludedTaskResults, call.CallID, Convert.ToInt64(call.m_CallLID), new string[]
 					{
 						selectedTask.Name,
 						"{" + selectedTask.ID.ToString() + "}"

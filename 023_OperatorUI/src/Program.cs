@@ -417,7 +417,7 @@ namespace OperatorUI
                     sConnString = client.GetConnectionString();
 
                   DBLogger.Instance.Create(SL2Module.Operator, sConnString);
-                  DBLogger.Instance.Write(EnumDescriptors.EventType.EventLog, MessageID.ProgramStarted);
+                  DBLogger.Instance.Write(EnumDescriptors.EventType.Info, MessageID.ApplicationStarted);
 
                   // This runs only if the DBLogger setup above did not throw. On failure,
                   // DBLoggerEnabled is set to false, and startup still continues after an error
@@ -602,7 +602,7 @@ namespace OperatorUI
 
           // These shutdown steps run on every path that reaches this point, including after a
           // caught startup exception. Returns from inside the using block skip them.
-          DBLogger.Instance.Write(EnumDescriptors.EventType.EventLog, MessageID.ProgramStopped);
+          DBLogger.Instance.Write(EnumDescriptors.EventType.Info, MessageID.ApplicationStopped);
           DBLogger.Instance.Dispose();
 
           // Отключаемся от производительного хост-процесса.....

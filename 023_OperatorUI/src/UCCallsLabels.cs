@@ -122,8 +122,8 @@ namespace OperatorUI {
                     // only in alpha still counts as a change and is logged.
                     if (o.BackColor != _newColor.ToArgb()) {
                         var oldColorStr = ColorToHex(Color.FromArgb(o.BackColor));                        
-                        DbLoggerAssistant.Write(EnumDescriptors.EventType.Config,
-                            EnumDescriptors.MessageID.CallLabels,
+                        DbLoggerAssistant.Write(EnumDescriptors.EventType.UserAction,
+                            EnumDescriptors.MessageID.NetUIOptionsColoredLabelChanged,
                             o.ID,
                             o.LocalizedName,".BackgroundColor",
                             oldColorStr,
@@ -149,8 +149,8 @@ namespace OperatorUI {
                     var newColorStr = System.Drawing.ColorTranslator.ToHtml(_newColor);
                     if (o.ForeColor != _newColor.ToArgb()) {
                         var oldColorStr = ColorToHex(Color.FromArgb(o.ForeColor));                        
-                        DbLoggerAssistant.Write(EnumDescriptors.EventType.Config,
-                            EnumDescriptors.MessageID.CallLabels,
+                        DbLoggerAssistant.Write(EnumDescriptors.EventType.UserAction,
+                            EnumDescriptors.MessageID.NetUIOptionsColoredLabelChanged,
                             o.ID,
                             o.LocalizedName,
                             ".TextColor",
@@ -178,8 +178,8 @@ namespace OperatorUI {
                 var bgstr = ColorToHex(Color.FromArgb(lbl.BackColor));
                 var fcolor = ColorToHex(Color.FromArgb(lbl.ForeColor));
                 m_dataSource.Add(lbl);
-                DbLoggerAssistant.Write(EnumDescriptors.EventType.Config,
-                            EnumDescriptors.MessageID.CallLabels,
+                DbLoggerAssistant.Write(EnumDescriptors.EventType.UserAction,
+                            EnumDescriptors.MessageID.NetUIOptionsColoredLabelChanged,
                             lbl.ID,
                             "", "", "",
                             string.Format("[+] '{0}'(T:{1}, B:{2})", lbl.LocalizedName,fcolor,bgstr));
@@ -202,8 +202,8 @@ namespace OperatorUI {
                     m_dataSource.Remove(o);
                     var bgstr = ColorToHex(Color.FromArgb(o.BackColor));
                     var fcolor = ColorToHex(Color.FromArgb(o.ForeColor));
-                    DbLoggerAssistant.Write(EnumDescriptors.EventType.Config,
-                        EnumDescriptors.MessageID.CallLabels,
+                    DbLoggerAssistant.Write(EnumDescriptors.EventType.UserAction,
+                        EnumDescriptors.MessageID.NetUIOptionsColoredLabelChanged,
                         o.ID,
                         "", "", "",
                         string.Format("[-] '{0}'(T:{1}, B:{2})", o.LocalizedName,fcolor,bgstr));
@@ -230,8 +230,8 @@ namespace OperatorUI {
                     // A rename confirmed with the same name still refreshes the grid but writes no
                     // log entry.
                     if (!label.LocalizedName.Equals(oldName)) {
-                        DbLoggerAssistant.Write(EnumDescriptors.EventType.Config,
-                            EnumDescriptors.MessageID.CallLabels,
+                        DbLoggerAssistant.Write(EnumDescriptors.EventType.UserAction,
+                            EnumDescriptors.MessageID.NetUIOptionsColoredLabelChanged,
                             label.ID,
                             "", "",
                             oldName,

@@ -196,7 +196,7 @@ namespace OperatorUI
                     ultraToolbarsManager1.ShowPopup("UCCallsTableMenu");
                 }
                 else
-                    DbLoggerAssistant.Write(EventType.Atas, MessageID.ATAS_PopupMenu_No_Items);
+                    DbLoggerAssistant.Write(EventType.Info, MessageID.ClientSideMessage);
             }
             else if (gCalls.Selected.Rows.Count > 1)
             {
@@ -282,7 +282,7 @@ namespace OperatorUI
                     ultraToolbarsManager1.ShowPopup("UCCallsTableGroupSelectedMenu");
                 }
                 else
-                    DbLoggerAssistant.Write(EventType.Atas, MessageID.ATAS_PopupMenu_No_Items);
+                    DbLoggerAssistant.Write(EventType.Info, MessageID.ClientSideMessage);
             }
         }
         #endregion Popup Menu
@@ -726,7 +726,7 @@ namespace OperatorUI
                 {
                     // Each change string is split on "=>" into its "field: old" and "new" parts
                     // for the audit message. A value that itself contains "=>" yields extra parts.
-                    DbLoggerAssistant.Write(EventType.Atas, MessageID.ATAS_Call_Change, call.CallID, Convert.ToInt64(call.m_CallLID), item.Split(new string[] {"=>"}, StringSplitOptions.None));
+                    DbLoggerAssistant.Write(EventType.Info, MessageID.NetUIAuditCallCardChanged, call.CallID, Convert.ToInt64(call.m_CallLID), item.Split(new string[] {"=>"}, StringSplitOptions.None));
                 }
             }
             catch (SqlException ex)

@@ -237,7 +237,7 @@ namespace OperatorUI
                         {
                             // The error is written to the event log and then rethrown, so
                             // BackgroundWorker still sets Error and the user sees the warning box.
-                            DBLogger.Instance.Write(EventType.CL_APP_ERROR, exception);
+                            DBLogger.Instance.Write(EventType.Error, exception);
                             throw;
                         }
                     };
@@ -983,7 +983,7 @@ namespace OperatorUI
 
                 foreach (var c in calls)
                 {
-                    DbLoggerAssistant.Write(EventType.CL_OPERATOR_EXCLUDE_RESULT, MessageID.TASK_EXCLUDE_RESULT,
+                    DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIUserExcludedTaskResults,
                     c.CallID, c.m_CallLID, task.Name, "{" + task.ID.ToString() + "}");
                 }
 

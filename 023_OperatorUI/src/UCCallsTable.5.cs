@@ -96,7 +96,7 @@ namespace OperatorUI
             FormCallsErasingProgress.delegateIncrement del4 = cep.MakeIncrement;
             Action<Call>localInvoker = delegate(Call call)
            {
-               DbLoggerAssistant.Write(EventType.ET_UserEditMessage, MessageID.MID_UserDeletePhonogramm, call.CallID, call.m_CallLID, call.ObjectName, call.RemotePhoneNumber, call.m_CallDirection.ToString(), call.StartTime.ToString(), call.Duration, call.OperatorName, call.GroupName);
+               DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditHardDelete, call.CallID, call.m_CallLID, call.ObjectName, call.RemotePhoneNumber, call.m_CallDirection.ToString(), call.StartTime.ToString(), call.Duration, call.OperatorName, call.GroupName);
                m_callsTable.DeleteCall(call.CallID, call.m_StartTime);
            };
 
@@ -280,7 +280,7 @@ namespace OperatorUI
                     try
                     {
                         call.Write();
-                        DbLoggerAssistant.Write(EventType.ET_UserEditMessage, MessageID.MID_UserMovingPhonogramToTrash, call.CallID, call.m_CallLID, call.ObjectName, call.RemotePhoneNumber, call.m_CallDirection.ToString(), call.StartTime.ToString(), call.Duration, call.OperatorName, call.GroupName);
+                        DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditSoftDelete, call.CallID, call.m_CallLID, call.ObjectName, call.RemotePhoneNumber, call.m_CallDirection.ToString(), call.StartTime.ToString(), call.Duration, call.OperatorName, call.GroupName);
                     }
                     catch (Exception exp)
                     {
@@ -445,7 +445,7 @@ namespace OperatorUI
                 Process.Start(UserProfile.UserProfileConfig.Instance.Options.FaxReaderPath, commandLine);
                 // The call is marked as decoded only if the process started without throwing.
                 actCall.IsFaxDecoded = true;
-                DbLoggerAssistant.Write(EventType.ET_UserEditMessage, MessageID.MID_UserRunHiddenSignalRecognition, actCall.m_CallID, actCall.m_CallLID);
+                DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditASRManualEnqueue, actCall.m_CallID, actCall.m_CallLID);
                 RefreshRow(gCalls.ActiveRow);
 
             }
@@ -511,7 +511,7 @@ namespace OperatorUI
                 selectedCall.m_LabelID = Guid.Empty;
                 selectedCall.m_LabelName = null;
                 CallLabelDALC.Instance.ClearCallsLabelID(selectedCall);
-                DbLoggerAssistant.Write(EventType.ET_UserEditMessage, MessageID.MID_PhonogrammLabelClear, selectedCall.CallID, selectedCall.m_CallLID, oldLabelName);
+                DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditMarkClear, selectedCall.CallID, selectedCall.m_CallLID, oldLabelName);
             }
             foreach (var complexCallRow in SelectedComplexCallRows)
             {
@@ -547,7 +547,7 @@ namespace OperatorUI
                     selectedCall.m_LabelID = _labelId;
                     selectedCall.m_LabelName = _labelName;
                     selectedCall.Write();
-                    DbLoggerAssistant.Write(EventType.ET_UserEditMessage, MessageID.MID_PhonogrammLabelChanged, selectedCall.CallID, selectedCall.m_CallLID, _labelName);
+                    DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditMarkSet, selectedCall.CallID, selectedCall.m_CallLID, _labelName);
                 } else {
                     notificateAboutCallsWithModifiedByInitiatorLabel = true;
                 }                
@@ -890,7 +890,7 @@ namespace OperatorUI
             {
                 Action showErrors = ShowErrorDialog;
                 BeginInvoke(showErrors);
-                DbLoggerAssistant.Write(EventType.ET_UserEditMessage, MessageID.MID_UserExportedPhonograms);
+                DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditPhonogramsExport);
             }
             else if (result == DialogResult.Ignore)
             {

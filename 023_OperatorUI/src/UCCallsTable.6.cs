@@ -103,7 +103,7 @@ namespace OperatorUI
                 // blank entry.
                 if (callLIDs.Any())
                 {
-                    DbLoggerAssistant.Write(EventType.OperatorGUI, MessageID.OperatorGUI_13, string.Join("; ", callLIDs));
+                    DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditPrintDialog, string.Join("; ", callLIDs));
                 }
             }
             catch (Exception e)
@@ -223,7 +223,7 @@ namespace OperatorUI
                         if (fname != null)
                             fileNames.Add(fname);
                     }
-                    DbLoggerAssistant.Write(EventType.OperatorGUI, MessageID.OperatorGUI_18, call.CallID, call.m_CallLID);
+                    DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditFaxViewer, call.CallID, call.m_CallLID);
                     // One page opens in the shell's default viewer for .bmp. Several pages go to
                     // the preview window. With no pages nothing opens, but the audit entry is
                     // still written.
@@ -274,7 +274,7 @@ namespace OperatorUI
                 // The in-memory FTR state changes only after the enqueue succeeds, so a failed
                 // enqueue leaves the call's displayed state as it was.
                 call.m_FTRState = CallBase.DBFTRState.InRecognition;
-                DbLoggerAssistant.Write(EventType.OperatorGUI, MessageID.OperatorGUI_142, call.CallID);
+                DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditASRManualEnqueue, call.CallID);
                 return true;
             }
             catch (Exception e)
@@ -357,7 +357,7 @@ namespace OperatorUI
             // Pending transcriber edits are committed before a new document is handed over.
             EditingFileStorage.GetInstance().CommitChangedTranscriberFiles();
 
-            DbLoggerAssistant.Write(EventType.OperatorGUI, MessageID.OperatorGUI_20, call.CallID, call.m_CallLID);
+            DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditTranscFwd, call.CallID, call.m_CallLID);
             FilenameHandle soundFileName = null;
             try
             {
@@ -516,7 +516,7 @@ namespace OperatorUI
                             var privileges = ArManager.Instance.GetResourcePrivileges(call);
                             if (!privileges.CanSoundPlayback)
                             {
-                                DbLoggerAssistant.Write(EventType.OperatorGUI, MessageID.OperatorGUI_10, call.CallID, call.m_CallLID);
+                                DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditPlaybackDeny, call.CallID, call.m_CallLID);
                                 Log.Instance.Debug("UCCallsTable.PlayFile(): Access denied, CallID: '{0}', CallLID: '{1}'", call.CallID, call.m_CallLID);
                                 ErrorsHandling.Warnings.ShowWarning("AccessRestrictionNoRights", ParentForm);
                                 return;
@@ -530,7 +530,7 @@ namespace OperatorUI
                             // to the sound handler OnPlaySoundFile, and with neither handler nothing plays.
                             if (videoFileName != null && OnPlaySoundWithVideoFile != null)
                             {
-                                DbLoggerAssistant.Write(EventType.OperatorGUI, MessageID.OperatorGUI_11, call.CallID, call.m_CallLID);
+                                DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditPlaybackStart, call.CallID, call.m_CallLID);
 
                                 bool canUseLabels = true;
                                 // Labels are dropped for calls longer than 3600 seconds (one hour)
@@ -552,7 +552,7 @@ namespace OperatorUI
                             {
                                 if (OnPlaySoundFile != null)
                                 {
-                                    DbLoggerAssistant.Write(EventType.OperatorGUI, MessageID.OperatorGUI_11, call.CallID, call.m_CallLID);
+                                    DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditPlaybackStart, call.CallID, call.m_CallLID);
 
                                     bool canUseLabels = true;
                                     if (!RecordingAccess.Instance.IsFileAccessProtocol && call.m_Duration > 3600)
@@ -631,7 +631,7 @@ namespace OperatorUI
                     var privileges = ArManager.Instance.GetResourcePrivileges(call);
                     if (!privileges.CanSoundPlayback)
                     {
-                        DbLoggerAssistant.Write(EventType.OperatorGUI, MessageID.OperatorGUI_10, call.CallID, call.m_CallLID);
+                        DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditPlaybackDeny, call.CallID, call.m_CallLID);
                         Log.Instance.Debug("UCCallsTable.PlayFile(): Access denied, CallID: '{0}', CallLID: '{1}'", call.CallID, call.m_CallLID);
                         ErrorsHandling.Warnings.ShowWarning("AccessRestrictionNoRights", ParentForm);
                         // A single denied call cancels the whole batch. Nothing has been played or
@@ -667,7 +667,7 @@ namespace OperatorUI
                     files[fileIndex] = new PlayerGUI.FileData(call.CallID, call.StartTime, fileName, operatorName,
                         offsetMs, GetPlayerLabels(call), GetEmoLabels(call), GetDesktopLoggerLabels(call));
 
-                    DbLoggerAssistant.Write(EventType.OperatorGUI, MessageID.OperatorGUI_11, call.CallID, call.m_CallLID);
+                    DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditPlaybackStart, call.CallID, call.m_CallLID);
                     fileIndex++;
                 }
 

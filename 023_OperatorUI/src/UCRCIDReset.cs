@@ -54,8 +54,8 @@ namespace OperatorUI
 				            // a failure partway leaves earlier channels changed.
 				            SourceDALC.Instance.SetRCID(source_id, value);
 				            DbLoggerAssistant.Write(
-						        EnumDescriptors.EventType.RESP_EQUIPMENT,
-						        EnumDescriptors.MessageID.RCIDChanged, source_id,
+						        EnumDescriptors.EventType.UserAction,
+						        EnumDescriptors.MessageID.NetUIOptionsChannelRCIDChanged, source_id,
 						        new string[]{src.Name,oldrcid.ToString(),value.ToString()});
                         }
                         // Refresh so the table shows the new values.

@@ -660,7 +660,7 @@ namespace OperatorUI
         if (mnuSingle.Tools.Count > 0)
           ultraToolbarsManager1.ShowPopup("PopupMenuSingleRow");
         else
-          DbLoggerAssistant.Write(EventType.Information, MessageID.Attempt_Listen_Live_restricted);
+          DbLoggerAssistant.Write(EventType.Info, MessageID.NetUIAuditChannelMonDeny);
       }
       else if (ultraGridChannels.Selected.Rows.Count > 1)
       {
@@ -697,7 +697,7 @@ namespace OperatorUI
         if (mnuMultiple.Tools.Count > 0)
           ultraToolbarsManager1.ShowPopup("PopupMenuMultipleRow");
         else
-          DbLoggerAssistant.Write(EventType.Information, MessageID.Attempt_Listen_Live_restricted);
+          DbLoggerAssistant.Write(EventType.Info, MessageID.NetUIAuditChannelMonDeny);
       }
     }
 
@@ -811,9 +811,9 @@ namespace OperatorUI
         chan.SetPauseEnabled(enabled);
 
         if (enabled)
-          DbLoggerAssistant.Write(EventType.Information, MessageID.Listen_Live_PUSed, chan.SourceId, new string[3] { chan.StationName, chan.CardID.ToString(), chan.ChannelID.ToString() });
+          DbLoggerAssistant.Write(EventType.Info, MessageID.NetUIAuditChannelPaused, chan.SourceId, new string[3] { chan.StationName, chan.CardID.ToString(), chan.ChannelID.ToString() });
         else
-          DbLoggerAssistant.Write(EventType.Information, MessageID.Listen_Live_PUS_canceled, chan.SourceId, new string[3] { chan.StationName, chan.CardID.ToString(), chan.ChannelID.ToString() });
+          DbLoggerAssistant.Write(EventType.Info, MessageID.NetUIAuditChannelUnpaused, chan.SourceId, new string[3] { chan.StationName, chan.CardID.ToString(), chan.ChannelID.ToString() });
       }
     }
 
@@ -831,9 +831,9 @@ namespace OperatorUI
         chan.SetRecordingEnabled(enabled);
 
         if (enabled)
-          DbLoggerAssistant.Write(EventType.Information, MessageID.Listen_Live_Switched_on, chan.SourceId, new string[3] { chan.StationName, chan.CardID.ToString(), chan.ChannelID.ToString() });
+          DbLoggerAssistant.Write(EventType.Info, MessageID.NetUIAuditLineRecEnabled, chan.SourceId, new string[3] { chan.StationName, chan.CardID.ToString(), chan.ChannelID.ToString() });
         else
-          DbLoggerAssistant.Write(EventType.Information, MessageID.Listen_Live_Switched_off, chan.SourceId, new string[3] { chan.StationName, chan.CardID.ToString(), chan.ChannelID.ToString() });
+          DbLoggerAssistant.Write(EventType.Info, MessageID.NetUIAuditLineRecDisabled, chan.SourceId, new string[3] { chan.StationName, chan.CardID.ToString(), chan.ChannelID.ToString() });
 
         SendChangeEvent(chan);
       }
@@ -976,7 +976,7 @@ namespace OperatorUI
           foreach (SbChannel chan in selectedChannelsList)
             chans += " " + chan.ChannelID;
 
-          DbLoggerAssistant.Write(EventType.Information, MessageID.Listen_Live_Settings_changed, chans);
+          DbLoggerAssistant.Write(EventType.Info, MessageID.NetUIAuditChannelSetFwd, chans);
           chans = null;
         }
 
@@ -1012,7 +1012,7 @@ namespace OperatorUI
           EnumDescriptors.ResourcePrivilegesWrapper rights = ArGui.ArManager.Instance.GetSourcePrivileges(chan.SourceId);
           if (!rights.CanAudioMonitoring)
           {
-            DbLoggerAssistant.Write(EventType.Information, MessageID.Listen_Live_Failed_Open_level_access, chan.SourceId, new string[] { chan.StationName, chan.CardID.ToString(), chan.ChannelID.ToString() });
+            DbLoggerAssistant.Write(EventType.Info, MessageID.NetUIAuditLineNoAccess, chan.SourceId, new string[] { chan.StationName, chan.CardID.ToString(), chan.ChannelID.ToString() });
             ErrorsHandling.Warnings.ShowWarning("AccessRestrictionNoRights", this.ParentForm);
             return;
           }
@@ -1020,12 +1020,12 @@ namespace OperatorUI
           // All rows of the channel's source are handed to the monitoring channel.
           _MonitoringChannel.OpenChannel(GetChannelsByID(chan.SourceId));
 
-          DbLoggerAssistant.Write(EventType.Information, MessageID.Listen_Live_Begin, chan.SourceId, new string[3] { chan.StationName, chan.CardID.ToString(), chan.ChannelID.ToString() });
+          DbLoggerAssistant.Write(EventType.Info, MessageID.NetUIAuditChannelMonOn, chan.SourceId, new string[3] { chan.StationName, chan.CardID.ToString(), chan.ChannelID.ToString() });
         }
         else
         {
           _MonitoringChannel.CloseChannel();
-          DbLoggerAssistant.Write(EventType.Information, MessageID.Listen_Live_End, chan.SourceId, new string[3] { chan.StationName, chan.CardID.ToString(), chan.ChannelID.ToString() });
+          DbLoggerAssistant.Write(EventType.Info, MessageID.NetUIAuditChannelMonOff, chan.SourceId, new string[3] { chan.StationName, chan.CardID.ToString(), chan.ChannelID.ToString() });
         }
 
         if (prevChan != null)

@@ -50,14 +50,14 @@ namespace OperatorUI
 
                 if (UserProfileConfig.Instance.StartPageOptions.IsStartPageVisible != chkIsStartPageVisible.Checked)
                 {
-                    DbLoggerAssistant.Write(EventType.UserAction, chkIsStartPageVisible.Checked ? MessageID.StartPageShow : MessageID.StartPageHide);
+                    DbLoggerAssistant.Write(EventType.UserAction, chkIsStartPageVisible.Checked ? MessageID.NetUIOptionsStartPageEnabled : MessageID.NetUIOptionsStartPageDisabled);
                     UserProfileConfig.Instance.StartPageOptions.IsStartPageVisible = chkIsStartPageVisible.Checked;                    
                 }
 				if (!txtRssUri.Text.Equals(UserProfileConfig.Instance.StartPageOptions.RssUri ?? string.Empty))
 				{
 						if (!chkUseDefaultRss.Checked)
 						{
-							DbLoggerAssistant.Write(EventType.UserAction, MessageID.RssAddressChanged, string.IsNullOrWhiteSpace(UserProfileConfig.Instance.StartPageOptions.RssUri) ? "?" : UserProfileConfig.Instance.StartPageOptions.RssUri, string.IsNullOrWhiteSpace(txtRssUri.Text) ? "Default" : txtRssUri.Text);
+							DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIOptionsRssUriChange, string.IsNullOrWhiteSpace(UserProfileConfig.Instance.StartPageOptions.RssUri) ? "?" : UserProfileConfig.Instance.StartPageOptions.RssUri, string.IsNullOrWhiteSpace(txtRssUri.Text) ? "Default" : txtRssUri.Text);
 						}
 					UserProfileConfig.Instance.StartPageOptions.RssUri = txtRssUri.Text;
 				}
@@ -65,11 +65,11 @@ namespace OperatorUI
 				{
 					if (!chkUseDefaultRss.Checked)
 					{
-						DbLoggerAssistant.Write(EventType.UserAction, MessageID.RssAddressChanged, "Default", string.IsNullOrWhiteSpace(txtRssUri.Text) ? "?" : txtRssUri.Text);
+						DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIOptionsRssUriChange, "Default", string.IsNullOrWhiteSpace(txtRssUri.Text) ? "?" : txtRssUri.Text);
 					}
 					else
 					{
-						DbLoggerAssistant.Write(EventType.UserAction, MessageID.RssAddressChanged, UserProfileConfig.Instance.StartPageOptions.RssUri ?? "?", "Default");
+						DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIOptionsRssUriChange, UserProfileConfig.Instance.StartPageOptions.RssUri ?? "?", "Default");
 					}
 					UserProfileConfig.Instance.StartPageOptions.IsDefaultRss = chkUseDefaultRss.Checked;
 				}

@@ -23,20 +23,6 @@ namespace EnumDescriptors.Tests
             Assert.Equal(last.ValueEn, last.ValueIt);
         }
 
-        // Each value is listed once and under its own name, though the parts also know it by others.
-        [Fact]
-        public void GetDescriptors_ListsEachValueOnceUnderItsOwnName()
-        {
-            var descriptors = EnumHelper.GetDescriptors().ToList();
-
-            foreach (var descriptor in descriptors)
-                Assert.Equal(descriptor.Values.Select(v => v.IntValue).Distinct().Count(), descriptor.Values.Count);
-            Assert.Equal(GlobalPrivileges.GP_Administrator, GlobalPrivileges.IsAdministrator);
-            Assert.Equal("GP_Administrator", descriptors.Single(d => d.Name == "GlobalPrivileges").Values
-                .Single(v => v.IntValue == (long)GlobalPrivileges.GP_Administrator).Name);
-            Assert.Equal("UserAction", descriptors.Single(d => d.Name == "EventType").Values.Single(v => v.IntValue == 15).Name);
-        }
-
         // The 64-bit flag sets keep their high bits and bit 31 stays positive.
         [Fact]
         public void GetDescriptors_KeepsLongFlagValuesAndNegativeMembers()

@@ -23,7 +23,7 @@ namespace OperatorUI.Tests
             LoginAdmin();
             string mark = Guid.NewGuid().ToString("N");
             DBLogger.Instance.Create(SL2Module.Operator, null);
-            DBLogger.Instance.Write(EventType.Error, MessageID.ERR_LoginFailed, mark);
+            DBLogger.Instance.Write(EventType.Error, MessageID.NetUILoginFailed, mark);
             DBLogger.Instance.Dispose();
 
             using (var form = new Form())

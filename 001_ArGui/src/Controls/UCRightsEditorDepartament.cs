@@ -123,8 +123,8 @@ namespace ArGui.Controls
         private void btnPriveleges_Click(object sender, EventArgs e)
         {
             // Read and Change are combined as flags and passed to the dialog as a long.
-            ResourcePrivileges rp = ResourcePrivileges.Read;
-            rp |= ResourcePrivileges.Change;
+            ResourcePrivileges rp = ResourcePrivileges.RP_RecordEnabling;
+            rp |= ResourcePrivileges.RP_SettingsChanging;
             FormAssignmentRights far = new FormAssignmentRights(m_Assignment, (long)rp, string.Empty);
             far.ShowDialog();
         }
