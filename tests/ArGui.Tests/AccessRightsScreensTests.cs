@@ -29,7 +29,6 @@ namespace ArGui.Tests
                 form.Show();
                 AccessRights.Call(form, "ucUserRole1_ActionsWithUsers", UserContextMenuAction.Blocked, new List<UserWrapper> { Row(form, user.ID) });
                 Assert.True(ArDalc.Instance.GetUser(user.ID).IsBlocked);
-                Assert.False(ArDalc.Instance.GetUser(user.ID).IsActual);
 
                 AccessRights.Call(form, "ucUserRole1_ActionsWithUsers", UserContextMenuAction.Unblocked, new List<UserWrapper> { Row(form, user.ID) });
                 Assert.True(ArDalc.Instance.GetUser(user.ID).IsActual);

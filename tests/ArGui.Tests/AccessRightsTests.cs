@@ -49,6 +49,7 @@ namespace ArGui.Tests
             user.IsBlocked = true;
             ArDalc.Instance.SetUser(user);
             Assert.False(ArManager.Instance.Login(user.UserName, "secret"));
+            Assert.Equal(ArManager.LoginErrorType.UserNotFound, ArManager.Instance.ErrorType);
 
             Assert.False(ArManager.Instance.Login("nobody" + Guid.NewGuid().ToString("N"), "secret"));
             Assert.Equal(ArManager.LoginErrorType.InvalidUserNameOrPassword, ArManager.Instance.ErrorType);

@@ -88,7 +88,7 @@ namespace Dalc.AR
         {
             if (_user.ID == Guid.Empty)
                 _user.ID = Guid.NewGuid();
-            _user.IsActual = !_user.IsBlocked;
+            _user.IsActual = true;
             return Command(string.Format("INSERT INTO [Rights].[User] ([ID], [UserName], [Password], [Email], [Privileges], [IsBlocked]) " +
                 "VALUES ({0}id, {0}name, {0}password, {0}email, {0}privileges, {0}blocked) ON DUPLICATE KEY UPDATE [UserName] = {0}name, " +
                 "[Password] = {0}password, [Email] = {0}email, [Privileges] = {0}privileges, [IsBlocked] = {0}blocked, [IsDeleted] = 0;", _prefix),
@@ -125,7 +125,7 @@ namespace Dalc.AR
                 LastLoginHostName = _row["LastLoginHostName"] as string,
                 LastLoginDate = _row["LastLoginDate"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(_row["LastLoginDate"])
             };
-            user.IsActual = !user.IsBlocked && !Convert.ToBoolean(_row["IsDeleted"]);
+            user.IsActual = !Convert.ToBoolean(_row["IsDeleted"]);
             return user;
         }
         #endregion
