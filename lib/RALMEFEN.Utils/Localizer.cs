@@ -21,6 +21,8 @@ namespace RALMEFEN.Utils
                 CultureInfo culture = CultureInfo.GetCultureInfo(name);
                 Thread.CurrentThread.CurrentUICulture = culture;
                 CultureInfo.DefaultThreadCurrentUICulture = culture;
+                Thread.CurrentThread.CurrentCulture = culture;
+                CultureInfo.DefaultThreadCurrentCulture = culture;
             }
             catch (CultureNotFoundException ex)
             {

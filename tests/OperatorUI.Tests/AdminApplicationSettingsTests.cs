@@ -36,6 +36,12 @@ namespace OperatorUI.Tests
                 }
                 Localizer.Initialize();
                 Assert.Equal("es-ES", Thread.CurrentThread.CurrentUICulture.Name);
+                // the dialog opened after the restart shows the language picked
+                using (var form = new FormApplicationSettings())
+                {
+                    form.Show();
+                    Assert.Equal(2, Field<EnumSwitch>(form, "comLanguage").SelectedIndex);
+                }
             }
             finally
             {
@@ -43,6 +49,7 @@ namespace OperatorUI.Tests
                 Thread.CurrentThread.CurrentCulture = culture;
                 Thread.CurrentThread.CurrentUICulture = uiCulture;
                 CultureInfo.DefaultThreadCurrentUICulture = null;
+                CultureInfo.DefaultThreadCurrentCulture = null;
             }
         }
     }
