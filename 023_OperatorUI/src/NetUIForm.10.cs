@@ -301,7 +301,7 @@ namespace OperatorUI
                         }
                         try
                         {
-                            var wnd = new FormChannels();
+                            var wnd = new FormSourcesEditor();
                             // The change warning is shown only when the editor is confirmed with
                             // OK.
                             if (wnd.ShowDialog() == DialogResult.OK)

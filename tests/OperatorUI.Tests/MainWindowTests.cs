@@ -260,8 +260,8 @@ namespace OperatorUI.Tests
                 Assert.IsType<FormOperatorGroup>(Dialog(form, "Operators", out shown));
                 Assert.Contains("Operator 1", shown);
                 Assert.IsType<FormApplicationGroup>(Dialog(form, "Applications"));
-                Assert.IsType<FormChannels>(Dialog(form, "ManagePhoneList", out shown));
-                Assert.Contains("Local station", shown);
+                Assert.IsType<FormSourcesEditor>(Dialog(form, "ManagePhoneList", out shown));
+                Assert.Contains("100", shown);
                 Assert.IsType<FormOptions>(Dialog(form, "Options"));
                 Assert.IsType<QMUI.FormTasksHistory>(Dialog(form, "QMAnalyzerTasks"));
                 Assert.IsType<QMUI.FormClearKeywords>(Dialog(form, "CleanKeywords"));
