@@ -1,7 +1,8 @@
 namespace OperatorUI
 {
     /// <summary>
-    /// The player labels colours page: the caller (NetUIForm.OnOptions) reads its colours on OK and saves them
+    /// The player labels colours page: the caller (NetUIForm.OnOptions) reads its colours on OK and saves them;
+    /// the channels' RCID page, which changes a channel's RCID at once
     /// </summary>
     public partial class FormOptions
     {
@@ -11,6 +12,7 @@ namespace OperatorUI
         {
             this.ucPlayerLabelsColors = new UCPlayerLabelsColors();
             AddPage("Player labels", this.ucPlayerLabelsColors);
+            AddPage("Channels RCID", new UCRCIDReset());
             AddLdapPage();
         }
     }

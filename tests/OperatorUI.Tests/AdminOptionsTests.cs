@@ -93,5 +93,27 @@ namespace OperatorUI.Tests
             Assert.Equal(7, UserProfileConfig.Instance.StartPageOptions.RssMaxCount);
             Assert.Equal(9, form._Options.MaxJournalRecordsCountThousands);
         }
+
+        // Job: the channels' RCID page changes the RCID of the channel chosen in its table.
+        [Fact]
+        public void RcidPage_ChangesTheChosenChannelsRcid()
+        {
+            LoginAdmin();
+            var form = ShowOptions();
+            var tabs = Field<TabControl>(form, "m_Tabs");
+            var page = tabs.TabPages.Cast<TabPage>().SelectMany(t => t.Controls.OfType<UCRCIDReset>()).Single();
+            tabs.SelectedTab = (TabPage)page.Parent;
+            Application.DoEvents();
+            var grid = Field<Infragistics.Win.UltraWinGrid.UltraGrid>(Field<UCChannelsTable>(page, "ucChannelsTable1"), "ultraGridChannels");
+            var row = grid.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().First();
+            row.Cells["Selected"].Value = true;
+            var id = (Guid)Field<UCChannelsTable>(page, "ucChannelsTable1").GetSelectedChannelsID()[0];
+            int value = new Random().Next(1, 1000);
+            Assert.Equal(1, CloseDialogs<FormRCIDChange>(() => Click(Field<Infragistics.Win.Misc.UltraButton>(page, "btn_change")),
+                                                         DialogResult.OK, f => f.Value = value));
+            form.Close();
+
+            Assert.Equal(value, SourceDALC.Instance.GetRCID(id));
+        }
     }
 }
