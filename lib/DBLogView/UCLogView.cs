@@ -111,7 +111,7 @@ namespace DBLogView
                     CommandText = "SELECT [EventLogID], [EventTime], [EventType], [MessageID], [UserName], [Computer], [CallID], [Parameters] " +
                                   "FROM [dbo].[EventLog] WHERE [EventTime] >= @dateFrom AND [EventTime] < @dateTo " +
                                   "AND (@type = 0 OR [EventType] = @type) AND (@channels = 0 OR [CallID] IS NOT NULL) " +
-                                  "ORDER BY [EventTime] DESC, [EventLogID] DESC LIMIT @maxCount",
+                                  "ORDER BY [EventTime] DESC, [EventLogID] DESC OFFSET 0 ROWS FETCH NEXT @maxCount ROWS ONLY",
                     CommandType = CommandType.Text
                 };
                 command.Parameters.AddWithValue("@dateFrom", DateFrom);

@@ -63,10 +63,11 @@ namespace Dalc.AR
                     "@setLogin", items.Contains("Login"), "@login", op.Login, "@setHire", items.Contains("DateHire"), "@hire", op.DateHire));
 
                 if (items.Contains("Group") && !string.IsNullOrEmpty(op.Group))
-                    Execute(Command("INSERT INTO [dbo].[Group] ([Id], [Name], [CTI_ID]) SELECT @groupId, @group, @groupId FROM DUAL " +
+                    Execute(Command("INSERT INTO [dbo].[Group] ([Id], [Name], [CTI_ID]) SELECT @groupId, @group, @groupId " +
                                     "WHERE NOT EXISTS (SELECT 1 FROM [dbo].[Group] WHERE [Name] = @group); " +
                                     "INSERT INTO [dbo].[OperatorGroup] ([Id], [OperatorId], [GroupId]) SELECT @linkId, @id, g.[Id] FROM [dbo].[Group] g " +
-                                    "WHERE g.[Name] = @group AND NOT EXISTS (SELECT 1 FROM [dbo].[OperatorGroup] og WHERE og.[OperatorId] = @id AND og.[GroupId] = g.[Id]) LIMIT 1",
+                                    "WHERE g.[Name] = @group AND NOT EXISTS (SELECT 1 FROM [dbo].[OperatorGroup] og WHERE og.[OperatorId] = @id AND og.[GroupId] = g.[Id]) " +
+                                    "ORDER BY g.[Id] OFFSET 0 ROWS FETCH NEXT 1 ROWS ONLY",
                         "@groupId", Guid.NewGuid(), "@group", op.Group, "@linkId", Guid.NewGuid(), "@id", id));
 
                 if (items.Contains("Departament") && !string.IsNullOrEmpty(op.Departament))
@@ -76,8 +77,10 @@ namespace Dalc.AR
                     if (departamentId == Guid.Empty)
                         mismatched.Add(op.Name);
                     else
-                        Execute(Command("INSERT INTO [Rights].[DepartamentOperator] ([DepartamentID], [OperatorID]) VALUES (@departamentId, @id) " +
-                                        "ON DUPLICATE KEY UPDATE [DepartamentID] = @departamentId", "@departamentId", departamentId, "@id", id));
+                        Execute(Command("UPDATE [Rights].[DepartamentOperator] SET [DepartamentID] = @departamentId WHERE [OperatorID] = @id; " +
+                                        "INSERT INTO [Rights].[DepartamentOperator] ([DepartamentID], [OperatorID]) SELECT @departamentId, @id " +
+                                        "WHERE NOT EXISTS (SELECT 1 FROM [Rights].[DepartamentOperator] WHERE [OperatorID] = @id)",
+                                        "@departamentId", departamentId, "@id", id));
                 }
             }
             return mismatched.ToArray();

@@ -89,9 +89,10 @@ namespace Dalc.AR
             if (_user.ID == Guid.Empty)
                 _user.ID = Guid.NewGuid();
             _user.IsActual = true;
-            return Command(string.Format("INSERT INTO [Rights].[User] ([ID], [UserName], [Password], [Email], [Privileges], [IsBlocked]) " +
-                "VALUES ({0}id, {0}name, {0}password, {0}email, {0}privileges, {0}blocked) ON DUPLICATE KEY UPDATE [UserName] = {0}name, " +
-                "[Password] = {0}password, [Email] = {0}email, [Privileges] = {0}privileges, [IsBlocked] = {0}blocked, [IsDeleted] = 0;", _prefix),
+            return Command(string.Format("UPDATE [Rights].[User] SET [UserName] = {0}name, [Password] = {0}password, [Email] = {0}email, " +
+                "[Privileges] = {0}privileges, [IsBlocked] = {0}blocked, [IsDeleted] = 0 WHERE [ID] = {0}id; " +
+                "INSERT INTO [Rights].[User] ([ID], [UserName], [Password], [Email], [Privileges], [IsBlocked]) " +
+                "SELECT {0}id, {0}name, {0}password, {0}email, {0}privileges, {0}blocked WHERE NOT EXISTS (SELECT 1 FROM [Rights].[User] WHERE [ID] = {0}id);", _prefix),
                 _prefix + "id", _user.ID, _prefix + "name", _user.UserName, _prefix + "password", _user.Password ?? string.Empty,
                 _prefix + "email", _user.Email, _prefix + "privileges", (long)_user.Privileges, _prefix + "blocked", _user.IsBlocked);
         }
@@ -146,8 +147,9 @@ namespace Dalc.AR
         {
             if (_role.ID == Guid.Empty)
                 _role.ID = Guid.NewGuid();
-            Execute(Command("INSERT INTO [Rights].[Role] ([ID], [RoleName], [Privileges]) VALUES (@id, @name, @privileges) " +
-                            "ON DUPLICATE KEY UPDATE [RoleName] = @name, [Privileges] = @privileges",
+            Execute(Command("UPDATE [Rights].[Role] SET [RoleName] = @name, [Privileges] = @privileges WHERE [ID] = @id; " +
+                            "INSERT INTO [Rights].[Role] ([ID], [RoleName], [Privileges]) SELECT @id, @name, @privileges " +
+                            "WHERE NOT EXISTS (SELECT 1 FROM [Rights].[Role] WHERE [ID] = @id)",
                             "@id", _role.ID, "@name", _role.RoleName, "@privileges", (long)_role.Privileges));
         }
 
@@ -223,7 +225,8 @@ namespace Dalc.AR
         {
             if (_departament.ID == Guid.Empty)
                 _departament.ID = Guid.NewGuid();
-            Execute(Command("INSERT INTO [Rights].[Departament] ([ID], [Name]) VALUES (@id, @name) ON DUPLICATE KEY UPDATE [Name] = @name",
+            Execute(Command("UPDATE [Rights].[Departament] SET [Name] = @name WHERE [ID] = @id; " +
+                            "INSERT INTO [Rights].[Departament] ([ID], [Name]) SELECT @id, @name WHERE NOT EXISTS (SELECT 1 FROM [Rights].[Departament] WHERE [ID] = @id)",
                             "@id", _departament.ID, "@name", _departament.Name));
         }
 

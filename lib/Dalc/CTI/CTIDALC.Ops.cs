@@ -48,7 +48,7 @@ namespace Dalc
         {
             Execute("UPDATE [dbo].[Group] SET [Name] = @name, [Description] = @description WHERE [CTI_ID] = @ctiId; " +
                     "INSERT INTO [dbo].[Group] ([Id], [Name], [Description], [CTI_ID]) SELECT @id, @name, @description, @ctiId " +
-                    "FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM [dbo].[Group] WHERE [CTI_ID] = @ctiId)",
+                    "WHERE NOT EXISTS (SELECT 1 FROM [dbo].[Group] WHERE [CTI_ID] = @ctiId)",
                     "@ctiId", _ctiId, "@name", _name, "@description", _description, "@id", Guid.NewGuid());
         }
 
@@ -65,10 +65,11 @@ namespace Dalc
         public void UpdateOperator(Guid _id, Guid _phoneId, string _ctiId, string _name, string _mailAddress, string _operatorAddress,
             bool _isSupervisor, string _firstName, string _lastName, DateTime _dateHire)
         {
-            Execute("INSERT INTO [dbo].[Operator] ([Id], [Name], [PhoneId], [IsDeleted], [CTI_ID], [MailAddress], [OperatorAddress], [IsSupervisor], " +
-                    "[FirstName], [LastName], [DateHire]) VALUES (@id, @name, @phoneId, 0, @ctiId, @mail, @address, @supervisor, @first, @last, @hire) " +
-                    "ON DUPLICATE KEY UPDATE [Name] = @name, [PhoneId] = @phoneId, [IsDeleted] = 0, [CTI_ID] = @ctiId, [MailAddress] = @mail, " +
-                    "[OperatorAddress] = @address, [IsSupervisor] = @supervisor, [FirstName] = @first, [LastName] = @last, [DateHire] = @hire",
+            Execute("UPDATE [dbo].[Operator] SET [Name] = @name, [PhoneId] = @phoneId, [IsDeleted] = 0, [CTI_ID] = @ctiId, [MailAddress] = @mail, " +
+                    "[OperatorAddress] = @address, [IsSupervisor] = @supervisor, [FirstName] = @first, [LastName] = @last, [DateHire] = @hire WHERE [Id] = @id; " +
+                    "INSERT INTO [dbo].[Operator] ([Id], [Name], [PhoneId], [IsDeleted], [CTI_ID], [MailAddress], [OperatorAddress], [IsSupervisor], " +
+                    "[FirstName], [LastName], [DateHire]) SELECT @id, @name, @phoneId, 0, @ctiId, @mail, @address, @supervisor, @first, @last, @hire " +
+                    "WHERE NOT EXISTS (SELECT 1 FROM [dbo].[Operator] WHERE [Id] = @id)",
                     "@id", _id, "@name", _name, "@phoneId", OrNull(_phoneId), "@ctiId", _ctiId, "@mail", _mailAddress, "@address", _operatorAddress,
                     "@supervisor", _isSupervisor, "@first", _firstName, "@last", _lastName, "@hire", _dateHire == DateTime.MinValue ? (object)null : _dateHire);
         }
@@ -94,7 +95,7 @@ namespace Dalc
 
         public void SetOperatorGroup(Guid _operatorId, Guid _groupId)
         {
-            Execute("INSERT INTO [dbo].[OperatorGroup] ([Id], [OperatorId], [GroupId]) SELECT @id, @operatorId, @groupId FROM DUAL " +
+            Execute("INSERT INTO [dbo].[OperatorGroup] ([Id], [OperatorId], [GroupId]) SELECT @id, @operatorId, @groupId " +
                     "WHERE NOT EXISTS (SELECT 1 FROM [dbo].[OperatorGroup] WHERE [OperatorId] = @operatorId AND [GroupId] = @groupId)",
                     "@id", Guid.NewGuid(), "@operatorId", _operatorId, "@groupId", _groupId);
         }
@@ -111,8 +112,9 @@ namespace Dalc
         /// </summary>
         public void UpdatePhone(CTIPhone _phone)
         {
-            Execute("INSERT INTO [dbo].[Phone] ([Id], [Address], [Number], [OperatorAddress]) VALUES (@id, @address, @number, @operatorAddress) " +
-                    "ON DUPLICATE KEY UPDATE [Address] = @address, [Number] = @number, [OperatorAddress] = @operatorAddress",
+            Execute("UPDATE [dbo].[Phone] SET [Address] = @address, [Number] = @number, [OperatorAddress] = @operatorAddress WHERE [Id] = @id; " +
+                    "INSERT INTO [dbo].[Phone] ([Id], [Address], [Number], [OperatorAddress]) SELECT @id, @address, @number, @operatorAddress " +
+                    "WHERE NOT EXISTS (SELECT 1 FROM [dbo].[Phone] WHERE [Id] = @id)",
                     "@id", _phone.ID, "@address", _phone.PhoneAddress ?? "", "@number", _phone.PhoneNumber, "@operatorAddress", _phone.OperatorAddress);
         }
 
@@ -143,8 +145,9 @@ namespace Dalc
         public void SetOperatorRecordSettings(IEnumerable<Guid> _operatorIds, OperatorRecordMode _mode, RecordingProfileEx _profile)
         {
             foreach (Guid id in _operatorIds)
-                Execute("INSERT INTO [dbo].[OperatorRecordSettings] ([OperatorId], [RecordMode], [RecordSettings]) VALUES (@id, @mode, @settings) " +
-                        "ON DUPLICATE KEY UPDATE [RecordMode] = @mode, [RecordSettings] = @settings",
+                Execute("UPDATE [dbo].[OperatorRecordSettings] SET [RecordMode] = @mode, [RecordSettings] = @settings WHERE [OperatorId] = @id; " +
+                        "INSERT INTO [dbo].[OperatorRecordSettings] ([OperatorId], [RecordMode], [RecordSettings]) SELECT @id, @mode, @settings " +
+                        "WHERE NOT EXISTS (SELECT 1 FROM [dbo].[OperatorRecordSettings] WHERE [OperatorId] = @id)",
                         "@id", id, "@mode", (int)_mode, "@settings", _profile == null ? null : _profile.ToXml());
         }
         #endregion

@@ -55,7 +55,7 @@ namespace Dalc
             var insert = new DataCommand
             {
                 CommandText = "INSERT INTO [dbo].[Phone] ([Id], [Address], [Number]) SELECT @id, @address, @number " +
-                              "FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM [dbo].[Phone] WHERE [Address] = @address)"
+                              "WHERE NOT EXISTS (SELECT 1 FROM [dbo].[Phone] WHERE [Address] = @address)"
             };
             insert.Parameters.AddWithValue("@id", Guid.NewGuid());
             insert.Parameters.AddWithValue("@address", _channelId.ToString());

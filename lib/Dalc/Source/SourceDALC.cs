@@ -54,7 +54,7 @@ namespace Dalc
             {
                 CommandText = (_source.FolderID != _oldFolderID
                                    ? "INSERT INTO [dbo].[Folder] ([Id], [StationId], [Name]) SELECT @folderId, @stationId, @folderName " +
-                                     "FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM [dbo].[Folder] WHERE [Id] = @folderId); "
+                                     "WHERE NOT EXISTS (SELECT 1 FROM [dbo].[Folder] WHERE [Id] = @folderId); "
                                    : string.Empty) +
                               string.Format("UPDATE [dbo].[{0}] SET [Name] = @name, [FolderId] = @folderId WHERE [Id] = @id",
                                             _source.SourceType == Source.SOURCETYPE.nSbChannel ? "SourceIP" : "SourceSB")

@@ -64,7 +64,9 @@ namespace Dalc.UserData
             {
                 var command = new DataCommand
                 {
-                    CommandText = "REPLACE INTO [dbo].[UserData] ([Id], [UserId], [Key], [Value], [IsPublic]) VALUES (@id, @userId, @key, @value, @isPublic)",
+                    CommandText = "UPDATE [dbo].[UserData] SET [UserId] = @userId, [Key] = @key, [Value] = @value, [IsPublic] = @isPublic WHERE [Id] = @id; " +
+                                  "INSERT INTO [dbo].[UserData] ([Id], [UserId], [Key], [Value], [IsPublic]) SELECT @id, @userId, @key, @value, @isPublic " +
+                                  "WHERE NOT EXISTS (SELECT 1 FROM [dbo].[UserData] WHERE [Id] = @id)",
                     CommandType = CommandType.Text
                 };
                 command.Parameters.AddWithValue("@id", _data.Id);

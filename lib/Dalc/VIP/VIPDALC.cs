@@ -111,9 +111,11 @@ FROM [VIP].[VIPPhone] P CROSS JOIN [VIP].[VIPSettings] S ORDER BY P.[VIPPhoneID]
             using (DataServiceClient serviceClient = DataServiceClient.Create())
             {
                 var command = new DataCommand { CommandType = CommandType.Text };
-                var text = new StringBuilder(@"START TRANSACTION;
-REPLACE INTO [VIP].[VIP] ([VIPID], [Name], [Company], [Position], [Comments], [IsActual])
-VALUES (@id, @name, @company, @position, @comments, @isActual);
+                var text = new StringBuilder(@"BEGIN TRANSACTION;
+UPDATE [VIP].[VIP] SET [Name] = @name, [Company] = @company, [Position] = @position, [Comments] = @comments, [IsActual] = @isActual
+WHERE [VIPID] = @id;
+INSERT INTO [VIP].[VIP] ([VIPID], [Name], [Company], [Position], [Comments], [IsActual])
+SELECT @id, @name, @company, @position, @comments, @isActual WHERE NOT EXISTS (SELECT 1 FROM [VIP].[VIP] WHERE [VIPID] = @id);
 DELETE FROM [VIP].[VIPPhone] WHERE [VIPID] = @id;
 ");
                 command.Parameters.AddWithValue("@id", _vip.Id.ToString());
