@@ -1,5 +1,5 @@
-// Stand-in for IMClient, the console's instant-messaging client; its server is not available, so connecting
-// and disconnecting do nothing.
+// A plain stand-in for IMClient, the console's instant-messaging client; its server is not available, so
+// connecting and disconnecting do nothing.
 namespace IMClient
 {
     public class IMClient

@@ -1,6 +1,6 @@
-// Stands in for the native sender of messages to the transcriber's editor window (WM_COPYDATA with a
-// command code): the editor is an outside program that does not run here, so a message finds no window
-// and is dropped, as the native sender does when the editor is closed.
+// A plain stand-in for the native sender of messages to the transcriber's editor window (WM_COPYDATA with a
+// command code): the editor is an outside program that is not started here, so nothing is sent; a message
+// finds no window and is dropped, as the native sender does when the editor is closed.
 using System;
 
 namespace NativeWindowsMessagesWrapper

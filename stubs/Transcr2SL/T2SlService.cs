@@ -1,6 +1,7 @@
-// Stands in for the transcriber service (Transcr2SL): the console sets the recording (call, sound file,
+// A plain stand-in for the transcriber service (Transcr2SL): the console sets the recording (call, sound file,
 // date, label) before it starts the Word transcriber, and hears from it when the document is saved or the
-// transcriber closes. Word and its add-in do not run here: a close request is answered at once.
+// transcriber closes. Word and its add-in do not run here: nothing raises the recording-saved event, a close
+// request is answered at once, and a new transcription starts from an empty document.
 using System;
 using System.IO;
 using System.Threading;
