@@ -4,10 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using OperatorUI;
 using RALMEFEN.Utils;
 using Xunit;
 
-namespace OperatorUI.Tests
+namespace Sl2Loader.Tests
 {
     /// <summary>
     /// The console's start as a user runs it, through Program.Main: the DataService stand-in refuses the licence.
