@@ -366,7 +366,7 @@ namespace OperatorUI
 			foreach (UltraGridRow row in this.gCalls.Rows)
 			{
 				CallBase callBase = (CallBase)row.ListObject;
-				long callLid = (callBase != null) ? Convert.ToInt64(callBase.m_CallLID) : -1L;
+				long callLid = (callBase != null) ? callBase.m_CallLID : -1L;
 				// Rows not requested are cleared so the selection ends up matching exactly the
 				// requested IDs.
 				bool isRequested = calllids.Contains(callLid);
@@ -394,7 +394,7 @@ namespace OperatorUI
 					foreach (UltraGridRow childRow in row.ChildBands[0].Rows)
 					{
 						callBase = (CallBase)childRow.ListObject;
-						callLid = ((callBase != null) ? Convert.ToInt64(callBase.m_CallLID) : -1L);
+						callLid = ((callBase != null) ? callBase.m_CallLID : -1L);
 						isRequested = calllids.Contains(callLid);
 						if (callLid != -1L && isRequested && !foundRows.ContainsKey(callLid))
 						{
