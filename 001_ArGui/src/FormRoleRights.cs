@@ -151,8 +151,8 @@ namespace ArGui
 			// cancelled below.
 			UserProfileConfig.Instance.Save(this);
 
-			// Closing via OK (under Mono its CloseReason is UserClosing too) or otherwise than by the user, and Cancel sets
-			// m_CancelPressed, so validation and GetFormData run only for OK.
+			// Closing via OK leaves CloseReason other than UserClosing (under Mono it is UserClosing, so the
+			// OK result counts too), and Cancel sets m_CancelPressed, so validation and GetFormData run only for OK.
 			if((e.CloseReason != CloseReason.UserClosing || DialogResult == DialogResult.OK) && !m_CancelPressed)
 			{
 				// OK Pressed
