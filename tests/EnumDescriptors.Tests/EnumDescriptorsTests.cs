@@ -17,10 +17,12 @@ namespace EnumDescriptors.Tests
             var privileges = descriptors.Single(d => d.Name == "GlobalPrivileges");
             Assert.Equal(Enum.GetValues(typeof(GlobalPrivileges)).Length, privileges.Values.Count);
             var last = privileges.Values.First(v => v.IntValue == (long)GlobalPrivileges.GP_SecurityAdministrator);
-            // No text for the key: every language falls back to the member name.
-            Assert.Equal(last.Name, last.ValueEn);
+            // Each value is described by a text of its own; the languages without one fall back to it.
+            Assert.Equal("Security administrator", last.ValueEn);
             Assert.Equal(last.ValueEn, last.ValueRu);
             Assert.Equal(last.ValueEn, last.ValueIt);
+            Assert.Equal("Call started", descriptors.Single(d => d.Name == "MessageID").Values.Single(v => v.IntValue == (long)MessageID.CallStarted).ValueEn);
+            Assert.Equal("Score cards", descriptors.Single(d => d.Name == "ReportGroup").Values.Single(v => v.IntValue == (long)ReportGroup.ScoreCards).ValueEn);
         }
 
         // The 64-bit flag sets keep their high bits and bit 31 stays positive.
