@@ -330,7 +330,7 @@ namespace OperatorUI
         private string GetStartPageRssUri()
         {
             if (UserProfile.UserProfileConfig.Instance.StartPageOptions.IsDefaultRss)
-                return NetUIResources.ResStringLoader.LoadString("Default_RSS_Feed");
+                return System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, NetUIResources.ResStringLoader.LoadString("Default_RSS_Feed"));
             return UserProfile.UserProfileConfig.Instance.StartPageOptions.RssUri;
         }
 

@@ -5,13 +5,15 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using NetUIResources;
 using Xunit;
+using static OperatorUI.Tests.AdminTestTools;
 
 namespace OperatorUI.Tests
 {
     /// <summary>
     /// The start page's news: the feed RssReader reads from the address the start page is set to (a file or a
-    /// loopback URL). The page itself (UCStartPage) waits for Program.
+    /// loopback URL), and the page and default feed that ship beside the program.
     /// </summary>
     public class AdminStartPageTests
     {
@@ -87,6 +89,30 @@ namespace OperatorUI.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        // Job: the main window's start page: its page ships beside the program (its name in the string table) with
+        // the places the news and the recent filters go, and the default feed, which ships too, gives it its items.
+        [Fact]
+        public void StartPage_HasItsPageAndTheDefaultFeedsItems()
+        {
+            MainWindowTools.Run(form =>
+            {
+                var page = Field<UCStartPage>(form, "ucStartPage");
+                string html = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ResStringLoader.LoadString("StartPage_FileName")));
+                Assert.Contains("id=\"dvNews\"", html);
+                Assert.Contains("id=\"dvFilters\"", html);
+
+                // the default feed, as the window gives it to the page
+                UserProfile.UserProfileConfig.Instance.StartPageOptions.IsDefaultRss = true;
+                var feed = (string)Call(form, "GetStartPageRssUri");
+                Assert.True(File.Exists(feed), feed);
+                var reader = new RssReader();
+                Assert.True(reader.GetRSS(feed));
+                var news = (string)Call(page, "ComposeNews", reader.RssChannels, page.RssMaxCount);
+                Assert.Contains("Welcome to the operator console", news);
+                Assert.Contains("Your own news", news);
+            });
         }
     }
 }

@@ -106,6 +106,10 @@ SELECT @p0, @p1, [ApplicationId], @p2, @p3, @p4, @p5 FROM [DesktopLogger].[Appli
                 WaitFor(() => browser.Scripts.Count == 3);
 
                 Assert.Contains("/script/", browser.Url.Replace('\\', '/'));
+                // The page is a file that ships, and it has the functions the control calls.
+                Assert.NotNull(browser.DocumentText);
+                foreach (var function in new[] { "setBilevelFrame", "setBubbleFrame2", "drawTable" })
+                    Assert.Contains("function " + function + "(", browser.DocumentText);
                 var scripts = browser.Scripts;
                 Assert.StartsWith("void(setBilevelFrame('", scripts[0]);
                 Assert.Contains("\"name\":\"Office " + m_rows.Tag + "\",\"color\":\"#ff0000\"", scripts[0]);
@@ -155,6 +159,7 @@ SELECT @p0, @p1, [ApplicationId], @p2, @p3, @p4, @p5 FROM [DesktopLogger].[Appli
                 var updating = uc.GetType().GetField("m_isUpdating", BindingFlags.Instance | BindingFlags.NonPublic);
                 WaitFor(() => !(bool)updating.GetValue(uc));
                 Assert.EndsWith("gantt.html", browser.Url.Replace('\\', '/'));
+                Assert.Contains("function updateData(", browser.DocumentText);
 
                 var picker = (RALMEFEN.SmartLogger2.DesktopLogger.UserControls.UCDateTimePickerSingleDate)uc.GetType().GetField("dateTimePicker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(uc);
                 picker.Value = m_rows.Day;

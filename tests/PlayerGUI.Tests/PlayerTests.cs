@@ -195,6 +195,8 @@ namespace PlayerGUI.Tests
             List<LabelData> labels = PlayerLabelHelper.GetMksLabels(wav);
             Assert.Equal(new[] { 1.0, 2.0 }, labels.ConvertAll(l => l.StartOffest));
             Assert.Equal(new[] { "Left", "Right" }, labels.ConvertAll(l => l.LabelChannel.ToString()));
+            // each label shows its speech type's text
+            Assert.Equal(new[] { "Speech (left)", "Speech (right)" }, labels.ConvertAll(l => l.PopupText));
 
             // without the chunk, the .mks file beside the recording
             string plain = Wave("b.wav", 3000);
@@ -245,6 +247,11 @@ namespace PlayerGUI.Tests
                 if (grid == null)
                     return;
                 timer.Stop();
+                // the grid shows each setting under its text and category, not its resource name
+                var shown = ((PropertyGrid)typeof(FormPlayerSettingsGrid).GetField("propertyGrid1", Private).GetValue(grid)).SelectedObject;
+                var ring = TypeDescriptor.GetProperties(shown).Cast<PropertyDescriptor>().Single(x => x.Name == "Ring");
+                Assert.Equal("Ring buffer", ring.DisplayName);
+                Assert.Equal("Audio", ring.Category);
                 // as the property grid sets a value
                 TypeDescriptor.GetProperties(grid.SettingsObject)["Ring"].SetValue(grid.SettingsObject, 7);
                 Click(grid, "ultraButtonOK");

@@ -270,6 +270,24 @@ namespace ScoreCardUI.Tests
                 Assert.EndsWith("|admin|90.625", records[0]);
                 Assert.StartsWith("AddComment|", records[1]);
                 Assert.Contains("|admin|", records[1]);
+
+                // the card's history window shows each record's date, user and total as text
+                string shown = null;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    var history = Application.OpenForms.OfType<FormCardHistory>().FirstOrDefault();
+                    if (history == null)
+                        return;
+                    timer.Stop();
+                    shown = history.History;
+                    history.Close();
+                };
+                timer.Start();
+                Call(form, "btnHistory_Click", null, EventArgs.Empty);
+                Assert.Matches(@"^\S+ \S+ admin: created, total 90\.625\r\n", shown);
+                Assert.Contains(" admin: comment added: ", shown);
+                Assert.DoesNotContain("ScoreCardHistoryRecordType", shown);
             }
         }
 
