@@ -361,5 +361,24 @@ namespace OperatorUI.Tests
                 Assert.True(form.IsDisposed);
             });
         }
+
+        // Job: before a recording plays, the bar above its calls tab shows the download's progress as text.
+        [Fact]
+        public void DownloadProgress_ShowsTheFilesPercentage()
+        {
+            Run(form =>
+            {
+                var tabs = Field<UltraTabControl>(form, "ultraTabControlCalls");
+                var table = tabs.Tabs.Cast<UltraTab>().OfType<UltraTabCalls>().First().CallsTable;
+                Call(form, "CreateDownloadProgress", table);
+                var player = Field<PlayerGUI.UCPlayer>(form, "ucPlayer1");
+                Field<Action<int>>(player, "downloadProgressChanged")(40);
+                Idle();
+                var bar = Field<Infragistics.Win.UltraWinProgressBar.UltraProgressBar>(form, "m_downloadProgressIndicator");
+                Assert.Equal(40, bar.Value);
+                Assert.Equal(string.Format(OperatorUI.Localization.DownloadProgressIndicatorText, 40), bar.Text);
+                Assert.Contains("40%", bar.Text);
+            });
+        }
     }
 }
