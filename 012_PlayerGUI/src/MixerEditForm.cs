@@ -12,8 +12,9 @@ namespace PlayerGUI
 
         public MixerEditForm(MyMixer _mixer, Control _parentControl)
         {
-            InitializeComponent();
+            // The host is known before the layout, whose first resize already docks the form to it.
             m_parentControl = _parentControl;
+            InitializeComponent();
             this.ucMixer1.Mixer = _mixer;
 
             m_parentControl.LocationChanged += _parentControl_PositionOrSizeChanged;

@@ -20,11 +20,11 @@ namespace Genname
         private static readonly DateTime m_Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
         /// <summary>
-        /// Миллисекунды от 01.01.1970 (время берётся как есть, без перевода).
+        /// Миллисекунды от 01.01.1970 UTC (местное и неуказанное время переводится в UTC).
         /// </summary>
         public static long ConvertToMs(DateTime time)
         {
-            return (long)(DateTime.SpecifyKind(time, DateTimeKind.Utc) - m_Epoch).TotalMilliseconds;
+            return (long)(time.ToUniversalTime() - m_Epoch).TotalMilliseconds;
         }
 
         /// <summary>

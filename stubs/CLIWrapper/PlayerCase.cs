@@ -104,6 +104,18 @@ namespace CLIWrapper
             if (OnOpenFile != null) OnOpenFile(names.ToArray());
             if (OnSetFileSize != null) OnSetFileSize(MaxPos);
             if (OnMixerChannelsCounter != null) OnMixerChannelsCounter(tracks.Sum(t => t.Channels));
+            Configured();
+        }
+
+        /// <summary>The begin and end of the configuration the engine took, raised as the engine raises its
+        /// events from its own thread: they reach the caller's thread once it goes back to its messages.</summary>
+        private void Configured()
+        {
+            (SynchronizationContext.Current ?? new SynchronizationContext()).Post(state =>
+            {
+                if (OnBegConf != null) OnBegConf();
+                if (OnEndConf != null) OnEndConf();
+            }, null);
         }
 
         private static Track ReadWave(string fileName)

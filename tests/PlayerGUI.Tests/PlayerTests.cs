@@ -107,11 +107,11 @@ namespace PlayerGUI.Tests
             Assert.Equal(PlayerFormState.FileOpenedStopped, LastState);
             Assert.Contains(m_Positions, p => p >= 1000);
 
-            // played again and stopped by the host
-            m_Player.OnPlay();
+            // played again and stopped by the player's own buttons (enabled once the engine has configured)
+            Click("ultraButtonPlay");
             Pump(300);
             Assert.Equal(PlayerFormState.FileOpenedPlayed, LastState);
-            m_Player.OnStop();
+            Click("ultraButtonStop");
             Pump(300, () => LastState == PlayerFormState.FileOpenedStopped);
             Assert.Equal(PlayerFormState.FileOpenedStopped, LastState);
         }
@@ -211,6 +211,67 @@ namespace PlayerGUI.Tests
         }
 
         [Fact]
+        public void VideoCallPlaysItsAudioAndVideoTogether()
+        {
+            // the operator's screen recording (an AVI header: 2 s, 50 frames of 40 ms) starts 1 s into the call
+            string avi = Path.Combine(m_Dir, "screen.avi");
+            var header = new byte[64];
+            System.Text.Encoding.ASCII.GetBytes("RIFF").CopyTo(header, 0);
+            System.Text.Encoding.ASCII.GetBytes("AVI LIST").CopyTo(header, 8);
+            System.Text.Encoding.ASCII.GetBytes("hdrlavih").CopyTo(header, 20);
+            BitConverter.GetBytes(40000).CopyTo(header, 32);
+            BitConverter.GetBytes(50).CopyTo(header, 48);
+            File.WriteAllBytes(avi, header);
+            var start = new DateTime(2026, 3, 2, 10, 0, 0);
+            var playList = new UVStream.SL2PlayList { Time = start, Duration = 3 };
+            playList.VideoInsert(UVStream.SL2PlayItem.Create(avi, 0, start.AddSeconds(1), 2));
+            var data = new PlayerDataLoader(new[] { new FileData(Guid.NewGuid(), start, Wave("a.wav", 3000), "", 0, new List<LabelData>()) });
+
+            Assert.True(m_Player.PlayAudioVideoFile(data, 1, 1, start, playList));
+            // both loaded: the video side starts the audio, and the video window opens past its start
+            Pump(3000, () => m_Positions.Any(p => p > 1300));
+            Assert.Equal(PlayerFormState.FileOpenedPlayed, LastState);
+            Assert.Contains(Application.OpenForms.Cast<Form>(), f => f.GetType().Name == "UMediaPlayer" && f.Visible);
+        }
+
+        [Fact]
+        public void PropertiesAndMixerButtonsOpenTheirWindows()
+        {
+            // the reduced player, where the mixer button shows
+            using (var form = new Form())
+            {
+                var player = new UCPlayer();
+                player.SetReducedMode(true);
+                form.Controls.Add(player);
+                form.Show();
+                var data = new PlayerDataLoader(new[] { new FileData(Guid.NewGuid(), DateTime.Now, Wave("a.wav", 2000), "", 0, new List<LabelData>()) });
+                Assert.True(player.PlayFile(data, 1, 1, DateTime.Now));
+                Pump(500);
+
+                string format = null;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    var properties = Application.OpenForms.Cast<Form>().OfType<FormPlayerRecordProperties>().FirstOrDefault();
+                    if (properties == null)
+                        return;
+                    timer.Stop();
+                    format = ((Control)typeof(FormPlayerRecordProperties).GetField("ultraLabelFormat", Private).GetValue(properties)).Text;
+                    properties.Close();
+                };
+                timer.Start();
+                Click(player, "ultraButtonProperties");   // modal, closed by the timer
+                Assert.Equal("PCM, 8 kHz, 16 bit, mono", format);
+
+                Click(player, "ultraButtonMixer");
+                Form mixer = Application.OpenForms.Cast<Form>().Single(f => f is MixerEditForm);
+                Assert.True(mixer.Visible);
+                Click(player, "ultraButtonMixer");
+                Assert.True(mixer.IsDisposed);
+            }
+        }
+
+        [Fact]
         public void LiveMonitoringShowsTheLevels()
         {
             var wrapper = (PlayerWrapper)m_Player.PlayerWrapperList[0];
@@ -252,6 +313,39 @@ namespace PlayerGUI.Tests
             timer.Start();
             m_Player.OnSettings();   // the settings dialog, closed by the timer
             Assert.Equal(7000, engine.RingSize);
+        }
+
+        [Fact]
+        public void DownloadsFromTheFileServerInAnyTimeZone()
+        {
+            // the server keeps a call's files under <callId>/<its start in UTC, ms>/
+            string tz = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Novosibirsk");
+            TimeZoneInfo.ClearCachedData();
+            UCPlayer.DownloadFilesBeforePlay = true;
+            try
+            {
+                if (ArGui.ArManager.Instance.User == null)
+                    Assert.True(ArGui.ArManager.Instance.Login("admin", "admin"));
+                var file = new FileData(Guid.NewGuid(), new DateTime(2024, 5, 6, 7, 8, 9), "", "", 0, new List<LabelData>());
+                string folder = Path.Combine(m_Dir, file.CallID.ToString(), ((long)(file.StartTime.ToUniversalTime() - new DateTime(1970, 1, 1)).TotalMilliseconds).ToString());
+                Directory.CreateDirectory(folder);
+                File.Move(Wave("stored.wav", 1000), Path.Combine(folder, Genname.FileNameGenerator.GetFileName(file.StartTime, file.CallID) + ".wav"));
+                Exception failed = new Exception("not completed");
+                m_Player.DownloadProgressCompleted += ex => failed = ex;
+                m_Player.RecordingAccessHost = m_Dir;
+
+                Assert.True(m_Player.PlayFile(new PlayerDataLoader(new[] { file }), 1, 1, DateTime.Now));
+                Pump(3000, () => m_States.Contains(PlayerFormState.FileOpenedPlayed));
+                Assert.Null(failed);
+                Assert.Contains(PlayerFormState.FileOpenedPlayed, m_States);
+            }
+            finally
+            {
+                UCPlayer.DownloadFilesBeforePlay = false;
+                Environment.SetEnvironmentVariable("TZ", tz);
+                TimeZoneInfo.ClearCachedData();
+            }
         }
 
         [Fact]
