@@ -110,10 +110,12 @@ namespace OscillogramBuilder.OscilloBox
 
     public static class FileWork
     {
-        /// <summary>Labels of a file with one "start;length;text" line (seconds, invariant culture) a label.</summary>
+        /// <summary>Labels of a file with one "start;length;text" line (seconds, invariant culture) a label; no file, no labels.</summary>
         public static List<TextLabel> GetLabelsFromFile<T>(string _fileName, LabelTypeEnum _type, TextLabelDisplayEnum _display, bool _editable, bool _showText)
         {
             var labels = new List<TextLabel>();
+            if (!File.Exists(_fileName))
+                return labels;
             foreach (string line in File.ReadAllLines(_fileName))
             {
                 string[] parts = line.Split(new[] { ';' }, 3);

@@ -213,18 +213,10 @@ namespace PlayerGUI.Tests
         [Fact]
         public void VideoCallPlaysItsAudioAndVideoTogether()
         {
-            // the operator's screen recording (an AVI header: 2 s, 50 frames of 40 ms) starts 1 s into the call
-            string avi = Path.Combine(m_Dir, "screen.avi");
-            var header = new byte[64];
-            System.Text.Encoding.ASCII.GetBytes("RIFF").CopyTo(header, 0);
-            System.Text.Encoding.ASCII.GetBytes("AVI LIST").CopyTo(header, 8);
-            System.Text.Encoding.ASCII.GetBytes("hdrlavih").CopyTo(header, 20);
-            BitConverter.GetBytes(40000).CopyTo(header, 32);
-            BitConverter.GetBytes(50).CopyTo(header, 48);
-            File.WriteAllBytes(avi, header);
+            // the operator's screen recording, 2 s from 1 s into the call, in the play list the main window builds
             var start = new DateTime(2026, 3, 2, 10, 0, 0);
             var playList = new UVStream.SL2PlayList { Time = start, Duration = 3 };
-            playList.VideoInsert(UVStream.SL2PlayItem.Create(avi, 0, start.AddSeconds(1), 2));
+            playList.VideoInsert(UVStream.SL2PlayItem.Create(Path.Combine(m_Dir, "screen.avi"), 0, start.AddSeconds(1), 2));
             var data = new PlayerDataLoader(new[] { new FileData(Guid.NewGuid(), start, Wave("a.wav", 3000), "", 0, new List<LabelData>()) });
 
             Assert.True(m_Player.PlayAudioVideoFile(data, 1, 1, start, playList));

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ChannelManager;
+using Dalc;
+using GatewayGUI;
+using OperatorUI.ChanneList;
+using PlayerGUI;
+using UserProfile;
+using Xunit;
+
+namespace OperatorUI.Tests
+{
+    /// <summary>
+    /// What the main window hands its player: a call's labels from its calls tab, and live monitoring's video
+    /// stream setting from the channel's monitor (PlayerMonitor).
+    /// </summary>
+    public class PlayerPaneTests
+    {
+        // Job: with a QM task chosen in a calls tab, a call with no emotion-label file (.emo) beside its recording
+        // plays with no emotion labels (the recordings reached as files, db/'s default).
+        [Fact]
+        public void CallWithoutEmotionFile_HasNoEmotionLabels_WithATaskChosen()
+        {
+            AdminTestTools.LoginAdmin();
+            string saved = ConstantsDalc.GetConstant("RecordingAccess");
+            ConstantsDalc.SetConstant("RecordingAccess", "");
+            RecordingAccess.Instance.Update();
+            try
+            {
+                var tab = new UltraTabCalls(new OperatorTabOptions { TabName = "PlayerPaneTests" });
+                var task = new Dalc.QM.Task { ID = Guid.NewGuid(), Name = "PlayerPaneTests" };
+                var viewer = AdminTestTools.Field<QMUI.UCQMTaskViewer>(tab.CallsTable, "ucQMTaskSelector");
+                AdminTestTools.Field<QMCommon.UCQMTaskSelector>(viewer, "ucTaskSelector").Tasks = new List<Dalc.QM.Task> { task };
+                viewer.TrySetSelectedTask(task.ID);
+                Call call = BasicDalc<CallDALC>.Instance.GetCallsByIDs("ca110000-0000-4000-8000-000000000001").Single();
+
+                Assert.Empty(tab.CallsTable.GetEmoLabels(call));
+            }
+            finally
+            {
+                ConstantsDalc.SetConstant("RecordingAccess", saved ?? "");
+                RecordingAccess.Instance.Update();
+            }
+        }
+
+        // Job: live monitoring hands the player the channel's video stream setting, so the operator's screen opens
+        // only when it is on.
+        [Fact]
+        public void LiveMonitoring_HandsThePlayerTheChannelsVideoSetting()
+        {
+            using (var form = new Form())
+            {
+                var player = new UCPlayer();
+                player.OnNewHeight += height => player.Height = height;   // as the main window sizes its player pane
+                form.Controls.Add(player);
+                form.Show();
+                Assert.True(MainWindowTools.Pump(() => player.PlayerWrapperList.Count > 0));
+                var wrapper = (PlayerWrapper)player.PlayerWrapperList[0];
+                var monitor = new ThroughMonitor();
+                new PlayerMonitor { Monitor = monitor, Player = wrapper };
+                // as the monitor tells of a started monitoring, with the channel's setting (VideoStreamSettingsWr)
+                var raise = (EventHandler<GatewaySoundModeEventArgs>)typeof(ThroughMonitor).GetField("SoundModeChanged", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(monitor);
+                foreach (bool video in new[] { false, true })
+                {
+                    raise(monitor, new GatewaySoundModeEventArgs(true, "100", 2, 5, video));
+                    Assert.Equal(video, AdminTestTools.Field<MonitoringSettings>(wrapper, "m_MonitoringSettings").VideoEnabled);
+                }
+            }
+        }
+    }
+}
