@@ -653,6 +653,15 @@ namespace OperatorUI {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Перейти к записям.
+        /// </summary>
+        public static string txt_goToRecordings {
+            get {
+                return ResourceManager.GetString("txt_goToRecordings", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Не обнаружен ключ защиты. Отсутствует связь с ключом защиты WEB Administration Lite.
         ///Убедитесь, что ключ защиты установлен в порт сервера администрирования WEB Administration Lite..
         /// </summary>

@@ -2,29 +2,32 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using ArGui;
 using Dalc;
+using Genname;
 using Infragistics.Win.UltraWinTabControl;
 using RALMEFEN.Utils;
 using TimeControls;
+using UVStream;
+using VideoPlayerGUI;
 
 namespace OperatorUI
 {
     /// <summary>
     /// Tab hosting the operators' video timeline (025) of a day: the operators' screen recordings and their
-    /// calls. A span selected on an operator's line is played by moving the selection's slider through it
-    /// (the screen frames themselves are not shown here); Go to recordings hands the span to the form, which
-    /// opens a calls tab filtered by the operator and the span.
+    /// calls. A span selected on an operator's line plays its recordings in the video player (027) from the
+    /// selection's slider, which follows the video; Go to recordings hands the span to the form, which opens a
+    /// calls tab filtered by the operator and the span.
     /// </summary>
     public class UltraTabOperatorsVideo : UltraTab
     {
-        private const int PlayerInterval = 200;
-
         private readonly OperatorsSchedule m_schedule;
         private readonly DateTimePicker m_date;
         private readonly Button m_play;
         private readonly Button m_goToRecordings;
-        private readonly Timer m_player;
-        private DateTime m_playerTick;
+        private readonly SyncWrapper m_player = new SyncWrapper();
+        private TimeSpan m_playerStart;
+        private bool m_playing;
 
         /// <summary>
         /// The user asks for the calls of the selected span.
@@ -44,7 +47,7 @@ namespace OperatorUI
             m_date.ValueChanged += (sender, e) => Refresh();
             m_play = new Button { Text = "\u25B6", Width = 32, Dock = DockStyle.Left };
             m_play.Click += (sender, e) => PlayerPlay();
-            m_goToRecordings = new Button { Text = "Перейти к записям", AutoSize = true, Dock = DockStyle.Left };
+            m_goToRecordings = new Button { Text = Localization.txt_goToRecordings, AutoSize = true, Dock = DockStyle.Left };
             m_goToRecordings.Click += (sender, e) => OnGoToRecordings();
 
             var toolbar = new Panel { Dock = DockStyle.Top, Height = m_date.PreferredHeight + 4, Padding = new Padding(2) };
@@ -55,8 +58,10 @@ namespace OperatorUI
             TabPage.Controls.Add(m_schedule);
             TabPage.Controls.Add(toolbar);
 
-            m_player = new Timer { Interval = PlayerInterval };
-            m_player.Tick += Player_Tick;
+            m_player.OnApplyPlay += () => m_playing = true;
+            m_player.OnApplyPause += () => m_playing = false;
+            m_player.OnApplyStop += () => m_playing = false;
+            m_player.OnApplyChangePos += Player_ChangePos;
             UpdateButtons();
         }
 
@@ -109,7 +114,8 @@ namespace OperatorUI
         }
 
         /// <summary>
-        /// Plays the selected span from its slider (from its start when it has none).
+        /// Plays the recordings of the selected span from its slider (from its start when it has none) to its end,
+        /// as a play list of the video player, as the main window plays a call's video.
         /// </summary>
         public void PlayerPlay()
         {
@@ -118,13 +124,34 @@ namespace OperatorUI
                 return;
             if (selection.SliderPosition < selection.Start || selection.SliderPosition >= selection.Stop)
                 selection.SliderPosition = selection.Start;
-            m_playerTick = DateTime.Now;
-            m_player.Start();
+            var span = new SelectedSpan(selection);
+            m_playerStart = selection.SliderPosition;
+            var playList = new SL2PlayList
+            {
+                Time = span.ToDate(m_playerStart),
+                Duration = (selection.Stop - m_playerStart).TotalSeconds,
+                TextDescription = span.OperatorName
+            };
+            foreach (var video in span.Video ?? Enumerable.Empty<IVideo>())
+            {
+                var file = video.VideoFile;
+                // Without file-protocol access the recording is asked of the recording server by its id.
+                if (!RecordingAccess.Instance.IsFileAccessProtocol)
+                    file = FileNameGenerator.CreateUrlPermVideo(video.VideoId, RecordingAccess.Instance.RecordingAccessHost,
+                        ArManager.Instance.User.UserName, ArManager.Instance.User.Password,
+                        RecordingAccess.Instance.RecordingAccessProtocol, RecordingAccess.Instance.RecordingAccessBySsl);
+                playList.VideoInsert(SL2PlayItem.Create(file, (uint)video.VideoType, video.DateStart, video.Length.TotalSeconds));
+            }
+            m_player.SetOwner(TabPage.FindForm());
+            int result = m_player.OpenFile(playList, true);
+            // 1: still loading, the position is not moved until it has loaded
+            m_player.EnableChangePosition(result == 0);
         }
 
         public void PlayerPause()
         {
-            m_player.Stop();
+            if (m_playing)
+                m_player.OnPlayButtonClick();
         }
 
         /// <summary>
@@ -132,23 +159,20 @@ namespace OperatorUI
         /// </summary>
         public void PlayerClose()
         {
-            m_player.Stop();
+            m_player.CloseFile();
             var selection = m_schedule.OperatorSelection;
             if (selection != null)
                 selection.SliderPosition = selection.Start;
         }
 
-        private void Player_Tick(object sender, EventArgs e)
+        /// <summary>
+        /// The slider follows the video's position, ms from where it started.
+        /// </summary>
+        private void Player_ChangePos(int _pos)
         {
             var selection = m_schedule.OperatorSelection;
-            DateTime now = DateTime.Now;
-            if (selection == null || selection.SliderPosition >= selection.Stop)
-            {
-                m_player.Stop();
-                return;
-            }
-            selection.SliderPosition += now - m_playerTick;
-            m_playerTick = now;
+            if (selection != null && m_playing)
+                selection.SliderPosition = m_playerStart + TimeSpan.FromMilliseconds(_pos);
         }
 
         private void UpdateButtons()

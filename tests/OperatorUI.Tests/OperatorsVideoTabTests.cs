@@ -12,8 +12,9 @@ namespace OperatorUI.Tests
 {
     /// <summary>
     /// The operators' video tab: the picked day's screen recordings from db/, a span selected on an operator's
-    /// line, and Go to recordings, which hands the form the operator, the span and the call in it (the form then
-    /// opens a calls tab filtered by them, CreateFilteredCallsTable).
+    /// line, Play, which plays the span's recording in the video player, and Go to recordings, which hands the
+    /// form the operator, the span and the call in it (the form then opens a calls tab filtered by them,
+    /// CreateFilteredCallsTable).
     /// </summary>
     public class OperatorsVideoTabTests : IDisposable
     {
@@ -21,12 +22,13 @@ namespace OperatorUI.Tests
         private readonly Guid m_operator = Guid.NewGuid();
         private readonly Guid m_call = Guid.NewGuid();
         private readonly Guid m_video = Guid.NewGuid();
+        private readonly string m_file = System.IO.Path.GetTempFileName();
 
         public OperatorsVideoTabTests()
         {
             Execute("INSERT INTO [dbo].[Operator] ([Id], [Name]) VALUES (@p0, @p1)", m_operator.ToString(), "Video " + m_operator.ToString("N"));
-            Execute("INSERT INTO [dbo].[OperatorVideo] ([VideoID], [OperatorID], [StartTime], [EndTime]) VALUES (@p0, @p1, @p2, @p3)",
-                m_video.ToString(), m_operator.ToString(), m_date.AddHours(3), m_date.AddHours(4));
+            Execute("INSERT INTO [dbo].[OperatorVideo] ([VideoID], [OperatorID], [StartTime], [EndTime], [VideoFile], [VideoType]) VALUES (@p0, @p1, @p2, @p3, @p4, 1)",
+                m_video.ToString(), m_operator.ToString(), m_date.AddHours(3), m_date.AddHours(4), m_file);
             Execute("INSERT INTO [dbo].[OperatorVideoCall] ([VideoID], [CallID], [StartTime], [EndTime], [AudioFile]) VALUES (@p0, @p1, @p2, @p3, NULL)",
                 m_video.ToString(), m_call.ToString(), m_date.AddHours(3).AddMinutes(20), m_date.AddHours(3).AddMinutes(30));
         }
@@ -36,6 +38,7 @@ namespace OperatorUI.Tests
             Execute("DELETE FROM [dbo].[OperatorVideoCall] WHERE [VideoID] = @p0", m_video.ToString());
             Execute("DELETE FROM [dbo].[OperatorVideo] WHERE [VideoID] = @p0", m_video.ToString());
             Execute("DELETE FROM [dbo].[Operator] WHERE [Id] = @p0", m_operator.ToString());
+            System.IO.File.Delete(m_file);
         }
 
         private static void Execute(string _sql, params object[] _values)
@@ -55,10 +58,11 @@ namespace OperatorUI.Tests
                 .Invoke(_control, new object[] { new MouseEventArgs(_button, 1, _x, _y, 0) });
         }
 
-        // Job: the picked day loads; a span dragged over the call on the operator's line, then Go to recordings,
-        // hands over the operator, the span's times and the call.
+        // Job: the picked day loads; a span dragged over the call on the operator's line, then Play, plays the
+        // span's recording in the video player, the slider following it; Go to recordings hands over the operator,
+        // the span's times and the call.
         [Fact]
-        public void GoToRecordings_HandsOverOperatorSpanAndCall()
+        public void PlayAndGoToRecordings_OfTheSelectedSpan()
         {
             using (var form = new Form { Width = 1000, Height = 500 })
             {
@@ -68,7 +72,8 @@ namespace OperatorUI.Tests
                 form.Show();
                 GoToRecordingsEventArgs handed = null;
                 tab.GoToRecordings += (sender, e) => handed = e;
-                var goTo = tab.TabPage.Controls.OfType<Panel>().SelectMany(x => x.Controls.OfType<Button>()).Single(x => x.Text == "Перейти к записям");
+                var buttons = tab.TabPage.Controls.OfType<Panel>().SelectMany(x => x.Controls.OfType<Button>()).ToList();
+                var goTo = buttons.Single(x => x.Text == Localization.txt_goToRecordings);
                 Assert.False(goTo.Enabled);
 
                 tab.Date = m_date;
@@ -83,6 +88,17 @@ namespace OperatorUI.Tests
                 Mouse(tab.Schedule, "MouseMove", MouseButtons.Left, x(3 + 40 / 60.0), 56);
                 Mouse(tab.Schedule, "MouseUp", MouseButtons.Left, x(3 + 40 / 60.0), 56);
                 Assert.True(goTo.Enabled);
+
+                // the span from its start: the recording playing from 03:10, the slider moving with it
+                buttons.Single(x => x != goTo).PerformClick();
+                Form video = null;
+                Assert.True(MainWindowTools.Pump(() => (video = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "UMediaPlayer" && f.Visible)) != null));
+                var playList = AdminTestTools.Field<UVStream.SL2PlayList>(video, "m_PlayList");
+                Assert.Equal(m_file, playList.VideoItems.Single().FileName);
+                Assert.InRange((playList.Time - m_date.AddHours(3).AddMinutes(10)).TotalMinutes, -1, 1);
+                TimeSpan started = tab.Schedule.OperatorSelection.SliderPosition;
+                Assert.True(MainWindowTools.Pump(() => tab.Schedule.OperatorSelection.SliderPosition > started));
+                tab.PlayerClose();
 
                 goTo.PerformClick();
 
