@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CommonControls.wpf_TranscrResults.Model;
 using Dalc;
 using OperatorUI.Controls.wpf_TranscrResults;
 using OperatorUI.Controls.wpf_TranscrResults.ViewModel;
-using OperatorUI.Controls.wpf_TranscrResults.Wrapper;
 using PlayerGUI;
 using Xunit;
 
@@ -13,13 +11,34 @@ namespace OperatorUI.Tests
 {
     /// <summary>
     /// The karaoke pane as the main window's designer creates it (KaraokeControl, its WPF view on the stand-in of
-    /// stubs/Wpf), driven through KaraokeController as NetUIForm drives it.
+    /// stubs/Wpf), driven through KaraokeController as NetUIForm drives it, over the words db/ holds for a call.
     /// </summary>
-    public class KaraokePaneTests
+    public class KaraokePaneTests : IDisposable
     {
-        private static Word Said(Sentence.ChannelEnum _channel, string _text, double _begin, double _end)
+        private readonly Call m_call = new Call { CallID = Guid.NewGuid(), StartTime = new DateTime(2026, 2, 10, 9, 0, 0), OperatorName = "Operator", m_RemotePhoneNumber = "Client" };
+
+        public KaraokePaneTests()
         {
-            return new Word { Channel = _channel, Text = _text, BeginTime = _begin, EndTime = _end, AbonentNameLeft = "Operator", AbonentNameRight = "Client" };
+            // channel 0 the operator's, 1 the client's: start and length in ms
+            foreach (var word in new[] { "1 3000 500 yes", "0 0 800 hello", "0 1000 600 there", "0 6000 400 bye" }.Select(x => x.Split(' ')))
+                Execute("INSERT INTO [dbo].[FTRWord] ([CallID], [Channel], [StartMs], [DurationMs], [Word]) VALUES (@p0, @p1, @p2, @p3, @p4)",
+                    m_call.CallID.ToString(), word[0], word[1], word[2], word[3]);
+        }
+
+        public void Dispose()
+        {
+            Execute("DELETE FROM [dbo].[FTRWord] WHERE [CallID] = @p0", m_call.CallID.ToString());
+        }
+
+        private static void Execute(string _sql, params object[] _values)
+        {
+            using (var client = DataClient.DataServiceClient.Create())
+            {
+                var command = new DataService.DataCommand { CommandText = _sql, CommandType = System.Data.CommandType.Text };
+                for (int i = 0; i < _values.Length; i++)
+                    command.Parameters.AddWithValue("@p" + i, _values[i]);
+                client.ExecuteNonQuery(command);
+            }
         }
 
         [Fact]
@@ -28,19 +47,12 @@ namespace OperatorUI.Tests
             using (var pane = new KaraokeControl())
             {
                 KaraokeController controller = pane.Controller;
-                var call = new Call { StartTime = new DateTime(2026, 2, 10, 9, 0, 0) };
+                var call = m_call;
                 var seeks = new List<int>();
                 var plays = new List<Tuple<CallBase, int>>();
                 controller.PlayerPositionAction = seeks.Add;
                 controller.PlayerPlayAction += (c, ms) => plays.Add(Tuple.Create(c, ms));
                 controller.Push(call, new CallBase[] { call }, false);
-                pane.ShowResult(new TranscrResultWrapper(new[]
-                    {
-                        Said(Sentence.ChannelEnum.Right, "yes", 3.0, 3.5),
-                        Said(Sentence.ChannelEnum.Left, "hello", 0.0, 0.8),
-                        Said(Sentence.ChannelEnum.Left, "there", 1.0, 1.6),
-                        Said(Sentence.ChannelEnum.Left, "bye", 6.0, 6.4)
-                    }), DateTime.MinValue);
                 var model = AdminTestTools.Field<TranscrViewModel>(pane, "m_viewModel");
                 // sentences by channel and pause, headed by the speaker
                 Assert.Equal(new[] { "hello there", "yes", "bye" }, model.Sentences.Select(s => s.Text));

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using CommonControls.wpf_TranscrResults.Model;
 using Dalc;
+using OperatorUI.Controls.wpf_TranscrResults.Wrapper;
 using PlayerGUI;
+using SRSvcShared;
 
 namespace OperatorUI.Controls.wpf_TranscrResults
 {
@@ -76,17 +79,34 @@ namespace OperatorUI.Controls.wpf_TranscrResults
 		}
 
 		/// <summary>
-		/// Shows the transcript of call (its parts calls); the same call again only when force
+		/// Shows the transcript of call (its parts calls): the recognised words of each part, from the part's
+		/// start in the call; the same call again only when force
 		/// </summary>
 		public void Push(CallBase call, IEnumerable<CallBase> calls, bool force)
 		{
 			if (!force && call == m_currentCall)
 				return;
-			// A new call's transcript starts empty: the recognised words come from the speech recognition
-			// server, which nothing in this suite reaches.
 			m_control.Clear();
 			CurrentCall = call;
 			UpdateDateTimeOffset();
+			var words = new List<Word>();
+			foreach (CallBase part in calls)
+			{
+				// channel 0 is the operator's, as the transcript's export names them
+				var names = FTRUtilities.RetrieveUserName(part);
+				double offset = (part.StartTime - call.StartTime).TotalSeconds;
+				foreach (SRWord word in SRDalc.Instance.GetFTRResult(part.CallID, part.StartTime).Words)
+					words.Add(new Word
+						{
+							Text = word.Text,
+							Channel = word.Channel == 0 ? Sentence.ChannelEnum.Left : Sentence.ChannelEnum.Right,
+							BeginTime = offset + word.Start.TotalSeconds,
+							EndTime = offset + (word.Start + word.Duration).TotalSeconds,
+							AbonentNameLeft = names.User1,
+							AbonentNameRight = names.User2
+						});
+			}
+			m_control.ShowResult(new TranscrResultWrapper(words), m_control.DateTimeOffset);
 		}
 
 		public void SetPosition(int position)
