@@ -66,16 +66,25 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// Перечитывает каналы станций (и раз в SourcesRefreshPeriod - их источники) и сообщает о
+        /// Перечитывает каналы станций и их источники (обновление списка каналов) и сообщает о
         /// разнице с прежним чтением.
         /// </summary>
         public void RefreshModel()
+        {
+            RefreshModel(true);
+        }
+
+        /// <summary>
+        /// Перечитывает каналы станций (их источники - если _sources, иначе раз в SourcesRefreshPeriod)
+        /// и сообщает о разнице с прежним чтением.
+        /// </summary>
+        private void RefreshModel(bool _sources)
         {
             var stations = m_manager.Stations;
             var channels = new Dictionary<Guid, ScreenChannel>();
             if (stations != null)
             {
-                if (DateTime.Now - m_sourcesRefreshed >= SourcesRefreshPeriod)
+                if (_sources || DateTime.Now - m_sourcesRefreshed >= SourcesRefreshPeriod)
                 {
                     stations.ToList().ForEach(x => x.RefreshSources());
                     m_sourcesRefreshed = DateTime.Now;
@@ -167,7 +176,7 @@ namespace ChannelManager
             {
                 try
                 {
-                    RefreshModel();
+                    RefreshModel(false);
                 }
                 catch (Exception ex)
                 {

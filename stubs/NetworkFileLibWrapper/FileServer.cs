@@ -1,5 +1,5 @@
 // Stand-in for the recording file server: serves a folder laid out as <callId>/<startMs>/<file>
-// over HTTP on loopback (list as JSON, get, put, delete), as FileManager asks for it.
+// over HTTP at a host:port of this machine (list as JSON, get, put, delete), as FileManager asks for it.
 using System;
 using System.IO;
 using System.Linq;
@@ -17,17 +17,28 @@ namespace NetworkFileLibWrapper
         /// <summary>Host:port to hand to FileManager as "http://" + Host.</summary>
         public string Host { get; private set; }
 
-        public FileServer(string root)
+        /// <summary>Serves root on a free loopback port.</summary>
+        public FileServer(string root) : this(root, "127.0.0.1:" + FreePort())
+        {
+        }
+
+        /// <summary>Serves root at host:port (on this machine).</summary>
+        public FileServer(string root, string host)
         {
             m_Root = root;
+            Host = host;
+            m_Listener.Prefixes.Add("http://" + Host + "/");
+            m_Listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        private static int FreePort()
+        {
             var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            Host = "127.0.0.1:" + port;
-            m_Listener.Prefixes.Add("http://" + Host + "/");
-            m_Listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+            return port;
         }
 
         private void Serve()
