@@ -1,10 +1,10 @@
 // Stand-in for the recording file server host: a small program that serves the recordings folder db/
 // names (constant RecordingFolder; a call's files lie in <callId>/<start in ms>/) over HTTP with the
 // file server stand-in of NetworkFileLibWrapper, at the address of the database's recording access
-// setting (constant RecordingAccess: host:port of this machine), as the player downloads them.
+// setting (constant RecordingAccess: host:port of this machine), as the player downloads them. It runs
+// until its input ends.
 using System;
 using System.IO;
-using System.Threading;
 using Dalc;
 using NetworkFileLibWrapper;
 
@@ -18,7 +18,8 @@ namespace FileServerHost
             Directory.CreateDirectory(folder);
             var server = new FileServer(folder, ConstantsDalc.GetConstant("RecordingAccess"));
             Console.WriteLine("File server: {0} at http://{1}", folder, server.Host);
-            Thread.Sleep(Timeout.Infinite);
+            Console.In.ReadToEnd();
+            Environment.Exit(0);
         }
     }
 }

@@ -2,11 +2,11 @@
 // on the message bus (db/'s BusConnectionString) the gateway of each station db/ holds, with the
 // station's sources as its channels and codecs that the gateway settings (009) know. Its bus server
 // listens on this machine, which the stations' host in db/ (localhost) points at. A call on a channel
-// starts and ends by a line on its input: "call <far number> <channel name>", "end <channel name>".
+// starts and ends by a line on its input: "call <far number> <channel name>", "end <channel name>". It
+// runs until its input ends.
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using BusLib;
 using BusLib.Config;
 using ChannelManager;
@@ -50,7 +50,7 @@ namespace GatewayHost
                 else
                     Console.WriteLine("call <far number> <channel name> | end <channel name>");
             }
-            Thread.Sleep(Timeout.Infinite);
+            Environment.Exit(0);
         }
     }
 }

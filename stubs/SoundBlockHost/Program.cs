@@ -4,7 +4,7 @@
 // client, published by remoting as 017's SbRemoteControl (021 registers the channel, on the port of
 // ConnectionSettings.xml in the working folder, 5100 by default) on this machine, which the station's
 // host in db/ (localhost) points at. As a card does, a channel records while its recording is on and
-// not paused.
+// not paused. It runs until its input ends.
 using System;
 using System.Linq;
 using System.Threading;
@@ -40,7 +40,8 @@ namespace SoundBlockHost
             for (int i = 0; i < 300 && Sb.Instance.SbStarted != 1; i++)
                 Thread.Sleep(100);
             Console.WriteLine("Sound block: {0} channels of station {1} by remoting", channels.Count, station.Name);
-            Thread.Sleep(Timeout.Infinite);
+            Console.In.ReadToEnd();
+            Environment.Exit(0);
         }
 
         private static void Record(SoundCardService _card, uint _channel)

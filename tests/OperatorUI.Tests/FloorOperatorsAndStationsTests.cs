@@ -81,7 +81,7 @@ namespace OperatorUI.Tests
                 stations.RefreshList();
                 var grid = Find<UltraGrid>(stations, "gStations");
                 UltraGridRow row = Assert.Single(grid.Rows);
-                Assert.Equal(System.Net.Dns.GetHostName(), row.Cells["Name"].Value);
+                Assert.Equal("localhost", row.Cells["Name"].Value);
                 Assert.Equal(true, row.Cells["IsGatewayInstalled"].Value);
                 Assert.Equal(false, row.Cells["IsArchiverInstalled"].Value);
                 Assert.Equal(false, row.Cells["IsVideoRecorderInstalled"].Value);

@@ -42,7 +42,7 @@ namespace OperatorUI.Tests
                     tree.DataSource = source;
                     source.RefreshModel();
                     Assert.True(tree.GroupByStation);
-                    Assert.Equal(System.Net.Dns.GetHostName(), tree.GetNodeText(Assert.Single(tree.Root.Children)));
+                    Assert.Equal("localhost", tree.GetNodeText(Assert.Single(tree.Root.Children)));
                 }
             }
             finally
