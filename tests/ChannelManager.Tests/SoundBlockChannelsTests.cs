@@ -19,7 +19,7 @@ using Xunit;
 namespace ChannelManager.Tests
 {
     /// <summary>
-    /// The seed station as this machine runs it: named by this machine's name (its gateway answers
+    /// The seed station as this machine runs it: named by its host, localhost (its gateway answers
     /// on the bus, its sound block by remoting under it), and its sound block: 016's Sb over the
     /// sound-card service (stand-in) with the two radio channels 1 and 2 on one analog card of the
     /// joinable kind.
@@ -31,8 +31,7 @@ namespace ChannelManager.Tests
 
         public LocalStationFixture()
         {
-            Station = ChannelsDalc.Instance.GetStationsModel().Single(x => x.Name == "Local station");
-            Rename(Dns.GetHostName());
+            Station = ChannelsDalc.Instance.GetStationsModel().Single(x => x.Name == "localhost");
 
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
@@ -53,20 +52,10 @@ namespace ChannelManager.Tests
             return new Gateway(Station);
         }
 
-        void Rename(string _name)
-        {
-            var command = new DataCommand { CommandText = "UPDATE [dbo].[Station] SET [Name] = @name WHERE [Id] = @id" };
-            command.Parameters.AddWithValue("@name", _name);
-            command.Parameters.AddWithValue("@id", Station.Id);
-            using (var client = DataServiceClient.Create())
-                client.ExecuteQuery(command);
-        }
-
         public void Dispose()
         {
             Sb.Instance.Stop();
             Service.Stop();
-            Rename("Local station");
         }
     }
 

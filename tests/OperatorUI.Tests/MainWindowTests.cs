@@ -261,7 +261,7 @@ namespace OperatorUI.Tests
                 Assert.Contains("Operator 1", shown);
                 Assert.IsType<FormApplicationGroup>(Dialog(form, "Applications"));
                 Assert.IsType<FormChannels>(Dialog(form, "ManagePhoneList", out shown));
-                Assert.Contains("Local station", shown);
+                Assert.Contains("localhost", shown);
                 Assert.IsType<FormOptions>(Dialog(form, "Options"));
                 Assert.IsType<QMUI.FormTasksHistory>(Dialog(form, "QMAnalyzerTasks"));
                 Assert.IsType<QMUI.FormClearKeywords>(Dialog(form, "CleanKeywords"));
