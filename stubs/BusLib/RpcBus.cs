@@ -208,16 +208,8 @@ namespace BusLib
 
         public void Initialize() { Initialize(new BusConfig(null)); }
 
-        public void Initialize(BusConfig _config)
-        {
-            lock (m_sync)
-            {
-                Config = _config;
-                if (m_connection != null)
-                    try { m_connection.Close(); } catch (Exception) { }
-                m_connection = null;
-            }
-        }
+        /// <summary>The configuration the process connects to the broker with (at its first call).</summary>
+        public void Initialize(BusConfig _config) { Config = _config; }
 
         /// <summary>A channel on the broker, connected to it first when it is not (at amqp://localhost without a configuration).</summary>
         internal IModel CreateModel()

@@ -277,6 +277,21 @@ namespace OperatorUI.Tests
         [Fact]
         public void AccessRestrictionKeys_OpenTheRightsDialogs_AndTurningOffAsksToConfirm()
         {
+            // recordings reached as files: with the file server's access (db/'s RecordingAccess) the restriction stays on
+            var access = Dalc.ConstantsDalc.GetConstant("RecordingAccess");
+            Dalc.ConstantsDalc.SetConstant("RecordingAccess", "");
+            try
+            {
+                AccessRestrictionKeys();
+            }
+            finally
+            {
+                Dalc.ConstantsDalc.SetConstant("RecordingAccess", access ?? "");
+            }
+        }
+
+        private static void AccessRestrictionKeys()
+        {
             Run(form =>
             {
                 List<string> shown;
