@@ -61,7 +61,8 @@ namespace NetworkFileLibWrapper
             var response = context.Response;
             if (parts.Length == 2 && context.Request.HttpMethod == "DELETE")
             {
-                Directory.Delete(dir, true);
+                if (Directory.Exists(dir))
+                    Directory.Delete(dir, true);
             }
             else if (parts.Length == 2)
             {

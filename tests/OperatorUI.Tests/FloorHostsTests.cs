@@ -24,7 +24,7 @@ namespace OperatorUI.Tests
     /// <summary>
     /// The hosts of this machine as the README starts them, each a process of its own that the console reaches by
     /// db/'s settings (the station named localhost, the bus, RecordingAccess): the gateway host, in which "Phone 100"
-    /// is in a call, the sound-block host and the recording file server host.
+    /// is in a call, the sound-block host and the recording file server host (the test run's, when it runs).
     /// </summary>
     public sealed class FloorStationFixture : IDisposable
     {
@@ -39,7 +39,9 @@ namespace OperatorUI.Tests
             Phone = Station.GWSources.SelectMany(x => x.Sources).Single(x => x.Name == "Phone 100").Id;
             Start("GatewayHost").StandardInput.WriteLine("call 5550100 Phone 100");
             Start("SoundBlockHost");
-            Start("FileServerHost");
+            // the test run's file server host (.ci/run starts it), else one of its own
+            try { new System.Net.Sockets.TcpClient("localhost", new Uri("http://" + Dalc.ConstantsDalc.GetConstant("RecordingAccess")).Port).Close(); }
+            catch (System.Net.Sockets.SocketException) { Start("FileServerHost"); }
             Recorded();
         }
 
