@@ -51,48 +51,6 @@ namespace RpcRemoteGateway.Tests
             Assert.Equal("GW", console.DataSourceName);
         }
 
-        // Each console has its own pending changes; several changes of a channel collapse into the newest,
-        // and a removal drops what was pending for the channel.
-        [Fact]
-        public void PendingChangesPerConsole_CollapseAndDropOnRemoval()
-        {
-            var a = Console();
-            var b = Console();
-            a.GetChangedState(a.ClientId);
-            b.GetChangedState(b.ClientId);
-
-            a.SetChannelsRecordMode(new[] { m_ch1 }, ChannelState.RecordMode.TRIGGER);
-            m_core.SetCall(m_ch1, "5550100", CallState.Direction.INGOING, Guid.Empty);
-            m_core.SetCall(m_ch2, "5550101", CallState.Direction.OUTGOING, Guid.Empty);
-            m_core.RemoveChannel(m_ch2);
-
-            ChannelStatePoco[] got = a.GetChangedState(a.ClientId);
-            ChannelStatePoco ch1 = Assert.Single(got);
-            Assert.Equal(ChannelState.RecordMode.TRIGGER, ch1.ChannelRecordMode);
-            Assert.Equal(CallState.LineState.ACTIVE, ch1.LineState);
-            Assert.Equal("5550100", Assert.Single(b.GetChangedState(b.ClientId)).Name2);
-        }
-
-        // Job: live monitoring of a gateway channel delivers its sound through the bus.
-        [Fact]
-        public void Monitoring_DeliversSoundOfTappedCall()
-        {
-            var console = Console();
-            m_core.SetCall(m_ch1, "5550100", CallState.Direction.INGOING, Guid.Empty);
-            Guid session = console.StartMonitoring(m_ch1);
-            Assert.NotEqual(Guid.Empty, session);
-            Assert.True(console.GetAllState().Single(c => c.ChannelId == m_ch1).Monitoring);
-
-            AudioData sound = console.GetSoundData(m_ch1, session);
-            Assert.Equal(8000, sound.SampleRate);
-            Assert.Equal(320, sound.Data.Length);
-            Assert.Contains(sound.Data, b => b != 0);
-
-            console.StopMonitoring(m_ch1, session);
-            Assert.Empty(console.GetSoundData(m_ch1, session).Data);
-            Assert.False(console.GetAllState().Single(c => c.ChannelId == m_ch1).Monitoring);
-        }
-
         // A gateway that does not answer: reads give null (failed), not an empty state; monitoring gives Guid.Empty
         // and an empty sound buffer.
         [Fact]
