@@ -139,18 +139,30 @@ namespace Infragistics.Win.UltraWinDock
                 WindowDockingArea docking = panes.Select(p => Ancestor<WindowDockingArea>(p.Control)).FirstOrDefault(d => d != null);
                 if (docking == null) continue;
                 docking.Visible = true;
+                docking.Area = area;
                 docking.Dock = LayoutStyle == DockAreaLayoutStyle.FillContainer && area == last ? DockStyle.Fill
                     : area.DockedLocation == DockedLocation.DockedRight ? DockStyle.Right : area.DockedLocation == DockedLocation.DockedTop ? DockStyle.Top
                     : area.DockedLocation == DockedLocation.DockedBottom ? DockStyle.Bottom : DockStyle.Left;
                 if (!area.Size.IsEmpty) docking.Size = area.Size;
-                var windows = docking.Controls.OfType<DockableWindow>().ToList();
+                // Each pane has a window of its own in the area, its control sized to the window; the windows
+                // follow the panes' order.
+                var windows = new List<DockableWindow>();
+                foreach (DockableControlPane pane in panes.Where(p => p.Control != null))
+                {
+                    DockableWindow window = Ancestor<DockableWindow>(pane.Control);
+                    if (window == null || windows.Contains(window))
+                    {
+                        window = new DockableWindow { Owner = this };
+                        docking.Controls.Add(window);
+                        window.Controls.Add(pane.Control);
+                    }
+                    windows.Add(window);
+                    pane.Control.Dock = DockStyle.Fill;
+                }
                 for (int i = 0; i < windows.Count; i++)
                 {
-                    DockableControlPane pane = panes.FirstOrDefault(p => Ancestor<DockableWindow>(p.Control) == windows[i]);
-                    bool lastWindow = i == windows.Count - 1;
-                    windows[i].Dock = lastWindow ? DockStyle.Fill : area.ChildPaneStyle == ChildPaneStyle.VerticalSplit ? DockStyle.Left : DockStyle.Top;
-                    if (pane != null && !pane.Size.IsEmpty && !lastWindow) windows[i].Size = pane.Size;
-                    windows[i].SendToBack();
+                    windows[i].Dock = i == windows.Count - 1 ? DockStyle.Fill : area.ChildPaneStyle == ChildPaneStyle.VerticalSplit ? DockStyle.Left : DockStyle.Top;
+                    docking.Controls.SetChildIndex(windows[i], windows.Count - 1 - i);
                 }
                 foreach (DockableControlPane pane in panes) ShowPane(pane);
             }
@@ -181,11 +193,39 @@ namespace Infragistics.Win.UltraWinDock
         }
     }
 
-    /// <summary>The area at a side of the host that holds the docking windows of a dock area.</summary>
+    /// <summary>The area at a side of the host that holds the docking windows of a dock area. Split panes share
+    /// its room in the proportion of their sizes; the last shown one takes what is left.</summary>
     public class WindowDockingArea : Panel
     {
         UltraDockManager m_Owner;
         public UltraDockManager Owner { get { return m_Owner; } set { m_Owner = value; value?.DockingAreas.Add(this); } }
+        internal DockAreaPane Area;
+
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            var windows = Controls.OfType<DockableWindow>().Where(w => w.Visible).Reverse().ToList();
+            if (Area != null && windows.Count > 1)
+            {
+                bool vertical = Area.ChildPaneStyle == ChildPaneStyle.VerticalSplit;
+                Func<DockableWindow, int> share = w =>
+                {
+                    DockableControlPane pane = w.Pane;
+                    int size = pane == null ? 0 : vertical ? pane.Size.Width : pane.Size.Height;
+                    return Math.Max(size, 1);
+                };
+                int total = windows.Sum(share), room = vertical ? ClientSize.Width : ClientSize.Height;
+                for (int i = 0; i < windows.Count; i++)
+                {
+                    windows[i].Dock = i == windows.Count - 1 ? DockStyle.Fill : vertical ? DockStyle.Left : DockStyle.Top;
+                    int size = room * share(windows[i]) / total;
+                    if (i < windows.Count - 1)
+                    {
+                        if (vertical) windows[i].Width = size; else windows[i].Height = size;
+                    }
+                }
+            }
+            base.OnLayout(levent);
+        }
     }
 
     /// <summary>The window that holds one pane's control.</summary>

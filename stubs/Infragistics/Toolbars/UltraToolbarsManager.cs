@@ -189,10 +189,12 @@ namespace Infragistics.Win.UltraWinToolbars
             set { m_Manager = value; value?.AddDockArea(this); }
         }
 
-        /// <summary>Takes the size of the visible strips it holds.</summary>
+        /// <summary>Takes the size of the visible strips it holds; with none it takes no room (a window of no size
+        /// is not kept under Mono's X11 driver, which gives it a pixel over its neighbours).</summary>
         internal void FitToStrips()
         {
             var strips = Controls.OfType<ToolStrip>().Where(s => ((UltraToolbar)s.Tag).Visible).ToList();
+            Visible = strips.Count > 0;
             if (Dock == DockStyle.Left || Dock == DockStyle.Right) Width = strips.Sum(s => s.PreferredSize.Width);
             else Height = strips.Sum(s => s.PreferredSize.Height);
         }
