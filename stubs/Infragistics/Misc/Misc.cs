@@ -65,6 +65,14 @@ namespace Infragistics.Win.Misc
             base.OnClick(e);
             (PopupItem as PopupMenuTool)?.ShowPopup();
         }
+
+        /// <summary>Draws the drop-down arrow at the right, as the real button does.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            int x = Width - 13, y = Height / 2 - 2;
+            e.Graphics.FillPolygon(SystemBrushes.ControlText, new[] { new Point(x, y), new Point(x + 7, y), new Point(x + 3, y + 4) });
+        }
     }
 
     public class UltraLabel : Label
