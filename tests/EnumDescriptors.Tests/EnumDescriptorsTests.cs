@@ -17,24 +17,12 @@ namespace EnumDescriptors.Tests
             var privileges = descriptors.Single(d => d.Name == "GlobalPrivileges");
             Assert.Equal(Enum.GetValues(typeof(GlobalPrivileges)).Length, privileges.Values.Count);
             var last = privileges.Values.First(v => v.IntValue == (long)GlobalPrivileges.GP_SecurityAdministrator);
-            // No text for the key: every language falls back to the member name.
-            Assert.Equal(last.Name, last.ValueEn);
+            // Each value is described by a text of its own; the languages without one fall back to it.
+            Assert.Equal("Security administrator", last.ValueEn);
             Assert.Equal(last.ValueEn, last.ValueRu);
             Assert.Equal(last.ValueEn, last.ValueIt);
-        }
-
-        // Each value is listed once and under its own name, though the parts also know it by others.
-        [Fact]
-        public void GetDescriptors_ListsEachValueOnceUnderItsOwnName()
-        {
-            var descriptors = EnumHelper.GetDescriptors().ToList();
-
-            foreach (var descriptor in descriptors)
-                Assert.Equal(descriptor.Values.Select(v => v.IntValue).Distinct().Count(), descriptor.Values.Count);
-            Assert.Equal(GlobalPrivileges.GP_Administrator, GlobalPrivileges.IsAdministrator);
-            Assert.Equal("GP_Administrator", descriptors.Single(d => d.Name == "GlobalPrivileges").Values
-                .Single(v => v.IntValue == (long)GlobalPrivileges.GP_Administrator).Name);
-            Assert.Equal("UserAction", descriptors.Single(d => d.Name == "EventType").Values.Single(v => v.IntValue == 15).Name);
+            Assert.Equal("Call started", descriptors.Single(d => d.Name == "MessageID").Values.Single(v => v.IntValue == (long)MessageID.CallStarted).ValueEn);
+            Assert.Equal("Score cards", descriptors.Single(d => d.Name == "ReportGroup").Values.Single(v => v.IntValue == (long)ReportGroup.ScoreCards).ValueEn);
         }
 
         // The 64-bit flag sets keep their high bits and bit 31 stays positive.

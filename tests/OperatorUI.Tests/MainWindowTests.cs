@@ -260,8 +260,8 @@ namespace OperatorUI.Tests
                 Assert.IsType<FormOperatorGroup>(Dialog(form, "Operators", out shown));
                 Assert.Contains("Operator 1", shown);
                 Assert.IsType<FormApplicationGroup>(Dialog(form, "Applications"));
-                Assert.IsType<FormChannels>(Dialog(form, "ManagePhoneList", out shown));
-                Assert.Contains("Local station", shown);
+                Assert.IsType<FormSourcesEditor>(Dialog(form, "ManagePhoneList", out shown));
+                Assert.Contains("100", shown);
                 Assert.IsType<FormOptions>(Dialog(form, "Options"));
                 Assert.IsType<QMUI.FormTasksHistory>(Dialog(form, "QMAnalyzerTasks"));
                 Assert.IsType<QMUI.FormClearKeywords>(Dialog(form, "CleanKeywords"));
@@ -359,6 +359,25 @@ namespace OperatorUI.Tests
             {
                 Assert.IsType<ArGui.FormUserLogin>(Assert.Single(Press(form, "AdministratorRights")));
                 Assert.True(form.IsDisposed);
+            });
+        }
+
+        // Job: before a recording plays, the bar above its calls tab shows the download's progress as text.
+        [Fact]
+        public void DownloadProgress_ShowsTheFilesPercentage()
+        {
+            Run(form =>
+            {
+                var tabs = Field<UltraTabControl>(form, "ultraTabControlCalls");
+                var table = tabs.Tabs.Cast<UltraTab>().OfType<UltraTabCalls>().First().CallsTable;
+                Call(form, "CreateDownloadProgress", table);
+                var player = Field<PlayerGUI.UCPlayer>(form, "ucPlayer1");
+                Field<Action<int>>(player, "downloadProgressChanged")(40);
+                Idle();
+                var bar = Field<Infragistics.Win.UltraWinProgressBar.UltraProgressBar>(form, "m_downloadProgressIndicator");
+                Assert.Equal(40, bar.Value);
+                Assert.Equal(string.Format(OperatorUI.Localization.DownloadProgressIndicatorText, 40), bar.Text);
+                Assert.Contains("40%", bar.Text);
             });
         }
     }
