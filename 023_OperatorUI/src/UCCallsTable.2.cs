@@ -317,9 +317,10 @@ namespace OperatorUI
 			}
 			finally
 			{	
-				m_formCallsFilter.Hide();
+				// hidden last: under Mono a hidden window whose taskbar setting changes shows again
 				m_formCallsFilter.WindowState = FormWindowState.Normal;
                 m_formCallsFilter.ShowInTaskbar = true;
+				m_formCallsFilter.Hide();
 			}}
         #endregion
 		#region =========[ COMPLEX CALL LOADING ]========================
