@@ -312,9 +312,9 @@ namespace OperatorUI
             {
                 if (this.msCombo.Items.Count == 0)
                 {
-                    msCombo.Items.Add(new CallBreakInitiatorWrapper(CallBreakInitiator.cbiUnknown));
-                    msCombo.Items.Add(new CallBreakInitiatorWrapper(CallBreakInitiator.cbiThisSide));
-                    msCombo.Items.Add(new CallBreakInitiatorWrapper(CallBreakInitiator.cbiOtherSide));
+                    msCombo.Items.Add(new CallBreakInitiatorWrapper(CallBreakInitiator.None));
+                    msCombo.Items.Add(new CallBreakInitiatorWrapper(CallBreakInitiator.Ac));
+                    msCombo.Items.Add(new CallBreakInitiatorWrapper(CallBreakInitiator.Bc));
                 }
                 // Brings the combo and button into line with the check box's initial state.
                 EnableControls();

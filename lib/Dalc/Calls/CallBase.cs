@@ -13,16 +13,13 @@ namespace Dalc
     {
         #region Enums
         /// <summary>
-        /// Кто разорвал соединение (фильтр вызовов и список выбора называют значения по-своему)
+        /// Кто разорвал соединение
         /// </summary>
         public enum CallBreakInitiator : short
         {
             None = 0,
             Ac = 1,
-            Bc = 2,
-            cbiUnknown = None,
-            cbiThisSide = Ac,
-            cbiOtherSide = Bc
+            Bc = 2
         }
 
         public enum CallStateValues
