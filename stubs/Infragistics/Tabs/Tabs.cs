@@ -306,7 +306,7 @@ namespace Infragistics.Win.UltraWinTabControl
             if (previous == tab) return;
             m_SelectedTab = tab;
             ShowSharedPage();
-            SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs(previous, tab));
+            if (tab != null) SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs(previous, tab));
             ActiveTabChanged?.Invoke(this, new ActiveTabChangedEventArgs(tab));
         }
 
