@@ -75,6 +75,11 @@ namespace Dalc.Score
         /// Комментарий отправлен оператору почтой
         /// </summary>
         public bool IsMailSend { get; set; }
+
+        public override string ToString()
+        {
+            return Text;
+        }
     }
 
     public enum TaskStates
