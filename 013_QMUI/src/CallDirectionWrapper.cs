@@ -32,8 +32,7 @@ namespace QMUI
             List<string> names = new List<string>();
             foreach (CallDirection direction in Enum.GetValues(typeof(CallDirection)))
             {
-                // Направление без битов (0) входит, только если ничего другого не отмечено.
-                if ((int)direction == 0 ? m_CallDirection == direction : (m_CallDirection & direction) == direction)
+                if ((m_CallDirection & direction) == direction)
                     names.Add(ResStringLoader.LoadString(string.Format("CallDirection_{0}", direction)));
             }
             return string.Join(", ", names.ToArray());

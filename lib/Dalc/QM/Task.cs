@@ -17,13 +17,14 @@ namespace Dalc.QM
     }
 
     /// <summary>
-    /// Направление звонков, которые отбирает задача
+    /// Направления звонков, которые отбирает задача (биты: несколько направлений складываются)
     /// </summary>
+    [Flags]
     public enum CallDirection
     {
-        Inbound = 0,
-        Outbound = 1,
-        Internal = 2
+        Inbound = 1,
+        Outbound = 2,
+        Internal = 4
     }
 
     /// <summary>
