@@ -7,8 +7,7 @@ using DataService;
 namespace SRSvcShared
 {
     /// <summary>
-    /// Доступ к службе распознавания речи (FTR): очередь заданий на распознавание вызовов. Службы распознавания
-    /// на этой машине нет, поэтому распознавание не установлено
+    /// Доступ к службе распознавания речи (FTR): очередь заданий на распознавание вызовов (база [SR])
     /// </summary>
     public class SRDalc
     {
@@ -21,11 +20,24 @@ namespace SRSvcShared
         }
 
         /// <summary>
-        /// Установлена ли служба распознавания речи
+        /// Установлена ли служба распознавания речи: есть ли ее база
         /// </summary>
         public static bool IsFTRInstalled
         {
-            get { return false; }
+            get
+            {
+                using (DataServiceClient serviceClient = DataServiceClient.Create())
+                {
+                    var command = new DataCommand
+                    {
+                        CommandText = "SELECT COUNT(*) FROM [information_schema].[SCHEMATA] WHERE [SCHEMA_NAME] = @name",
+                        CommandType = CommandType.Text
+                    };
+                    command.Parameters.AddWithValue("@name", "SR");
+                    DataSet ds = serviceClient.ExecuteQuery(command);
+                    return Convert.ToInt32(ds.Tables[0].Rows[0][0]) > 0;
+                }
+            }
         }
 
         /// <summary>
@@ -39,7 +51,8 @@ namespace SRSvcShared
         public string ConnectionString { get; set; }
 
         /// <summary>
-        /// Ставит вызов в очередь на распознавание: вызов переходит в состояние InRecognition
+        /// Ставит вызов в очередь на распознавание ([SR].[Task], со временем начала и состоянием фонограммы):
+        /// вызов переходит в состояние InRecognition
         /// </summary>
         public void EnqueueTask(Guid _callID, DateTime _startTime, short _phonogramState)
         {
@@ -47,11 +60,16 @@ namespace SRSvcShared
             {
                 var command = new DataCommand
                 {
-                    CommandText = "UPDATE [dbo].[Calls] SET [FTRState] = @state WHERE [CallID] = @callID",
+                    CommandText = "UPDATE [dbo].[Calls] SET [FTRState] = @state WHERE [CallID] = @callID; " +
+                                  "UPDATE [SR].[Task] SET [StartTime] = @startTime, [PhonogramState] = @phonogramState WHERE [CallID] = @callID; " +
+                                  "INSERT INTO [SR].[Task] ([CallID], [StartTime], [PhonogramState], [DateCreate]) " +
+                                  "SELECT @callID, @startTime, @phonogramState, CURRENT_TIMESTAMP WHERE NOT EXISTS (SELECT 1 FROM [SR].[Task] WHERE [CallID] = @callID)",
                     CommandType = CommandType.Text
                 };
                 command.Parameters.AddWithValue("@callID", _callID);
                 command.Parameters.AddWithValue("@state", (int)CallBase.DBFTRState.InRecognition);
+                command.Parameters.AddWithValue("@startTime", _startTime);
+                command.Parameters.AddWithValue("@phonogramState", _phonogramState);
                 serviceClient.ExecuteNonQuery(command);
             }
         }
