@@ -1,5 +1,6 @@
 -- [dbo]: the calls (recordings), their colour labels, external guides, and the user data that keeps filter presets.
--- CallDALC reads calls through CallsView (with the names of source, station, operator, group and label).
+-- CallDALC reads calls through CallsView (db/41_score.sql: with the names of source, station, operator, group and label,
+-- and the call's score card).
 SET sql_mode = 'MSSQL';
 USE dbo;
 
@@ -15,7 +16,7 @@ CREATE OR REPLACE TABLE [CallLabel] (
 
 CREATE OR REPLACE TABLE [Calls] (
   [CallID] char(36) NOT NULL PRIMARY KEY,
-  [CallLID] nvarchar(64) NOT NULL,
+  [CallLID] bigint NOT NULL,
   [SourceID] char(36) NULL,
   [OperatorID] char(36) NULL,
   [GroupID] char(36) NULL,
@@ -65,6 +66,36 @@ CREATE OR REPLACE TABLE [Calls] (
   [VideoFileStartTime] datetime(3) NULL,
   [VideoOffset] int NULL,
   [VideoDuration] int NULL,
+  [IsReCalled] boolean NULL,
+  -- CTI: the call's hold, mute, transfers and queue (seconds, counts) and the client's calls before it
+  [TimeToHookOff] int NULL,
+  [HoldDuration] int NULL,
+  [MaxHoldDuration] int NULL,
+  [HoldNumber] int NULL,
+  [MuteDuration] int NULL,
+  [MaxMuteDuration] int NULL,
+  [MuteNumber] int NULL,
+  [CtiCallTransfersNumber] int NULL,
+  [BreakOnHold] boolean NULL,
+  [CallsLastDay] int NULL,
+  [CallsLastWeek] int NULL,
+  [CallsLastMonth] int NULL,
+  [ClientQueueDuration] int NULL,
+  -- Speech analytics: who spoke how long, silences, talk-over and interruptions, their shares (percent)
+  [ClientSpeechDuration] int NULL,
+  [OperatorSpeechDuration] int NULL,
+  [MaxClientSpeechDuration] int NULL,
+  [MaxOperatorSpeechDuration] int NULL,
+  [SilenceDuration] int NULL,
+  [MaxSilenceDuration] int NULL,
+  [TalkOver] int NULL,
+  [ClientInterrupted] int NULL,
+  [OperatorInterrupted] int NULL,
+  [ClientSpeechRatio] float NULL,
+  [OperatorSpeechRatio] float NULL,
+  [OperatorToClientSpeechRatio] float NULL,
+  [Silence] float NULL,
+  [IsSpeechGood] boolean NULL,
   KEY ([StartTime]),
   KEY ([CallLID])
 );
@@ -101,17 +132,6 @@ CREATE OR REPLACE TABLE [UserData] (
   [IsPublic] boolean NOT NULL DEFAULT 0,
   KEY ([Key], [UserId])
 );
-
-CREATE OR REPLACE VIEW [CallsView] AS
-  SELECT c.*, s.[Name] AS [SourceName], st.[Name] AS [StationName], o.[Name] AS [OperatorName], g.[Name] AS [GroupName],
-         l.[Name] AS [LabelName],
-         (SELECT GROUP_CONCAT(e.[ExtGuideDataId]) FROM [CallExtGuideData] e WHERE e.[CallID] = c.[CallID]) AS [ExtGuideData]
-  FROM [Calls] c
-  LEFT JOIN (SELECT [Id], [Name], [StationId] FROM [SourceSB] UNION ALL SELECT [Id], [Name], [StationId] FROM [SourceIP]) s ON s.[Id] = c.[SourceID]
-  LEFT JOIN [Station] st ON st.[Id] = s.[StationId]
-  LEFT JOIN [Operator] o ON o.[Id] = c.[OperatorID]
-  LEFT JOIN [Group] g ON g.[Id] = c.[GroupID]
-  LEFT JOIN [CallLabel] l ON l.[ID] = c.[LabelID];
 
 -- Colour labels to start with.
 INSERT INTO [CallLabel] ([ID], [Name], [BackColor], [ForeColor], [OrderNumber]) VALUES

@@ -136,3 +136,18 @@ INSERT INTO [BlockType] VALUES
   ('5c0e0000-0000-4000-8000-000000000001', 'Greeting'),
   ('5c0e0000-0000-4000-8000-000000000002', 'Conversation'),
   ('5c0e0000-0000-4000-8000-000000000003', 'Farewell');
+
+-- [dbo].[CallsView]: the calls CallDALC reads, with the names of source, station, operator, group and colour label, the
+-- external guide entries, and the call's score card (HasCard, CardName); here, since it reads [Score].[Card].
+CREATE OR REPLACE VIEW [dbo].[CallsView] AS
+  SELECT c.*, s.[Name] AS [SourceName], st.[Name] AS [StationName], o.[Name] AS [OperatorName], g.[Name] AS [GroupName],
+         l.[Name] AS [LabelName],
+         (SELECT GROUP_CONCAT(e.[ExtGuideDataId]) FROM [dbo].[CallExtGuideData] e WHERE e.[CallID] = c.[CallID]) AS [ExtGuideData],
+         EXISTS (SELECT 1 FROM [Card] k WHERE k.[CallID] = c.[CallID]) AS [HasCard],
+         (SELECT MAX(k.[Name]) FROM [Card] k WHERE k.[CallID] = c.[CallID]) AS [CardName]
+  FROM [dbo].[Calls] c
+  LEFT JOIN (SELECT [Id], [Name], [StationId] FROM [dbo].[SourceSB] UNION ALL SELECT [Id], [Name], [StationId] FROM [dbo].[SourceIP]) s ON s.[Id] = c.[SourceID]
+  LEFT JOIN [dbo].[Station] st ON st.[Id] = s.[StationId]
+  LEFT JOIN [dbo].[Operator] o ON o.[Id] = c.[OperatorID]
+  LEFT JOIN [dbo].[Group] g ON g.[Id] = c.[GroupID]
+  LEFT JOIN [dbo].[CallLabel] l ON l.[ID] = c.[LabelID];

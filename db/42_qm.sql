@@ -78,11 +78,12 @@ CREATE OR REPLACE TABLE [TaskConstraint] (
   [Threshold] int NOT NULL,
   PRIMARY KEY ([TaskID], [ParameterID])
 );
--- The calls marked in a task's results.
+-- The calls in a task's results (State 0 correct, 1 rejected) and the score each got (NULL: not scored yet).
 CREATE OR REPLACE TABLE [TaskResult] (
   [TaskID] char(36) NOT NULL,
   [CallID] char(36) NOT NULL,
   [State] int NOT NULL,
+  [Score] float NULL,
   PRIMARY KEY ([TaskID], [CallID])
 );
 

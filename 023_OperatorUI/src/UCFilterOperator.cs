@@ -219,6 +219,9 @@ namespace OperatorUI
                 // A null or empty value leaves the current selection unchanged.
                 if (String.IsNullOrEmpty(value))
                     return;
+                // A state set before the page was first shown finds the list filled.
+                if (cbOperator.DataSource == null)
+                    UCFilterOperator_Load(this, EventArgs.Empty);
 
                 // Ids are matched only against items already bound, so before Load has bound the
                 // list nothing is marked.

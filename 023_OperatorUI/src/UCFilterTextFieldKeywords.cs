@@ -57,6 +57,9 @@ namespace OperatorUI
         // empty input changes nothing. Before Load, Items is empty, so nothing gets selected.
         if (!string.IsNullOrEmpty(value))
         {
+          // A state set before the page was first shown finds the list filled.
+          if (cbKeywords.DataSource == null)
+            UCFilterTextFieldKeywords_Load(this, EventArgs.Empty);
           KeywordWrapper[] AllKeywords = Items.ToArray();
           string[] IDs = value.Split(new[] { ',', '\'' }, StringSplitOptions.RemoveEmptyEntries);
           string[] NotEmptyIDs = IDs.Select(x => x.Trim()).Where(x => !string.IsNullOrWhiteSpace(x)).ToArray();

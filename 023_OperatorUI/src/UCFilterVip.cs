@@ -170,6 +170,9 @@ namespace OperatorUI
             {
                 if (!string.IsNullOrEmpty(value))
                 {
+                    // A state set before the page was first shown finds the list filled.
+                    if (this.cbVipClients.DataSource == null)
+                        UCFilterVip_Load(this, EventArgs.Empty);
                     var vipItems = this.Items.ToArray();
                     // Splitting on both commas and quotes accepts the getter's own format. Tokens
                     // that are not Guids, or whose Id is not in the current list, are silently

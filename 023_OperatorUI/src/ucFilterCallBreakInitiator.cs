@@ -171,6 +171,9 @@ namespace OperatorUI
             {
                 if (value != null && value != "")
                 {
+                    // A state set before the page was first shown finds the list filled.
+                    if (msCombo.Items.Count == 0)
+                        UCFilterCallBreakInitiator_Load(this, EventArgs.Empty);
                     ArrayList arrList = new ArrayList();
                     string[] splittedEntries = value.Split(new char[] { ',', '\'' });
                     //разбиваем строку по разделителю

@@ -174,7 +174,8 @@ namespace DataClient
         /// <summary>
         /// A text command, as written; T-SQL that MariaDB reads otherwise is put in its form: an output parameter
         /// becomes a session variable (@p = x assigns to it), "name = expression" in a select list becomes
-        /// "expression AS name", and IF ... ELSE ... becomes IF ... THEN ... END IF.
+        /// "expression AS name", IF ... ELSE ... becomes IF ... THEN ... END IF, BEGIN TRANSACTION becomes
+        /// START TRANSACTION and ORDER BY NEWID() (random order) becomes ORDER BY RAND().
         /// </summary>
         private static int RunText(DataCommand _command, MySqlCommand _target, Func<MySqlCommand, int> _execute)
         {
@@ -192,6 +193,8 @@ namespace DataClient
             foreach (var parameter in _command.Parameters.Except(outputs))
                 _target.Parameters.AddWithValue(parameter.Name, parameter.Value ?? DBNull.Value);
 
+            sql = Regex.Replace(sql, @"\bBEGIN\s+TRAN(SACTION)?\b", "START TRANSACTION", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\bORDER\s+BY\s+NEWID\(\)", "ORDER BY RAND()", RegexOptions.IgnoreCase);
             _target.CommandText = text + IfElse(Aliases(sql));
             var result = _execute(_target);
 

@@ -20,14 +20,35 @@ namespace Dalc
         private static readonly string[] DateFormats = { "yyyyMMdd HH:mm:ss", "yyyy-MM-dd HH:mm:ss", "yyyy-MM-ddTHH:mm:ss", "yyyy-MM-ddTHH:mm:ss.fff" };
 
         /// <summary>
-        /// Флаги вызова, которые фильтр задает как "да"/"нет" (нет - это и NULL)
+        /// Флаги вызова, которые фильтр задает как "да"/"нет" (нет - это и NULL): атрибут и поле вызова
         /// </summary>
-        private static readonly string[] FlagColumns = { "IsImportant", "IsProcessed", "IsMissed", "IsArchived", "IsTrash", "IsFax", "IsFaxDecoded", "HasTextFile" };
+        private static readonly string[,] FlagColumns =
+        {
+            { "IsImportant", "IsImportant" }, { "IsProcessed", "IsProcessed" }, { "IsMissed", "IsMissed" }, { "IsArchived", "IsArchived" },
+            { "IsTrash", "IsTrash" }, { "IsFax", "IsFax" }, { "IsFaxDecoded", "IsFaxDecoded" }, { "HasTextFile", "HasTextFile" },
+            { "IsReCalled", "IsReCalled" }, { "IsClientVIP", "IsVIP" }, { "BreakOnHold", "BreakOnHold" }, { "IsSpeechGood", "IsSpeechGood" }
+        };
 
         /// <summary>
-        /// Текстовые поля, которые фильтр ищет по вхождению: атрибут "&lt;поле&gt;Text"
+        /// Текстовые поля, которые фильтр ищет по вхождению (атрибут "&lt;поле&gt;Text"), и знаки, которыми окно фильтра
+        /// делит текст на слова (любое из них)
         /// </summary>
-        private static readonly string[] TextColumns = { "Comments", "UserField1", "UserField2", "UserField3", "UserField4", "UserField5", "NativeCtiCallId", "TransferredTo" };
+        private static readonly Dictionary<string, char[]> TextColumns = new Dictionary<string, char[]>
+        {
+            { "Comments", new char[0] }, { "UserField1", new[] { ' ' } }, { "UserField2", new[] { ' ' } }, { "UserField3", new[] { ' ' } },
+            { "UserField4", new[] { ' ' } }, { "UserField5", new[] { ' ' } }, { "NativeCtiCallId", new[] { ',', ' ' } }, { "TransferredTo", new[] { ',', ' ' } }
+        };
+
+        /// <summary>
+        /// Числовые поля, которые фильтр задает диапазоном: атрибуты "&lt;поле&gt;Min" и "&lt;поле&gt;Max"
+        /// </summary>
+        private static readonly string[] RangeColumns =
+        {
+            "Duration", "ClientSpeechDuration", "OperatorSpeechDuration", "OperatorToClientSpeechRatio", "SilenceDuration", "TalkOver",
+            "ClientInterrupted", "OperatorInterrupted", "ClientSpeechRatio", "OperatorSpeechRatio", "Silence", "MaxClientSpeechDuration",
+            "MaxOperatorSpeechDuration", "MaxSilenceDuration", "TimeToHookOff", "HoldDuration", "MaxHoldDuration", "HoldNumber", "MuteDuration",
+            "MaxMuteDuration", "MuteNumber", "CtiCallTransfersNumber", "CallsLastDay", "CallsLastWeek", "CallsLastMonth", "ClientQueueDuration"
+        };
 
         /// <summary>
         /// Поля абонентов: атрибут FarEnd.../NearEnd... и поле вызова
@@ -73,7 +94,7 @@ namespace Dalc
             int random = Int(row, "RandomCallsCount", -1);
             command.Parameters.AddWithValue("@top", random > 0 ? Math.Min(random, _top) : _top);
             command.CommandText = "SELECT c.* FROM [dbo].[CallsView] c WHERE " + where +
-                                  (random > 0 ? " ORDER BY RAND()" : " ORDER BY c.[StartTime] DESC") + " LIMIT @top; " +
+                                  (random > 0 ? " ORDER BY NEWID()" : " ORDER BY c.[StartTime] DESC") + " OFFSET 0 ROWS FETCH NEXT @top ROWS ONLY; " +
                                   "SELECT COUNT(*) FROM [dbo].[CallsView] c WHERE " + where;
             using (DataServiceClient serviceClient = DataServiceClient.Create())
             {
@@ -247,11 +268,11 @@ namespace Dalc
                     return name;
                 };
 
-            foreach (string column in FlagColumns)
+            for (int i = 0; i < FlagColumns.GetLength(0); i++)
             {
-                string value = Attr(_row, column);
+                string value = Attr(_row, FlagColumns[i, 0]);
                 if (value != null)
-                    conditions.Add(value == "1" ? string.Format("c.[{0}] = 1", column) : string.Format("(c.[{0}] = 0 OR c.[{0}] IS NULL)", column));
+                    conditions.Add(value == "1" ? string.Format("c.[{0}] = 1", FlagColumns[i, 1]) : string.Format("(c.[{0}] = 0 OR c.[{0}] IS NULL)", FlagColumns[i, 1]));
             }
             string hasVideo = Attr(_row, "HasVideo");
             if (hasVideo != null)
@@ -261,16 +282,19 @@ namespace Dalc
                 conditions.Add("c.[CallDirection] = " + parameter(int.Parse(direction)));
 
             for (int i = 0; i < SubscriberColumns.GetLength(0); i++)
-                AddTextCondition(conditions, SubscriberColumns[i, 1], Attr(_row, SubscriberColumns[i, 0]), parameter, true);
-            foreach (string column in TextColumns)
-                AddTextCondition(conditions, column, Attr(_row, column + "Text"), parameter, false);
+                AddTextCondition(conditions, "c.[" + SubscriberColumns[i, 1] + "]", Attr(_row, SubscriberColumns[i, 0]), parameter, true, ';');
+            foreach (var column in TextColumns)
+                AddTextCondition(conditions, "c.[" + column.Key + "]", Attr(_row, column.Key + "Text"), parameter, false, column.Value);
 
-            string durationMin = Attr(_row, "DurationMin");
-            if (durationMin != null)
-                conditions.Add("c.[Duration] >= " + parameter(double.Parse(durationMin, CultureInfo.InvariantCulture)));
-            string durationMax = Attr(_row, "DurationMax");
-            if (durationMax != null)
-                conditions.Add("c.[Duration] <= " + parameter(double.Parse(durationMax, CultureInfo.InvariantCulture)));
+            foreach (string column in RangeColumns)
+            {
+                string min = Attr(_row, column + "Min");
+                if (min != null)
+                    conditions.Add("c.[" + column + "] >= " + parameter(double.Parse(min, CultureInfo.InvariantCulture)));
+                string max = Attr(_row, column + "Max");
+                if (max != null)
+                    conditions.Add("c.[" + column + "] <= " + parameter(double.Parse(max, CultureInfo.InvariantCulture)));
+            }
 
             for (int i = 0; i < IdListColumns.GetLength(0); i++)
             {
@@ -304,6 +328,44 @@ namespace Dalc
             if (initiators != null)
                 conditions.Add("c.[CallBreakInitiator] IN (" + string.Join(", ", initiators.Split(',').Select(x => parameter(short.Parse(x)))) + ")");
 
+            // Речь: распознанные слова вызова, текстовые пометки операторов, ключевые слова контроля качества
+            string ftrPresent = Attr(_row, "IsFTRPresent");
+            if (ftrPresent != null)
+                conditions.Add((ftrPresent == "1" ? "" : "NOT ") + "EXISTS (SELECT 1 FROM [dbo].[FTRWord] w WHERE w.[CallID] = c.[CallID])");
+            var words = new List<string>();
+            AddTextCondition(words, "w.[Word]", Attr(_row, "FTRResultTextText"), parameter, false, new char[0]);
+            if (words.Count > 0)
+                conditions.Add("EXISTS (SELECT 1 FROM [dbo].[FTRWord] w WHERE w.[CallID] = c.[CallID] AND " + words[0] + ")");
+            var labels = new List<string>();
+            AddTextCondition(labels, "t.[Description]", Attr(_row, "TextLabelsText"), parameter, false, new char[0]);
+            if (labels.Count > 0)
+                conditions.Add("EXISTS (SELECT 1 FROM [dbo].[TextLabel] t WHERE t.[CallId] = c.[CallID] AND " + labels[0] + ")");
+            var keywords = ParseIds(Attr(_row, "KeywordsText")).ToList();
+            if (keywords.Count > 0)
+                conditions.Add("EXISTS (SELECT 1 FROM [QM].[CallWord] w WHERE w.[CallID] = c.[CallID] AND w.[WordID] IN (" +
+                               string.Join(", ", keywords.Select(x => parameter(x))) + "))");
+
+            // Клиенты VIP: номер абонента кончается последними цифрами (длина образца) телефона выбранного клиента
+            var vips = ParseIds(Attr(_row, "ClientVIPIdText")).ToList();
+            if (vips.Count > 0)
+                conditions.Add("EXISTS (SELECT 1 FROM [VIP].[VIPPhone] p CROSS JOIN [VIP].[VIPSettings] s WHERE p.[VIPID] IN (" +
+                               string.Join(", ", vips.Select(x => parameter(x))) + ") AND c.[RemotePhoneNumber] LIKE " +
+                               "CONCAT('%', RIGHT(p.[Number], s.[PatternLength])))");
+
+            // Контроль качества: вызовы из результатов задачи (кроме отклоненных), с оценкой в отмеченных диапазонах
+            // баллов; отмечено "выполнено" (состояние 4) - все вызовы результатов
+            Guid task;
+            if (Guid.TryParse(Attr(_row, "QMResultTaskIdText"), out task) && task != Guid.Empty)
+            {
+                var bounds = (Attr(_row, "QMTaskResultRangeText") ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                var ranges = new List<string>();
+                for (int i = 0; i + 1 < bounds.Length; i += 2)
+                    ranges.Add("r.[Score] BETWEEN " + parameter(int.Parse(bounds[i])) + " AND " + parameter(int.Parse(bounds[i + 1])));
+                bool completed = (Attr(_row, "QMTaskStateText") ?? string.Empty).Split(',').Contains("4");
+                conditions.Add("c.[CallID] IN (SELECT r.[CallID] FROM [QM].[TaskResult] r WHERE r.[TaskID] = " + parameter(task) +
+                               " AND r.[State] = 0" + (ranges.Count > 0 && !completed ? " AND (" + string.Join(" OR ", ranges) + ")" : "") + ")");
+            }
+
             string extGuide = Attr(_row, "ExternalDictionaries");
             if (extGuide != null)
             {
@@ -317,17 +379,18 @@ namespace Dalc
 
         /// <summary>
         /// Пустой текст - поле пустое; иначе вхождение текста (у абонентов * и ? - шаблоны), несколько значений через
-        /// запятую или точку с запятой - любое из них
+        /// знаки _separators - любое из них
         /// </summary>
-        private static void AddTextCondition(List<string> _conditions, string _column, string _value, Func<object, string> _parameter, bool _wildcards)
+        private static void AddTextCondition(List<string> _conditions, string _column, string _value, Func<object, string> _parameter, bool _wildcards,
+                                             params char[] _separators)
         {
             if (_value == null)
                 return;
-            string column = "c.[" + _column + "]";
-            var items = _value.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim()).Where(x => x.Length > 0).ToList();
+            var items = (_separators.Length == 0 ? new[] { _value } : _value.Split(_separators, StringSplitOptions.RemoveEmptyEntries))
+                .Select(x => x.Trim()).Where(x => x.Length > 0).ToList();
             if (items.Count == 0)
             {
-                _conditions.Add(string.Format("({0} IS NULL OR {0} = '')", column));
+                _conditions.Add(string.Format("({0} IS NULL OR {0} = '')", _column));
                 return;
             }
             _conditions.Add("(" + string.Join(" OR ", items.Select(x =>
@@ -335,7 +398,7 @@ namespace Dalc
                     string pattern = Escape(x);
                     if (_wildcards)
                         pattern = pattern.Replace('*', '%').Replace('?', '_');
-                    return column + " LIKE " + _parameter("%" + pattern + "%");
+                    return _column + " LIKE " + _parameter("%" + pattern + "%");
                 })) + ")");
         }
 
