@@ -5,6 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Dalc;
+using Dalc.AR;
+using Dalc.Score;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
@@ -39,6 +41,10 @@ namespace OperatorUI
             {
                 SetBandColumns(band);
                 SetColumnNames(band);
+                // The call's lists and its first part are objects the table reads, not values to show.
+                foreach (string key in new[] { "KeywordsList", "ExternalDictionariesSet", "FirstCall" })
+                    if (band.Columns.Exists(key))
+                        band.Columns[key].Hidden = true;
             }
         }
 
@@ -224,6 +230,30 @@ namespace OperatorUI
                     case "CustomizeGrid":
                         ShowUltraGridCustomization();
                         break;
+                    case "DecodeFaxMode1":
+                        OnDecodeFax(1);
+                        break;
+                    case "DecodeFaxMode2":
+                        OnDecodeFax(2);
+                        break;
+                    case "ShowSRResult":
+                        ShowSRResult();
+                        break;
+                    case "ExportSRResult":
+                        ExportSRResult();
+                        break;
+                    case "FilesDemand":
+                        OnFilesDemand();
+                        break;
+                    case "ShowScoreCard":
+                        ShowScoreCard(null);
+                        break;
+                    case "TaskEstimateCall":
+                        // the card is filled for the supervisor's active task on the call's operator
+                        var call = ActiveRowCall;
+                        if (call != null)
+                            ShowScoreCard(ScoreDalc.Instance.GetTasks(ArGui.ArManager.Instance.User.ID, call.m_OperatorID, true).FirstOrDefault());
+                        break;
                 }
             }
             catch (Exception ex)
@@ -331,6 +361,103 @@ namespace OperatorUI
                 result.RowCells.Add(new CallExportCell { Key = column.Key, Value = value, VisibleValue = text, Align = cell.Column.CellAppearance.TextHAlign });
             }
             return result;
+        }
+
+        #endregion
+
+        #region Speech recognition, files on demand, score cards
+
+        /// <summary>
+        /// The words the speech recognition found in the active call, as a chat of its two sides
+        /// </summary>
+        private void ShowSRResult()
+        {
+            Call call = ActiveRowCall;
+            if (call == null)
+                return;
+            if (m_srChatForm == null || m_srChatForm.IsDisposed)
+                m_srChatForm = new FormSRChat();
+            var users = FTRUtilities.RetrieveUserName(call);
+            m_srChatForm.Participants[0] = users.User2;
+            m_srChatForm.Participants[1] = users.User1;
+            m_srChatForm.DialogStartTime = call.StartTime;
+            m_srChatForm.Initialize(SRSvcShared.SRDalc.Instance.GetFTRResult(call.CallID, call.StartTime).Words);
+            m_srChatForm.Show(this);
+        }
+
+        /// <summary>
+        /// Writes the recognition results of the selected calls to a file the user picks: xml, else rtf
+        /// </summary>
+        private void ExportSRResult()
+        {
+            using (var dialog = new SaveFileDialog { Filter = "RTF (*.rtf)|*.rtf|XML (*.xml)|*.xml" })
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                    return;
+                if (string.Equals(Path.GetExtension(dialog.FileName), ".xml", StringComparison.OrdinalIgnoreCase))
+                    FTRUtilities.ExportInternal(SelectedCalls, dialog.FileName);
+                else
+                    FTRUtilities.ExportToRtf(SelectedCalls, true, dialog.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Asks the stations again for the files of the selected calls they have not delivered
+        /// </summary>
+        private void OnFilesDemand()
+        {
+            foreach (var call in ConvertToFlatList(SelectedRows).Where(x => x.CallState != CallBase.CallStateValues.Delivered && !x.m_IsFakeCall))
+            {
+                CallDALC.Instance.MakePendingCall(call.CallID, call.m_StartTime);
+                call.CallState = CallBase.CallStateValues.PreviousCallRequestPending;
+            }
+            RefreshRows(SelectedRows);
+        }
+
+        /// <summary>
+        /// The score card of the active call (FormCard): the call's card, else a new one by the task's template or by the
+        /// template in use for the operator's department (or for every department). OK saves the card, Abort deletes it.
+        /// </summary>
+        private void ShowScoreCard(Dalc.Score.Task _task)
+        {
+            Call call = ActiveRowCall;
+            if (call == null)
+                return;
+            Card card = _task == null ? ScoreDalc.Instance.GetCardsByCall(call.CallID).Select(x => ScoreDalc.Instance.LoadCard(x.ID)).FirstOrDefault() : null;
+            bool editMode = card != null;
+            if (card == null)
+            {
+                CardTemplate template = _task != null ? _task.CardTemplate : null;
+                if (template == null)
+                {
+                    var departament = ArDalc.Instance.GetDepartamentByOperator(call.m_OperatorID);
+                    template = (departament == null ? new List<CardTemplate>() : ScoreDalc.Instance.GetCardTemplates(departament.ID))
+                        .Concat(ScoreDalc.Instance.GetCardTemplates(Guid.Empty)).FirstOrDefault(x => x.DateStop == DateTime.MinValue);
+                }
+                if (template == null)
+                    return;
+                card = new Card
+                    {
+                        ID = Guid.NewGuid(), CardTemplateID = template.ID, CallID = call.CallID, CallLID = call.m_CallLID,
+                        StartTime = call.m_StartTime, DateCreate = DateTime.Now, Operator = new CTIOperator { ID = call.m_OperatorID },
+                        User = (Dalc.AR.User)ArGui.ArManager.Instance.User, Task = _task != null ? _task.ID : Guid.Empty
+                    };
+            }
+            using (var form = new ScoreCardUI.FormCard { Call = call, Card = card, EditMode = editMode })
+            {
+                switch (form.ShowDialog(this))
+                {
+                    case DialogResult.OK:
+                        ScoreDalc.Instance.SetCard(form.Card);
+                        break;
+                    case DialogResult.Abort:
+                        ScoreDalc.Instance.DeleteCard(card.ID);
+                        break;
+                    default:
+                        return;
+                }
+            }
+            OnRefresh();
         }
 
         #endregion

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Dalc;
+using Dalc.QM;
 
 namespace CallsFilterLib
 {
@@ -16,6 +17,10 @@ namespace CallsFilterLib
         private BindingList<ComplexCall> m_dataSource = new BindingList<ComplexCall>();
         private Func<Call, bool> m_filterOut;
         private Func<Call, bool> m_canShow;
+        /// <summary>
+        /// Звонки в результатах поручения QM (null - поручение не выбрано)
+        /// </summary>
+        private HashSet<Guid> m_taskCalls;
 
         private CallsTableList()
         {
@@ -93,11 +98,10 @@ namespace CallsFilterLib
         /// <summary>
         /// Загружает вызовы по фильтру
         /// </summary>
-        /// <param name="_qmTask">Поручение QM (Dalc.QM.Task), чьи вызовы показывать при ShowOnlyTaskCalls; вызовы поручения знает
-        /// Dalc.QM, которого в lib пока нет, поэтому таблица показывает все вызовы</param>
+        /// <param name="_qmTask">Поручение QM, чьи вызовы показывать при ShowOnlyTaskCalls (null - все вызовы)</param>
         /// <param name="_filterOut">Вызовы, которые скрываются (null - никакие)</param>
         /// <param name="_canShow">Вызовы, которые пользователю можно видеть (null - все)</param>
-        public static CallsTableList Create(FilterCommandData _filterCommandData, int _top, bool _showOnlyTaskCalls, object _qmTask,
+        public static CallsTableList Create(FilterCommandData _filterCommandData, int _top, bool _showOnlyTaskCalls, Task _qmTask,
                                             Func<Call, bool> _filterOut, Func<Call, bool> _canShow)
         {
             if (_filterCommandData == null)
@@ -111,6 +115,7 @@ namespace CallsFilterLib
                 ShowOnlyTaskCalls = _showOnlyTaskCalls,
                 m_filterOut = _filterOut,
                 m_canShow = _canShow,
+                m_taskCalls = _qmTask == null ? null : QMDalc.Instance.GetTaskCalls(_qmTask.ID),
                 m_calls = CallDALC.Instance.GetCallsWithXmlFilterEx(_top, _filterCommandData.ToXml(_top), out dbCount)
             };
             list.DbCount = dbCount;
@@ -144,6 +149,12 @@ namespace CallsFilterLib
         public void Update()
         {
             var visible = m_calls.Where(IsVisible).ToList();
+            if (ShowOnlyTaskCalls && m_taskCalls != null)
+            {
+                // Поручение отмечает первую часть составного вызова: остальные части показываются с ней
+                var taskCallLIDs = new HashSet<long>(visible.Where(x => m_taskCalls.Contains(x.m_CallID) && x.m_CallLID != 0).Select(x => x.m_CallLID));
+                visible = visible.Where(x => m_taskCalls.Contains(x.m_CallID) || taskCallLIDs.Contains(x.m_CallLID)).ToList();
+            }
             VisibleCount = visible.Count;
             ResultMinStartTime = visible.Count > 0 ? visible.Min(x => x.m_StartTime) : DateTime.MinValue;
             ResultMaxStartTime = visible.Count > 0 ? visible.Max(x => x.m_StartTime) : DateTime.MinValue;

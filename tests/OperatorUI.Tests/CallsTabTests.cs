@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.IO;
 using System.Linq;
 using CallsFilterLib;
 using Dalc;
-using NPOI.SS.UserModel;
-using NPOI.XSSF.UserModel;
 using OperatorUI;
 using Xunit;
 
@@ -14,7 +11,7 @@ namespace OperatorUI.Tests
 {
     /// <summary>
     /// The calls tab's data side through 023's own classes: the table of calls that a tab binds (CallsTable over
-    /// db/30_calls.sql, January 2026), a filter that narrows it, filter presets, and the grid export of its rows.
+    /// db/30_calls.sql, January 2026), a filter that narrows it, filter presets.
     /// </summary>
     public class CallsTabTests
     {
@@ -86,62 +83,14 @@ namespace OperatorUI.Tests
             Assert.Equal(new[] { "1002" }, LoadCalls(applied).Select(x => x.CallLID).ToArray());
         }
 
-        private static string ExportGrid(string _extension)
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "CallsTabTests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            string file = Path.Combine(dir, "calls" + _extension);
-            var columns = new List<CallsExportSettings.ExportedColumn>
-                {
-                    new CallsExportSettings.ExportedColumn("CallLID", "Call number", true, 0, 80, null),
-                    new CallsExportSettings.ExportedColumn("RemotePhoneNumber", "Remote number", true, 1, 120, null)
-                };
-            var labels = CallLabelDALC.Instance.GetLabels();
-            ICallTableExport export = CallExportFactory.Create(file, columns);
-            export.Init(file, columns, false, labels, true);
-            foreach (var call in LoadCalls(CallsFilterState.CreateDefaultFilter()).Where(x => x.CallLID.CompareTo("1006") < 0))
-            {
-                Func<CallBase, CallExportRow> row = x => new CallExportRow
-                    {
-                        LabelID = x.m_LabelID,
-                        RowCells =
-                            {
-                                new CallExportCell { Key = "CallLID", Value = x.CallLID, VisibleValue = x.CallLID },
-                                new CallExportCell { Key = "RemotePhoneNumber", Value = x.m_RemotePhoneNumber, VisibleValue = x.m_RemotePhoneNumber }
-                            }
-                    };
-                export.ExportRow(row(call), call.Count > 1 ? call.Calls.Select(row).ToList() : new List<CallExportRow>());
-            }
-            export.Close();
-            return file;
-        }
-
-        // Job: grid export writes a csv / xlsx file with the chosen columns and every listed call. (The xml and html
-        // exports read their page from the program's folder, Application.StartupPath, which under the test host is
-        // the SDK's, so they are not run here.)
+        // Job: calls keep their CallLID as the number the call model reads (as text, one call with another CallLID
+        // emptied every calls tab).
         [Fact]
-        public void GridExport_WritesACsvFile()
+        public void CallLID_IsTheNumberTheCallModelReads()
         {
-            string text = File.ReadAllText(ExportGrid(".csv"));
+            var command = new DataService.DataCommand { CommandText = "SELECT [CallLID] FROM [dbo].[CallsView] WHERE 1 = 0" };
 
-            Assert.Contains("\"Call number\";\"Remote number\";", text);
-            Assert.Contains("\"1001\";\"5551234\";", text);
-            Assert.Contains("\"1004\";\"5554321\";", text);
-            Assert.DoesNotContain("Petrov", text);
-        }
-
-        [Fact]
-        public void GridExport_WritesAnXlsxWorkbook()
-        {
-            using (var stream = File.OpenRead(ExportGrid(".xlsx")))
-            {
-                ISheet sheet = new XSSFWorkbook(stream).GetSheet("Calls");
-                Assert.Equal("Call number", sheet.GetRow(0).GetCell(0).StringCellValue);
-                Assert.Equal("Remote number", sheet.GetRow(0).GetCell(1).StringCellValue);
-                var numbers = Enumerable.Range(1, sheet.LastRowNum).Select(i => sheet.GetRow(i)?.GetCell(1)?.ToString()).ToList();
-                Assert.Contains("5551234", numbers);
-                Assert.Contains("5554321", numbers);
-            }
+            Assert.Equal(typeof(long), DataClient.DataServiceClient.Create().ExecuteQuery(command).Tables[0].Columns[0].DataType);
         }
     }
 }

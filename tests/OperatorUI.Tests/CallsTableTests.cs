@@ -1,10 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CallsFilterLib;
 using Dalc;
+using Dalc.Score;
 using Infragistics.Win.UltraWinGrid;
+using NetUtils;
+using NPOI.SS.UserModel;
 using UserProfile;
 using Xunit;
 
@@ -58,6 +63,10 @@ namespace OperatorUI.Tests
         {
             // a refresh the test started ends before the grid goes
             Pump(() => AdminTestTools.Field<object>(m_tab.CallsTable, "m_refreshWorker") == null);
+            // the grid stand-in's DataGridView keeps rows a refresh replaced among the selected ones and fails on them
+            // as it goes: the test's selection ends first
+            Grid.Selected.Rows.Clear();
+            Grid.ActiveRow = null;
             m_recordLabel.Close();
             m_form.Close();
             m_form.Dispose();
@@ -99,7 +108,10 @@ namespace OperatorUI.Tests
                     CommandText = "DELETE FROM [dbo].[Calls] WHERE [CallID] = @id; " +
                                   "INSERT INTO [dbo].[Calls] ([CallID], [CallLID], [SourceID], [OperatorID], [GroupID], [FolderID], [StartTime], [Duration], " +
                                   "[CallDirection], [ObjectName], [RemotePhoneNumber], [IsImportant], [ChannelID], [RCID]) " +
-                                  "VALUES (@id, @lid, @source, @operator, @group, @folder, @start, 45, 1, '100', @lid, 0, 2, @lid)"
+                                  "VALUES (@id, @lid, @source, @operator, @group, @folder, @start, 45, 1, '100', @lid, 0, 2, @lid); " +
+                                  "DELETE FROM [dbo].[FTRWord] WHERE [CallID] = @id; DELETE FROM [SR].[Task] WHERE [CallID] = @id; " +
+                                  "DELETE FROM [Score].[Comment] WHERE [CardID] IN (SELECT [CardID] FROM [Score].[Card] WHERE [CallID] = @id); " +
+                                  "DELETE FROM [Score].[Card] WHERE [CallID] = @id"
                 };
             command.Parameters.AddWithValue("@id", _callID);
             command.Parameters.AddWithValue("@lid", _callLID);
@@ -211,6 +223,168 @@ namespace OperatorUI.Tests
 
             Assert.Equal("Asked for a refund", Stored(s_call1).m_Comments);
             Assert.True(string.IsNullOrEmpty(Stored(s_call2).m_Comments));
+        }
+    
+        private static void Execute(string _sql)
+        {
+            var command = new DataService.DataCommand { CommandText = _sql };
+            command.Parameters.AddWithValue("@a", s_call1);
+            command.Parameters.AddWithValue("@b", s_call2);
+            DataClient.DataServiceClient.Create().ExecuteNonQuery(command);
+        }
+
+        /// <summary>The cells of a workbook's sheet "Calls", as text.</summary>
+        private static List<string> Cells(string _file)
+        {
+            using (var stream = File.OpenRead(_file))
+            {
+                ISheet sheet = WorkbookFactory.Create(stream).GetSheet("Calls");
+                return Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(r => r != null)
+                    .SelectMany(r => r.Cells.Select(c => c.ToString())).ToList();
+            }
+        }
+
+        // Job: the grid export (row tool GridExcelExport, FormCallsExport, the grid only) writes the listed calls to a
+        // csv, xls or xlsx file or to the clipboard, by the file name's extension. (xml and html read their page from
+        // the program's folder, Application.StartupPath, which under the test host is the SDK's.)
+        [Fact]
+        public void GridExport_WritesTheListedCallsToEachFormat()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "CallsTableTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            foreach (string extension in new[] { ".csv", ".xls", ".xlsx", ".clip" })
+            {
+                string file = Path.Combine(dir, "calls" + extension);
+                int dialogs = AdminTestTools.CloseDialogs<FormCallsExport>(() => ClickTool("GridExcelExport"), DialogResult.OK, f =>
+                    {
+                        AdminTestTools.Field<Control>(f, "te_FileName").Text = file;
+                        AdminTestTools.Field<SafeUltraComboEditor>(f, "cb_Mode").SelectedIndex = 0;
+                    });
+
+                Assert.Equal(1, dialogs);
+                var text = extension == ".clip" ? Clipboard.GetText() : extension == ".csv" ? File.ReadAllText(file) : string.Join(";", Cells(file));
+                Assert.Contains("3001", text);
+                Assert.Contains("3002", text);
+                Assert.DoesNotContain("5551234", text);
+            }
+        }
+
+        // Job: the QM task selector's "only task calls" lists the calls in the task's results (not those it rejected).
+        [Fact]
+        public void QMTaskSelector_OnlyTaskCalls_ListsTheTasksCalls()
+        {
+            var task = new Dalc.QM.Task { Name = "Task " + Guid.NewGuid().ToString("N"), TemplateID = new Guid("7e0a0000-0000-4000-8000-000000000100"),
+                                          FromTime = new DateTime(2026, 2, 1), ToTime = new DateTime(2026, 2, 28), Direction = Dalc.QM.CallDirection.Inbound };
+            Dalc.QM.QMDalc.Instance.TaskStore(task);
+            Dalc.QM.QMDalc.Instance.ToogleTaskResults(task.ID, Dalc.QM.TaskResultState.Correct, new[] { Stored(s_call1) });
+            var selector = AdminTestTools.Field<QMUI.UCQMTaskViewer>(m_tab.CallsTable, "ucQMTaskSelector");
+            selector.Reinitialize();
+            selector.TrySetSelectedTask(task.ID);
+            selector.ShowOnlyTaskCalls = true;
+            Pump(() => AdminTestTools.Field<object>(m_tab.CallsTable, "m_refreshWorker") == null);
+
+            AdminTestTools.Click(AdminTestTools.Field<Control>(selector, "btnApply"));
+            Pump(() => !ListedIds().Contains("3002"), 10000);
+
+            Assert.Equal(new[] { "3001" }, ListedIds());
+        }
+
+        // Job: the row tools that ask the stations for undelivered files (FilesDemand) and show the speech
+        // recognition's words of a call (ShowSRResult) act on the selected call.
+        [Fact]
+        public void RowTools_FilesDemandAndShowSRResult()
+        {
+            Execute("UPDATE [dbo].[Calls] SET [CallState] = 8 WHERE [CallID] = @a; " +
+                    "INSERT INTO [dbo].[FTRWord] ([CallID], [Channel], [StartMs], [DurationMs], [Word]) VALUES (@a, 0, 0, 500, 'hello'), (@a, 1, 900, 400, 'refund')");
+            m_tab.CallsTable.OnRefresh();
+            Pump(() => AdminTestTools.Field<object>(m_tab.CallsTable, "m_refreshWorker") == null);
+            Select(s_call1);
+            Grid.ActiveRow = Grid.Selected.Rows[0];
+
+            ClickTool("FilesDemand");
+            ClickTool("ShowSRResult");
+
+            Assert.Equal(CallBase.CallStateValues.PreviousCallRequestPending, Stored(s_call1).CallState);
+            Assert.Equal(CallBase.CallStateValues.Complete, Stored(s_call2).CallState);
+            var chat = Application.OpenForms.OfType<FormSRChat>().Single();
+            var lines = AdminTestTools.Field<Control>(chat, "ucChat").Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>()
+                .Select(x => x.SubItems[1].Text + ": " + x.SubItems[2].Text).ToList();
+            chat.Close();
+            Assert.Equal(new[] { "3001: hello", "Operator 1: refund" }, lines);
+        }
+
+        // Job: speech recognition is installed (db/ has its database): the row menu offers it, and SendToFTR queues
+        // the call with its start time and phonogram state.
+        [Fact]
+        public void SpeechRecognition_OfferedAndSendToFTRQueuesTheCall()
+        {
+            Select(s_call1);
+            Grid.ActiveRow = Grid.Selected.Rows[0];
+            AdminTestTools.Call(m_tab.CallsTable, "ShowRowPopupMenu", new Point(5, 5));
+            var menu = AdminTestTools.Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(m_tab.CallsTable, "ultraToolbarsManager1").Tools["UCCallsTableMenu"];
+            Assert.Contains(((Infragistics.Win.UltraWinToolbars.PopupMenuTool)menu).Tools.Cast<Infragistics.Win.UltraWinToolbars.ToolBase>(), x => x.Key == "PopupMenuTextRecognition");
+
+            ClickTool("SendToFTR");
+
+            var queued = DataClient.DataServiceClient.Create().ExecuteQuery(new DataService.DataCommand
+                { CommandText = "SELECT [StartTime], [PhonogramState] FROM [SR].[Task] WHERE [CallID] = '" + s_call1 + "'" }).Tables[0];
+            Assert.Equal(new DateTime(2026, 2, 10, 9, 0, 0), (DateTime)queued.Rows.Cast<System.Data.DataRow>().Single()["StartTime"]);
+            Assert.Equal((int)CallBase.CallPhonogramState.Ready, Convert.ToInt32(queued.Rows[0]["PhonogramState"]));
+            Assert.Equal(CallBase.DBFTRState.InRecognition, Stored(s_call1).FTRState);
+        }
+
+        private static void Answer(ScoreCardUI.FormCard _form, string _scoreType)
+        {
+            var questions = AdminTestTools.Field<TableLayoutPanel>(_form, "m_PanelBlocks").Controls.Cast<Control>()
+                .SelectMany(b => AdminTestTools.Field<TableLayoutPanel>(b, "m_PanelParameters").Controls.Cast<Control>());
+            foreach (var question in questions)
+            {
+                var combo = AdminTestTools.Field<SafeUltraComboEditor>(question, "cbParamValues");
+                combo.SelectedItem = combo.Items.Cast<Infragistics.Win.ValueListItem>().Single(i => ((BlockParameterValue)i.DataValue).ScoreType.Name == _scoreType);
+            }
+            var reasons = AdminTestTools.Field<SafeUltraComboEditor>(AdminTestTools.Field<TableLayoutPanel>(_form, "m_PanelParameters").Controls[0], "cbParamValues");
+            reasons.SelectedIndex = 0;
+        }
+
+        // Job: ShowScoreCard opens the active call's score card: a new one by the template in use, saved with its
+        // answers and comment on OK; opened again it is the call's card, and Abort deletes it.
+        [Fact]
+        public void ScoreCard_FilledSavedReopenedAndDeleted()
+        {
+            Grid.ActiveRow = Grid.Rows.Single(r => ((CallBase)r.ListObject).CallID == s_call1);
+            int dialogs = AdminTestTools.CloseDialogs<ScoreCardUI.FormCard>(() => ClickTool("ShowScoreCard"), DialogResult.OK, form =>
+                {
+                    Answer(form, "Yes");
+                    var comments = AdminTestTools.Field<Control>(form, "m_UiComments");
+                    AdminTestTools.Field<Control>(comments, "tbMessage").Text = "Well done";
+                    AdminTestTools.Call(comments, "btnSave_Click", null, EventArgs.Empty);
+                    AdminTestTools.Call(form, "btnSave_Click", null, EventArgs.Empty);
+                });
+
+            Assert.Equal(1, dialogs);
+            Card card = ScoreDalc.Instance.LoadCard(ScoreDalc.Instance.GetCardsByCall(s_call1).Single().ID);
+            Assert.Equal(100f, card.TotalScore);
+            Assert.Equal(3, card.BlockParameterValues.Count);
+            Assert.Equal("Well done", card.Comments.Single().Text);
+            Assert.Contains("|Well done", card.History);
+            Assert.Empty(ScoreDalc.Instance.GetCardsByCall(s_call2));
+
+            Card shown = null;
+            Grid.ActiveRow = Grid.Rows.Single(r => ((CallBase)r.ListObject).CallID == s_call1);
+            AdminTestTools.CloseDialogs<ScoreCardUI.FormCard>(() => ClickTool("ShowScoreCard"), DialogResult.Abort, form => shown = form.Card);
+            Assert.Equal(card.ID, shown.ID);
+            Assert.Empty(ScoreDalc.Instance.GetCardsByCall(s_call1));
+        }
+
+        // Job: the grid's object columns (the call's keyword list, its external guide entries, a call's first part)
+        // are hidden, as the designer's other hidden columns are.
+        [Fact]
+        public void Grid_HidesTheObjectColumns()
+        {
+            var band = Grid.DisplayLayout.Bands[0];
+
+            Assert.All(new[] { "KeywordsList", "ExternalDictionariesSet", "FirstCall" }.Where(band.Columns.Exists), x => Assert.True(band.Columns[x].Hidden, x));
+            Assert.False(band.Columns["StartTime"].Hidden);
         }
     }
 }

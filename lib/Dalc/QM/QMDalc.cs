@@ -200,19 +200,30 @@ DELETE FROM [QM].[TaskConstraint] WHERE [TaskID] = @id;
         }
 
         /// <summary>
-        /// Отмечает звонки в результатах задачи как верные или отклоненные
+        /// Отмечает звонки в результатах задачи как верные или отклоненные (их оценки остаются)
         /// </summary>
         public void ToogleTaskResults(Guid _taskId, TaskResultState _state, IEnumerable<CallBase> _calls)
         {
-            var text = new StringBuilder("START TRANSACTION;\n");
+            var text = new StringBuilder("BEGIN TRANSACTION;\n");
             var args = new List<object> { "@id", _taskId.ToString(), "@state", (int)_state };
             int n = 0;
             foreach (CallBase call in _calls)
             {
-                text.AppendFormat("REPLACE INTO [QM].[TaskResult] ([TaskID], [CallID], [State]) VALUES (@id, @c{0}, @state);\n", n);
+                text.AppendFormat("UPDATE [QM].[TaskResult] SET [State] = @state WHERE [TaskID] = @id AND [CallID] = @c{0};\n" +
+                    "INSERT INTO [QM].[TaskResult] ([TaskID], [CallID], [State]) SELECT @id, @c{0}, @state " +
+                    "WHERE NOT EXISTS (SELECT 1 FROM [QM].[TaskResult] WHERE [TaskID] = @id AND [CallID] = @c{0});\n", n);
                 args.AddRange(new object[] { "@c" + n++, call.CallID.ToString() });
             }
             Execute(text.Append("COMMIT;").ToString(), args.ToArray());
+        }
+
+        /// <summary>
+        /// Звонки в результатах задачи (кроме отклоненных)
+        /// </summary>
+        public HashSet<Guid> GetTaskCalls(Guid _taskId)
+        {
+            return new HashSet<Guid>(Query("SELECT [CallID] FROM [QM].[TaskResult] WHERE [TaskID] = @id AND [State] = @state",
+                "@id", _taskId.ToString(), "@state", (int)TaskResultState.Correct).Tables[0].Rows.Cast<DataRow>().Select(x => ReadGuid(x, "CallID")));
         }
         #endregion
 

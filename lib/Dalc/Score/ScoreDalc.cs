@@ -337,6 +337,70 @@ WHERE " + _where + " ORDER BY T.[Name], T.[Version]", _args)).Select(x => new Ca
         }
 
         /// <summary>
+        /// Карты звонка, без оценок и комментариев
+        /// </summary>
+        public List<Card> GetCardsByCall(Guid _callId)
+        {
+            return ReadCards("C.[CallID] = @id", "@id", _callId.ToString());
+        }
+
+        /// <summary>
+        /// Сохраняет карту с ее оценками, значениями глобальных параметров и комментариями; новым комментариям назначаются ID
+        /// </summary>
+        public void SetCard(Card _card)
+        {
+            var args = new List<object>
+            {
+                "@id", _card.ID.ToString(), "@templateId", _card.CardTemplateID.ToString(), "@name", _card.Name,
+                "@callId", _card.CallID == Guid.Empty ? null : _card.CallID.ToString(), "@callLid", _card.CallLID, "@startTime", _card.StartTime,
+                "@dateCreate", _card.DateCreate, "@operatorId", _card.Operator == null ? null : _card.Operator.ID.ToString(),
+                "@userId", _card.User == null ? null : _card.User.ID.ToString(), "@taskId", _card.Task == Guid.Empty ? null : _card.Task.ToString(),
+                "@totalScore", _card.TotalScore, "@history", _card.History
+            };
+            var text = new StringBuilder(@"BEGIN TRANSACTION;
+UPDATE [Score].[Card] SET [CardTemplateID] = @templateId, [Name] = @name, [CallID] = @callId, [CallLID] = @callLid, [StartTime] = @startTime,
+  [OperatorID] = @operatorId, [UserID] = @userId, [TaskID] = @taskId, [TotalScore] = @totalScore, [History] = @history WHERE [CardID] = @id;
+INSERT INTO [Score].[Card] ([CardID], [CardTemplateID], [Name], [CallID], [CallLID], [StartTime], [DateCreate], [OperatorID], [UserID], [TaskID], [TotalScore], [History])
+SELECT @id, @templateId, @name, @callId, @callLid, @startTime, @dateCreate, @operatorId, @userId, @taskId, @totalScore, @history
+WHERE NOT EXISTS (SELECT 1 FROM [Score].[Card] WHERE [CardID] = @id);
+DELETE FROM [Score].[CardBlockParameterValue] WHERE [CardID] = @id;
+DELETE FROM [Score].[CardGlobalParameterValue] WHERE [CardID] = @id;
+DELETE FROM [Score].[Comment] WHERE [CardID] = @id;
+");
+            int n = 0;
+            foreach (var value in _card.BlockParameterValues.Where(x => x.Value != null))
+            {
+                text.AppendFormat("INSERT INTO [Score].[CardBlockParameterValue] ([CardID], [BlockParameterID], [BlockParameterValueID]) VALUES (@id, @p{0}, @v{0});\n", n);
+                args.AddRange(new object[] { "@p" + n, value.Key.ToString(), "@v" + n++, value.Value.ID.ToString() });
+            }
+            foreach (var value in _card.GlobalParameterValues.Where(x => x.Value != null))
+            {
+                text.AppendFormat("INSERT INTO [Score].[CardGlobalParameterValue] ([CardID], [GlobalParameterID], [GlobalParameterValueID]) VALUES (@id, @p{0}, @v{0});\n", n);
+                args.AddRange(new object[] { "@p" + n, value.Key.ToString(), "@v" + n++, value.Value.ID.ToString() });
+            }
+            foreach (Comment comment in _card.Comments ?? new List<Comment>())
+            {
+                if (comment.ID == Guid.Empty)
+                    comment.ID = Guid.NewGuid();
+                text.AppendFormat("INSERT INTO [Score].[Comment] ([CommentID], [CardID], [UserID], [UserName], [Text], [DateCreate], [IsMailSend]) VALUES (@p{0}, @id, @u{0}, @n{0}, @t{0}, @d{0}, @m{0});\n", n);
+                args.AddRange(new object[] { "@p" + n, comment.ID.ToString(), "@u" + n, comment.User == null ? null : comment.User.ID.ToString(),
+                    "@n" + n, comment.UserName, "@t" + n, comment.Text, "@d" + n, comment.DateCreate, "@m" + n++, comment.IsMailSend });
+            }
+            Execute(text.Append("COMMIT;").ToString(), args.ToArray());
+        }
+
+        /// <summary>
+        /// Удаляет карту с ее оценками, значениями глобальных параметров и комментариями
+        /// </summary>
+        public void DeleteCard(Guid _id)
+        {
+            Execute(@"DELETE FROM [Score].[CardBlockParameterValue] WHERE [CardID] = @id;
+DELETE FROM [Score].[CardGlobalParameterValue] WHERE [CardID] = @id;
+DELETE FROM [Score].[Comment] WHERE [CardID] = @id;
+DELETE FROM [Score].[Card] WHERE [CardID] = @id", "@id", _id.ToString());
+        }
+
+        /// <summary>
         /// Карта с ее оценками, значениями глобальных параметров и комментариями; null - карты нет
         /// </summary>
         public Card LoadCard(Guid _id)
