@@ -589,6 +589,25 @@ namespace OperatorUI
                             }
                         }
                     }
+                    // A command of the command file the program was started with runs once the calls tab has loaded its
+                    // calls, as a command from a second copy runs
+                    if (CmdMessage.id != 0)
+                    {
+                        if (ActiveCallsTable == null)
+                            ultraTabControlCalls.SelectedTab = ultraTabControlCalls.Tabs.OfType<UltraTabCalls>().FirstOrDefault();
+                        var table = ActiveCallsTable;
+                        if (table != null)
+                        {
+                            EventHandler<MMiscLib.EventArgs<IEnumerable<CallBase>>> run = null;
+                            run = (sender, args) =>
+                                {
+                                    table.OnRefreshCalls -= run;
+                                    ExecVDMessage(CmdMessage);
+                                    CmdMessage.id = 0;
+                                };
+                            table.OnRefreshCalls += run;
+                        }
+                    }
                     ultraTabControlCalls.MouseDown += UltraTabControlCallsOnMouseDown;
 
 

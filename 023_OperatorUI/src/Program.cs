@@ -547,6 +547,7 @@ namespace OperatorUI
                     BusConnectionFactory.Instance.Initialize();
                   }
 
+                  NetUIForm.CmdMessage = CmdMessage;
                   MainForm = new NetUIForm();
                   timeProfiler.Profile("Main form created");
                   ArManager.Instance.SetMainForm(MainForm);

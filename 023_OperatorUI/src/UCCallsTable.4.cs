@@ -313,6 +313,9 @@ namespace OperatorUI
                     }
                 }
 
+                if (_runWorkerCompletedEventArgs.Error == null && OnRefreshCalls != null)
+                    OnRefreshCalls(this, new EventArgs<IEnumerable<CallBase>>(m_callsTable.DataSource as IEnumerable<CallBase>));
+
                 // The message box is shown outside the lock, so the lock is not held while the
                 // modal dialog waits for the user.
                 if (_runWorkerCompletedEventArgs.Error != null)

@@ -71,6 +71,7 @@ namespace OperatorUI.Tests
             else
                 BusConnectionFactory.Instance.Initialize(new BusConfig(bus));
 
+            NetUIForm.CmdMessage = (WindowMessenger.Message)s_program.GetField("CmdMessage").GetValue(null);
             var form = new NetUIForm();
             ArManager.Instance.SetMainForm(form);
             form.ConnectionName = parameters.ConnectionName;

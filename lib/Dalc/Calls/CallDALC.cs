@@ -105,13 +105,16 @@ namespace Dalc
         }
 
         /// <summary>
-        /// Вызовы по списку идентификаторов через запятую
+        /// Вызовы по списку идентификаторов (или номеров вызовов, CallLID) через запятую
         /// </summary>
         public List<Call> GetCallsByIDs(string _callIDs)
         {
             var command = new DataCommand { CommandType = CommandType.Text };
             var ids = ParseIds(_callIDs).ToList();
-            command.CommandText = "SELECT c.* FROM [dbo].[CallsView] c WHERE " + InList("c.[CallID]", ids, command, "@id") + " ORDER BY c.[StartTime] DESC";
+            long number;
+            var numbers = (_callIDs ?? string.Empty).Split(',', '\'').Where(x => long.TryParse(x.Trim(), out number)).Select(x => long.Parse(x.Trim())).ToList();
+            command.CommandText = "SELECT c.* FROM [dbo].[CallsView] c WHERE " + InList("c.[CallID]", ids, command, "@id") + " OR " +
+                                  InList("c.[CallLID]", numbers, command, "@lid") + " ORDER BY c.[StartTime] DESC";
             using (DataServiceClient serviceClient = DataServiceClient.Create())
                 return ReadCalls(serviceClient.ExecuteQuery(command).Tables[0]);
         }
@@ -413,7 +416,7 @@ namespace Dalc
             return "(" + string.Join(" OR ", parts) + ")";
         }
 
-        private static string InList(string _column, List<Guid> _ids, DataCommand _command, string _prefix)
+        private static string InList<T>(string _column, List<T> _ids, DataCommand _command, string _prefix)
         {
             if (_ids.Count == 0)
                 return "1 = 0";
