@@ -63,23 +63,14 @@ namespace OperatorUI.Tests
         /// <summary>
         /// Two calls of the test's own (April 2026): 4001 has what each condition below asks, 4002 does not.
         /// </summary>
-        private static void ResetCalls()
-        {
-            DesktopLoggerRows.Execute(@"DELETE FROM [dbo].[Calls] WHERE [CallID] IN (@p0, @p1); DELETE FROM [dbo].[FTRWord] WHERE [CallID] IN (@p0, @p1);
+        private const string DeleteCalls = @"DELETE FROM [dbo].[Calls] WHERE [CallID] IN (@p0, @p1); DELETE FROM [dbo].[FTRWord] WHERE [CallID] IN (@p0, @p1);
 DELETE FROM [dbo].[TextLabel] WHERE [CallId] IN (@p0, @p1); DELETE FROM [QM].[CallWord] WHERE [CallID] IN (@p0, @p1);
 DELETE FROM [VIP].[VIPPhone] WHERE [VIPID] = @p2; DELETE FROM [VIP].[VIP] WHERE [VIPID] = @p2;
-DELETE FROM [QM].[TaskResult] WHERE [TaskID] = @p3; DELETE FROM [QM].[Task] WHERE [TaskID] = @p3;
-INSERT INTO [dbo].[Calls] ([CallID], [CallLID], [OperatorID], [StartTime], [Duration], [CallDirection], [ObjectName], [RemotePhoneNumber], [IsVIP],
-  [IsReCalled], [CallBreakInitiator], [UserField1], [TimeToHookOff], [BreakOnHold], [ClientSpeechDuration], [IsSpeechGood]) VALUES
-  (@p0, 4001, '5a1d0a9e-0000-4000-8000-000000000008', '2026-04-02 10:00:00', 30, 1, '100', '5550101', 1, 1, 1, 'gold client', 5, 1, 50, 1),
-  (@p1, 4002, NULL, '2026-04-02 11:00:00', 30, 1, '100', '5550199', 0, 0, 2, 'silver client', 20, 0, 10, 0);
-INSERT INTO [dbo].[FTRWord] ([CallID], [Channel], [StartMs], [DurationMs], [Word]) VALUES (@p0, 1, 0, 500, 'refund');
-INSERT INTO [dbo].[TextLabel] ([Id], [CallId], [StartTime], [UserId], [Modified], [Description]) VALUES (@p3, @p0, '2026-04-02 10:00:00', @p3, '2026-04-02 12:00:00', 'asks for the manager');
-INSERT INTO [QM].[CallWord] ([CallID], [StartTime], [WordID]) VALUES (@p0, '2026-04-02 10:00:00', '3e0d0000-0000-4000-8000-000000000001');
-INSERT INTO [VIP].[VIP] ([VIPID], [Name]) VALUES (@p2, 'Gold client'); INSERT INTO [VIP].[VIPPhone] ([VIPID], [Number]) VALUES (@p2, '5550101');
-INSERT INTO [QM].[Task] ([TaskID], [Name], [TemplateID], [DateCreate], [FromTime], [ToTime]) VALUES (@p3, 'April', '7e0a0000-0000-4000-8000-000000000100', '2026-04-01', '2026-04-01', '2026-04-30');
-INSERT INTO [QM].[TaskResult] ([TaskID], [CallID], [State], [Score]) VALUES (@p3, @p0, 0, 90), (@p3, @p1, 0, 20)",
-                s_callA.ToString(), s_callB.ToString(), s_vip.ToString(), s_task.ToString());
+DELETE FROM [QM].[TaskResult] WHERE [TaskID] = @p3; DELETE FROM [QM].[Task] WHERE [TaskID] = @p3;";
+
+        private static void Calls(string _sql)
+        {
+            DesktopLoggerRows.Execute(_sql, s_callA.ToString(), s_callB.ToString(), s_vip.ToString(), s_task.ToString());
             VIPCommon.VIPList.Instance.UpdateVIPs();
         }
 
@@ -89,7 +80,17 @@ INSERT INTO [QM].[TaskResult] ([TaskID], [CallID], [State], [Score]) VALUES (@p3
         [Fact]
         public void FilterDialog_EachPagesConditionNarrowsTheList()
         {
-            ResetCalls();
+            Calls(DeleteCalls + @"
+INSERT INTO [dbo].[Calls] ([CallID], [CallLID], [OperatorID], [StartTime], [Duration], [CallDirection], [ObjectName], [RemotePhoneNumber], [IsVIP],
+  [IsReCalled], [CallBreakInitiator], [UserField1], [TimeToHookOff], [BreakOnHold], [ClientSpeechDuration], [IsSpeechGood]) VALUES
+  (@p0, 4001, '5a1d0a9e-0000-4000-8000-000000000008', '2026-04-02 10:00:00', 30, 1, '100', '5550101', 1, 1, 1, 'gold client', 5, 1, 50, 1),
+  (@p1, 4002, NULL, '2026-04-02 11:00:00', 30, 1, '100', '5550199', 0, 0, 2, 'silver client', 20, 0, 10, 0);
+INSERT INTO [dbo].[FTRWord] ([CallID], [Channel], [StartMs], [DurationMs], [Word]) VALUES (@p0, 1, 0, 500, 'refund');
+INSERT INTO [dbo].[TextLabel] ([Id], [CallId], [StartTime], [UserId], [Modified], [Description]) VALUES (@p3, @p0, '2026-04-02 10:00:00', @p3, '2026-04-02 12:00:00', 'asks for the manager');
+INSERT INTO [QM].[CallWord] ([CallID], [StartTime], [WordID]) VALUES (@p0, '2026-04-02 10:00:00', '3e0d0000-0000-4000-8000-000000000001');
+INSERT INTO [VIP].[VIP] ([VIPID], [Name]) VALUES (@p2, 'Gold client'); INSERT INTO [VIP].[VIPPhone] ([VIPID], [Number]) VALUES (@p2, '5550101');
+INSERT INTO [QM].[Task] ([TaskID], [Name], [TemplateID], [DateCreate], [FromTime], [ToTime]) VALUES (@p3, 'April', '7e0a0000-0000-4000-8000-000000000100', '2026-04-01', '2026-04-01', '2026-04-30');
+INSERT INTO [QM].[TaskResult] ([TaskID], [CallID], [State], [Score]) VALUES (@p3, @p0, 0, 90), (@p3, @p1, 0, 20)");
             var conditions = new Dictionary<string, Action<CallsFilterState>>
                 {
                     { "IsReCalled", x => x.IsReCalled = new Filter2State { Enabled = true, State = true } },
@@ -113,21 +114,26 @@ INSERT INTO [QM].[TaskResult] ([TaskID], [CallID], [State], [Score]) VALUES (@p3
                     { "CallBreakInitiator", x => x.CallBreakInitiator = new FilterText { Enabled = true, Text = "'Ac'" } },
                     { "UserField1", x => x.UserField1 = new FilterText { Enabled = true, Text = "gold platinum" } }
                 };
-            foreach (var condition in conditions)
+            try
             {
-                using (var form = CreateForm())
-                {
-                    var state = CallsFilterState.CreateDefaultFilter();
-                    condition.Value(state);
-                    form.Filter = state;
+                foreach (var condition in conditions)
+                    using (var form = CreateForm())
+                    {
+                        var state = CallsFilterState.CreateDefaultFilter();
+                        condition.Value(state);
+                        form.Filter = state;
 
-                    var table = new CallsTable();
-                    var parameters = new CallsRefreshParams(new FilterCommandData(new DateTime(2026, 4, 1), new DateTime(2026, 5, 1), form.Filter), 1000);
-                    table.Create(parameters, null, false, "CallsTabFilterTests");
+                        var table = new CallsTable();
+                        var parameters = new CallsRefreshParams(new FilterCommandData(new DateTime(2026, 4, 1), new DateTime(2026, 5, 1), form.Filter), 1000);
+                        table.Create(parameters, null, false, "CallsTabFilterTests");
 
-                    Assert.True(parameters.Result, condition.Key + ": " + parameters.ResultException);
-                    Assert.True(new[] { "4001" }.SequenceEqual(((IEnumerable<ComplexCall>)table.DataSource).Select(x => x.CallLID)), condition.Key);
-                }
+                        Assert.True(parameters.Result, condition.Key + ": " + parameters.ResultException);
+                        Assert.True(new[] { "4001" }.SequenceEqual(((IEnumerable<ComplexCall>)table.DataSource).Select(x => x.CallLID)), condition.Key);
+                    }
+            }
+            finally
+            {
+                Calls(DeleteCalls);
             }
         }
 

@@ -77,6 +77,8 @@ namespace QMUI.Tests
                     var summary = (UCTaskSummary)pages[2];
                     Assert.Contains(name, summary.SummaryText);
                     Assert.Contains(oper.OperatorNameEx, summary.SummaryText);
+                    // the call directions, all ticked at the start, are combined as bits: Inbound stays among them
+                    Assert.Contains(NetUIResources.ResStringLoader.LoadString("CallDirection_Inbound"), summary.SummaryText);
                     Call(wizard, "Finish");
                 });
                 Assert.Equal(1, shown);
@@ -87,6 +89,7 @@ namespace QMUI.Tests
                 Assert.Equal(new[] { oper.ID }, stored.Operators);
                 Assert.Equal(10, stored.DurationMin);
                 Assert.Equal(3600, stored.DurationMax);
+                Assert.Equal(CallDirection.Inbound, stored.Direction & CallDirection.Inbound);
                 Assert.Contains(Field<UltraGrid>(history, "gridTasks").Rows.Cast<UltraGridRow>(), r => Prop<string>(r.ListObject, "TaskName") == name);
             }
         }
