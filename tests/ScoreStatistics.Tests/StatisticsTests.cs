@@ -74,6 +74,18 @@ namespace ScoreStatistics.Tests
                 Assert.Equal(StatisticsParameter.ScoreCard, Field<StatisticsParameter>(statistics, "m_parameterType"));
                 Assert.True(Field<bool>(statistics, "m_BuildByDays"));
                 Assert.Equal(new DateTime(2026, 3, 1), Field<TimeInterval>(statistics, "m_TimeInterval").From);
+
+                // Finish opens it: a tab for the operator, its chart of the template's totals by day
+                List<string> tabs = null;
+                List<float> totals = null;
+                Assert.Equal(1, CloseDialogs<FormStatistics>(() => Call(wizard, "Finish"), DialogResult.Cancel, form =>
+                    {
+                        var strip = Field<Infragistics.Win.UltraWinTabControl.UltraTabStripControl>(form, "ultraTabStripControl1");
+                        tabs = strip.Tabs.Cast<Infragistics.Win.UltraWinTabControl.UltraTab>().Select(t => t.Text).ToList();
+                        totals = All<UCBlock>(form).Single(b => b.ID == ServiceId).DateValues.Select(v => v.Value).ToList();
+                    }));
+                Assert.Equal(new[] { "Operator 1" }, tabs);
+                Assert.Contains(53.125f, totals);
             }
         }
 
