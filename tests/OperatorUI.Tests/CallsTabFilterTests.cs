@@ -89,6 +89,7 @@ INSERT INTO [dbo].[FTRWord] ([CallID], [Channel], [StartMs], [DurationMs], [Word
 INSERT INTO [dbo].[TextLabel] ([Id], [CallId], [StartTime], [UserId], [Modified], [Description]) VALUES (@p3, @p0, '2026-04-02 10:00:00', @p3, '2026-04-02 12:00:00', 'asks for the manager');
 INSERT INTO [QM].[CallWord] ([CallID], [StartTime], [WordID]) VALUES (@p0, '2026-04-02 10:00:00', '3e0d0000-0000-4000-8000-000000000001');
 INSERT INTO [VIP].[VIP] ([VIPID], [Name]) VALUES (@p2, 'Gold client'); INSERT INTO [VIP].[VIPPhone] ([VIPID], [Number]) VALUES (@p2, '5550101');
+UPDATE [VIP].[VIPSettings] SET [Version] = [Version] + 1;
 INSERT INTO [QM].[Task] ([TaskID], [Name], [TemplateID], [DateCreate], [FromTime], [ToTime]) VALUES (@p3, 'April', '7e0a0000-0000-4000-8000-000000000100', '2026-04-01', '2026-04-01', '2026-04-30');
 INSERT INTO [QM].[TaskResult] ([TaskID], [CallID], [State], [Score]) VALUES (@p3, @p0, 0, 90), (@p3, @p1, 0, 20)");
             var conditions = new Dictionary<string, Action<CallsFilterState>>

@@ -270,7 +270,8 @@ namespace Infragistics.Win.UltraWinTabControl
             {
                 var pages = Tabs.Where(t => t.Visible).Select(t => t.TabPage).ToList();
                 // Mono's TabControl keeps the index of a selected page it removes (reading it then fails): none is selected first.
-                if (base.SelectedTab is UltraTabPageControl current && current.Tab != null && !pages.Contains(current)) SelectedIndex = -1;
+                int index = SelectedIndex;
+                if (index >= 0 && index < TabPages.Count && TabPages[index] is UltraTabPageControl current && current.Tab != null && !pages.Contains(current)) SelectedIndex = -1;
                 foreach (TabPage p in TabPages.Cast<TabPage>().ToList())
                     if (!(p is UltraTabPageControl u && u.Tab == null) && !pages.Contains(p)) TabPages.Remove(p);
                 for (int i = 0; i < pages.Count; i++)
