@@ -26,17 +26,8 @@ namespace SRSvcShared
         {
             get
             {
-                using (DataServiceClient serviceClient = DataServiceClient.Create())
-                {
-                    var command = new DataCommand
-                    {
-                        CommandText = "SELECT COUNT(*) FROM [information_schema].[SCHEMATA] WHERE [SCHEMA_NAME] = @name",
-                        CommandType = CommandType.Text
-                    };
-                    command.Parameters.AddWithValue("@name", "SR");
-                    DataSet ds = serviceClient.ExecuteQuery(command);
-                    return Convert.ToInt32(ds.Tables[0].Rows[0][0]) > 0;
-                }
+                return Convert.ToInt32(TextCommands.Query("SELECT COUNT(*) FROM [information_schema].[SCHEMATA] WHERE [SCHEMA_NAME] = @name",
+                    "@name", "SR").Tables[0].Rows[0][0]) > 0;
             }
         }
 
