@@ -175,7 +175,7 @@ namespace DataClient
         /// A text command, as written; T-SQL that MariaDB reads otherwise is put in its form: an output parameter
         /// becomes a session variable (@p = x assigns to it), "name = expression" in a select list becomes
         /// "expression AS name", IF ... ELSE ... becomes IF ... THEN ... END IF, BEGIN TRANSACTION becomes
-        /// START TRANSACTION and ORDER BY NEWID() (random order) becomes ORDER BY RAND().
+        /// START TRANSACTION, SCOPE_IDENTITY() LAST_INSERT_ID() and ORDER BY NEWID() (random order) ORDER BY RAND().
         /// </summary>
         private static int RunText(DataCommand _command, MySqlCommand _target, Func<MySqlCommand, int> _execute)
         {
@@ -195,6 +195,7 @@ namespace DataClient
 
             sql = Regex.Replace(sql, @"\bBEGIN\s+TRAN(SACTION)?\b", "START TRANSACTION", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bORDER\s+BY\s+NEWID\(\)", "ORDER BY RAND()", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\bSCOPE_IDENTITY\(\)", "LAST_INSERT_ID()", RegexOptions.IgnoreCase);
             _target.CommandText = text + IfElse(Aliases(sql));
             var result = _execute(_target);
 

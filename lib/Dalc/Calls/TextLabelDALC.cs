@@ -64,8 +64,10 @@ namespace Dalc
         {
             var command = new DataCommand
             {
-                CommandText = "REPLACE INTO [dbo].[TextLabel] ([Id], [CallId], [StartTime], [UserId], [Modified], [Description], [Position]) " +
-                              "VALUES (@id, @callId, @startTime, @userId, @modified, @description, @position)",
+                CommandText = "UPDATE [dbo].[TextLabel] SET [CallId] = @callId, [StartTime] = @startTime, [UserId] = @userId, [Modified] = @modified, " +
+                              "[Description] = @description, [Position] = @position WHERE [Id] = @id; " +
+                              "INSERT INTO [dbo].[TextLabel] ([Id], [CallId], [StartTime], [UserId], [Modified], [Description], [Position]) " +
+                              "SELECT @id, @callId, @startTime, @userId, @modified, @description, @position WHERE NOT EXISTS (SELECT 1 FROM [dbo].[TextLabel] WHERE [Id] = @id)",
                 CommandType = CommandType.Text
             };
             command.Parameters.AddWithValue("@id", _label.Id);

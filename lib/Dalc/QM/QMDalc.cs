@@ -165,11 +165,16 @@ SELECT [TaskID], [ParameterID], [Explanation], [Threshold] FROM [QM].[TaskConstr
                 "@durationMin", _task.DurationMin, "@durationMax", _task.DurationMax, "@direction", (int)_task.Direction,
                 "@state", (int)_task.State, "@filter", _task.Filter
             };
-            var text = new StringBuilder(@"START TRANSACTION;
-REPLACE INTO [QM].[Task] ([TaskID], [Name], [TemplateID], [TemplateName], [TemplateVersion], [UserID], [UserName], [DateCreate],
+            var text = new StringBuilder(@"BEGIN TRANSACTION;
+UPDATE [QM].[Task] SET [Name] = @name, [TemplateID] = @templateId, [TemplateName] = @templateName, [TemplateVersion] = @templateVersion,
+  [UserID] = @userId, [UserName] = @userName, [DateCreate] = @dateCreate, [FromTime] = @fromTime, [ToTime] = @toTime,
+  [AutoProlongation] = @autoProlongation, [DurationMin] = @durationMin, [DurationMax] = @durationMax, [Direction] = @direction,
+  [State] = @state, [Filter] = @filter WHERE [TaskID] = @id;
+INSERT INTO [QM].[Task] ([TaskID], [Name], [TemplateID], [TemplateName], [TemplateVersion], [UserID], [UserName], [DateCreate],
   [FromTime], [ToTime], [AutoProlongation], [DurationMin], [DurationMax], [Direction], [State], [Filter])
-VALUES (@id, @name, @templateId, @templateName, @templateVersion, @userId, @userName, @dateCreate,
-  @fromTime, @toTime, @autoProlongation, @durationMin, @durationMax, @direction, @state, @filter);
+SELECT @id, @name, @templateId, @templateName, @templateVersion, @userId, @userName, @dateCreate,
+  @fromTime, @toTime, @autoProlongation, @durationMin, @durationMax, @direction, @state, @filter
+WHERE NOT EXISTS (SELECT 1 FROM [QM].[Task] WHERE [TaskID] = @id);
 DELETE FROM [QM].[TaskResource] WHERE [TaskID] = @id;
 DELETE FROM [QM].[TaskConstraint] WHERE [TaskID] = @id;
 ");
@@ -319,7 +324,7 @@ SELECT [StationID] FROM [QM].[TemplateTaskStation] WHERE [TemplateTaskID] = @id"
         {
             var document = new XmlDocument();
             document.LoadXml(_xml);
-            var text = new StringBuilder("START TRANSACTION;\n");
+            var text = new StringBuilder("BEGIN TRANSACTION;\n");
             var args = new List<object>();
             int n = 0;
             foreach (XmlElement call in document.DocumentElement.SelectNodes("Call"))

@@ -41,9 +41,9 @@ FROM [Score].[Card] C LEFT JOIN [dbo].[Operator] O ON O.[Id] = C.[OperatorID] LE
         {
             if (_type.ID < 0)
                 _type.ID = Convert.ToInt16(Query(@"INSERT INTO [Score].[ScoreType] ([Name], [IsActive]) VALUES (@name, @isActive);
-SELECT LAST_INSERT_ID()", "@name", _type.Name, "@isActive", _type.IsActive).Tables[0].Rows[0][0]);
+SELECT SCOPE_IDENTITY()", "@name", _type.Name, "@isActive", _type.IsActive).Tables[0].Rows[0][0]);
             else
-                Execute("REPLACE INTO [Score].[ScoreType] ([ScoreTypeID], [Name], [IsActive]) VALUES (@id, @name, @isActive)",
+                Execute("UPDATE [Score].[ScoreType] SET [Name] = @name, [IsActive] = @isActive WHERE [ScoreTypeID] = @id",
                     "@id", _type.ID, "@name", _type.Name, "@isActive", _type.IsActive);
         }
 
@@ -70,7 +70,9 @@ SELECT LAST_INSERT_ID()", "@name", _type.Name, "@isActive", _type.IsActive).Tabl
         {
             if (_type.ID == Guid.Empty)
                 _type.ID = Guid.NewGuid();
-            Execute("REPLACE INTO [Score].[BlockParameterType] ([BlockParameterTypeID], [Name], [IsActual]) VALUES (@id, @name, 1)",
+            Execute(@"UPDATE [Score].[BlockParameterType] SET [Name] = @name, [IsActual] = 1 WHERE [BlockParameterTypeID] = @id;
+INSERT INTO [Score].[BlockParameterType] ([BlockParameterTypeID], [Name], [IsActual]) SELECT @id, @name, 1
+WHERE NOT EXISTS (SELECT 1 FROM [Score].[BlockParameterType] WHERE [BlockParameterTypeID] = @id)",
                 "@id", _type.ID.ToString(), "@name", _type.Name);
         }
 
@@ -90,7 +92,9 @@ SELECT LAST_INSERT_ID()", "@name", _type.Name, "@isActive", _type.IsActive).Tabl
         {
             if (_type.ID == Guid.Empty)
                 _type.ID = Guid.NewGuid();
-            Execute("REPLACE INTO [Score].[GlobalParameterType] ([GlobalParameterTypeID], [Name], [IsActual]) VALUES (@id, @name, 1)",
+            Execute(@"UPDATE [Score].[GlobalParameterType] SET [Name] = @name, [IsActual] = 1 WHERE [GlobalParameterTypeID] = @id;
+INSERT INTO [Score].[GlobalParameterType] ([GlobalParameterTypeID], [Name], [IsActual]) SELECT @id, @name, 1
+WHERE NOT EXISTS (SELECT 1 FROM [Score].[GlobalParameterType] WHERE [GlobalParameterTypeID] = @id)",
                 "@id", _type.ID.ToString(), "@name", _type.Name);
         }
 
@@ -124,8 +128,10 @@ WHERE [GlobalParameterID] = @id AND ([IsActual] = 1 OR @all = 1) ORDER BY [Value
             if (_parameter.ID == Guid.Empty)
                 _parameter.ID = Guid.NewGuid();
             var args = new List<object> { "@id", _parameter.ID.ToString(), "@typeId", _parameter.ParameterType.ID.ToString() };
-            var text = new StringBuilder(@"START TRANSACTION;
-REPLACE INTO [Score].[GlobalParameter] ([GlobalParameterID], [GlobalParameterTypeID], [IsActual]) VALUES (@id, @typeId, 1);
+            var text = new StringBuilder(@"BEGIN TRANSACTION;
+UPDATE [Score].[GlobalParameter] SET [GlobalParameterTypeID] = @typeId, [IsActual] = 1 WHERE [GlobalParameterID] = @id;
+INSERT INTO [Score].[GlobalParameter] ([GlobalParameterID], [GlobalParameterTypeID], [IsActual]) SELECT @id, @typeId, 1
+WHERE NOT EXISTS (SELECT 1 FROM [Score].[GlobalParameter] WHERE [GlobalParameterID] = @id);
 UPDATE [Score].[GlobalParameterValue] SET [IsActual] = 0 WHERE [GlobalParameterID] = @id;
 ");
             int n = 0;
@@ -134,7 +140,9 @@ UPDATE [Score].[GlobalParameterValue] SET [IsActual] = 0 WHERE [GlobalParameterI
                 if (value.ID == Guid.Empty)
                     value.ID = Guid.NewGuid();
                 value.ParameterID = _parameter.ID;
-                text.AppendFormat("REPLACE INTO [Score].[GlobalParameterValue] ([GlobalParameterValueID], [GlobalParameterID], [Value], [IsActual]) VALUES (@v{0}, @id, @t{0}, 1);\n", n);
+                text.AppendFormat("UPDATE [Score].[GlobalParameterValue] SET [GlobalParameterID] = @id, [Value] = @t{0}, [IsActual] = 1 WHERE [GlobalParameterValueID] = @v{0};\n" +
+                    "INSERT INTO [Score].[GlobalParameterValue] ([GlobalParameterValueID], [GlobalParameterID], [Value], [IsActual]) SELECT @v{0}, @id, @t{0}, 1 " +
+                    "WHERE NOT EXISTS (SELECT 1 FROM [Score].[GlobalParameterValue] WHERE [GlobalParameterValueID] = @v{0});\n", n);
                 args.AddRange(new object[] { "@v" + n, value.ID.ToString(), "@t" + n++, value.Value });
             }
             Execute(text.Append("COMMIT;").ToString(), args.ToArray());
@@ -238,9 +246,11 @@ INNER JOIN [Score].[GlobalParameterType] T ON T.[GlobalParameterTypeID] = P.[Glo
                 "@userId", _template.User == null ? null : _template.User.ID.ToString(),
                 "@dep", (_template.Departament == null ? Guid.Empty : _template.Departament.ID).ToString()
             };
-            var text = new StringBuilder(@"START TRANSACTION;
-REPLACE INTO [Score].[CardTemplate] ([CardTemplateID], [Name], [Version], [DateCreate], [DateStop], [UserID], [DepartamentID])
-VALUES (@id, @name, @version, @dateCreate, @dateStop, @userId, @dep);
+            var text = new StringBuilder(@"BEGIN TRANSACTION;
+UPDATE [Score].[CardTemplate] SET [Name] = @name, [Version] = @version, [DateCreate] = @dateCreate, [DateStop] = @dateStop, [UserID] = @userId,
+  [DepartamentID] = @dep WHERE [CardTemplateID] = @id;
+INSERT INTO [Score].[CardTemplate] ([CardTemplateID], [Name], [Version], [DateCreate], [DateStop], [UserID], [DepartamentID])
+SELECT @id, @name, @version, @dateCreate, @dateStop, @userId, @dep WHERE NOT EXISTS (SELECT 1 FROM [Score].[CardTemplate] WHERE [CardTemplateID] = @id);
 DELETE V FROM [Score].[BlockParameterValue] V INNER JOIN [Score].[BlockParameter] P ON P.[BlockParameterID] = V.[BlockParameterID]
   INNER JOIN [Score].[Block] B ON B.[BlockID] = P.[BlockID] WHERE B.[CardTemplateID] = @id;
 DELETE P FROM [Score].[BlockParameter] P INNER JOIN [Score].[Block] B ON B.[BlockID] = P.[BlockID] WHERE B.[CardTemplateID] = @id;
@@ -287,7 +297,7 @@ DELETE FROM [Score].[CardTemplateGlobalParameter] WHERE [CardTemplateID] = @id;
         /// </summary>
         public void DeleteCardTemplate(Guid _id)
         {
-            Execute("UPDATE [Score].[CardTemplate] SET [DateStop] = NOW() WHERE [CardTemplateID] = @id", "@id", _id.ToString());
+            Execute("UPDATE [Score].[CardTemplate] SET [DateStop] = CURRENT_TIMESTAMP WHERE [CardTemplateID] = @id", "@id", _id.ToString());
         }
 
         private List<CardTemplate> ReadCardTemplates(string _where, params object[] _args)
@@ -531,8 +541,11 @@ FROM [Score].[Task] T WHERE T.[UserID] = @userId AND (@operatorId = @empty OR T.
         {
             if (_task.ID == Guid.Empty)
                 _task.ID = Guid.NewGuid();
-            Execute(@"REPLACE INTO [Score].[Task] ([TaskID], [CardTemplateID], [DateStart], [DateFinish], [Number], [OperatorID], [OperatorName], [UserID], [UserName], [State])
-VALUES (@id, @templateId, @dateStart, @dateFinish, @number, @operatorId, @operatorName, @userId, @userName, @state)",
+            Execute(@"UPDATE [Score].[Task] SET [CardTemplateID] = @templateId, [DateStart] = @dateStart, [DateFinish] = @dateFinish, [Number] = @number,
+  [OperatorID] = @operatorId, [OperatorName] = @operatorName, [UserID] = @userId, [UserName] = @userName, [State] = @state WHERE [TaskID] = @id;
+INSERT INTO [Score].[Task] ([TaskID], [CardTemplateID], [DateStart], [DateFinish], [Number], [OperatorID], [OperatorName], [UserID], [UserName], [State])
+SELECT @id, @templateId, @dateStart, @dateFinish, @number, @operatorId, @operatorName, @userId, @userName, @state
+WHERE NOT EXISTS (SELECT 1 FROM [Score].[Task] WHERE [TaskID] = @id)",
                 "@id", _task.ID.ToString(), "@templateId", _task.CardTemplate.ID.ToString(), "@dateStart", _task.DateStart, "@dateFinish", _task.DateFinish,
                 "@number", _task.Number, "@operatorId", _task.OperatorId.ToString(), "@operatorName", _task.OperatorName,
                 "@userId", _task.UserId.ToString(), "@userName", _task.UserName, "@state", (int)_task.State);

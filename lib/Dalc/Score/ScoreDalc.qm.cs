@@ -30,7 +30,9 @@ namespace Dalc.Score
         {
             if (_type.ID == Guid.Empty)
                 _type.ID = Guid.NewGuid();
-            Execute("REPLACE INTO [Score].[BlockType] ([BlockTypeID], [Name]) VALUES (@id, @name)", "@id", _type.ID.ToString(), "@name", _type.Name);
+            Execute(@"UPDATE [Score].[BlockType] SET [Name] = @name WHERE [BlockTypeID] = @id;
+INSERT INTO [Score].[BlockType] ([BlockTypeID], [Name]) SELECT @id, @name WHERE NOT EXISTS (SELECT 1 FROM [Score].[BlockType] WHERE [BlockTypeID] = @id)",
+                "@id", _type.ID.ToString(), "@name", _type.Name);
         }
 
         /// <summary>
