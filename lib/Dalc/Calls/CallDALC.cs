@@ -324,7 +324,7 @@ namespace Dalc
                 // Номер вызова ищется по окончанию, без дефисов
                 var values = callIDs.Split(',').Select(x => x.Trim().Replace("-", "")).Where(x => x.Length > 0).ToList();
                 if (values.Count > 0)
-                    conditions.Add("(" + string.Join(" OR ", values.Select(x => "c.[CallLID] LIKE " + parameter("%" + Escape(x)))) + ")");
+                    conditions.Add("(" + string.Join(" OR ", values.Select(x => "c.[CallLID] LIKE " + parameter("%" + Escape(x)) + " ESCAPE '!'")) + ")");
             }
 
             string initiators = Attr(_row, "CallBreakInitiatorValues");
@@ -401,7 +401,7 @@ namespace Dalc
                     string pattern = Escape(x);
                     if (_wildcards)
                         pattern = pattern.Replace('*', '%').Replace('?', '_');
-                    return _column + " LIKE " + _parameter("%" + pattern + "%");
+                    return _column + " LIKE " + _parameter("%" + pattern + "%") + " ESCAPE '!'";
                 })) + ")");
         }
 
@@ -437,11 +437,11 @@ namespace Dalc
         }
 
         /// <summary>
-        /// Знаки шаблона LIKE в значении - как есть
+        /// Знаки шаблона LIKE в значении - как есть (экранирует "!": LIKE ... ESCAPE '!')
         /// </summary>
         private static string Escape(string _value)
         {
-            return _value.Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_");
+            return _value.Replace("!", "!!").Replace("%", "!%").Replace("_", "!_").Replace("[", "![");
         }
 
         private static string Attr(XElement _row, string _name)
