@@ -106,6 +106,15 @@ namespace OperatorUI
                     _callsTableMenu.Tools.AddTool("Export");
                 }
 
+                if (ArManager.Instance.CanScoreCardCreate || (_call.HasCard && ArManager.Instance.CanScoreCardView))
+                {
+                    // The call's score card, or one for the supervisor's task on its operator
+                    var popupMenuEstimateCall = (PopupMenuTool)_callsTableMenu.Tools.AddTool("PopupMenuEstimateCall");
+                    popupMenuEstimateCall.Tools.Clear();
+                    popupMenuEstimateCall.Tools.AddTool("ShowScoreCard");
+                    popupMenuEstimateCall.Tools.AddTool("TaskEstimateCall");
+                }
+
                 if (SRDalc.IsFTRInstalled)
                 {
                     var popupMenuTextRecognition = (PopupMenuTool)_callsTableMenu.Tools.AddTool("PopupMenuTextRecognition");

@@ -346,12 +346,16 @@ namespace OperatorUI.Tests
             reasons.SelectedIndex = 0;
         }
 
-        // Job: ShowScoreCard opens the active call's score card: a new one by the template in use, saved with its
-        // answers and comment on OK; opened again it is the call's card, and Abort deletes it.
+        // Job: ShowScoreCard (row menu) opens the active call's score card: a new one by the template in use, saved
+        // with its answers and comment on OK; opened again it is the call's card, and Abort deletes it.
         [Fact]
         public void ScoreCard_FilledSavedReopenedAndDeleted()
         {
-            Grid.ActiveRow = Grid.Rows.Single(r => ((CallBase)r.ListObject).CallID == s_call1);
+            Select(s_call1);
+            Grid.ActiveRow = Grid.Selected.Rows[0];
+            AdminTestTools.Call(m_tab.CallsTable, "ShowRowPopupMenu", new Point(5, 5));
+            var manager = AdminTestTools.Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(m_tab.CallsTable, "ultraToolbarsManager1");
+            Assert.Contains(((Infragistics.Win.UltraWinToolbars.PopupMenuTool)manager.Tools["PopupMenuEstimateCall"]).Tools.Cast<Infragistics.Win.UltraWinToolbars.ToolBase>(), x => x.Key == "ShowScoreCard");
             int dialogs = AdminTestTools.CloseDialogs<ScoreCardUI.FormCard>(() => ClickTool("ShowScoreCard"), DialogResult.OK, form =>
                 {
                     Answer(form, "Yes");
