@@ -171,6 +171,9 @@ namespace OperatorUI
             {
                 if (value != null && value != "")
                 {
+                    // A state set before the page was first shown finds the list filled.
+                    if (msCombo.Items.Count == 0)
+                        UCFilterCallBreakInitiator_Load(this, EventArgs.Empty);
                     ArrayList arrList = new ArrayList();
                     string[] splittedEntries = value.Split(new char[] { ',', '\'' });
                     //разбиваем строку по разделителю
@@ -312,9 +315,9 @@ namespace OperatorUI
             {
                 if (this.msCombo.Items.Count == 0)
                 {
-                    msCombo.Items.Add(new CallBreakInitiatorWrapper(CallBreakInitiator.cbiUnknown));
-                    msCombo.Items.Add(new CallBreakInitiatorWrapper(CallBreakInitiator.cbiThisSide));
-                    msCombo.Items.Add(new CallBreakInitiatorWrapper(CallBreakInitiator.cbiOtherSide));
+                    msCombo.Items.Add(new CallBreakInitiatorWrapper(CallBreakInitiator.None));
+                    msCombo.Items.Add(new CallBreakInitiatorWrapper(CallBreakInitiator.Ac));
+                    msCombo.Items.Add(new CallBreakInitiatorWrapper(CallBreakInitiator.Bc));
                 }
                 // Brings the combo and button into line with the check box's initial state.
                 EnableControls();

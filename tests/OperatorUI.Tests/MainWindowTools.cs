@@ -40,6 +40,7 @@ namespace OperatorUI.Tests
         public static NetUIForm Start()
         {
             var parameters = Setup();
+            NetUIForm.CmdMessage = (WindowMessenger.Message)s_program.GetField("CmdMessage").GetValue(null);
             var form = new NetUIForm();
             ArManager.Instance.SetMainForm(form);
             form.ConnectionName = parameters.ConnectionName;

@@ -165,11 +165,16 @@ SELECT [TaskID], [ParameterID], [Explanation], [Threshold] FROM [QM].[TaskConstr
                 "@durationMin", _task.DurationMin, "@durationMax", _task.DurationMax, "@direction", (int)_task.Direction,
                 "@state", (int)_task.State, "@filter", _task.Filter
             };
-            var text = new StringBuilder(@"START TRANSACTION;
-REPLACE INTO [QM].[Task] ([TaskID], [Name], [TemplateID], [TemplateName], [TemplateVersion], [UserID], [UserName], [DateCreate],
+            var text = new StringBuilder(@"BEGIN TRANSACTION;
+UPDATE [QM].[Task] SET [Name] = @name, [TemplateID] = @templateId, [TemplateName] = @templateName, [TemplateVersion] = @templateVersion,
+  [UserID] = @userId, [UserName] = @userName, [DateCreate] = @dateCreate, [FromTime] = @fromTime, [ToTime] = @toTime,
+  [AutoProlongation] = @autoProlongation, [DurationMin] = @durationMin, [DurationMax] = @durationMax, [Direction] = @direction,
+  [State] = @state, [Filter] = @filter WHERE [TaskID] = @id;
+INSERT INTO [QM].[Task] ([TaskID], [Name], [TemplateID], [TemplateName], [TemplateVersion], [UserID], [UserName], [DateCreate],
   [FromTime], [ToTime], [AutoProlongation], [DurationMin], [DurationMax], [Direction], [State], [Filter])
-VALUES (@id, @name, @templateId, @templateName, @templateVersion, @userId, @userName, @dateCreate,
-  @fromTime, @toTime, @autoProlongation, @durationMin, @durationMax, @direction, @state, @filter);
+SELECT @id, @name, @templateId, @templateName, @templateVersion, @userId, @userName, @dateCreate,
+  @fromTime, @toTime, @autoProlongation, @durationMin, @durationMax, @direction, @state, @filter
+WHERE NOT EXISTS (SELECT 1 FROM [QM].[Task] WHERE [TaskID] = @id);
 DELETE FROM [QM].[TaskResource] WHERE [TaskID] = @id;
 DELETE FROM [QM].[TaskConstraint] WHERE [TaskID] = @id;
 ");
@@ -200,19 +205,30 @@ DELETE FROM [QM].[TaskConstraint] WHERE [TaskID] = @id;
         }
 
         /// <summary>
-        /// Отмечает звонки в результатах задачи как верные или отклоненные
+        /// Отмечает звонки в результатах задачи как верные или отклоненные (их оценки остаются)
         /// </summary>
         public void ToogleTaskResults(Guid _taskId, TaskResultState _state, IEnumerable<CallBase> _calls)
         {
-            var text = new StringBuilder("START TRANSACTION;\n");
+            var text = new StringBuilder("BEGIN TRANSACTION;\n");
             var args = new List<object> { "@id", _taskId.ToString(), "@state", (int)_state };
             int n = 0;
             foreach (CallBase call in _calls)
             {
-                text.AppendFormat("REPLACE INTO [QM].[TaskResult] ([TaskID], [CallID], [State]) VALUES (@id, @c{0}, @state);\n", n);
+                text.AppendFormat("UPDATE [QM].[TaskResult] SET [State] = @state WHERE [TaskID] = @id AND [CallID] = @c{0};\n" +
+                    "INSERT INTO [QM].[TaskResult] ([TaskID], [CallID], [State]) SELECT @id, @c{0}, @state " +
+                    "WHERE NOT EXISTS (SELECT 1 FROM [QM].[TaskResult] WHERE [TaskID] = @id AND [CallID] = @c{0});\n", n);
                 args.AddRange(new object[] { "@c" + n++, call.CallID.ToString() });
             }
             Execute(text.Append("COMMIT;").ToString(), args.ToArray());
+        }
+
+        /// <summary>
+        /// Звонки в результатах задачи (кроме отклоненных)
+        /// </summary>
+        public HashSet<Guid> GetTaskCalls(Guid _taskId)
+        {
+            return new HashSet<Guid>(Query("SELECT [CallID] FROM [QM].[TaskResult] WHERE [TaskID] = @id AND [State] = @state",
+                "@id", _taskId.ToString(), "@state", (int)TaskResultState.Correct).Tables[0].Rows.Cast<DataRow>().Select(x => ReadGuid(x, "CallID")));
         }
         #endregion
 
@@ -308,7 +324,7 @@ SELECT [StationID] FROM [QM].[TemplateTaskStation] WHERE [TemplateTaskID] = @id"
         {
             var document = new XmlDocument();
             document.LoadXml(_xml);
-            var text = new StringBuilder("START TRANSACTION;\n");
+            var text = new StringBuilder("BEGIN TRANSACTION;\n");
             var args = new List<object>();
             int n = 0;
             foreach (XmlElement call in document.DocumentElement.SelectNodes("Call"))

@@ -269,6 +269,9 @@ namespace Infragistics.Win.UltraWinTabControl
             try
             {
                 var pages = Tabs.Where(t => t.Visible).Select(t => t.TabPage).ToList();
+                // Mono's TabControl keeps the index of a selected page it removes (reading it then fails): none is selected first.
+                int index = SelectedIndex;
+                if (index >= 0 && index < TabPages.Count && TabPages[index] is UltraTabPageControl current && current.Tab != null && !pages.Contains(current)) SelectedIndex = -1;
                 foreach (TabPage p in TabPages.Cast<TabPage>().ToList())
                     if (!(p is UltraTabPageControl u && u.Tab == null) && !pages.Contains(p)) TabPages.Remove(p);
                 for (int i = 0; i < pages.Count; i++)
@@ -306,7 +309,7 @@ namespace Infragistics.Win.UltraWinTabControl
             if (previous == tab) return;
             m_SelectedTab = tab;
             ShowSharedPage();
-            SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs(previous, tab));
+            if (tab != null) SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs(previous, tab));
             ActiveTabChanged?.Invoke(this, new ActiveTabChangedEventArgs(tab));
         }
 
