@@ -75,6 +75,14 @@ namespace Dalc
         }
 
         /// <summary>
+        /// Запоминает адрес почты оператора
+        /// </summary>
+        public void UpdateOperatorMailAddress(Guid _operatorId, string _mailAddress)
+        {
+            Execute("UPDATE [dbo].[Operator] SET [MailAddress] = @mail WHERE [Id] = @id", "@mail", _mailAddress, "@id", _operatorId);
+        }
+
+        /// <summary>
         /// Правка оператора из CTI: только почта, логин, имя, фамилия и дата найма
         /// </summary>
         public void UpdateCtiOperator(Guid _id, string _mailAddress, string _operatorAddress, string _firstName, string _lastName, DateTime _dateHire)

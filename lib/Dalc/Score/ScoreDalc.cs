@@ -59,6 +59,27 @@ SELECT SCOPE_IDENTITY()", "@name", _type.Name, "@isActive", _type.IsActive).Tabl
                 .ToList();
         }
 
+        /// <summary>
+        /// Сохраняет вид блока; новому (ID = Guid.Empty) назначается ID
+        /// </summary>
+        public void SetBlockType(BlockType _type)
+        {
+            if (_type.ID == Guid.Empty)
+                _type.ID = Guid.NewGuid();
+            Execute(@"UPDATE [Score].[BlockType] SET [Name] = @name WHERE [BlockTypeID] = @id;
+INSERT INTO [Score].[BlockType] ([BlockTypeID], [Name]) SELECT @id, @name WHERE NOT EXISTS (SELECT 1 FROM [Score].[BlockType] WHERE [BlockTypeID] = @id)",
+                "@id", _type.ID.ToString(), "@name", _type.Name);
+        }
+
+        /// <summary>
+        /// Удаляет вид блока, если ни один шаблон его не использует (шаблоны и карты ссылаются на него)
+        /// </summary>
+        public void DeleteBlockType(Guid _id)
+        {
+            Execute(@"DELETE FROM [Score].[BlockType] WHERE [BlockTypeID] = @id
+  AND NOT EXISTS (SELECT 1 FROM [Score].[Block] B WHERE B.[BlockTypeID] = @id)", "@id", _id.ToString());
+        }
+
         public List<BlockParameterType> GetBlockParameterTypes()
         {
             return Rows(Query("SELECT [BlockParameterTypeID], [Name] FROM [Score].[BlockParameterType] WHERE [IsActual] = 1 ORDER BY [Name]"))
@@ -161,6 +182,17 @@ UPDATE [Score].[GlobalParameterValue] SET [IsActual] = 0 WHERE [GlobalParameterI
         public List<CardTemplate> GetCardTemplates(Guid _departamentId)
         {
             return ReadCardTemplates("T.[DepartamentID] = @dep", "@dep", _departamentId.ToString());
+        }
+
+        /// <summary>
+        /// Шаблоны всех отделов и общие шаблоны, и закрытые, без блоков и параметров
+        /// </summary>
+        public List<CardTemplate> GetCardTemplates()
+        {
+            List<CardTemplate> result = GetCardTemplates(Guid.Empty);
+            foreach (Dalc.AR.Departament departament in Dalc.AR.ArDalc.Instance.GetDepartaments())
+                result.AddRange(GetCardTemplates(departament.ID));
+            return result;
         }
 
         /// <summary>
