@@ -70,8 +70,6 @@ namespace OperatorUI
 			}
 		}
 
-		// PropertyChanged: UCCallsTable.11.cs
-
 		public event EventHandler<EventArgs<CallBase>> CurrentCallChanged;
         public void TriggerCurrentCallChanged()
         {
@@ -99,8 +97,6 @@ namespace OperatorUI
         {
 			ucCalendar.SetPrecisionDateTimeRange(m_options.CustomDateTimeFrom, m_options.CustomDateTimeTo);
 		}
-
-		// OnPlaySoundFile, OnPlaySoundWithVideoFile, OnDeleteCalls and their delegates: UCCallsTable.cs / .11.cs (the form NetUIForm handles)
 
 		public event EventHandler<EventArgs<CallsFilterState>> RequestOpenInNewTab = delegate
 		{

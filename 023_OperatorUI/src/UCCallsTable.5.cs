@@ -488,8 +488,6 @@ namespace OperatorUI
                 gCalls.Selected.Rows.Add(gCalls.Rows[0]);
         }
 
-        // delegateMakeDelete: UCCallsTable.11.cs
-
         void OnDelete2Bin()
         {
             delegateMakeDelete del = new delegateMakeDelete(MakeDelete2Bin);

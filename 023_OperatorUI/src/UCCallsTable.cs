@@ -62,7 +62,6 @@ namespace OperatorUI
 		private bool WaitCursor;
 		private CallsSortingOrder m_callsSortingOrder;
 		private readonly FilenameManager m_FilenameManager;
-		// components: UCCallsTable.Designer.cs
 		private bool isFindRecordingActive;
 		private bool isSortedByCode;
 		private Guid m_CallIdToActivate;
