@@ -2,6 +2,10 @@ using DomainModel;
 
 namespace ChannelManager
 {
+    /// <summary>
+    /// The channel contract that the gateway and sound-block wrappers fill in through
+    /// SetChannelsStates.
+    /// </summary>
     public interface IActiveChannel
     {
         DomainModel.Operator Operator { get; set; }

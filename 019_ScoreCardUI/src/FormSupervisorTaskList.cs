@@ -37,7 +37,7 @@ namespace ScoreCardUI
             // GetTasksFromDalc uses when no operator is selected, so choosing it and choosing
             // nothing send the same operator ID to GetTasks.
             fake_OperatorNotSelected.ID = Guid.Empty;
-            fake_OperatorNotSelected.OperatorNameEx = ResStringLoader.LoadString("FormSupervisorTaskList_NotSelected");
+            fake_OperatorNotSelected.OperatorName = ResStringLoader.LoadString("FormSupervisorTaskList_NotSelected");
 
             // источник данных для списка операторов
             cmbOperators.DataSource = m_Operators;

@@ -735,7 +735,7 @@ namespace OperatorUI
                 {
                     // Each change string is split on "=>" into its "field: old" and "new" parts
                     // for the audit message. A value that itself contains "=>" yields extra parts.
-                    DbLoggerAssistant.Write(EventType.Info, MessageID.NetUIAuditCallCardChanged, call.CallID, Convert.ToInt64(call.m_CallLID), item.Split(new string[] {"=>"}, StringSplitOptions.None));
+                    DbLoggerAssistant.Write(EventType.Info, MessageID.NetUIAuditCallCardChanged, call.CallID, call.m_CallLID, item.Split(new string[] {"=>"}, StringSplitOptions.None));
                 }
             }
             catch (SqlException ex)

@@ -13,6 +13,7 @@ using Infragistics.Win.UltraWinToolbars;
 using NetUIResources;
 using OperatorUI.Properties;
 using QMCommon;
+using VidRecStateInterface;
 using callBase = Dalc.CallBase;
 
 namespace OperatorUI

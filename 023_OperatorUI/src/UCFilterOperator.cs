@@ -400,7 +400,7 @@ namespace OperatorUI
             CTIOperator op = new CTIOperator()
             {
                 ID = Guid.Empty,
-                OperatorNameEx = ResStringLoader.LoadString("NoString"),
+                OperatorName = ResStringLoader.LoadString("NoString"),
                 IsActual = true
             };
             // Selections are copied across by operator ID so that a repeated Load keeps what the

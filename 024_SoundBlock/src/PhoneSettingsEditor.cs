@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Linq;
 
+using RALMEFEN.Common.UI;
 using PropertyGridUtils;
 using NetUIResources;
 using RemoteSbInterface;
