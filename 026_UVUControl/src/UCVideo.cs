@@ -15,7 +15,8 @@ namespace UVUControl
     /// Video host: plays an SL2PlayList on the player thread's clock and paints the overlay widgets
     /// over the picture: the bottom panel (time slider, play button, volume slider), the time hint
     /// over the time slider, the repeat button at the top right and the loading, play and pause
-    /// animations. Frames are not decoded: the picture shows the current file and its time.
+    /// animations. A plain stand-in for the decoding (a renderer): frames are not decoded, the picture shows the
+    /// current file and its time.
     /// Calls from the UI are queued as PlayerCommands and carried out by the player thread.
     /// </summary>
     public class UCVideo : UserControl, IPlayerControl, IPlayListControl, IAudioSettings
