@@ -142,7 +142,13 @@ namespace Infragistics.Win.UltraWinEditors
 
         static object Member(object o, string member)
         {
-            if (string.IsNullOrEmpty(member) || o == null) return o;
+            if (o == null) return o;
+            // with no display member an item that does not show itself (ToString) shows its first browsable property
+            if (string.IsNullOrEmpty(member))
+            {
+                PropertyDescriptorCollection shown = TypeDescriptor.GetProperties(o, new Attribute[] { BrowsableAttribute.Yes });
+                return o.GetType().GetMethod("ToString", Type.EmptyTypes).DeclaringType != typeof(object) || shown.Count == 0 ? o : shown[0].GetValue(o);
+            }
             PropertyDescriptor p = TypeDescriptor.GetProperties(o).Find(member, true);
             return p != null ? p.GetValue(o) : o;
         }

@@ -40,6 +40,7 @@ namespace Infragistics.Win.UltraWinListBar
     public class Item : Shared.KeyedSubObjectBase
     {
         public int LargeImageIndex { get; set; } = -1;
+        public string Text { get; set; }
     }
 
     public class ItemsCollection : List<Item>
@@ -50,6 +51,7 @@ namespace Infragistics.Win.UltraWinListBar
     {
         public Group() { }
         public Group(bool selected) { }
+        public string Text { get; set; }
         public ItemsCollection Items { get; } = new ItemsCollection();
     }
 
@@ -91,12 +93,12 @@ namespace Infragistics.Win.UltraWinListBar
             int width = ClientSize.Width - SystemInformation.VerticalScrollBarWidth - 6;
             foreach (Group group in Groups)
             {
-                Controls.Add(new Label { Text = group.Key, Width = width, BorderStyle = BorderStyle.FixedSingle, TextAlign = ContentAlignment.MiddleCenter });
+                Controls.Add(new Label { Text = group.Text, Width = width, BorderStyle = BorderStyle.FixedSingle, TextAlign = ContentAlignment.MiddleCenter });
                 foreach (Item item in group.Items)
                 {
                     Item it = item;
                     ImageList images = LargeImageList ?? SmallImageList;
-                    var button = new Button { Text = it.Key, Width = width, Height = 56, FlatStyle = FlatStyle.Flat, TextImageRelation = TextImageRelation.ImageAboveText };
+                    var button = new Button { Text = it.Text, Width = width, Height = 56, FlatStyle = FlatStyle.Flat, TextImageRelation = TextImageRelation.ImageAboveText };
                     if (images != null && it.LargeImageIndex >= 0 && it.LargeImageIndex < images.Images.Count) button.Image = images.Images[it.LargeImageIndex];
                     button.Click += (s, e) => ItemSelected?.Invoke(this, new ItemEventArgs(it));
                     Controls.Add(button);
