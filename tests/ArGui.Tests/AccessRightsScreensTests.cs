@@ -64,6 +64,29 @@ namespace ArGui.Tests
             Assert.True(ArManager.Instance.Login(name, "pw-" + name));
         }
 
+        // Job: a user's privileges changed in the users screen are saved (its audit of each changed privilege reads the
+        // privilege texts in the user's language).
+        [Fact]
+        public void FormUsersRoles_EditedPrivileges_AreSaved()
+        {
+            AccessRights.SignInAdministrator();
+            User user = AccessRights.NewUser();
+            using (var form = new FormUsersRoles())
+            {
+                form.Show();
+                var shown = AccessRights.Answering(DialogResult.OK, () => AccessRights.Driving<FormUserRights>(rights =>
+                    {
+                        var list = AccessRights.Field<UCActions>(AccessRights.Field<UCEditUser>(rights, "ucEditUser1"), "ucGlobalPriveleges")
+                            .Controls.OfType<CheckedListBox>().Single();
+                        int item = list.Items.Cast<object>().ToList().FindIndex(x =>
+                            (long)x.GetType().GetField("Bit").GetValue(x) == (long)GlobalPrivileges.GP_ShowEventLog);
+                        list.SetItemChecked(item, true);
+                    }, () => AccessRights.Call(form, "EditUser", Row(form, user.ID), false)));
+                Assert.Empty(shown);
+                Assert.Equal(GlobalPrivileges.GP_ShowEventLog, ArDalc.Instance.GetUser(user.ID).Privileges);
+            }
+        }
+
         // The last administrators are not deleted: removing every administrator of the list is refused.
         [Fact]
         public void FormUsersRoles_RemovingAllAdministratorsRefused()

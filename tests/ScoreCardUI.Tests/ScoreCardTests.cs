@@ -285,7 +285,7 @@ namespace ScoreCardUI.Tests
                 };
                 timer.Start();
                 Call(form, "btnHistory_Click", null, EventArgs.Empty);
-                Assert.Matches(@"^\S+ \S+ admin: created, total 90\.625\r\n", shown);
+                Assert.Matches(@"^\d+\D\d+\D\d+ \d+:\d+:\d+( [AP]M)? admin: created, total 90\.625\r\n", shown);
                 Assert.Contains(" admin: comment added: ", shown);
                 Assert.DoesNotContain("ScoreCardHistoryRecordType", shown);
             }
