@@ -52,6 +52,9 @@ namespace ArGui.Tests
             form.Show();
             AccessRights.Driving<FormUserRights>(rights =>
                 {
+                    // the side bar shows its groups' and items' texts, not their keys
+                    Assert.Equal(new[] { "User", "User rights", "Roles", "Resources", "Channels", "Operators", "Groups", "Departments" },
+                                 AccessRights.Field<Control>(rights, "ultraListBar1").Controls.Cast<Control>().Select(c => c.Text));
                     var edit = AccessRights.Field<UCEditUser>(rights, "ucEditUser1");
                     AccessRights.Field<TextBox>(edit, "txtUserName").Text = name;
                     AccessRights.Field<TextBox>(edit, "txtUserPassword").Text = "pw-" + name;

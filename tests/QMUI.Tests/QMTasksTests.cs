@@ -75,7 +75,7 @@ namespace QMUI.Tests
                     Call(wizard, "MoveNext");
 
                     var summary = (UCTaskSummary)pages[2];
-                    Assert.Contains(name, summary.SummaryText);
+                    Assert.StartsWith("Task: " + name + "\r\n", summary.SummaryText);
                     Assert.Contains(oper.OperatorNameEx, summary.SummaryText);
                     Call(wizard, "Finish");
                 });
@@ -129,6 +129,8 @@ namespace QMUI.Tests
                 Dalc.QM.Task raised = null;
                 viewer.TaskChanged += (s, e) => raised = e.Value;
 
+                // the viewer's check box and buttons say what they do (the refresh button's image is a blank placeholder)
+                Assert.All(new[] { "cbShowOnlyTaskCalls", "btnApply", "btnRefresh" }, c => Assert.NotEmpty(Field<Control>(viewer, c).Text));
                 viewer.Reinitialize();
                 viewer.TrySetSelectedTask(task.ID);
                 Assert.Equal(task.ID, viewer.SelectedTask.ID);

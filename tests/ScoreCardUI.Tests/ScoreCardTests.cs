@@ -194,6 +194,8 @@ namespace ScoreCardUI.Tests
 
                 var grid = Field<UltraGrid>(list, "ultraGridSupervisorTasks");
                 UltraGridRow row = grid.Rows.Cast<UltraGridRow>().Single(r => ((TaskWrapper)r.ListObject).ID == stored.ID);
+                Assert.Equal(new[] { "User", "Time range", "Operator", "Number", "Done", "Card template" },
+                             new[] { "UserName", "TimeRange", "OperatorName", "Number", "Done", "CardTemplateName" }.Select(c => grid.DisplayLayout.Bands[0].Columns[c].Header.Caption));
                 row.Selected = true;
                 CloseDialogs<FormSupervisorTaskReport>(() => Call(list, "ultraButton4_Click", null, EventArgs.Empty), DialogResult.OK, report =>
                 {

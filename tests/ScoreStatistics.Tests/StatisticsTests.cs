@@ -50,6 +50,14 @@ namespace ScoreStatistics.Tests
                 List<PageInterface> pages = Field<List<PageInterface>>(wizard, "m_Pages");
                 Assert.Equal(new[] { typeof(UCTimeRanges), typeof(UCResources), typeof(UCParameters), typeof(UCGroups) }, pages.Select(p => p.GetType()));
 
+                // each page shows texts: its header, and the names of the items its combos list
+                Assert.All(pages.Take(3), p => Assert.NotEmpty(Field<NetUtils.UCBottomBorderedBar>(p, "ucBottomBorderedBar1").BarText));
+                Assert.Equal(new[] { "Previous day", "Previous week", "Previous month", "Previous quarter" },
+                             Field<SafeUltraComboEditor>(pages[0], "cmbTimeRange").Items.Cast<Infragistics.Win.ValueListItem>().Select(i => i.DisplayText));
+                Assert.Equal(new[] { "Parameter", "Block", "Score card" },
+                             Field<SafeUltraComboEditor>(pages[2], "cmbParameterTypes").Items.Cast<Infragistics.Win.ValueListItem>().Select(i => i.DisplayText));
+                Assert.Equal("No averaging", Field<SafeUltraComboEditor>(pages[2], "cmbAverageCalculationMethod").Text);
+
                 Field<RadioButton>(pages[0], "rbCustomTimeRange").Checked = true;
                 Field<Infragistics.Win.UltraWinEditors.UltraDateTimeEditor>(pages[0], "dteStartFrom").DateTime = new DateTime(2026, 3, 1);
                 Field<Infragistics.Win.UltraWinEditors.UltraDateTimeEditor>(pages[0], "dteStartTo").DateTime = new DateTime(2026, 3, 5, 23, 59, 59);
