@@ -108,8 +108,9 @@ namespace OperatorUI
 
 		private void FormRCIDChange_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			// A close the user starts reports Cancel, so callers must check for OK.
-			if(e.CloseReason == CloseReason.UserClosing)
+			// A close the user starts reports Cancel, so callers must check for OK (under Mono the OK button's
+			// close is UserClosing too, so the OK result counts).
+			if(e.CloseReason == CloseReason.UserClosing && DialogResult != DialogResult.OK)
 				DialogResult = DialogResult.Cancel;
 		}
 

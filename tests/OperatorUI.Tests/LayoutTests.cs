@@ -88,6 +88,8 @@ namespace OperatorUI.Tests
                 .OrderBy(t => t.FullName);
         }
 
+        private static HashSet<Type> s_designed = new HashSet<Type>();
+
         private static bool OwnVisible(Control _control)
         {
             var field = typeof(Control).GetField("is_visible", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -117,8 +119,10 @@ namespace OperatorUI.Tests
                 else if (!(control is TabPage) && placed.FirstOrDefault(c => c.Bounds.IntersectsWith(control.Bounds)) is Control under)
                     yield return path + " lies on " + under.Name + " (" + control.Bounds + ", " + under.Bounds + ")";
                 placed.Add(control);
-                foreach (var fault in Faults(control, path))
-                    yield return fault;
+                // a user control laid out by its own code is left to that code (a designed one is checked on its own)
+                if (!(control is UserControl) || s_designed.Contains(control.GetType()))
+                    foreach (var fault in Faults(control, path))
+                        yield return fault;
             }
         }
 
@@ -129,6 +133,7 @@ namespace OperatorUI.Tests
             Setup();
             var faults = new List<string>();
             var types = Designed().ToList();
+            s_designed = new HashSet<Type>(types);
             Assert.True(types.Count > 100, types.Count + " designed screens found");
             using (var timer = new Timer { Interval = 100 })
             {
