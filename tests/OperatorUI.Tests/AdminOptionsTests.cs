@@ -104,6 +104,8 @@ namespace OperatorUI.Tests
             var page = tabs.TabPages.Cast<TabPage>().SelectMany(t => t.Controls.OfType<UCRCIDReset>()).Single();
             tabs.SelectedTab = (TabPage)page.Parent;
             Application.DoEvents();
+            // the administrator gets the page, not its warning
+            Assert.False(Field<UCAdminWarn>(page, "ucAdminWarn1").Visible);
             var grid = Field<Infragistics.Win.UltraWinGrid.UltraGrid>(Field<UCChannelsTable>(page, "ucChannelsTable1"), "ultraGridChannels");
             var row = grid.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().First();
             row.Cells["Selected"].Value = true;
