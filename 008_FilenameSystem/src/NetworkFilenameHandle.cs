@@ -1,10 +1,12 @@
+using System;
 using System.IO;
 using Dalc;
 
 namespace FilenameSystem
 {
 	/// <summary>
-	/// Файл звонка на сервере записей: скачивается в кэш при первом обращении,
+	/// Файл звонка на сервере записей: скачивается в кэш при первом обращении
+	/// (файла, которого нет на сервере, нет и в кэше: вызывающие проверяют его наличие),
 	/// Commit отправляет локальную копию обратно на сервер.
 	/// </summary>
 	internal sealed class NetworkFilenameHandle : FilenameHandle
@@ -35,7 +37,7 @@ namespace FilenameSystem
 		public override string GetLocalFullPath()
 		{
 			string localPath = m_Manager.GetLocalFileNameByName(m_Call, null, m_Filename);
-			if (!File.Exists(localPath))
+			if (!File.Exists(localPath) && IsOnServer())
 			{
 				using (var fm = m_Manager.CreateFileManager(m_Call))
 				{
@@ -48,6 +50,16 @@ namespace FilenameSystem
 				}
 			}
 			return localPath;
+		}
+
+		private bool IsOnServer()
+		{
+			foreach (string name in m_Manager.GetFileNameList(m_Call, null))
+			{
+				if (string.Equals(m_IsVideo ? Path.GetFileNameWithoutExtension(name) : name, m_IsVideo ? "video" : m_Filename, StringComparison.OrdinalIgnoreCase))
+					return true;
+			}
+			return false;
 		}
 
 		public override void Commit()

@@ -13,7 +13,8 @@ namespace VideoPlayerGUI
     /// Окно видео: открывает файл или список воспроизведения, ведёт позицию (мс) по часам и
     /// сообщает о загрузке, позиции, паузе, остановке и конце через события IVideoPlayer.
     /// События загрузки и позиции приходят с таймера окна, как от проигрывателя.
-    /// Кадры не декодируются: окно показывает текущий файл и позицию.
+    /// Кадры не декодируются: окно показывает текущий файл и позицию. Запись списка открывается,
+    /// когда до неё доходит позиция; адрес sl2:// сервера записей скачивается через его клиент.
     /// </summary>
     internal class UMediaPlayer : Form, IVideoPlayer
     {
@@ -43,6 +44,8 @@ namespace VideoPlayerGUI
         private bool m_LoadPending;
         private string m_FileName;
         private SL2PlayList m_PlayList;
+        private SL2PlayItem m_Item;         // запись списка на текущей позиции
+        private string m_ItemFile;          // её открытый файл (null, если не открылся)
         private long m_Length;      // ms
         private long m_StartPos;    // ms, position at the last play/seek
         private int m_Bitrate;
@@ -74,7 +77,38 @@ namespace VideoPlayerGUI
             if (_playList == null || _playList.VideoItemsCount == 0)
                 return -1;
             m_PlayList = _playList;
-            return Open((long)(_playList.Duration * 1000), 0);
+            int result = Open((long)(_playList.Duration * 1000), 0);
+            OpenItem();
+            return result;
+        }
+
+        /// <summary>
+        /// Открывает запись списка на текущей позиции, если она сменилась: файл как есть, адрес
+        /// сервера записей скачивается.
+        /// </summary>
+        private void OpenItem()
+        {
+            DateTime time = m_PlayList.Time.AddMilliseconds(Position);
+            SL2PlayItem item = null;
+            foreach (SL2PlayItem x in m_PlayList.VideoItems)
+            {
+                if (x.Time <= time && time < x.Time.AddSeconds(x.Duration))
+                    item = x;
+            }
+            if (item == m_Item)
+                return;
+            m_Item = item;
+            m_ItemFile = null;
+            try
+            {
+                if (item != null)
+                    m_ItemFile = NetworkFileLibWrapper.Sl2Address.GetLocalPath(item.FileName);
+            }
+            catch (Exception ex)
+            {
+                // адрес несёт пароль пользователя: в журнал не пишется
+                Log.Exception(ex).Error("UMediaPlayer.OpenItem: can't open the video of {0}", item.Time);
+            }
         }
 
         /// <summary>
@@ -137,6 +171,8 @@ namespace VideoPlayerGUI
             m_LoadPending = false;
             m_FileName = null;
             m_PlayList = null;
+            m_Item = null;
+            m_ItemFile = null;
             m_Length = 0;
             Invalidate();
             if (OnApplyFileClose != null)
@@ -185,6 +221,8 @@ namespace VideoPlayerGUI
                 return false;
             m_StartPos = _pos;
             m_Clock.Restart();
+            if (m_PlayList != null)
+                OpenItem();
             Invalidate();
             return true;
         }
@@ -203,6 +241,8 @@ namespace VideoPlayerGUI
             if (m_State != PlayState.Running)
                 return;
             long pos = Position;
+            if (m_PlayList != null)
+                OpenItem();
             Invalidate();
             if (OnChangePos != null)
                 OnChangePos((int)pos);
@@ -219,15 +259,7 @@ namespace VideoPlayerGUI
             base.OnPaint(e);
             string source = m_FileName;
             if (m_PlayList != null)
-            {
-                DateTime time = m_PlayList.Time.AddMilliseconds(Position);
-                source = m_PlayList.TextDescription;
-                foreach (SL2PlayItem item in m_PlayList.VideoItems)
-                {
-                    if (item.Time <= time && time < item.Time.AddSeconds(item.Duration))
-                        source = item.FileName;
-                }
-            }
+                source = m_ItemFile ?? m_PlayList.TextDescription;
             if (source != null)
                 e.Graphics.DrawString(source + Environment.NewLine + TimeSpan.FromMilliseconds(Position).ToString(@"hh\:mm\:ss"), Font, Brushes.White, 4, 4);
         }

@@ -1,7 +1,9 @@
 // Stand-in for CLIWrapper.PlayerCase, the audio engine. It opens PCM WAV files (one path, or the
-// player's list "file<offsetMs>|file<offsetMs>|", played together) and plays them against a silent output: a thread consumes the samples at real time times the speed set by the
-// stretcher, raises the position, level and end events, loops inside the ring while it is on and
-// scales the levels by the gain and balance. Live monitoring plays the PCM blocks handed to it.
+// player's list "file<offsetMs>|file<offsetMs>|", played together; a name may be the recording file server's
+// sl2:// address, fetched through the file server client) and plays them against a silent output: a thread
+// consumes the samples at real time times the speed set by the stretcher, raises the position, level and end
+// events, loops inside the ring while it is on and scales the levels by the gain and balance. Live monitoring
+// plays the PCM blocks handed to it.
 using System;
 using System.Diagnostics;
 using System.Collections.Generic;
@@ -121,7 +123,7 @@ namespace CLIWrapper
         private static Track ReadWave(string fileName)
         {
             var track = new Track();
-            using (var reader = new BinaryReader(File.OpenRead(fileName)))
+            using (var reader = new BinaryReader(File.OpenRead(NetworkFileLibWrapper.Sl2Address.GetLocalPath(fileName))))
             {
                 if (Encoding.ASCII.GetString(reader.ReadBytes(4)) != "RIFF")
                     throw new InvalidDataException("Not a RIFF file: " + fileName);

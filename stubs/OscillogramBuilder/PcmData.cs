@@ -1,5 +1,6 @@
 // Stand-in for OscillogramBuilder's PCM source contract and PcmDataProviders.WaveFileLibDataProvider:
-// reads the 16-bit (or 8-bit) PCM samples of a WAV file, interleaved, from a sample position.
+// reads the 16-bit (or 8-bit) PCM samples of a WAV file (or of the recording file server's sl2:// address, fetched
+// through the file server client), interleaved, from a sample position.
 using System;
 using System.IO;
 using System.Text;
@@ -35,7 +36,7 @@ namespace PcmDataProviders
             SourceName = _fileName;
             try
             {
-                using (var reader = new BinaryReader(File.OpenRead(_fileName)))
+                using (var reader = new BinaryReader(File.OpenRead(NetworkFileLibWrapper.Sl2Address.GetLocalPath(_fileName))))
                 {
                     if (Encoding.ASCII.GetString(reader.ReadBytes(4)) != "RIFF")
                         throw new InvalidDataException("Not a RIFF file");

@@ -31,18 +31,26 @@ namespace OperatorUI.Tests
         public readonly Station Station;
         public readonly Guid Phone;
         readonly List<Process> m_hosts = new List<Process>();
+        static Process s_fileServer;
 
         public FloorStationFixture()
         {
             Assert.True(ArGui.ArManager.Instance.Login("admin", "admin"));
             Station = ChannelsDalc.Instance.GetStationsModel().Single(x => x.Name == "localhost");
             Phone = Station.GWSources.SelectMany(x => x.Sources).Single(x => x.Name == "Phone 100").Id;
-            Start("GatewayHost").StandardInput.WriteLine("call 5550100 Phone 100");
-            Start("SoundBlockHost");
-            // the test run's file server host (.ci/run starts it), else one of its own
-            try { new System.Net.Sockets.TcpClient("localhost", new Uri("http://" + Dalc.ConstantsDalc.GetConstant("RecordingAccess")).Port).Close(); }
-            catch (System.Net.Sockets.SocketException) { Start("FileServerHost"); }
+            m_hosts.Add(Start("GatewayHost"));
+            m_hosts[0].StandardInput.WriteLine("call 5550100 Phone 100");
+            m_hosts.Add(Start("SoundBlockHost"));
+            StartFileServer();
             Recorded();
+        }
+
+        /// <summary>The recording file server host at db/'s RecordingAccess: the test run's (.ci/run starts it), else one of
+        /// its own, which serves until the test run ends (and its input with it).</summary>
+        public static void StartFileServer()
+        {
+            try { new System.Net.Sockets.TcpClient("localhost", new Uri("http://" + Dalc.ConstantsDalc.GetConstant("RecordingAccess")).Port).Close(); }
+            catch (System.Net.Sockets.SocketException) { s_fileServer = Start("FileServerHost"); }
         }
 
         /// <summary>"Phone 100" recorded as at the start: the gateway reports the channel's recording on (4), normally.</summary>
@@ -59,14 +67,13 @@ namespace OperatorUI.Tests
         public static RemoteGatewayBusClient<IRemoteGatewayCSC> Gateway() { return new RemoteGatewayBusClient<IRemoteGatewayCSC>("localhost"); }
 
         /// <summary>A host started from its folder as the README starts it; back when it says it serves.</summary>
-        Process Start(string _host)
+        static Process Start(string _host)
         {
             string folder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", _host, "net48"));
             var process = Process.Start(new ProcessStartInfo("mono", _host + ".exe")
             {
                 WorkingDirectory = folder, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true
             });
-            m_hosts.Add(process);
             process.StandardInput.AutoFlush = true;
             Assert.NotNull(process.StandardOutput.ReadLine());
             return process;
@@ -305,37 +312,58 @@ namespace OperatorUI.Tests
             });
         }
 
-        // Job: with download before play, a call's recording comes from the file server host before it plays.
-        [Fact]
-        public void MainWindow_PlaysCallDownloadedFromFileServerHost()
+        // Job: a call selected in a calls tab and played (Play) plays its recording from the file server host, downloaded
+        // before it plays (Options) or not; a video call plays the operator's screen recording from it beside it.
+        [Theory]
+        [InlineData(false, false)]
+        [InlineData(true, false)]
+        [InlineData(false, true)]
+        public void MainWindow_PlaysCallFromFileServerHost(bool _downloadBeforePlay, bool _video)
         {
             var call = Guid.NewGuid();
+            var video = Guid.NewGuid();
             string id = new Random().Next(100000, 999999).ToString();
             var start = DateTime.Now.Date.AddHours(DateTime.Now.Hour).AddMinutes(DateTime.Now.Minute);
             string name = Genname.FileNameGenerator.GetFileName(start, call) + ".wav";
-            string folder = Path.Combine(Dalc.ConstantsDalc.GetConstant("RecordingFolder"), call.ToString(), Genname.FileNameGenerator.ConvertToMs(start.ToUniversalTime()).ToString());
+            string root = Dalc.ConstantsDalc.GetConstant("RecordingFolder");
+            string folder = Path.Combine(root, call.ToString(), Genname.FileNameGenerator.ConvertToMs(start.ToUniversalTime()).ToString());
+            // the operator's screen recording as the server keeps it (its bytes: the video's id)
+            string screen = Path.Combine(root, "video", video.ToString(), "video.avi");
             Directory.CreateDirectory(folder);
+            Directory.CreateDirectory(Path.GetDirectoryName(screen));
+            File.WriteAllBytes(screen, video.ToByteArray());
             var wave = new MemoryStream();
             using (var writer = new BinaryWriter(wave))
             {
-                writer.Write(System.Text.Encoding.ASCII.GetBytes("RIFF")); writer.Write(36 + 16000); writer.Write(System.Text.Encoding.ASCII.GetBytes("WAVEfmt "));
+                writer.Write(System.Text.Encoding.ASCII.GetBytes("RIFF")); writer.Write(36 + 48000); writer.Write(System.Text.Encoding.ASCII.GetBytes("WAVEfmt "));
                 writer.Write(16); writer.Write((short)1); writer.Write((short)1); writer.Write(8000); writer.Write(16000); writer.Write((short)2); writer.Write((short)16);
-                writer.Write(System.Text.Encoding.ASCII.GetBytes("data")); writer.Write(16000);
-                for (int i = 0; i < 8000; i++) writer.Write((short)(8000 * Math.Sin(i / 5.0)));
+                writer.Write(System.Text.Encoding.ASCII.GetBytes("data")); writer.Write(48000);
+                for (int i = 0; i < 24000; i++) writer.Write((short)(8000 * Math.Sin(i / 5.0)));
             }
             File.WriteAllBytes(Path.Combine(folder, name), wave.ToArray());
             DesktopLoggerRows.Execute("INSERT INTO [dbo].[Calls] ([CallID], [CallLID], [SourceID], [OperatorID], [GroupID], [FolderID], [StartTime], [Duration], " +
                                       "[CallDirection], [ObjectName], [RemotePhoneNumber], [IsImportant], [ChannelID], [RCID]) " +
                                       "VALUES (@p0, @p2, '5a1d0a9e-0000-4000-8000-000000000005', '5a1d0a9e-0000-4000-8000-000000000008', " +
-                                      "'5a1d0a9e-0000-4000-8000-000000000007', '5a1d0a9e-0000-4000-8000-000000000002', @p1, 1, 1, '100', @p2, 0, 2, @p2)",
+                                      "'5a1d0a9e-0000-4000-8000-000000000007', '5a1d0a9e-0000-4000-8000-000000000002', @p1, 3, 1, '100', @p2, 0, 2, @p2)",
                                       call.ToString(), start, id);
+            if (_video)
+            {
+                DesktopLoggerRows.Execute("UPDATE [dbo].[Calls] SET [VideoFolderID] = [FolderID], [VideoFileName] = 'video.avi', [VideoFileStartTime] = @p1, " +
+                                          "[VideoOffset] = 0, [VideoDuration] = 3000 WHERE [CallID] = @p0", call.ToString(), start);
+                DesktopLoggerRows.Execute("INSERT INTO [dbo].[OperatorVideo] ([VideoID], [OperatorID], [StartTime], [EndTime], [VideoFile], [VideoType]) " +
+                                          "VALUES (@p0, '5a1d0a9e-0000-4000-8000-000000000008', @p1, @p2, @p3, 1)", video.ToString(), start, start.AddSeconds(3), screen);
+                DesktopLoggerRows.Execute("INSERT INTO [dbo].[OperatorVideoCall] ([VideoID], [CallID], [StartTime], [EndTime], [AudioFile]) VALUES (@p0, @p1, @p2, @p3, NULL)",
+                                          video.ToString(), call.ToString(), start, start.AddSeconds(3));
+            }
             try
             {
                 Run(form =>
                 {
                     // the user's option (Options: download before play)
-                    PlayerGUI.UCPlayer.DownloadFilesBeforePlay = true;
+                    PlayerGUI.UCPlayer.DownloadFilesBeforePlay = _downloadBeforePlay;
                     Assert.True(RecordingAccess.Instance.IsHttpAccessProtocol);
+                    var positions = new List<double>();
+                    Field<PlayerGUI.UCPlayer>(form, "ucPlayer1").PositionChanged += (s, e) => positions.Add(e.Position);
                     var tabs = Field<Infragistics.Win.UltraWinTabControl.UltraTabControl>(form, "ultraTabControlCalls");
                     var tab = tabs.Tabs.Cast<Infragistics.Win.UltraWinTabControl.UltraTab>().OfType<UltraTabCalls>().First();
                     tabs.SelectedTab = tab;
@@ -345,17 +373,31 @@ namespace OperatorUI.Tests
                     Assert.True(Pump(() => Field<object>(table, "m_refreshWorker") == null));
                     Press(form, "UltraToolbarCallsMainExt_Refresh");
                     Assert.True(Pump(() => row() != null), string.Join("; ", Shown(table)));
-                    table.PlayFile((Dalc.CallBase)row().ListObject);
-                    string cached = Path.Combine(Path.GetTempPath(), "SmartLogger2Cache", name);
-                    Assert.True(Pump(() => File.Exists(cached)));
-                    Assert.Equal(File.ReadAllBytes(Path.Combine(folder, name)), File.ReadAllBytes(cached));
+                    grid.ActiveRow = row();
+                    var messages = new List<string>();
+                    Answer(() => Call(Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(table, "ultraToolbarsManager1").Tools["Play"], "OnItemClick"),
+                           dialog => messages.Add(Text(dialog)));
+
+                    // the 3 s recording plays: its positions go on past its first second
+                    Assert.True(Pump(() => positions.Any(x => x > 1000 && x <= 3000)), string.Join("; ", messages));
+                    if (_downloadBeforePlay)
+                        Assert.Equal(File.ReadAllBytes(Path.Combine(folder, name)), File.ReadAllBytes(Path.Combine(Path.GetTempPath(), "SmartLogger2Cache", name)));
+                    if (_video)
+                    {
+                        // the video window shows the screen recording fetched from the server
+                        var window = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "UMediaPlayer" && f.Visible);
+                        Assert.Equal(video.ToByteArray(), File.ReadAllBytes(Field<string>(window, "m_ItemFile")));
+                    }
                 });
             }
             finally
             {
                 PlayerGUI.UCPlayer.DownloadFilesBeforePlay = false;
+                DesktopLoggerRows.Execute("DELETE FROM [dbo].[OperatorVideoCall] WHERE [VideoID] = @p0", video.ToString());
+                DesktopLoggerRows.Execute("DELETE FROM [dbo].[OperatorVideo] WHERE [VideoID] = @p0", video.ToString());
                 DesktopLoggerRows.Execute("DELETE FROM [dbo].[Calls] WHERE [CallID] = @p0", call.ToString());
                 Directory.Delete(Path.GetDirectoryName(folder), true);
+                Directory.Delete(Path.GetDirectoryName(screen), true);
             }
         }
     }

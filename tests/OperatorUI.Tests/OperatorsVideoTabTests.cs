@@ -12,9 +12,9 @@ namespace OperatorUI.Tests
 {
     /// <summary>
     /// The operators' video tab: the picked day's screen recordings from db/, a span selected on an operator's
-    /// line, Play, which plays the span's recording in the video player, and Go to recordings, which hands the
-    /// form the operator, the span and the call in it (the form then opens a calls tab filtered by them,
-    /// CreateFilteredCallsTable).
+    /// line, Play, which plays the span's recording from the recording file server (db/'s RecordingAccess) in the
+    /// video player, and Go to recordings, which hands the form the operator, the span and the call in it (the form
+    /// then opens a calls tab filtered by them, CreateFilteredCallsTable).
     /// </summary>
     public class OperatorsVideoTabTests : IDisposable
     {
@@ -22,10 +22,17 @@ namespace OperatorUI.Tests
         private readonly Guid m_operator = Guid.NewGuid();
         private readonly Guid m_call = Guid.NewGuid();
         private readonly Guid m_video = Guid.NewGuid();
-        private readonly string m_file = System.IO.Path.GetTempFileName();
+        private readonly string m_file;
 
         public OperatorsVideoTabTests()
         {
+            // the span's recording as the server keeps it (its bytes: the video's id), asked for by the signed-in user
+            AdminTestTools.LoginAdmin();
+            FloorStationFixture.StartFileServer();
+            RecordingAccess.Instance.Update();
+            m_file = System.IO.Path.Combine(Dalc.ConstantsDalc.GetConstant("RecordingFolder"), "video", m_video.ToString(), "video.avi");
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(m_file));
+            System.IO.File.WriteAllBytes(m_file, m_video.ToByteArray());
             Execute("INSERT INTO [dbo].[Operator] ([Id], [Name]) VALUES (@p0, @p1)", m_operator.ToString(), "Video " + m_operator.ToString("N"));
             Execute("INSERT INTO [dbo].[OperatorVideo] ([VideoID], [OperatorID], [StartTime], [EndTime], [VideoFile], [VideoType]) VALUES (@p0, @p1, @p2, @p3, @p4, 1)",
                 m_video.ToString(), m_operator.ToString(), m_date.AddHours(3), m_date.AddHours(4), m_file);
@@ -38,7 +45,7 @@ namespace OperatorUI.Tests
             Execute("DELETE FROM [dbo].[OperatorVideoCall] WHERE [VideoID] = @p0", m_video.ToString());
             Execute("DELETE FROM [dbo].[OperatorVideo] WHERE [VideoID] = @p0", m_video.ToString());
             Execute("DELETE FROM [dbo].[Operator] WHERE [Id] = @p0", m_operator.ToString());
-            System.IO.File.Delete(m_file);
+            System.IO.Directory.Delete(System.IO.Path.GetDirectoryName(m_file), true);
         }
 
         private static void Execute(string _sql, params object[] _values)
@@ -59,8 +66,8 @@ namespace OperatorUI.Tests
         }
 
         // Job: the picked day loads; a span dragged over the call on the operator's line, then Play, plays the
-        // span's recording in the video player, the slider following it; Go to recordings hands over the operator,
-        // the span's times and the call.
+        // span's recording from the file server in the video player, the slider following it; Go to recordings hands
+        // over the operator, the span's times and the call.
         [Fact]
         public void PlayAndGoToRecordings_OfTheSelectedSpan()
         {
@@ -93,8 +100,8 @@ namespace OperatorUI.Tests
                 buttons.Single(x => x != goTo).PerformClick();
                 Form video = null;
                 Assert.True(MainWindowTools.Pump(() => (video = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "UMediaPlayer" && f.Visible)) != null));
+                Assert.Equal(m_video.ToByteArray(), System.IO.File.ReadAllBytes(AdminTestTools.Field<string>(video, "m_ItemFile")));
                 var playList = AdminTestTools.Field<UVStream.SL2PlayList>(video, "m_PlayList");
-                Assert.Equal(m_file, playList.VideoItems.Single().FileName);
                 Assert.InRange((playList.Time - m_date.AddHours(3).AddMinutes(10)).TotalMinutes, -1, 1);
                 TimeSpan started = tab.Schedule.OperatorSelection.SliderPosition;
                 Assert.True(MainWindowTools.Pump(() => tab.Schedule.OperatorSelection.SliderPosition > started));

@@ -19,31 +19,23 @@ namespace OperatorUI.Tests
     /// </summary>
     public class PlayerPaneTests
     {
-        // Job: with a QM task chosen in a calls tab, a call with no emotion-label file (.emo) beside its recording
-        // plays with no emotion labels (the recordings reached as files, db/'s default).
+        // Job: with a QM task chosen in a calls tab, a call with no emotion-label file (.emo) on the recording file server
+        // (db/'s RecordingAccess) plays with no emotion labels.
         [Fact]
         public void CallWithoutEmotionFile_HasNoEmotionLabels_WithATaskChosen()
         {
             AdminTestTools.LoginAdmin();
-            string saved = ConstantsDalc.GetConstant("RecordingAccess");
-            ConstantsDalc.SetConstant("RecordingAccess", "");
+            FloorStationFixture.StartFileServer();
             RecordingAccess.Instance.Update();
-            try
-            {
-                var tab = new UltraTabCalls(new OperatorTabOptions { TabName = "PlayerPaneTests" });
-                var task = new Dalc.QM.Task { ID = Guid.NewGuid(), Name = "PlayerPaneTests" };
-                var viewer = AdminTestTools.Field<QMUI.UCQMTaskViewer>(tab.CallsTable, "ucQMTaskSelector");
-                AdminTestTools.Field<QMCommon.UCQMTaskSelector>(viewer, "ucTaskSelector").Tasks = new List<Dalc.QM.Task> { task };
-                viewer.TrySetSelectedTask(task.ID);
-                Call call = BasicDalc<CallDALC>.Instance.GetCallsByIDs("ca110000-0000-4000-8000-000000000001").Single();
+            Assert.True(RecordingAccess.Instance.IsHttpAccessProtocol);
+            var tab = new UltraTabCalls(new OperatorTabOptions { TabName = "PlayerPaneTests" });
+            var task = new Dalc.QM.Task { ID = Guid.NewGuid(), Name = "PlayerPaneTests" };
+            var viewer = AdminTestTools.Field<QMUI.UCQMTaskViewer>(tab.CallsTable, "ucQMTaskSelector");
+            AdminTestTools.Field<QMCommon.UCQMTaskSelector>(viewer, "ucTaskSelector").Tasks = new List<Dalc.QM.Task> { task };
+            viewer.TrySetSelectedTask(task.ID);
+            Call call = BasicDalc<CallDALC>.Instance.GetCallsByIDs("ca110000-0000-4000-8000-000000000001").Single();
 
-                Assert.Empty(tab.CallsTable.GetEmoLabels(call));
-            }
-            finally
-            {
-                ConstantsDalc.SetConstant("RecordingAccess", saved ?? "");
-                RecordingAccess.Instance.Update();
-            }
+            Assert.Empty(tab.CallsTable.GetEmoLabels(call));
         }
 
         // Job: live monitoring hands the player the channel's video stream setting, so the operator's screen opens
