@@ -41,8 +41,8 @@ namespace OperatorUI
             {
                 SetBandColumns(band);
                 SetColumnNames(band);
-                // The call's lists and its first part are objects the table reads, not values to show.
-                foreach (string key in new[] { "KeywordsList", "ExternalDictionariesSet", "FirstCall" })
+                // The call's lists, its first part, label id and part count are what the table reads, not values to show.
+                foreach (string key in new[] { "KeywordsList", "ExternalDictionariesSet", "FirstCall", "LabelID", "Count" })
                     if (band.Columns.Exists(key))
                         band.Columns[key].Hidden = true;
             }

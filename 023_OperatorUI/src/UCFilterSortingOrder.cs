@@ -33,8 +33,8 @@ namespace OperatorUI
 
         public UCFilterSortingOrder()
         {
-            lbAll = new ListBox { Dock = DockStyle.Left, Width = 200, IntegralHeight = false };
-            lbSorted = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
+            lbAll = new ListBox { Dock = DockStyle.Left, Width = 200, IntegralHeight = false, FormattingEnabled = true };
+            lbSorted = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false, FormattingEnabled = true };
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Left, Width = 110, FlowDirection = FlowDirection.TopDown };
             btnAdd = new Button { Text = ">", Width = 100 };
             btnRemove = new Button { Text = "<", Width = 100 };

@@ -151,6 +151,7 @@ INSERT INTO [QM].[TaskResult] ([TaskID], [CallID], [State], [Score]) VALUES (@p3
                 state.FarEnd = new SubscriberFilterState { SubscriberCheckBox = true, Subscriber = "555*" };
                 state.CallLabel = new FilterText { Enabled = true, Text = "'ca11abe1-0000-4000-8000-000000000001'" };
                 state.IsTrash = new Filter2State { Enabled = false, State = true };
+                form.AllColumns = new List<NetUtils.UltraColumnInfo> { new NetUtils.UltraColumnInfo("StartTime", "Start time", null) };
                 form.Filter = state;
 
                 var xml = System.Xml.Linq.XElement.Parse(new FilterCommandData(new DateTime(2026, 1, 1), new DateTime(2026, 2, 1), form.Filter).ToXml(100)).Element("row");
@@ -162,6 +163,15 @@ INSERT INTO [QM].[TaskResult] ([TaskID], [CallID], [State], [Score]) VALUES (@p3
                 Assert.Contains("ca11abe1-0000-4000-8000-000000000001", (string)xml.Attribute("CallLabelText"));
                 Assert.Null(xml.Attribute("IsTrash"));
                 Assert.Null(xml.Attribute("DurationMin"));
+
+                // the Result page names each condition; the Sorting page lists the columns by their names
+                var shown = AdminTestTools.Field<TextBox>(form, "txtResultFilterInfo").Text.Split('\n').Select(x => x.TrimEnd('\r')).ToList();
+                Assert.Contains("   Important", shown);
+                Assert.Contains("   Outgoing", shown);
+                Assert.Contains("   Object:", shown);
+                Assert.Contains("      Number: 555*", shown);
+                var sorting = AdminTestTools.Field<ListBox>(AdminTestTools.Field<Control>(form, "ucFilterSortingOrder1"), "lbAll");
+                Assert.Equal("Start time", sorting.GetItemText(sorting.Items[0]));
             }
         }
     }

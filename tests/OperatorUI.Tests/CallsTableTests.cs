@@ -217,6 +217,11 @@ namespace OperatorUI.Tests
             ClickTool("Edit");
             UCRecordLabel label = m_recordLabel.UCRecordLabel;
             Assert.Equal(s_call1, label.CallID);
+            // each field's label says what it holds
+            Assert.Equal(new[] { "Call ID", "Start time", "Duration", "Channel", "Station", "Object", "Subscriber", "Number", "Direction", "Keywords", "Comment" },
+                         new[] { "ultraLabel7", "ultraLabel11", "ultraLabel8", "ultraLabel9", "ultraLabel10", "ultraLabel3", "ultraLabel2", "ultraLabel4", "ultraLabel1", "ultraLabel13", "ultraLabel6" }
+                             .Select(x => AdminTestTools.Field<Control>(label, x).Text));
+            Assert.Equal("Incoming", AdminTestTools.Field<Control>(label, "ultraComboEditorDirection").Text);
 
             label.Comment = "Asked for a refund";
             AdminTestTools.Call(label, "ultraButtonSave_Click", label, EventArgs.Empty);
@@ -380,15 +385,17 @@ namespace OperatorUI.Tests
             Assert.Empty(ScoreDalc.Instance.GetCardsByCall(s_call1));
         }
 
-        // Job: the grid's object columns (the call's keyword list, its external guide entries, a call's first part)
-        // are hidden, as the designer's other hidden columns are.
+        // Job: the grid's object columns (the call's keyword list, its external guide entries, a call's first part, its
+        // label's id and part count) are hidden, as the designer's other hidden columns are; the shown ones have names.
         [Fact]
         public void Grid_HidesTheObjectColumns()
         {
             var band = Grid.DisplayLayout.Bands[0];
 
-            Assert.All(new[] { "KeywordsList", "ExternalDictionariesSet", "FirstCall" }.Where(band.Columns.Exists), x => Assert.True(band.Columns[x].Hidden, x));
+            Assert.All(new[] { "KeywordsList", "ExternalDictionariesSet", "FirstCall", "LabelID", "Count" }.Where(band.Columns.Exists), x => Assert.True(band.Columns[x].Hidden, x));
             Assert.False(band.Columns["StartTime"].Hidden);
+            Assert.Equal(new[] { "Start time", "Object name", "Remote phone number", "Department" },
+                         new[] { "StartTime", "ObjectName", "RemotePhoneNumber", "DepartamentName" }.Select(x => band.Columns[x].Header.Caption));
         }
     }
 }
