@@ -58,6 +58,7 @@ namespace OperatorUI
 			btn_cancel.DialogResult = DialogResult.Cancel;
 			Controls.Add(btn_ok);
 			Controls.Add(btn_cancel);
+			Text = ResStringLoader.LoadString("FormEditMailAddress");
 			AcceptButton = btn_ok;
 			CancelButton = btn_cancel;
 			ClientSize = new System.Drawing.Size(344, y + 44);

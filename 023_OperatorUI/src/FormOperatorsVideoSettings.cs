@@ -55,6 +55,7 @@ namespace OperatorUI
 			btn_cancel = new UltraButton { Text = ResStringLoader.LoadString("Cancel"), DialogResult = DialogResult.Cancel };
 			btn_cancel.SetBounds(257, 352, 75, 23);
 			Controls.AddRange(new Control[] { cb_RecordMode, propertyGrid1, btn_ok, btn_cancel });
+			Text = ResStringLoader.LoadString("FormOperatorsVideoSettings");
 			AcceptButton = btn_ok;
 			CancelButton = btn_cancel;
 			ClientSize = new System.Drawing.Size(344, 387);

@@ -27,5 +27,22 @@ namespace OperatorUI
         {
             get { return ResStringLoader.LoadString("UCCallsTable_errorDuringExportPhonogramErrorsDetected"); }
         }
+
+        // The grid export names a value of an enum column by the non-public property "CallExport" + column + member
+        // (CallExportHelper): the call-break initiator's, as the filter names them.
+        internal static string CallExportBreakInitiatorNone
+        {
+            get { return ResStringLoader.LoadString("CallBreakInitiator_None"); }
+        }
+
+        internal static string CallExportBreakInitiatorAc
+        {
+            get { return ResStringLoader.LoadString("CallBreakInitiator_Ac"); }
+        }
+
+        internal static string CallExportBreakInitiatorBc
+        {
+            get { return ResStringLoader.LoadString("CallBreakInitiator_Bc"); }
+        }
     }
 }

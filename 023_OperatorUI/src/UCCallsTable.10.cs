@@ -402,7 +402,9 @@ namespace OperatorUI
             m_blackColumnNotVisibledAndExport.AddRange(new string[]
                                          {
                                              "HasCard", "CardName", "IsComplexCall", "MiddleName1",
-                                             "MiddleName2", "LastName1", "LastName2"
+                                             "MiddleName2", "LastName1", "LastName2",
+                                             // the call's lists, its first part, label id and part count (hidden objects)
+                                             "KeywordsList", "ExternalDictionariesSet", "FirstCall", "LabelID", "Count"
                                          });
 
             if (!ArManager.Instance.CanViewVipDetails)

@@ -246,6 +246,24 @@ namespace PropertyGridUtils
                 }
                 return new StandardValuesCollection(values);
             }
+
+            /// <summary>
+            /// Значение показывается текстом таблицы строк по имени члена (без текста - самим именем).
+            /// </summary>
+            public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+            {
+                if (destinationType == typeof(string) && value != null && value.GetType() == EnumType && Enum.IsDefined(EnumType, value))
+                    return NetUIResources.ResStringLoader.LoadString(Enum.GetName(EnumType, value));
+                return base.ConvertTo(context, culture, value, destinationType);
+            }
+
+            public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
+            {
+                foreach (object item in Enum.GetValues(EnumType))
+                    if (value is string && NetUIResources.ResStringLoader.LoadString(Enum.GetName(EnumType, item)) == (string)value)
+                        return item;
+                return base.ConvertFrom(context, culture, value);
+            }
         }
     }
 }

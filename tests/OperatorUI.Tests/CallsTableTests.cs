@@ -271,6 +271,7 @@ namespace OperatorUI.Tests
                 Assert.Contains("3001", text);
                 Assert.Contains("3002", text);
                 Assert.DoesNotContain("5551234", text);
+                Assert.Contains("Start time", text);
             }
         }
 
