@@ -24,6 +24,7 @@ namespace PlayerGUI
             ClientSize = new Size(420, 300);
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             StartPosition = FormStartPosition.CenterParent;
+            Text = NetUIResources.ResStringLoader.LoadString("FormPlayerRecordProperties");
         }
 
         public void SetDataContext(Dictionary<string, string> _metadata)

@@ -133,6 +133,8 @@ namespace DBLogView
             if (events == null)
                 return;
             m_Grid.DataSource = events;
+            foreach (DataGridViewColumn column in m_Grid.Columns)
+                column.HeaderText = NetUIResources.ResStringLoader.LoadString("UCLogView_" + column.Name);
             var types = events.Rows.Cast<DataRow>().Select(x => Convert.ToInt32(x["EventType"])).ToList();
             EventCount = types.Count;
             ErrorEventCount = types.Count(x => x == ErrorType);

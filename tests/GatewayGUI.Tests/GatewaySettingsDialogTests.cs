@@ -67,6 +67,7 @@ namespace GatewayGUI.Tests
                 {
                     PropertyDescriptor container = TypeDescriptor.GetProperties(page)["AudioContainer"];
                     Assert.Equal(ChannelState.AudioContainer.AudioContainer_WAV, container.GetValue(page));
+                    Assert.Equal("WAV", container.Converter.ConvertToString(container.GetValue(page)));   // as the grid shows it
 
                     container.SetValue(page, ChannelState.AudioContainer.AudioContainer_MP3);
                     Assert.True(form.ApplyAll());

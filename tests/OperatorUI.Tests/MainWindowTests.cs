@@ -69,6 +69,9 @@ namespace OperatorUI.Tests
                         { "ShowQMTemplates", "QMEditor" }, { "ShowVipsEditor", "VIPEditor" }, { "ShowOperatorsVideo", "OperatorsVideo" },
                         { "ShowReports", "ReportsBrowser" }, { "ShowOperatorAnalytic", "OperatorAnalytic" }, { "ShowCallAnalytic", "CallAnalytic" }
                     };
+                    // each tab says what it shows (the analytics tabs as the tools that show them)
+                    Assert.Equal(new[] { "Start page", "Event log", "Сводная информация", "VIP-клиенты", "Детализация по оператору", "Детализация с учетом данных оператора" },
+                                 new[] { "StartPage", "EventLog", "Dashboard", "VIPEditor", "OperatorAnalytic", "CallAnalytic" }.Select(x => tabs.Tabs[x].Text));
                     foreach (var key in keys)
                     {
                         bool before = tabs.Tabs[key.Value].Visible;
@@ -130,6 +133,10 @@ namespace OperatorUI.Tests
                 Idle();
                 Assert.IsType<FormCallsFilterTabbed>(Dialog(form, "UltraToolbarCallsMainExt_Filter"));
                 Assert.IsType<FormCallIDFilter>(Dialog(form, "FindRecording"));
+                // the calls tools say what they do
+                var tools = Field<UltraToolbarsManager>(form, "ultraToolbarsManager1").Tools;
+                Assert.Equal(new[] { "Refresh", "Filter", "Find recording", "Calls" },
+                             new[] { "UltraToolbarCallsMainExt_Refresh", "UltraToolbarCallsMainExt_Filter", "FindRecording", "MainExtPopup" }.Select(x => tools[x].SharedProps.Caption));
             });
         }
 

@@ -250,12 +250,12 @@ namespace PlayerGUI.Tests
                     if (properties == null)
                         return;
                     timer.Stop();
-                    format = ((Control)typeof(FormPlayerRecordProperties).GetField("ultraLabelFormat", Private).GetValue(properties)).Text;
+                    format = properties.Text + ": " + ((Control)typeof(FormPlayerRecordProperties).GetField("ultraLabelFormat", Private).GetValue(properties)).Text;
                     properties.Close();
                 };
                 timer.Start();
                 Click(player, "ultraButtonProperties");   // modal, closed by the timer
-                Assert.Equal("PCM, 8 kHz, 16 bit, mono", format);
+                Assert.Equal("Recording properties: PCM, 8 kHz, 16 bit, mono", format);
 
                 Click(player, "ultraButtonMixer");
                 Form mixer = Application.OpenForms.Cast<Form>().Single(f => f is MixerEditForm);

@@ -125,6 +125,15 @@ namespace SoundBlock.Tests
                 Assert.True(WaitFor(() => m_station.Service.GetString(8, (uint)RegFunc.REG_FUNC_CHAN_NAME) == number));
                 Assert.Contains(CTIDALC.Instance.GetPhones(), x => x.PhoneAddress == "8" && x.PhoneNumber == number);
             }
+
+            // another page shows its choices by their names, not the enum members
+            using (var form = new FormObjectSettings { Key = "SCAonRecognizer" })
+            {
+                form.LoadList(new ArrayList { Channel(8) });
+                PropDispNameWrapper page = Page(form);
+                PropertyDescriptor mode = TypeDescriptor.GetProperties(page)["Mode"];
+                Assert.Equal("Off", mode.Converter.ConvertToString(mode.GetValue(page)));
+            }
         }
     }
 }

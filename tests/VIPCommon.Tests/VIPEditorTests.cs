@@ -135,6 +135,9 @@ namespace VIPCommon.Tests
                 .Invoke(Field<Control>(m_editor, "btnCreateNew"), new object[] { EventArgs.Empty });
             Assert.NotNull(m_editor.LoadedVip);
             Assert.False(SaveButton.Enabled);
+            // the card says what each field is and what each button does
+            Assert.Equal(new[] { "Name", "Company", "Position", "Comment" }, new[] { "lName", "label1", "label2", "label3" }.Select(x => Field<Control>(InfoEditor, x).Text));
+            Assert.Equal(new[] { "Save", "Cancel", "New" }, new[] { "btnSave", "btnCancel", "btnCreateNew" }.Select(x => Field<Control>(m_editor, x).Text));
 
             TypeName("Created " + first);
             TypePhone(PhoneRows().Single(), first);
