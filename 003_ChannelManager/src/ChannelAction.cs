@@ -1,7 +1,7 @@
 namespace ChannelManager
 {
     /// <summary>
-    /// Действие с каналами, запрошенное из списка каналов
+    /// An action on channels requested from the channels list
     /// </summary>
     public enum ChannelAction
     {

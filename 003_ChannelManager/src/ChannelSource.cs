@@ -7,14 +7,14 @@ using RALMEFEN.Utils;
 namespace ChannelManager
 {
     /// <summary>
-    /// Источник данных дерева каналов и списка операторов: экраны каналов всех станций менеджера,
-    /// перечитываемые раз в RefreshPeriod; об изменениях сообщает CollectionChanged.
+    /// Data source of the channels tree and the operators list: the channel screens of all the manager's stations,
+    /// read anew every RefreshPeriod; CollectionChanged reports the changes.
     /// </summary>
     public class ChannelSource : IChannelRecordingState, IDisposable
     {
         public static readonly int RefreshPeriod = 1000;
         /// <summary>
-        /// Источники станций перечитываются из базы не чаще раза в 30 с.
+        /// The stations' sources are read anew from the database at most once in 30 s.
         /// </summary>
         private static readonly TimeSpan SourcesRefreshPeriod = new TimeSpan(0, 0, 30);
 
@@ -33,12 +33,12 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// Первое чтение каналов выполнено.
+        /// The channels have been read for the first time.
         /// </summary>
         public event EventHandler Initialized;
 
         /// <summary>
-        /// Каналы добавлены, удалены или изменили состояние.
+        /// Channels were added, removed or changed their state.
         /// </summary>
         public event EventHandler<CollectionChangedEventArgs> CollectionChanged;
 
@@ -66,8 +66,8 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// Перечитывает каналы станций и их источники (обновление списка каналов) и сообщает о
-        /// разнице с прежним чтением.
+        /// Reads the stations' channels and their sources anew (refresh of the channels list) and reports the
+        /// difference from the previous reading.
         /// </summary>
         public void RefreshModel()
         {
@@ -75,8 +75,8 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// Перечитывает каналы станций (их источники - если _sources, иначе раз в SourcesRefreshPeriod)
-        /// и сообщает о разнице с прежним чтением.
+        /// Reads the stations' channels anew (their sources if _sources, else once in SourcesRefreshPeriod)
+        /// and reports the difference from the previous reading.
         /// </summary>
         private void RefreshModel(bool _sources)
         {
@@ -128,7 +128,7 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// Группы операторов каналов станции; Void - для каналов без группы.
+        /// Operator groups of the station's channels; Void for channels without a group.
         /// </summary>
         public IEnumerable<ScreenGroup> GetGroups(ScreenStation _station)
         {
@@ -136,7 +136,7 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// Каналы станции (всех, если null) и группы (любой, если null).
+        /// Channels of the station (of all, if null) and of the group (of any, if null).
         /// </summary>
         public IEnumerable<ScreenChannel> GetChannels(ScreenStation _station, ScreenGroup _group)
         {
@@ -152,7 +152,7 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// Запись канала разрешена.
+        /// Recording of the channel is enabled.
         /// </summary>
         public bool IsEnabled(Guid _id)
         {

@@ -1,7 +1,7 @@
 namespace ChannelManager
 {
     /// <summary>
-    /// Форма, показывающая звонки по фильтру
+    /// A form showing the calls of a filter
     /// </summary>
     public interface ICallFilterViewForm
     {

@@ -3,7 +3,7 @@ using System;
 namespace ChannelManager
 {
     /// <summary>
-    /// Основа оберток каналов: флаги собственного состояния канала и события вызова, о которых он сообщает
+    /// Base of the channel wrappers: flags of the channel's own state and the call events it reports
     /// </summary>
     public abstract class IChannelWrapper
     {

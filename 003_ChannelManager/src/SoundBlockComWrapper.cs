@@ -10,13 +10,13 @@ using SoundBlock;
 namespace ChannelManager
 {
     /// <summary>
-    /// Обертка для звукового блока станции: подключение к нему (SbConfigurator), состояние его
-    /// каналов, команды каналам (пауза, объединение, режим) и события каналов.
+    /// Wrapper of a station's sound block: the connection to it (SbConfigurator), the state of its
+    /// channels, commands to the channels (pause, join, mode) and the channels' events.
     /// </summary>
     public class SoundBlockComWrapper : ISoundBlockComWrapper
     {
         /// <summary>
-        /// После неудачного подключения следующая попытка - не раньше чем через 30 с.
+        /// After a failed connection the next attempt comes no sooner than in 30 s.
         /// </summary>
         private static readonly TimeSpan ReconnectPeriod = new TimeSpan(0, 0, 30);
 
@@ -77,7 +77,7 @@ namespace ChannelManager
         #region Connection
 
         /// <summary>
-        /// Подключается к звуковому блоку станции, если еще не подключен; false - нет подключения.
+        /// Connects to the station's sound block unless connected already; false - no connection.
         /// </summary>
         private bool Connect()
         {
@@ -112,7 +112,7 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// Выполняет действие над подключенным звуковым блоком; при ошибке связи подключение сбрасывается.
+        /// Runs an action on the connected sound block; on a connection error the connection is dropped.
         /// </summary>
         private T Call<T>(Func<ISbConfigurator, T> _action, T _default)
         {
@@ -135,7 +135,7 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// Канал звукового блока по идентификатору источника (null, если источника нет).
+        /// The sound block's channel by the source ID (null if there is no such source).
         /// </summary>
         private SbChannelWrapper GetChannel(ISbConfigurator _sb, Guid _sourceId)
         {
@@ -166,8 +166,8 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// Состояние каналов звукового блока в экраны каналов станции: линия, уровень, номера,
-        /// запись, пауза, объединение, режим и карта.
+        /// The state of the sound block's channels into the station's channel screens: line, level, numbers,
+        /// recording, pause, join, mode and card.
         /// </summary>
         public void SetChannelsStates(IEnumerable<IActiveChannel> _channels)
         {
@@ -208,7 +208,7 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// Включает/выключает запись канала.
+        /// Turns recording of the channel on/off.
         /// </summary>
         public void SetChannelMode(Guid _channelId, bool _enable)
         {
@@ -222,8 +222,8 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// Объединяет аналоговый канал с каналами списка (номера через запятую, первый - главный);
-        /// пустой список снимает объединение.
+        /// Joins an analog channel with the channels of the list (numbers separated by commas, the first is the master);
+        /// an empty list removes the join.
         /// </summary>
         public void SetChannelJoin(Guid _channelId, string joinlist)
         {
@@ -278,7 +278,7 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// Каналы станции для окна настроек звукового блока, каждый с текущими значениями канала.
+        /// The station's channels for the sound block settings window, each with the channel's current values.
         /// </summary>
         public IEnumerable<SbChannel> GetChannelsForSettings()
         {
@@ -329,8 +329,8 @@ namespace ChannelManager
         #endregion
 
         /// <summary>
-        /// События каналов, пришедшие со времени прошлого опроса: по событию каждого вида на канал,
-        /// более позднее прежнего.
+        /// Channel events that came since the previous poll: one event of each kind per channel,
+        /// later than the previous one.
         /// </summary>
         public List<EventInfo> GetChanelsEvents()
         {
@@ -366,8 +366,8 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// Время работы окна настроек каналов: зарегистрированные каналы получают события своих
-        /// каналов (напряжение линии) и признак разрешения записи, пока секция не закрыта.
+        /// Lifetime of the channel settings window: registered channels receive the events of their
+        /// channels (line voltage) and the recording-enabled flag until the section is closed.
         /// </summary>
         public class ChannelEventSection : IDisposable
         {

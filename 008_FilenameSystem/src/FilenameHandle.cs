@@ -3,17 +3,17 @@ using System;
 namespace FilenameSystem
 {
 	/// <summary>
-	/// Файл звонка: локальный путь к нему и запись изменений обратно в хранилище.
+	/// A call's file: its local path and writing changes back to the storage.
 	/// </summary>
 	public abstract class FilenameHandle : IDisposable
 	{
 		/// <summary>
-		/// Полный локальный путь к файлу (при сетевом доступе файл сначала скачивается в кэш).
+		/// Full local path of the file (with network access the file is first downloaded to the cache).
 		/// </summary>
 		public abstract string GetLocalFullPath();
 
 		/// <summary>
-		/// Сохраняет изменённый локальный файл в хранилище звонка.
+		/// Saves the changed local file to the call's storage.
 		/// </summary>
 		public abstract void Commit();
 

@@ -4,8 +4,8 @@ using Dalc;
 namespace FilenameSystem
 {
 	/// <summary>
-	/// Доступ к файлам звонка: по имени, по расширению, список, прикрепление и удаление.
-	/// Файлы лежат в папке записей (файловый доступ) или на сервере записей (HTTP).
+	/// Access to a call's files: by name, by extension, the list, attaching and removing.
+	/// The files are in the recordings folder (file system access) or on the recording server (HTTP).
 	/// </summary>
 	public interface FilenameManager
 	{

@@ -1,12 +1,12 @@
 namespace FilenameSystem
 {
 	/// <summary>
-	/// Создаёт менеджер файлов звонков для выбранного способа доступа к записям.
+	/// Creates the call files manager for the chosen way of access to the recordings.
 	/// </summary>
 	public static class FilenameManagerFactory
 	{
 		/// <summary>
-		/// Доступ через сервер записей; файлы скачиваются в локальный кэш cacheDir.
+		/// Access through the recording server; the files are downloaded to the local cache cacheDir.
 		/// </summary>
 		public static FilenameManager CreateInstanceForNetworkMode(string cacheDir, string host, bool useSsl, string user, string password)
 		{
@@ -14,7 +14,7 @@ namespace FilenameSystem
 		}
 
 		/// <summary>
-		/// Прямой доступ к папкам записей.
+		/// Direct access to the recordings folders.
 		/// </summary>
 		public static FilenameManager CreateInstanceForFileSystem()
 		{

@@ -6,8 +6,8 @@ using Genname;
 namespace FilenameSystem
 {
 	/// <summary>
-	/// Файловый доступ: файлы звонка лежат в папке записей рядом друг с другом
-	/// (папка \ дата \ источник \ имя.расширение).
+	/// File system access: a call's files lie side by side in the recordings folder
+	/// (folder \ date \ source \ name.extension).
 	/// </summary>
 	internal sealed class FilenameManagerFileSystem : FilenameManager
 	{
@@ -88,7 +88,7 @@ namespace FilenameSystem
 		}
 
 		/// <summary>
-		/// Удаляет все файлы звонка, затем опустевшие папки источника и даты.
+		/// Deletes all files of the call, then the source and date folders left empty.
 		/// </summary>
 		public void RemoveFile(Call call, string folder)
 		{

@@ -5,9 +5,9 @@ using Dalc;
 namespace FilenameSystem
 {
 	/// <summary>
-	/// Файл звонка на сервере записей: скачивается в кэш при первом обращении
-	/// (файла, которого нет на сервере, нет и в кэше: вызывающие проверяют его наличие),
-	/// Commit отправляет локальную копию обратно на сервер.
+	/// A call's file on the recording server: downloaded to the cache on first use
+	/// (a file that is not on the server is not in the cache either: the callers check that it exists);
+	/// Commit sends the local copy back to the server.
 	/// </summary>
 	internal sealed class NetworkFilenameHandle : FilenameHandle
 	{
@@ -25,7 +25,7 @@ namespace FilenameSystem
 		}
 
 		/// <summary>
-		/// Отправляет на сервер новый файл из кэша и возвращает его описатель.
+		/// Sends a new file from the cache to the server and returns its handle.
 		/// </summary>
 		public static NetworkFilenameHandle CreateFile(string localFilename, Call call, FilenameManagerHttp manager, bool isVideo)
 		{

@@ -22,7 +22,7 @@ internal static unsafe class NativeMethods
     public static int g_GetFPS(void* player) { return 0; }
     public static long l_GetBitrate(void* player) { return 0; }
 
-    /// <summary>Copies count characters of right from pos into the native string at _this.</summary>
+    /// <summary>Copies nothing (a plain stand-in): the native string at _this stays as it is.</summary>
     public static void Assign(void* _this, void* right, uint pos, uint count) { }
 
     public static void delete(int p) { delete((void*)p); }

@@ -6,7 +6,7 @@ using Infragistics.Win.Misc;
 namespace PlayerGUI
 {
     /// <summary>
-    /// Свойства записи: формат звука (ultraLabelFormat) и метаданные файла (поле - значение).
+    /// The recording's properties: the sound format (ultraLabelFormat) and the file's metadata (field - value).
     /// </summary>
     public class FormPlayerRecordProperties : Form
     {

@@ -6,8 +6,8 @@ using NetUIResources;
 namespace QMUI
 {
     /// <summary>
-    /// Направление звонков задачи для списков: отмеченные направления складываются в CallDirection (|=),
-    /// текст - локализованные имена всех вошедших направлений через запятую.
+    /// The task's call direction for the lists: the checked directions are combined into CallDirection (|=),
+    /// the text is the localized names of all the directions it holds, separated by commas.
     /// </summary>
     public class CallDirectionWrapper
     {

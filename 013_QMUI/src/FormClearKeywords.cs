@@ -9,8 +9,8 @@ using NetUtils;
 namespace QMUI
 {
     /// <summary>
-    /// Мастер очистки ключевых слов: звонки (период и фильтр - текущий или сохраненный), слова, предупреждение
-    /// и сама очистка. Страницы идут в порядке TabIndex; после начала очистки мастер не возвращается назад.
+    /// The clean keywords wizard: the calls (period and filter - the current or a saved one), the words, a warning
+    /// and the cleaning itself. The pages go in TabIndex order; once the cleaning starts the wizard does not go back.
     /// </summary>
     public class FormClearKeywords : WizardForm
     {

@@ -7,8 +7,8 @@ using NetUIResources;
 namespace QMUI
 {
     /// <summary>
-    /// Редактор ограничения одного параметра: включено ли оно, как сравнивать (TaskConstraintExplanation) и порог.
-    /// TaskConstraint отдает редактируемое ограничение с внесенными правками; null - редактировать нечего.
+    /// Editor of one parameter's constraint: whether it is on, how to compare (TaskConstraintExplanation) and the threshold.
+    /// TaskConstraint gives the edited constraint with the edits made; null - nothing to edit.
     /// </summary>
     public class UCEditConstrain : UserControl
     {
@@ -69,7 +69,7 @@ namespace QMUI
             }
         }
 
-        /// <summary>Включенному ограничению нужен вид сравнения.</summary>
+        /// <summary>A constraint that is on needs a kind of comparison.</summary>
         public bool CheckInput()
         {
             return m_TaskConstraint == null || !IsActive || cbExplanation.SelectedIndex >= 0;

@@ -7,8 +7,8 @@ using Dalc.QM;
 namespace QMUI
 {
     /// <summary>
-    /// Дерево параметров шаблона задачи: группы каталога (TemplateTaskParameters), в них - параметры шаблона
-    /// (TemplateTask.Parameters) с именами из каталога. Группа без параметров шаблона не показывается.
+    /// Tree of the task template's parameters: the catalogue's groups (TemplateTaskParameters), in them the template's parameters
+    /// (TemplateTask.Parameters) with their names from the catalogue. A group without template parameters is not shown.
     /// </summary>
     public class UCParameterTree : UserControl
     {

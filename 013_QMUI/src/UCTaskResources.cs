@@ -13,10 +13,10 @@ using NetUtils;
 namespace QMUI
 {
     /// <summary>
-    /// Страница мастера "ресурсы": сотрудники, группы и (если ShowLocationPage) площадки задачи или отчета.
-    /// Пишет в ValuesTable "TaskOperators", "TaskGroups" и "TaskDepartaments" (пустой выбор - пустой список)
-    /// и "ReportAddLocationSummary" - показывать ли в отчете общее по площадке (флажок вкладки площадок).
-    /// Пропускается, когда задача строится по активному фильтру ("ActiveFilterUse").
+    /// The wizard's "resources" page: employees, groups and (if ShowLocationPage) sites of the task or report.
+    /// Writes "TaskOperators", "TaskGroups" and "TaskDepartaments" to ValuesTable (an empty choice - an empty list)
+    /// and "ReportAddLocationSummary" - whether the report shows the site's total (the sites tab's check box).
+    /// Skipped when the task is built on the active filter ("ActiveFilterUse").
     /// </summary>
     public class UCTaskResources : UserControl, PageInterface
     {
@@ -46,7 +46,7 @@ namespace QMUI
             set { m_ValuesTable = value; }
         }
 
-        /// <summary>В списке сотрудников только действующие.</summary>
+        /// <summary>Only current employees in the employees list.</summary>
         [DefaultValue(false)]
         public bool OnlyActiveOperators
         {
@@ -54,7 +54,7 @@ namespace QMUI
             set { m_OnlyActiveOperators = value; }
         }
 
-        /// <summary>Есть ли вкладка площадок (отчет - да, задача - нет).</summary>
+        /// <summary>Whether there is a sites tab (report - yes, task - no).</summary>
         [DefaultValue(false)]
         public bool ShowLocationPage
         {
@@ -91,7 +91,7 @@ namespace QMUI
         }
         #endregion
 
-        /// <summary>Сотрудники, которых пользователь может видеть; читаются один раз.</summary>
+        /// <summary>The employees the user may see; read once.</summary>
         private void LoadOperators()
         {
             if (m_Loaded || DesignMode || LicenseManager.UsageMode == LicenseUsageMode.Designtime)

@@ -13,8 +13,8 @@ using NetUtils;
 namespace QMUI
 {
     /// <summary>
-    /// Последняя страница мастера задачи: сводка того, что собрали предыдущие страницы, в том же виде,
-    /// что и просмотр задачи в истории (UCTaskView_Header / UCTaskView_HeaderCallsFilter).
+    /// The task wizard's last page: a summary of what the previous pages gathered, in the same form
+    /// as the task's view in the history (UCTaskView_Header / UCTaskView_HeaderCallsFilter).
     /// </summary>
     public class UCTaskSummary : UserControl, PageInterface
     {

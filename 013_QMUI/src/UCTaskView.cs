@@ -6,7 +6,7 @@ using NetUIResources;
 namespace QMUI
 {
     /// <summary>
-    /// Просмотр задачи: сводка (только чтение) и флажок автопродления - единственное, что здесь можно изменить.
+    /// The task's view: the summary (read only) and the auto prolongation check box - the only thing that can be changed here.
     /// </summary>
     public class UCTaskView : Form
     {

@@ -13,13 +13,13 @@ using ScoreStatistics.Classes;
 namespace ScoreStatistics
 {
     /// <summary>
-    /// Последняя страница мастера статистики: группы операторов, с чьими средними сравниваются операторы (только
-    /// при усреднении по группам). Готово открывает окно статистики (FormStatistics) по выбранному на прежних
-    /// страницах; по дням - не больше чем за 92 дня.
+    /// The statistics wizard's last page: the operator groups whose averages the operators are compared with (only
+    /// when averaging by groups). Finish opens the statistics window (FormStatistics) on what was chosen on the previous
+    /// pages; by days - for no more than 92 days.
     /// </summary>
     public class UCGroups : UserControl, PageInterface
     {
-        /// <summary>Наибольший интервал статистики по дням, дней.</summary>
+        /// <summary>The longest statistics interval by days, in days.</summary>
         public const int MaxDaysByDays = 92;
 
         private Hashtable m_ValuesTable;
@@ -48,7 +48,7 @@ namespace ScoreStatistics
             get { return m_ValuesTable["AverageType"] is AverageType ? (AverageType)m_ValuesTable["AverageType"] : AverageType.None; }
         }
 
-        /// <summary>Выбранные группы по ID.</summary>
+        /// <summary>The selected groups by ID.</summary>
         public Dictionary<Guid, CTIGroupWrapper> SelectedGroups
         {
             get
@@ -60,7 +60,7 @@ namespace ScoreStatistics
             }
         }
 
-        /// <summary>Группы, которые пользователь может видеть; читаются один раз.</summary>
+        /// <summary>The groups the user may see; read once.</summary>
         private void LoadGroups()
         {
             if (m_Loaded)
@@ -73,7 +73,7 @@ namespace ScoreStatistics
             ucGroups.AllEntities = groups;
         }
 
-        /// <summary>Окно статистики по значениям страниц мастера.</summary>
+        /// <summary>The statistics window on the values of the wizard's pages.</summary>
         public FormStatistics CreateStatistics()
         {
             return new FormStatistics(

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace OperatorUI
 {
     /// <summary>
-    /// Выбор папки (для экспорта записей): null, если выбор отменен
+    /// Choice of a folder (for the recordings export): null if the choice is cancelled
     /// </summary>
     public class BrowseForFolder
     {

@@ -5,20 +5,20 @@ using Infragistics.Win;
 namespace OperatorUI
 {
     /// <summary>
-    /// Ячейка строки экспорта таблицы вызовов: ключ колонки, значение и видимый текст
+    /// A cell of a calls table export row: the column's key, the value and the visible text
     /// </summary>
     public class CallExportCell
     {
         public string Key;
-        /// <summary>Значение ячейки строкой (для форматов и атрибутов)</summary>
+        /// <summary>The cell's value as a string (for formats and attributes)</summary>
         public string Value;
-        /// <summary>Текст, как его показывает таблица (с переводом значений колонки)</summary>
+        /// <summary>The text as the table shows it (with the column's values translated)</summary>
         public string VisibleValue;
         public HAlign Align;
     }
 
     /// <summary>
-    /// Строка экспорта таблицы вызовов: ячейки выбранных колонок, цветовая метка и файлы записи
+    /// A calls table export row: the cells of the chosen columns, the colour label and the recording's files
     /// </summary>
     public class CallExportRow
     {
@@ -28,7 +28,7 @@ namespace OperatorUI
     }
 
     /// <summary>
-    /// Тип колонки в таблице Excel (формат числа)
+    /// The column's type in the Excel sheet (number format)
     /// </summary>
     public enum ColumnTypeXLS
     {

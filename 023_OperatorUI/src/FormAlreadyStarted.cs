@@ -4,8 +4,8 @@ using System.Windows.Forms;
 namespace OperatorUI
 {
   /// <summary>
-  /// Сообщение о том, что консоль уже запущена этим пользователем (Program: одна копия на
-  /// пользователя Windows, пока не разрешен MultipleOperator).
+  /// Message that the console is already started by this user (Program: one copy per
+  /// Windows user, unless MultipleOperator is allowed).
   /// </summary>
   public class FormAlreadyStarted : Form
   {

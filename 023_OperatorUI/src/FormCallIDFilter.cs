@@ -7,8 +7,8 @@ using NetUIResources;
 namespace OperatorUI
 {
     /// <summary>
-    /// Поиск записей по идентификаторам вызовов: идентификаторы через запятую, точку с запятой, пробел или с новой
-    /// строки. OK доступна, когда все введенное - идентификаторы.
+    /// Search for recordings by call IDs: IDs separated by commas, semicolons, spaces or on new
+    /// lines. OK is enabled when everything entered is IDs.
     /// </summary>
     public class FormCallIDFilter : Form
     {
@@ -35,7 +35,7 @@ namespace OperatorUI
         }
 
         /// <summary>
-        /// Введенный текст
+        /// The text entered
         /// </summary>
         public string InitString
         {
@@ -44,7 +44,7 @@ namespace OperatorUI
         }
 
         /// <summary>
-        /// Идентификаторы вызовов из текста
+        /// Call IDs from the text
         /// </summary>
         public IEnumerable<Guid> CallIds
         {

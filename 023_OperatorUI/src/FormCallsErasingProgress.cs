@@ -7,8 +7,8 @@ using RALMEFEN.Utils;
 namespace OperatorUI
 {
     /// <summary>
-    /// Ход удаления вызовов: работа удаления идет в своем потоке, вызывая MakeIncrement (через Invoke) после каждого
-    /// вызова и проверяя ShouldStop; "Отмена" останавливает ее после текущего вызова. Окно закрывается само.
+    /// Progress of deleting calls: the deletion work runs in its own thread, calling MakeIncrement (through Invoke) after each
+    /// call and checking ShouldStop; "Cancel" stops it after the current call. The window closes by itself.
     /// </summary>
     public class FormCallsErasingProgress : Form
     {
@@ -41,7 +41,7 @@ namespace OperatorUI
         }
 
         /// <summary>
-        /// Пользователь отменил удаление
+        /// The user cancelled the deletion
         /// </summary>
         public bool ShouldStop
         {
@@ -49,7 +49,7 @@ namespace OperatorUI
         }
 
         /// <summary>
-        /// Еще один вызов удален
+        /// One more call deleted
         /// </summary>
         public void MakeIncrement()
         {

@@ -7,7 +7,7 @@ using NetUIResources;
 namespace OperatorUI
 {
 	/// <summary>
-	/// Правка оператора из CTI: только почта, логин, имя, фамилия и дата найма (UCOperators)
+	/// Editing an operator from CTI: only mail, login, first name, last name and hire date (UCOperators)
 	/// </summary>
 	public class FormEditMailAddress : Form
 	{
@@ -96,7 +96,7 @@ namespace OperatorUI
 		}
 
 		/// <summary>
-		/// DateTime.MinValue - дата найма не задана
+		/// DateTime.MinValue - no hire date set
 		/// </summary>
 		public DateTime DateHire
 		{

@@ -7,7 +7,7 @@ using NetUIResources;
 namespace OperatorUI
 {
 	/// <summary>
-	/// Телефон: номер, идентификатор канала и компьютер оператора (список телефонов, FormPhones)
+	/// A phone: number, channel ID and the operator's computer (phones list, FormPhones)
 	/// </summary>
 	public class FormEditPhone : Form
 	{
@@ -68,7 +68,7 @@ namespace OperatorUI
 
 		private void btn_ok_Click(object sender, EventArgs e)
 		{
-			// Телефон без номера не сохраняется
+			// A phone without a number is not saved
 			if (string.IsNullOrWhiteSpace(tb_PhoneNumber.Text))
 			{
 				errorProvider1.SetError(tb_PhoneNumber, ResStringLoader.LoadString("NameCannotBeEmpty"));

@@ -10,7 +10,7 @@ using NetUIResources;
 namespace OperatorUI
 {
 	/// <summary>
-	/// Запись экрана выбранных операторов: режим записи и профиль видео (UCOperators, "ScreenRecordMode")
+	/// Screen recording of the selected operators: record mode and video profile (UCOperators, "ScreenRecordMode")
 	/// </summary>
 	public class FormOperatorsVideoSettings : Form
 	{
@@ -69,7 +69,7 @@ namespace OperatorUI
 		#region Properties
 
 		/// <summary>
-		/// Настройки выбранных операторов: режим и профиль берутся у первого из них
+		/// Settings of the selected operators: the mode and profile are taken from the first of them
 		/// </summary>
 		public List<OperatorRecordSettings> RecordSettings
 		{
@@ -92,7 +92,7 @@ namespace OperatorUI
 		}
 
 		/// <summary>
-		/// Профиль записи (null - без записи)
+		/// Recording profile (null - no recording)
 		/// </summary>
 		public RecordingProfileEx SelectedRecordProfile
 		{

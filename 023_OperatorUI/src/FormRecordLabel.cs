@@ -5,8 +5,8 @@ using NetUIResources;
 namespace OperatorUI
 {
     /// <summary>
-    /// Окно карточки записи (UCRecordLabel), одно на главное окно: вкладки вызовов загружают в него текущий вызов.
-    /// Закрытие окна только прячет его.
+    /// The record label card's window (UCRecordLabel), one per main window: the calls tabs load the current call into it.
+    /// Closing the window only hides it.
     /// </summary>
     public class FormRecordLabel : Form
     {

@@ -8,8 +8,8 @@ using NetUIResources;
 namespace OperatorUI
 {
     /// <summary>
-    /// Выбор значений внешнего справочника для фильтра вызовов: дерево значений справочника с отметками.
-    /// SelectedValues меняется только по OK.
+    /// Choice of an external guide's values for the calls filter: the guide's tree of values with check marks.
+    /// SelectedValues changes only on OK.
     /// </summary>
     public class FormSelectExtGuideValues : Form
     {
@@ -43,7 +43,7 @@ namespace OperatorUI
         }
 
         /// <summary>
-        /// Выбранные значения справочника
+        /// The guide's selected values
         /// </summary>
         public List<ExternalGuideData> SelectedValues
         {

@@ -1,7 +1,7 @@
 namespace OperatorUI
 {
 	/// <summary>
-	/// Список телефонов (сервис "ManagePhoneList" главного окна): редактор телефонов FormPhones
+	/// The phones list (the main window's "ManagePhoneList" service): the phones editor FormPhones
 	/// </summary>
 	public class FormSourcesEditor : FormPhones
 	{

@@ -5,8 +5,8 @@ using NetUIResources;
 namespace OperatorUI
 {
     /// <summary>
-    /// Окно "идет подготовка списка значений", пока таблица вызовов с большим числом строк собирает значения
-    /// выпадающего фильтра колонки
+    /// The "preparing the list of values" window, while a calls table with many rows gathers the values
+    /// of a column's drop-down filter
     /// </summary>
     public class FormUltraCallsGridFilterDropDownProgress : Form
     {

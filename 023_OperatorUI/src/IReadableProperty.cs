@@ -1,8 +1,8 @@
 namespace OperatorUI
 {
     /// <summary>
-    /// Элемент фильтра вызовов, чье состояние описывается текстом на вкладке результата фильтра
-    /// (пустой текст - элемент в фильтре не участвует)
+    /// An element of the calls filter whose state is described by a text on the filter's result tab
+    /// (an empty text - the element takes no part in the filter)
     /// </summary>
     public interface IReadableProperty
     {
@@ -10,7 +10,7 @@ namespace OperatorUI
     }
 
     /// <summary>
-    /// Элемент фильтра из нескольких условий: в счетчик вкладки идет число выбранных условий
+    /// A filter element of several conditions: the tab's counter gets the number of selected conditions
     /// </summary>
     public interface IComponentControl
     {

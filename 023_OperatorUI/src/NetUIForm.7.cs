@@ -36,7 +36,7 @@ namespace OperatorUI
             try
             {
                 // Environment variables in the setting, such as %TEMP%, are expanded before use.
-                var tempCachePath = Environment.ExpandEnvironmentVariables(Settings.Default.SmartLogger2CacheDir);
+                var tempCachePath = Settings.Default.ExpandCacheDir();
                 Log.Instance.Debug("NetUIForm.DeleteTempFiles(): expanded as '{0}'", tempCachePath);
                 if (Directory.Exists(tempCachePath))
                 {
@@ -73,7 +73,7 @@ namespace OperatorUI
         {
             try
             {
-                var tempCachePath = Environment.ExpandEnvironmentVariables(Settings.Default.SmartLogger2CacheDir);
+                var tempCachePath = Settings.Default.ExpandCacheDir();
                 if (!Directory.Exists(tempCachePath))
                 {
                     Log.Instance.Debug("NetUIForm.CreateTempCacheDir: Creating directory: '{0}'...", tempCachePath);
@@ -194,12 +194,15 @@ namespace OperatorUI
 	                  var newTab = AddNewCallsTab(options);
 	                  // set time range
 	                  newTab.CallsTable.SetTimeRange(from, to);
-	                  // activate tab
-	                  ultraTabControlCalls.SelectedTab = newTab;
 	                  // select the call
 	                  newTab.CallsTable.PostRefreshSelectedCall = callid;
-	                  // and refresh
-	                  newTab.CallsTable.OnRefresh();
+	                  // activate tab and refresh, after the table's connect that AddNewCallsTab queued: its first connect
+	                  // binds the grid to an empty list, which replaced the calls of the refresh the tab's first showing starts
+	                  BeginInvoke(new Action(() =>
+	                  {
+	                      ultraTabControlCalls.SelectedTab = newTab;
+	                      newTab.CallsTable.OnRefresh();
+	                  }));
 	              }
 	              catch (Exception e)
 	              {

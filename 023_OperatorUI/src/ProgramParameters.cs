@@ -6,11 +6,11 @@ using System.Text;
 namespace OperatorUI
 {
   /// <summary>
-  /// Параметры запуска консоли: загрузчик (Sl2Loader) собирает их и передает строкой ToString,
-  /// консоль разбирает их в Parse. Имя пользователя и пароль хранятся открытыми; флаги
-  /// IsUserEncrypted/IsPasswordEncrypted говорят, что в командной строке они идут зашифрованными
-  /// (для текущего пользователя Windows). Аргумент без ключа - имя командного файла (NZBD);
-  /// ключи начинаются с '-', так что путь вида /tmp/... остается именем файла.
+  /// The console's start parameters: the launcher (Sl2Loader) gathers them and passes them as the ToString string,
+  /// the console reads them in Parse. The user name and password are kept in the clear; the flags
+  /// IsUserEncrypted/IsPasswordEncrypted say that on the command line they come encrypted
+  /// (for the current Windows user). An argument without a key is the command file's name (NZBD);
+  /// keys start with '-', so a path like /tmp/... stays a file name.
   /// </summary>
   public class ProgramParameters
   {
@@ -44,8 +44,8 @@ namespace OperatorUI
 
     #region Parse / ToString
     /// <summary>
-    /// Разбирает аргументы командной строки вида -ключ или -ключ:значение.
-    /// Неизвестный ключ - ошибка (ArgumentException).
+    /// Parses command line arguments of the form -key or -key:value.
+    /// An unknown key is an error (ArgumentException).
     /// </summary>
     public static ProgramParameters Parse(string[] _args)
     {
@@ -84,7 +84,7 @@ namespace OperatorUI
     }
 
     /// <summary>
-    /// Командная строка для Process.Start, которую Parse разбирает обратно.
+    /// The command line for Process.Start, which Parse reads back.
     /// </summary>
     public override string ToString()
     {
@@ -113,9 +113,9 @@ namespace OperatorUI
 
     #region Private methods
     /// <summary>
-    /// Аргумент в кавычках по правилам разбора командной строки Windows: обратные косые перед
-    /// кавычкой удваиваются, кавычка экранируется. Обратная косая и апостроф тоже берутся в
-    /// кавычки: вне кавычек Mono читает их как в командной оболочке.
+    /// The argument quoted by the rules of Windows command line parsing: backslashes before
+    /// a quote are doubled, the quote is escaped. A backslash and an apostrophe are put in quotes
+    /// too: outside quotes Mono reads them as a shell does.
     /// </summary>
     private static string Quote(string _arg)
     {

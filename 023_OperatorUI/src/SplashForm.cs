@@ -9,8 +9,8 @@ using RALMEFEN.Utils;
 namespace OperatorUI
 {
   /// <summary>
-  /// Окно заставки (и окно 'О программе'): версия и строка сообщения. Закрывается щелчком или
-  /// Esc; с Link сообщение - ссылка на домашний сайт.
+  /// The splash window (and the 'About' window): version and a message line. Closes on a click or
+  /// Esc; with Link the message is a link to the home site.
   /// </summary>
   public class SplashForm : Form
   {
@@ -20,7 +20,7 @@ namespace OperatorUI
     private Timer m_inactivityTimer;
     #endregion
 
-    /// <summary> Окно показано: Splash ждет его, прежде чем обращаться к окну </summary>
+    /// <summary> The window is shown: Splash waits for it before it touches the window </summary>
     public event EventHandler OnLoaded;
 
     public SplashForm()
@@ -33,7 +33,7 @@ namespace OperatorUI
       ClientSize = new Size(420, 160);
 
       m_labelVersion = new Label { Dock = DockStyle.Bottom, Height = 24, TextAlign = ContentAlignment.MiddleRight };
-      // Текст не пустой с самого начала: LinkLabel в Mono, ни разу не получивший текста, падает на движении мыши
+      // The text is not empty from the start: a LinkLabel in Mono that never got a text fails on a mouse move
       m_labelMessage = new LinkLabel { Text = " ", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter, LinkArea = new LinkArea(0, 0) };
       m_labelMessage.LinkClicked += labelMessage_LinkClicked;
       m_labelMessage.Click += (s, e) => Close();
@@ -63,24 +63,24 @@ namespace OperatorUI
       }
     }
 
-    /// <summary> Сообщение - ссылка на домашний сайт </summary>
+    /// <summary> The message is a link to the home site </summary>
     public bool Link { get; set; }
     #endregion
 
     #region Public methods
-    /// <summary> Меняет версию из любого потока </summary>
+    /// <summary> Changes the version from any thread </summary>
     public void OnChangeVersion(string _version)
     {
       this.InvokeSafe(() => Version = _version);
     }
 
-    /// <summary> Меняет сообщение из любого потока </summary>
+    /// <summary> Changes the message from any thread </summary>
     public void OnChangeMessage(string _message)
     {
       this.InvokeSafe(() => Message = _message);
     }
 
-    /// <summary> Закрыть окно, если столько времени нет движения мыши и нажатий клавиш </summary>
+    /// <summary> Close the window if there is no mouse move or key press for this long </summary>
     public void EnableInactivityTimer(TimeSpan _period)
     {
       m_inactivityTimer = new Timer { Interval = (int)_period.TotalMilliseconds };

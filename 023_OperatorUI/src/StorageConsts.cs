@@ -1,7 +1,7 @@
 namespace OperatorUI
 {
     /// <summary>
-    /// Расширения файлов записи вызова в хранилище (с точкой, в нижнем регистре)
+    /// Extensions of a call's recording files in the storage (with the dot, in lower case)
     /// </summary>
     public static class StorageConsts
     {

@@ -255,7 +255,7 @@ namespace OperatorUI
 			if (!RecordingAccess.Instance.IsFileAccessProtocol) // если удалённый доступ
 			{
 				// cache dir
-				string cacheDir = Environment.ExpandEnvironmentVariables(Settings.Default.SmartLogger2CacheDir);
+				string cacheDir = Settings.Default.ExpandCacheDir();
 				if (!Directory.Exists(cacheDir))
 				{
 					Directory.CreateDirectory(cacheDir);

@@ -414,6 +414,14 @@ namespace OperatorUI
             try
             {
                 var soundFileName = GetFileNameOrUrl(_call);
+                // Through the recording file server the speech labels are read, as from a local file, from the call's
+                // wav and its .mks fetched into the cache (the reader opens no server address).
+                if (!RecordingAccess.Instance.IsFileAccessProtocol)
+                {
+                    string folder = CallsTable.GetFolderNameByID(_call.m_FolderID);
+                    m_FilenameManager.GetFileNameByExtension(_call, folder, "mks").GetLocalFullPath();
+                    soundFileName = m_FilenameManager.GetFileNameByExtension(_call, folder, "wav").GetLocalFullPath();
+                }
                 labels = PlayerLabelHelper.GetMksLabels(soundFileName);
 
                 // получение значения выделенной в данный момент задачи

@@ -296,7 +296,8 @@ namespace OperatorUI
                 if (m_blackColumnNotVisibledAndExport.Contains(column.Key))
                     continue;
                 var transfers = CallExportHelper.GetLocalizationRules(column, new Dictionary<string, string>());
-                string name = column.Header.Tag as string ?? column.Header.Caption;
+                // the caption the grid shows; a header that shows only an image: the column's name, as the sorting page names it
+                string name = string.IsNullOrEmpty(column.Header.Caption) ? ResStringLoader.LoadString(column.Key) : column.Header.Caption;
                 var exported = new CallsExportSettings.ExportedColumn(column.Key, name, !column.Hidden, column.Hidden ? -1 : column.Header.VisiblePosition, column.Width, transfers);
                 var saved = _saved == null ? null : _saved.FirstOrDefault(x => x.Key == column.Key);
                 if (saved != null)
@@ -431,8 +432,10 @@ namespace OperatorUI
                 if (template == null)
                 {
                     var departament = ArDalc.Instance.GetDepartamentByOperator(call.m_OperatorID);
+                    // the template in use: the newest active one (latest created, then latest version), the department's before the shared
                     template = (departament == null ? new List<CardTemplate>() : ScoreDalc.Instance.GetCardTemplates(departament.ID))
-                        .Concat(ScoreDalc.Instance.GetCardTemplates(Guid.Empty)).FirstOrDefault(x => x.DateStop == DateTime.MinValue);
+                        .Concat(ScoreDalc.Instance.GetCardTemplates(Guid.Empty)).Where(x => x.DateStop == DateTime.MinValue)
+                        .OrderBy(x => x.Departament == null).ThenByDescending(x => x.DateCreate).ThenByDescending(x => x.Version).FirstOrDefault();
                 }
                 if (template == null)
                     return;

@@ -308,7 +308,7 @@ namespace OperatorUI
             {
                 // A source whose privilege equals ResourcePrivilegesWrapper.MinValue is not
                 // listed, so the grid shows only channels the user may access.
-                if (ArManager.Instance.GetSourcePrivileges(source.SourceID) != ResourcePrivilegesWrapper.MinValue)
+                if (!ArManager.Instance.GetSourcePrivileges(source.SourceID).Equals(ResourcePrivilegesWrapper.MinValue))
                 {
                     m_Sources.Add(new SourceWrapper(source));
                 }

@@ -15,8 +15,8 @@ using NetUIResources;
 namespace OperatorUI
 {
     /// <summary>
-    /// Фильтр вызовов по списку значений (как UCFilterOperator): флажок включения, список с отметками и кнопка
-    /// очистки. Текст состояния - отмеченные ключи в кавычках через ", " ("'a', 'b'").
+    /// Calls filter by a list of values (as UCFilterOperator): an enabling check box, a list with check marks and a clear
+    /// button. The state text is the checked keys in quotes joined by ", " ("'a', 'b'").
     /// </summary>
     public abstract class UCFilterCheckedList : UserControl, IReadableProperty
     {
@@ -27,14 +27,14 @@ namespace OperatorUI
         private string textExtended;
         private bool m_loaded;
         /// <summary>
-        /// Отмеченные ключи, заданные до загрузки списка
+        /// Checked keys set before the list is loaded
         /// </summary>
         private string m_pendingText;
 
         public delegate void UpdateInfoString();
 
         /// <summary>
-        /// Событие запускающее дополнительные проверки при изменении состояния элемента
+        /// Event that starts further checks when the element's state changes
         /// </summary>
         public event UpdateInfoString OnControlStateChanged;
 
@@ -55,7 +55,7 @@ namespace OperatorUI
         }
 
         /// <summary>
-        /// Элементы списка: ключ (значение фильтра) и имя
+        /// The list's items: key (the filter's value) and name
         /// </summary>
         protected abstract IEnumerable<KeyValuePair<string, string>> LoadItems();
 
@@ -79,7 +79,7 @@ namespace OperatorUI
         #endregion
 
         /// <summary>
-        /// Отмеченные ключи в кавычках через ", "; пустая строка, если ничего не отмечено
+        /// The checked keys in quotes joined by ", "; an empty string if nothing is checked
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
@@ -184,7 +184,7 @@ namespace OperatorUI
 
         private void BeginInvokeStateChanged()
         {
-            // ItemCheck приходит до смены отметки: сообщаем после нее
+            // ItemCheck comes before the check mark changes: report after it
             if (IsHandleCreated)
                 BeginInvoke(new MethodInvoker(FireStateChanged));
         }
@@ -208,7 +208,7 @@ namespace OperatorUI
     }
 
     /// <summary>
-    /// Фильтр по группам операторов
+    /// Filter by operator groups
     /// </summary>
     public class UCFilterGroup : UCFilterCheckedList
     {
@@ -221,7 +221,7 @@ namespace OperatorUI
     }
 
     /// <summary>
-    /// Фильтр по цветовым меткам вызовов
+    /// Filter by the calls' colour labels
     /// </summary>
     public class UCFilterLabel : UCFilterCheckedList
     {
@@ -234,7 +234,7 @@ namespace OperatorUI
     }
 
     /// <summary>
-    /// Фильтр по темам вызовов (номер темы; 0 - без темы): темы, которые есть у вызовов в базе
+    /// Filter by call themes (theme number; 0 - no theme): the themes the calls in the database have
     /// </summary>
     public class UCFilterTheme : UCFilterCheckedList
     {

@@ -10,15 +10,15 @@ using NetUtils;
 namespace OperatorUI
 {
     /// <summary>
-    /// Порядок сортировки вызовов на вкладке фильтра: колонки, доступные для сортировки (AllColumns), и
-    /// выбранные по порядку (SortedColumns), каждая по возрастанию или убыванию.
+    /// Sort order of the calls on the filter tab: the columns available for sorting (AllColumns), and
+    /// the ones chosen in order (SortedColumns), each ascending or descending.
     /// </summary>
     public class UCFilterSortingOrder : UserControl, IReadableProperty, IComponentControl
     {
         public delegate void SortingChangedDelegate();
 
         /// <summary>
-        /// Изменился порядок сортировки
+        /// The sort order changed
         /// </summary>
         public event SortingChangedDelegate OnSortingChanged;
 
@@ -57,7 +57,7 @@ namespace OperatorUI
         }
 
         /// <summary>
-        /// Колонки сортировки по порядку (список меняется вызывающим, затем задается AllColumns)
+        /// The sort columns in order (the caller changes the list, then sets AllColumns)
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
@@ -67,7 +67,7 @@ namespace OperatorUI
         }
 
         /// <summary>
-        /// Колонки, еще не участвующие в сортировке
+        /// Columns not yet taking part in the sorting
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
@@ -85,7 +85,7 @@ namespace OperatorUI
         }
 
         /// <summary>
-        /// Число колонок сортировки
+        /// Number of sort columns
         /// </summary>
         [DefaultValue(0)]
         public int SelectedCount
@@ -110,7 +110,7 @@ namespace OperatorUI
         }
 
         /// <summary>
-        /// Сортировка не задана: все колонки возвращаются в доступные
+        /// No sorting set: all columns go back to the available ones
         /// </summary>
         public void Reset()
         {

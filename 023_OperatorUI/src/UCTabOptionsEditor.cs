@@ -7,8 +7,8 @@ using UserProfile;
 namespace OperatorUI
 {
     /// <summary>
-    /// Настройки вкладки вызовов на ее панели: автообновление и его период (секунды). Изменения пишутся прямо в
-    /// Options и сообщаются OptionsChanged.
+    /// The calls tab's settings on its panel: auto refresh and its period (seconds). Changes are written straight to
+    /// Options and reported by OptionsChanged.
     /// </summary>
     public class UCTabOptionsEditor : UserControl
     {
@@ -31,7 +31,7 @@ namespace OperatorUI
         }
 
         /// <summary>
-        /// Настройки вкладки, которые правит элемент
+        /// The tab's settings the element edits
         /// </summary>
         public OperatorTabOptions Options
         {

@@ -9,7 +9,7 @@ using Infragistics.Win.UltraWinGrid;
 namespace OperatorUI
 {
     /// <summary>
-    /// Что печатается: Default - все колонки полосы, Layout - видимые колонки в порядке таблицы
+    /// What is printed: Default - all the band's columns, Layout - the visible columns in the table's order
     /// </summary>
     public enum UltraGridPrinterMode
     {
@@ -18,7 +18,7 @@ namespace OperatorUI
     }
 
     /// <summary>
-    /// Печать таблицы: строки таблицы (тексты ячеек) страницами, с предпросмотром
+    /// Printing a table: the table's rows (the cells' texts) in pages, with a preview
     /// </summary>
     public class UltraGridPrinter : IDisposable
     {
@@ -39,7 +39,7 @@ namespace OperatorUI
         }
 
         /// <summary>
-        /// Предпросмотр печати (из него - печать)
+        /// Print preview (printing from it)
         /// </summary>
         public void Preview()
         {

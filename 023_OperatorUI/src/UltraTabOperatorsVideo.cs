@@ -50,7 +50,7 @@ namespace OperatorUI
             m_goToRecordings = new Button { Text = Localization.txt_goToRecordings, AutoSize = true, Dock = DockStyle.Left };
             m_goToRecordings.Click += (sender, e) => OnGoToRecordings();
 
-            var toolbar = new Panel { Dock = DockStyle.Top, Height = m_date.PreferredHeight + 4, Padding = new Padding(2) };
+            var toolbar = new Panel { Dock = DockStyle.Top, Height = Math.Max(m_date.PreferredHeight, m_goToRecordings.PreferredSize.Height) + 4, Padding = new Padding(2) };
             toolbar.Controls.Add(m_goToRecordings);
             toolbar.Controls.Add(m_play);
             toolbar.Controls.Add(m_date);

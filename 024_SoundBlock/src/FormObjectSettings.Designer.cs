@@ -702,7 +702,7 @@ namespace SoundBlock
 
 		/// <summary>
 		/// Set Visible == true for the allowed nodes and
-    /// Returns the first visible node key:
+    /// Returns the first visible page's key (a group node has no page):
 		/// </summary>
 		private string MakeVisibleAllowedNodes (string allowedTags)
 		{
@@ -715,7 +715,7 @@ namespace SoundBlock
 				bool isVisible = (allowedTags.IndexOf(tag) != -1);
 				node.Visible = isVisible;
 
-				if (isVisible && firstVisibleNode == null && node.Key != "")
+				if (isVisible && firstVisibleNode == null && node.Key != "" && !node.HasNodes)
 					firstVisibleNode = node.Key;
 
 				foreach (Infragistics.Win.UltraWinTree.UltraTreeNode chnode in node.Nodes)

@@ -6,7 +6,7 @@ using QMCommon.BasicControls;
 namespace TimeControls
 {
     /// <summary>
-    /// Панель над списком операторов таймлайна: поиск по имени и порядок сортировки
+    /// The panel above the timeline's operators list: search by name and the sort order
     /// </summary>
     public class OperatorSheduleManage : UserControl
     {
@@ -18,7 +18,7 @@ namespace TimeControls
         private Boolean m_sort = true;
 
         /// <summary>
-        /// Порядок сортировки изменен
+        /// The sort order changed
         /// </summary>
         public event EventHandler SortChanged;
 
@@ -42,7 +42,7 @@ namespace TimeControls
         }
 
         /// <summary>
-        /// Поиск оператора по имени
+        /// Search for an operator by name
         /// </summary>
         public UCGridFilterBox FilterBox
         {
@@ -50,7 +50,7 @@ namespace TimeControls
         }
 
         /// <summary>
-        /// true - по возрастанию имени, false - по убыванию
+        /// true - by name ascending, false - descending
         /// </summary>
         public Boolean Sort
         {
@@ -58,7 +58,7 @@ namespace TimeControls
         }
 
         /// <summary>
-        /// Наименьшая ширина, при которой панель видна целиком
+        /// The least width at which the panel is seen whole
         /// </summary>
         public Int32 MinWidth
         {
@@ -66,7 +66,7 @@ namespace TimeControls
         }
 
         /// <summary>
-        /// Подгоняет ширину панели под колонку имен шириной _width
+        /// Fits the panel's width to a names column _width wide
         /// </summary>
         public void ResizeFilter(Int32 _width)
         {

@@ -1,7 +1,7 @@
 namespace TimeControls
 {
     /// <summary>
-    /// Полоса прокрутки таймлайна
+    /// The timeline's scroll bar
     /// </summary>
     public enum ScrollerMode
     {

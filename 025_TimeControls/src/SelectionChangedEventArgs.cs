@@ -3,7 +3,7 @@ using System;
 namespace TimeControls
 {
     /// <summary>
-    /// Выделение на шкале оператора изменено (пустое, если отрезок оказался слишком коротким)
+    /// The selection on an operator's scale changed (empty if the span turned out too short)
     /// </summary>
     public class SelectionChangedEventArgs : EventArgs
     {

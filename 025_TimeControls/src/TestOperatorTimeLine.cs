@@ -5,7 +5,7 @@ using Dalc;
 namespace TimeControls
 {
     /// <summary>
-    /// Шкала оператора тестовой модели: имя, идентификатор и видеозаписи
+    /// An operator's scale of the test model: name, ID and video recordings
     /// </summary>
     public class TestOperatorTimeLine : IOperatorTimeLine
     {

@@ -6,14 +6,14 @@ using System.Windows.Forms;
 namespace TimeControls
 {
     /// <summary>
-    /// Шкала времени над таймлайном: сутки StartTime и по DefaultBorderHours часов до и после них.
-    /// Время на шкале отсчитывается от ее начала (StartTime - DefaultBorderHours); ScrollOffset - сдвиг шкалы
-    /// в пикселях (не больше нуля), PixelPerHour - масштаб.
+    /// The time scale above the timeline: the day of StartTime and DefaultBorderHours hours before and after it.
+    /// Time on the scale counts from its start (StartTime - DefaultBorderHours); ScrollOffset is the scale's shift
+    /// in pixels (not above zero), PixelPerHour the scale factor.
     /// </summary>
     public class TimeLine : Control
     {
         /// <summary>
-        /// Часы до и после суток, показанные на шкале
+        /// Hours before and after the day shown on the scale
         /// </summary>
         public const Int32 DefaultBorderHours = 2;
 
@@ -22,21 +22,21 @@ namespace TimeControls
         private const Int32 MaxPixelPerHour = 2000;
 
         /// <summary>
-        /// Фон часов за пределами суток
+        /// Background of the hours outside the day
         /// </summary>
         public static readonly Brush BorderBackground = new SolidBrush(Color.FromArgb(40, Color.Gray));
 
         /// <summary>
-        /// Отметка часа на шкале
+        /// An hour's mark on the scale
         /// </summary>
         public class Dash
         {
             /// <summary>
-            /// Положение от левого края шкалы с учетом сдвига
+            /// Position from the scale's left edge, with the shift
             /// </summary>
             public Single Left { get; set; }
             /// <summary>
-            /// Час за пределами суток
+            /// An hour outside the day
             /// </summary>
             public Boolean IsBorder { get; set; }
             public DateTime Time { get; set; }
@@ -54,7 +54,7 @@ namespace TimeControls
         }
 
         /// <summary>
-        /// Начало суток
+        /// Start of the day
         /// </summary>
         public DateTime StartTime
         {
@@ -68,7 +68,7 @@ namespace TimeControls
         }
 
         /// <summary>
-        /// Ширина всей шкалы в пикселях
+        /// Width of the whole scale in pixels
         /// </summary>
         public Int32 TotalWidth
         {
@@ -76,7 +76,7 @@ namespace TimeControls
         }
 
         /// <summary>
-        /// Сдвиг шкалы в пикселях: от -(TotalWidth - Width) до 0
+        /// The scale's shift in pixels: from -(TotalWidth - Width) to 0
         /// </summary>
         public Int32 ScrollOffset
         {
@@ -93,7 +93,7 @@ namespace TimeControls
         }
 
         /// <summary>
-        /// Отметки часов всей шкалы
+        /// Hour marks of the whole scale
         /// </summary>
         public IEnumerable<Dash> Dashes
         {
@@ -112,7 +112,7 @@ namespace TimeControls
         }
 
         /// <summary>
-        /// Положение времени шкалы без учета сдвига
+        /// Position of a scale time without the shift
         /// </summary>
         public Single TimeSpanToPixels(TimeSpan _time)
         {
@@ -120,7 +120,7 @@ namespace TimeControls
         }
 
         /// <summary>
-        /// Положение времени шкалы от ее видимого левого края
+        /// Position of a scale time from its visible left edge
         /// </summary>
         public Single GetTimeOffset(TimeSpan _time)
         {
@@ -128,7 +128,7 @@ namespace TimeControls
         }
 
         /// <summary>
-        /// Время шкалы в точке _pixels от ее видимого левого края
+        /// Scale time at the point _pixels from its visible left edge
         /// </summary>
         public TimeSpan PixelsToTimeSpan(Int32 _pixels)
         {
@@ -146,7 +146,7 @@ namespace TimeControls
         }
 
         /// <summary>
-        /// Новый масштаб; время под точкой _location остается на месте
+        /// New scale factor; the time under the point _location stays in place
         /// </summary>
         private void SetPixelPerHour(Int32 _value, Point _location)
         {
@@ -204,7 +204,7 @@ namespace TimeControls
                     g.FillRectangle(BorderBackground, dashes[i].Left, 0, right - dashes[i].Left, Height);
                 }
                 g.DrawLine(line.Pen, dashes[i].Left, Height / 2, dashes[i].Left, Height);
-                // Получасовые отметки короче часовых
+                // Half-hour marks are shorter than the hour marks
                 Single half = dashes[i].Left + m_pixelPerHour / 2f;
                 g.DrawLine(line.Pen, half, Height * 3 / 4, half, Height);
                 g.DrawString(dashes[i].Time.ToString("HH:mm"), Font, text.Brush, dashes[i].Left + 2, 2);

@@ -5,25 +5,25 @@ using Dalc;
 namespace TimeControls
 {
     /// <summary>
-    /// Отрисовка строки оператора: видеозаписи и звонки за их время
+    /// Drawing of an operator's row: video recordings and the calls in their time
     /// </summary>
     public static class TimeLineDrawer
     {
         /// <summary>
-        /// Отступ полосы звонка внутри полосы видеозаписи
+        /// Inset of a call's bar inside the video recording's bar
         /// </summary>
         private const Int32 CallOffset = 4;
 
         /// <summary>
-        /// Рисует видеозаписи _timeLine в строке _top; _calculateRect переводит отрезок шкалы в прямоугольник,
-        /// _visible (если задан) узнает о каждой нарисованной видеозаписи.
+        /// Draws the video recordings of _timeLine in the row _top; _calculateRect turns a span of the scale into a rectangle,
+        /// _visible (if given) learns of each video recording drawn.
         /// </summary>
         public static void DrawOperatorLine(Graphics _g, Int32 _top, IOperatorTimeLine _timeLine,
             Func<TimeSpan, TimeSpan, Int32, Int32, RectangleF> _calculateRect, Action<IVideo, RectangleF> _visible)
         {
             if (_timeLine.Video == null) { return; }
 
-            // Время записей отсчитано от начала суток, шкала начинается на DefaultBorderHours раньше
+            // Recording times count from the start of the day, the scale starts DefaultBorderHours earlier
             TimeSpan border = TimeSpan.FromHours(TimeLine.DefaultBorderHours);
             ColorManager.OperatorTasksDescriptor desc = ColorManager.Instance.OperatorTask;
 

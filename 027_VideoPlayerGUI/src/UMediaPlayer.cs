@@ -10,11 +10,11 @@ using RALMEFEN.Utils;
 namespace VideoPlayerGUI
 {
     /// <summary>
-    /// Окно видео: открывает файл или список воспроизведения, ведёт позицию (мс) по часам и
-    /// сообщает о загрузке, позиции, паузе, остановке и конце через события IVideoPlayer.
-    /// События загрузки и позиции приходят с таймера окна, как от проигрывателя.
-    /// Кадры не декодируются: окно показывает текущий файл и позицию. Запись списка открывается,
-    /// когда до неё доходит позиция; адрес sl2:// сервера записей скачивается через его клиент.
+    /// The video window: opens a file or a play list, keeps the position (ms) by a clock and
+    /// reports loading, position, pause, stop and end through the IVideoPlayer events.
+    /// The loading and position events come from the window's timer, as from a player.
+    /// No frames are decoded: the window shows the current file and position. A play list's recording is opened
+    /// when the position reaches it; a recording server's sl2:// address is downloaded through its client.
     /// </summary>
     internal class UMediaPlayer : Form, IVideoPlayer
     {
@@ -44,8 +44,8 @@ namespace VideoPlayerGUI
         private bool m_LoadPending;
         private string m_FileName;
         private SL2PlayList m_PlayList;
-        private SL2PlayItem m_Item;         // запись списка на текущей позиции
-        private string m_ItemFile;          // её открытый файл (null, если не открылся)
+        private SL2PlayItem m_Item;         // the play list's recording at the current position
+        private string m_ItemFile;          // its opened file (null if it did not open)
         private long m_Length;      // ms
         private long m_StartPos;    // ms, position at the last play/seek
         private int m_Bitrate;
@@ -83,8 +83,8 @@ namespace VideoPlayerGUI
         }
 
         /// <summary>
-        /// Открывает запись списка на текущей позиции, если она сменилась: файл как есть, адрес
-        /// сервера записей скачивается.
+        /// Opens the play list's recording at the current position if it changed: a file as it is, a recording
+        /// server's address is downloaded.
         /// </summary>
         private void OpenItem()
         {
@@ -106,13 +106,13 @@ namespace VideoPlayerGUI
             }
             catch (Exception ex)
             {
-                // адрес несёт пароль пользователя: в журнал не пишется
+                // the address carries the user's password: it is not written to the log
                 Log.Exception(ex).Error("UMediaPlayer.OpenItem: can't open the video of {0}", item.Time);
             }
         }
 
         /// <summary>
-        /// 0 - локальный файл открыт, 1 - поток по URL (загружается), -1 - файла нет.
+        /// 0 - a local file is open, 1 - a stream by URL (loading), -1 - no file.
         /// </summary>
         public int OpenFile(string _fileName)
         {
@@ -143,7 +143,7 @@ namespace VideoPlayerGUI
         }
 
         /// <summary>
-        /// Длительность AVI по заголовку avih (мкс на кадр * число кадров); 0, если не AVI.
+        /// AVI duration from the avih header (us per frame * number of frames); 0 if not AVI.
         /// </summary>
         private static long ReadAviLength(string _fileName, out int _bitrate)
         {

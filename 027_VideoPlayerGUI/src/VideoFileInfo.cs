@@ -3,8 +3,8 @@ using System;
 namespace VideoPlayerGUI
 {
     /// <summary>
-    /// Видеофайл звонка: путь или URL, расширение, время начала видео, звонок и канал,
-    /// и признак воспроизведения одного видео (без звука).
+    /// A call's video file: path or URL, extension, video start time, call and channel,
+    /// and the flag of playing the video alone (without sound).
     /// </summary>
     public class VideoFileInfo
     {

@@ -7,6 +7,7 @@
 // not paused. It runs until its input ends.
 using System;
 using System.Linq;
+using System.Runtime.Remoting.Channels;
 using System.Threading;
 using ChannelManager;
 using DomainModel;
@@ -41,6 +42,9 @@ namespace SoundBlockHost
                 Thread.Sleep(100);
             Console.WriteLine("Sound block: {0} channels of station {1} by remoting", channels.Count, station.Name);
             Console.In.ReadToEnd();
+            // the remoting channel is closed first: Mono's exit hung, spinning, once a console that had been connected was gone
+            foreach (var channel in ChannelServices.RegisteredChannels)
+                ChannelServices.UnregisterChannel(channel);
             Environment.Exit(0);
         }
 

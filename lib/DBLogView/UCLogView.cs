@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DataClient;
 using DataService;
+using EnumDescriptors;
 
 namespace DBLogView
 {
@@ -36,6 +37,7 @@ namespace DBLogView
                 Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill
             };
+            m_Grid.CellFormatting += m_Grid_CellFormatting;
             m_TypeFilter = new ComboBox { Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
             m_TypeFilter.Items.AddRange(new object[] { "All", "Errors", "Warnings" });
             m_TypeFilter.SelectedIndex = 0;
@@ -142,6 +144,20 @@ namespace DBLogView
             var times = events.Rows.Cast<DataRow>().Select(x => (DateTime)x["EventTime"]).ToList();
             ResultMinDate = times.Count > 0 ? times.Min() : DateTime.MinValue;
             ResultMaxDate = times.Count > 0 ? times.Max() : DateTime.MinValue;
+        }
+
+        /// <summary>
+        /// A row's type and event by their texts in Culture (EnumDescriptors' texts, e.g. EventType_Error)
+        /// </summary>
+        private void m_Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            string column = m_Grid.Columns[e.ColumnIndex].DataPropertyName;
+            if ((column != "EventType" && column != "MessageID") || e.Value == null || e.Value is DBNull)
+                return;
+            int value = Convert.ToInt32(e.Value);
+            string name = column == "EventType" ? ((EventType)value).ToString() : ((MessageID)value).ToString();
+            e.Value = EnumHelper.GetResourceString(column + "_" + name, Culture) ?? name;
+            e.FormattingApplied = true;
         }
 
         public void RememberActiveRow()

@@ -4,8 +4,8 @@ using System.Windows.Forms;
 namespace MMiscLib
 {
     /// <summary>
-    /// Runs code on a control's own thread from any thread. Nothing runs once the control is
-    /// disposed or before its window exists.
+    /// Runs code on the thread of the window that holds a control, from any thread. Nothing runs
+    /// once the control is disposed, or from another thread once its window is gone.
     /// </summary>
     public static class ControlExtensions
     {
@@ -18,11 +18,18 @@ namespace MMiscLib
         {
             if (_control.IsDisposed || _control.Disposing)
                 return default(T);
-            if (!_control.InvokeRequired)
+            // the outermost window that holds the control tells the thread: Mono asks the control alone, which may
+            // have no window yet or not know the thread of the one it has (seen for the calls tabs), and then ran
+            // code meant for the window's thread on the caller's
+            Control owner = _control;
+            for (Control parent = _control; parent != null; parent = parent.Parent)
+                if (parent.IsHandleCreated)
+                    owner = parent;
+            if (!owner.InvokeRequired)
                 return _func();
-            if (!_control.IsHandleCreated)
+            if (!owner.IsHandleCreated)
                 return default(T);
-            return (T)_control.Invoke(_func);
+            return (T)owner.Invoke(_func);
         }
 
         public static void BeginInvokeSafe(this Control _control, Action _action)

@@ -1,7 +1,8 @@
 // Stand-in for the VoIP gateway itself (its data source, GatewayDataSource): a gateway core holding
 // its channels' states, codecs, call labels, video profiles and monitoring sessions. Commands change
 // the state and report the change (StateChanged), as the gateway reports to its bus server; polls
-// read it. Calls on the channels (a call starts, ends) are made through SetCall / EndCall.
+// read it. Calls on the channels (a call starts, ends) are made through SetCall / EndCall; a call's
+// duration advances each second from its start.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,12 +50,14 @@ namespace GatewayDataSource
         readonly Dictionary<Guid, Guid> m_monitoring = new Dictionary<Guid, Guid>();   // client -> channel
         readonly string[] m_codecs;
         readonly object m_sync = new object();
+        readonly System.Threading.Timer m_clock;
 
         public GatewayCore(string _name, params string[] _codecs)
         {
             DataSourceName = _name;
             DataSourceTextId = "gateway:" + _name;
             m_codecs = _codecs;
+            m_clock = new System.Threading.Timer(s => Tick(), null, 1000, 1000);
         }
 
         /// <summary>Raised with the changed channels' states after every change.</summary>
@@ -70,17 +73,6 @@ namespace GatewayDataSource
             Report(new[] { poco.Clone() }, ChannelStateChangesType.ADDED);
         }
 
-        public void RemoveChannel(Guid _channelId)
-        {
-            ChannelStatePoco poco;
-            lock (m_sync)
-            {
-                if (!m_channels.TryGetValue(_channelId, out poco)) return;
-                m_channels.Remove(_channelId);
-            }
-            Report(new[] { poco.Clone() }, ChannelStateChangesType.REMOVED);
-        }
-
         /// <summary>A call starts on the channel: the line is tapped, the far party and direction known.</summary>
         public void SetCall(Guid _channelId, string _farName, CallState.Direction _direction, Guid _operatorId)
         {
@@ -90,6 +82,14 @@ namespace GatewayDataSource
         public void EndCall(Guid _channelId)
         {
             Change(new[] { _channelId }, p => { p.LineState = CallState.LineState.FREE; p.Name2 = null; p.Direction = CallState.Direction.UNDEFINED; p.CallLabel = Guid.Empty; });
+        }
+
+        /// <summary>Once a second: each call's duration in seconds from its start.</summary>
+        void Tick()
+        {
+            Guid[] calls;
+            lock (m_sync) calls = m_channels.Values.Where(p => (p.LineState & CallState.LineState.ACTIVE) != 0).Select(p => p.ChannelId).ToArray();
+            Change(calls, p => p.Duration = (int)(DateTime.Now - p.StartTime).TotalSeconds);
         }
 
         public string[] GetCodecList() { return (string[])m_codecs.Clone(); }

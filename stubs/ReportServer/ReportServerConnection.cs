@@ -1,5 +1,5 @@
 // Stand-in for the report server that a ReportConfig names (server name, instance, port, project, report, user and
-// password). There is no report server here: a connection checks what it was given and opens a report as a plain
+// password). There is no report server here: a connection keeps what it was given and opens a report as a plain
 // document holding the report's address and the parameters it was run with, which the reports browser shows.
 using System;
 using System.Collections.Generic;
@@ -36,10 +36,6 @@ namespace ReportServer
 
         public ReportServerConnection(string _serverName, string _instanceName, int _port, string _userName, string _password)
         {
-            if (string.IsNullOrWhiteSpace(_serverName))
-                throw new ArgumentException("No report server name", "_serverName");
-            if (_port <= 0 || _port > ushort.MaxValue)
-                throw new ArgumentOutOfRangeException("_port", _port, "No report server port");
             ServerName = _serverName;
             InstanceName = _instanceName;
             Port = _port;
@@ -57,8 +53,6 @@ namespace ReportServer
         /// <summary>Runs a report of a project with the given parameters.</summary>
         public ReportDocument OpenReport(string _projectName, string _reportName, string _title, IDictionary<string, string> _parameters)
         {
-            if (string.IsNullOrWhiteSpace(_reportName))
-                throw new ArgumentException("No report name", "_reportName");
             return new ReportDocument
                        {
                            Address = GetReportAddress(_projectName, _reportName),

@@ -44,13 +44,6 @@ namespace Transcr2SL
         public event EventHandler<RecordingSavedEventArgs> OnRecordingSaved;
         public event EventHandler<RecordingClosedEventArgs> OnRecordingClosed;
 
-        /// <summary>Reports that the transcriber saved the recording's document.</summary>
-        public void FireRecordingSaved()
-        {
-            var handler = OnRecordingSaved;
-            if (handler != null) handler(this, new RecordingSavedEventArgs(CallID));
-        }
-
         /// <summary>Asks the transcriber to close; with no transcriber running it is closed already.</summary>
         public void FireCloseTranscrEvent(string _reason)
         {

@@ -312,6 +312,9 @@ namespace Aga.Controls.Tree
 
         void Model_StructureChanged(object sender, TreePathEventArgs e) { FullUpdate(); }
 
+        /// <summary>Invalidated (the model's live states changed), the lines take their node controls' values again, as a repaint does.</summary>
+        protected override void OnInvalidated(InvalidateEventArgs e) { base.OnInvalidated(e); Model_NodesChanged(this, null); }
+
         void Model_NodesChanged(object sender, TreeModelEventArgs e)
         {
             OnUi(() =>

@@ -23,9 +23,10 @@ namespace ArGui.Tests
 
             var form = new FormLdapMatchingGroups();
             form.Show();
-            // The form opens on the first domain by name, which need not be this one.
+            // The form opens on the first domain by name, which need not be this one; the box shows the domains' names.
             var domains = form.Controls.OfType<ComboBox>().Single();
             domains.SelectedItem = ((List<LdapDomain>)domains.DataSource).Single(d => d.Id == domain.Id);
+            Assert.Equal(domain.Name, domains.Text);
             var grid = (DataGridView)form.Controls.Find("gridGroups", true)[0];
             DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Group"].Value == domain.Name + "\\Supervisors");
             row.Cells["Role"].Value = role.RoleName;

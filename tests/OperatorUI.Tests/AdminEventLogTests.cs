@@ -16,9 +16,10 @@ namespace OperatorUI.Tests
     /// </summary>
     public class AdminEventLogTests
     {
-        // Job: what DBLogger wrote today is listed by the event log, with the count of events and errors.
+        // Job: what DBLogger wrote today is listed by the event log, with the count of events and errors, each row
+        // showing its type and event by their texts.
         [Fact]
-        public void EventLog_ListsWhatDBLoggerWrote()
+        public void EventLog_ListsWhatDBLoggerWrote_ByItsTexts()
         {
             LoginAdmin();
             string mark = Guid.NewGuid().ToString("N");
@@ -42,6 +43,9 @@ namespace OperatorUI.Tests
 
                 var row = view.Events.Rows.Cast<DataRow>().Single(x => Convert.ToString(x["Parameters"]) == mark);
                 Assert.Equal((int)EventType.Error, Convert.ToInt32(row["EventType"]));
+                var shown = Field<DataGridView>(view, "m_Grid").Rows.Cast<DataGridViewRow>().Single(x => Convert.ToString(x.Cells["Parameters"].Value) == mark);
+                Assert.Equal("Error", shown.Cells["EventType"].FormattedValue);
+                Assert.Equal("Login failed", shown.Cells["MessageID"].FormattedValue);
                 Assert.Equal(view.Events.Rows.Count, view.EventCount);
                 Assert.True(view.ErrorEventCount >= 1);
                 var status = Field<Infragistics.Win.UltraWinStatusBar.UltraStatusBar>(table, "m_StatusBar");

@@ -36,6 +36,8 @@ namespace OperatorUI.Tests
         public void Lines_MoveScores_AndTheScoreIsKeptInTheRanking()
         {
             LoginAdmin();
+            // an empty ranking: a score of 5 is kept only where fewer than ten players scored more
+            Dalc.ConstantsDalc.SetConstant("GLines", Serializer<List<LinesUser>>.Serialize(new List<LinesUser>()));
             var form = new FormLines();
             form.Show();
             var ucGame = Field<UCGameField>(form, "ucGame");

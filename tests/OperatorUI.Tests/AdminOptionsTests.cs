@@ -94,7 +94,8 @@ namespace OperatorUI.Tests
             Assert.Equal(9, form._Options.MaxJournalRecordsCountThousands);
         }
 
-        // Job: the channels' RCID page changes the RCID of the channel chosen in its table.
+        // Job: the channels' RCID page changes the RCID of the channel chosen in its table; its table shows the stored
+        // RCID as the one the next change replaces (Previous RCID).
         [Fact]
         public void RcidPage_ChangesTheChosenChannelsRcid()
         {
@@ -113,6 +114,7 @@ namespace OperatorUI.Tests
             int value = new Random().Next(1, 1000);
             Assert.Equal(1, CloseDialogs<FormRCIDChange>(() => Click(Field<Infragistics.Win.Misc.UltraButton>(page, "btn_change")),
                                                          DialogResult.OK, f => f.Value = value));
+            Assert.Equal(value, grid.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().Single(r => (Guid)r.Cells["SourceID"].Value == id).Cells["PrevRCID"].Value);
             form.Close();
 
             Assert.Equal(value, SourceDALC.Instance.GetRCID(id));

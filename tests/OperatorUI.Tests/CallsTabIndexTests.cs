@@ -7,13 +7,15 @@ using System.Xml.Xsl;
 using CallsFilterLib;
 using Dalc;
 using OperatorUI;
+using UserProfile;
 using Xunit;
 
 namespace OperatorUI.Tests
 {
     /// <summary>
     /// The index file a recordings export writes beside the files (IndexFileWriter, as UCCallsTable's export fills it:
-    /// labels, then each call with its files, a call of parts with its parts inside), and the page that shows it.
+    /// labels, then each call with its files, a call of parts with its parts inside), and the page that shows it; the
+    /// names of new calls tabs.
     /// </summary>
     public class CallsTabIndexTests
     {
@@ -65,6 +67,33 @@ namespace OperatorUI.Tests
             string page = File.ReadAllText(html);
             Assert.Contains("1001.wav", page);
             Assert.Contains("5551111", page);
+        }
+
+        // Rule: a new calls tab ("+") is named by the lowest number that no tab of the user's profile holds.
+        [Fact]
+        public void NewCallsTab_TakesTheLowestFreeNumber()
+        {
+            var generate = typeof(NetUIForm).Assembly.GetType("OperatorUI.TabNameGenerator").GetMethod("GenerateTabName");
+            var tabs = UserProfileConfig.Instance.OperatorTabs;
+            var kept = tabs.ToList();
+            try
+            {
+                tabs.Clear();
+                var names = new List<string>();
+                for (int i = 0; i < 3; i++)
+                {
+                    names.Add((string)generate.Invoke(null, null));
+                    tabs.Add(new OperatorTabOptions { TabName = names[i] });
+                }
+                tabs.RemoveAt(1);
+                names.Add((string)generate.Invoke(null, null));
+                Assert.Equal(new[] { "Связи. 1", "Связи. 2", "Связи. 3", "Связи. 2" }, names);
+            }
+            finally
+            {
+                tabs.Clear();
+                tabs.AddRange(kept);
+            }
         }
     }
 }

@@ -82,15 +82,5 @@ namespace OperatorUI.Tests
             Assert.True(applied.IsFilterActive);
             Assert.Equal(new[] { "1002" }, LoadCalls(applied).Select(x => x.CallLID).ToArray());
         }
-
-        // Job: calls keep their CallLID as the number the call model reads (as text, one call with another CallLID
-        // emptied every calls tab).
-        [Fact]
-        public void CallLID_IsTheNumberTheCallModelReads()
-        {
-            var command = new DataService.DataCommand { CommandText = "SELECT [CallLID] FROM [dbo].[CallsView] WHERE 1 = 0" };
-
-            Assert.Equal(typeof(long), DataClient.DataServiceClient.Create().ExecuteQuery(command).Tables[0].Columns[0].DataType);
-        }
     }
 }

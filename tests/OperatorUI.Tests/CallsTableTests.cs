@@ -250,7 +250,7 @@ namespace OperatorUI.Tests
         }
 
         // Job: the grid export (row tool GridExcelExport, FormCallsExport, the grid only) writes the listed calls to a
-        // csv, xls or xlsx file or to the clipboard, by the file name's extension. (xml and html read their page from
+        // csv, xls or xlsx file or to the clipboard, by the file name's extension, under the grid's column captions. (xml and html read their page from
         // the program's folder, Application.StartupPath, which under the test host is the SDK's.)
         [Fact]
         public void GridExport_WritesTheListedCallsToEachFormat()
@@ -272,6 +272,10 @@ namespace OperatorUI.Tests
                 Assert.Contains("3002", text);
                 Assert.DoesNotContain("5551234", text);
                 Assert.Contains("Start time", text);
+                // each column named by its header caption (an image header: the column's name), not by the header's tooltip or format (VIP, FTR state)
+                Assert.DoesNotContain(Localization.UCOperatorList_Grid_Tip_IsVIP, text);
+                Assert.DoesNotContain(Localization.UCCallsTable_FTRState, text);
+                Assert.Contains("FTR state", text);
             }
         }
 

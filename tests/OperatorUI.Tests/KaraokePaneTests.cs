@@ -84,5 +84,33 @@ namespace OperatorUI.Tests
                 Assert.Equal(new[] { 6000 }, seeks);
             }
         }
+
+        // Job (rule): a calls tab chosen or refreshed with no call active (the table hands on no call) shows no call's
+        // words in the pane, and no error.
+        [Fact]
+        public void NoCallActive_EmptiesThePane_WithoutError()
+        {
+            MainWindowTools.Run(form =>
+            {
+                var tabs = AdminTestTools.Field<Infragistics.Win.UltraWinTabControl.UltraTabControl>(form, "ultraTabControlCalls");
+                var tab = tabs.Tabs.Cast<Infragistics.Win.UltraWinTabControl.UltraTab>().OfType<UltraTabCalls>().First();
+                tabs.SelectedTab = tab;
+                var table = tab.CallsTable;
+                // the words of the call that was active
+                var pane = AdminTestTools.Field<KaraokeControl>(form, "m_karaokeControl");
+                pane.Controller.Push(m_call, new CallBase[] { m_call }, false);
+                var dialogs = new List<string>();
+
+                AdminTestTools.CloseDialogs<System.Windows.Forms.Form>(() =>
+                    {
+                        table.OnRefresh();
+                        MainWindowTools.Pump(() => AdminTestTools.Field<object>(table, "m_refreshWorker") == null);
+                        MainWindowTools.Idle();
+                    }, System.Windows.Forms.DialogResult.OK, f => dialogs.Add(MainWindowTools.Text(f)));
+
+                Assert.Empty(dialogs);
+                Assert.Empty(AdminTestTools.Field<TranscrViewModel>(pane, "m_viewModel").Sentences);
+            });
+        }
     }
 }

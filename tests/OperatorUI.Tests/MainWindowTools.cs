@@ -90,14 +90,15 @@ namespace OperatorUI.Tests
         }
 
         /// <summary>
-        /// Lets the window handle what is queued and then go idle, as Application.Run does between messages.
-        /// </summary>
-        /// <summary>
         /// Runs _test on the main window, which the user then closes (the window stops its channels and keeps
         /// the user's profile as it closes).
         /// </summary>
         public static void Run(Action<NetUIForm> _test)
         {
+            // the window and its controls listen to the rights for the rest of the process, which ends with the window
+            // in the program; here the next test's login must not reach a closed window, so they stop listening
+            var rights = typeof(ArManager).GetField("OnRightsChanged", BindingFlags.Instance | BindingFlags.NonPublic);
+            object listeners = rights.GetValue(ArManager.Instance);
             var form = Start();
             try
             {
@@ -108,9 +109,13 @@ namespace OperatorUI.Tests
                 if (!form.IsDisposed)
                     form.Close();
                 Idle();
+                rights.SetValue(ArManager.Instance, listeners);
             }
         }
 
+        /// <summary>
+        /// Lets the window handle what is queued and then go idle, as Application.Run does between messages.
+        /// </summary>
         public static void Idle()
         {
             for (int i = 0; i < 20; i++)

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DataClient;
 using DataService;
+using Infragistics.Win.UltraWinGrid;
 using TimeControls;
 using Xunit;
 
@@ -42,6 +43,7 @@ namespace OperatorUI.Tests
 
         public void Dispose()
         {
+            Execute("DELETE FROM [dbo].[Calls] WHERE [CallID] = @p0", m_call.ToString());
             Execute("DELETE FROM [dbo].[OperatorVideoCall] WHERE [VideoID] = @p0", m_video.ToString());
             Execute("DELETE FROM [dbo].[OperatorVideo] WHERE [VideoID] = @p0", m_video.ToString());
             Execute("DELETE FROM [dbo].[Operator] WHERE [Id] = @p0", m_operator.ToString());
@@ -116,6 +118,28 @@ namespace OperatorUI.Tests
                 Assert.InRange((handed.FinishDate - m_date.AddHours(3).AddMinutes(40)).TotalMinutes, -1, 1);
                 Assert.Equal(m_call, handed.CallId);
             }
+        }
+
+        // Job: Go to recordings in the main window (CreateFilteredCallsTable, which the tab's event calls) shows a calls tab
+        // of the operator's calls in the span, selected, with the handed call active.
+        [Fact]
+        public void GoToRecordings_ShowsTheOperatorsCallsOfTheSpan()
+        {
+            Execute("INSERT INTO [dbo].[Calls] ([CallID], [CallLID], [SourceID], [OperatorID], [GroupID], [FolderID], [StartTime], [Duration], [CallDirection], " +
+                    "[ObjectName], [RemotePhoneNumber], [IsImportant], [ChannelID], [RCID]) VALUES (@p0, 4101, '5a1d0a9e-0000-4000-8000-000000000005', @p1, " +
+                    "'5a1d0a9e-0000-4000-8000-000000000007', '5a1d0a9e-0000-4000-8000-000000000002', @p2, 600, 1, '100', '4101', 0, 2, 4101)",
+                m_call.ToString(), m_operator.ToString(), m_date.AddHours(3).AddMinutes(20));
+            MainWindowTools.Run(form =>
+            {
+                var tabs = AdminTestTools.Field<Infragistics.Win.UltraWinTabControl.UltraTabControl>(form, "ultraTabControlCalls");
+                Func<UltraGrid> grid = () => tabs.SelectedTab is UltraTabCalls tab ? AdminTestTools.Field<UltraGrid>(tab.CallsTable, "gCalls") : null;
+
+                AdminTestTools.Call(form, "CreateFilteredCallsTable", m_operator, "Video", m_date.AddHours(3).AddMinutes(10), m_date.AddHours(3).AddMinutes(40), m_call);
+
+                Assert.True(MainWindowTools.Pump(() => (grid()?.ActiveRow?.ListObject as Dalc.CallBase)?.CallID == m_call));
+                Assert.Equal(new[] { m_call }, grid().Rows.Select(r => ((Dalc.CallBase)r.ListObject).CallID));
+                Assert.True(tabs.SelectedTab.TabPage.Visible);
+            });
         }
     }
 }

@@ -58,7 +58,8 @@ namespace OperatorUI.Tests
         {
             LoginAdmin();
             string name = "Ops csv " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            string file = Path.Combine(Path.GetTempPath(), name + ".csv");
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "OperatorUI.Tests import")).FullName;
+            string file = Path.Combine(folder, name + ".csv");
             File.WriteAllText(file, "Name;Hire date;Group;E-mail\r\n" + name + ";02.03.2020;Ops import group;" + "ann@example.org\r\n" +
                                     name + " bad date;32.13.2020;Ops import group;\r\n");
             using (var form = new FormOperatorsImport())
@@ -69,6 +70,10 @@ namespace OperatorUI.Tests
                 form.ImportComplete += (s, e) => completed = true;
                 Field<ComboBox>(import, "cmbSeparator").SelectedItem = ";";
                 var dialog = Field<OpenFileDialog>(import, "openFileDialog");
+                // Mono's dialog opens in the folder it showed last (~/.mono/mwf_config) and reads the files it lists: a
+                // pipe left by an ended process (the runtimes' debug pipes in /tmp) stops it for good, so it opens in a
+                // folder of the test's own, which is kept: a dialog that opens in a folder that is gone hangs too
+                dialog.InitialDirectory = folder;
                 // the file is typed into the open file dialog's name box and opened
                 Answer(() => Click(Field<Button>(import, "btnOpenFile")), f =>
                 {
@@ -89,6 +94,7 @@ namespace OperatorUI.Tests
                 CTIDALC.Instance.DeleteOperator(op.ID);
                 CTIDALC.Instance.DeleteGroup(op.Group.ID);
             }
+            File.Delete(file);
         }
 
         [Fact]

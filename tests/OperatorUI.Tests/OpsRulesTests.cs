@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using CallsFilterLib;
 using Dalc;
+using Dalc.AR;
+using EnumDescriptors;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 using static OperatorUI.Tests.AdminTestTools;
@@ -10,7 +14,7 @@ using static OperatorUI.Tests.AdminTestTools;
 namespace OperatorUI.Tests
 {
     /// <summary>
-    /// The rules the operators window, the phone list and PhonesSync rest on.
+    /// The rules the operators window, the phone list and PhonesSync rest on; the channels a user sees.
     /// </summary>
     public class OpsRulesTests
     {
@@ -151,6 +155,31 @@ namespace OperatorUI.Tests
             {
                 CTIDALC.Instance.DeleteOperator(op);
                 CTIDALC.Instance.DeletePhone(phone.ID);
+            }
+        }
+
+        // Rule: the calls filter's channel list shows a user with rights on one channel that channel alone.
+        [Fact]
+        public void CallsFilterChannels_ListOnlyTheChannelsOfTheUsersRights()
+        {
+            var user = new User { UserName = Unique("ops"), Password = "pw" };
+            ArDalc.Instance.SetUser(user);
+            ArDalc.Instance.SetAssignment(new Assignment { UserID = user.ID, Type = Assignment.ResourceType.Source, Privileges = ResourcePrivileges.RP_StateMonitoring,
+                                                           Sources = SourceDALC.Instance.GetSources().Where(x => x.Name == "Phone 100").ToList() });
+            try
+            {
+                Assert.True(ArGui.ArManager.Instance.Login(user.UserName, "pw"));
+                using (var form = new FormCallsFilterTabbed { FilterPresetManager = new FilterPresetManager(), WindowState = FormWindowState.Minimized, ShowInTaskbar = false })
+                {
+                    form.Show();
+                    var grid = Field<UltraGrid>(Field<UCChannelsTable>(form, "ucChannelsTable1"), "ultraGridChannels");
+                    Assert.Equal(new object[] { "Phone 100" }, grid.Rows.Cast<UltraGridRow>().Select(r => r.Cells["Name"].Value).ToArray());
+                }
+            }
+            finally
+            {
+                Assert.True(ArGui.ArManager.Instance.Login("admin", "admin"));
+                ArDalc.Instance.DeleteUser(user.ID);
             }
         }
     }

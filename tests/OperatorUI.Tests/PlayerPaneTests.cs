@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -36,6 +37,38 @@ namespace OperatorUI.Tests
             Call call = BasicDalc<CallDALC>.Instance.GetCallsByIDs("ca110000-0000-4000-8000-000000000001").Single();
 
             Assert.Empty(tab.CallsTable.GetEmoLabels(call));
+        }
+
+        // Job: a call played through the recording file server (db/'s RecordingAccess) shows the speech labels of its
+        // .mks file, as a call from a local file does.
+        [Fact]
+        public void CallOnTheFileServer_HasItsSpeechLabels()
+        {
+            AdminTestTools.LoginAdmin();
+            FloorStationFixture.StartFileServer();
+            RecordingAccess.Instance.Update();
+            Call call = BasicDalc<CallDALC>.Instance.GetCallsByIDs("ca110000-0000-4000-8000-000000000001").Single();
+            string name = Genname.FileNameGenerator.GetFileName(call.StartTime, call.CallID);
+            string folder = Path.Combine(ConstantsDalc.GetConstant("RecordingFolder"), call.CallID.ToString(),
+                                         Genname.FileNameGenerator.ConvertToMs(call.StartTime.ToUniversalTime()).ToString());
+            Directory.CreateDirectory(folder);
+            // a wav with no sound; speech info: version, rate, then type, start, length in samples (left speech at 1 s)
+            File.WriteAllBytes(Path.Combine(folder, name + ".wav"), System.Text.Encoding.ASCII.GetBytes("RIFF\x04\0\0\0WAVE"));
+            var mks = new BinaryWriter(File.Create(Path.Combine(folder, name + ".mks")));
+            mks.Write((short)1); mks.Write(8000); mks.Write((short)0); mks.Write(8000); mks.Write(4000);
+            mks.Close();
+            try
+            {
+                var tab = new UltraTabCalls(new OperatorTabOptions { TabName = "PlayerPaneTests" });
+
+                Assert.Contains(tab.CallsTable.GetPlayerLabels(call), x => x.PopupText == "Speech (left)" && x.StartOffest == 1.0);
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(folder), true);
+                foreach (string file in Directory.GetFiles(Path.Combine(Path.GetTempPath(), "SmartLogger2Cache"), name + ".*"))
+                    File.Delete(file);
+            }
         }
 
         // Job: live monitoring hands the player the channel's video stream setting, so the operator's screen opens

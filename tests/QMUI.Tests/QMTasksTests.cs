@@ -9,6 +9,9 @@ using NetUtils;
 using Xunit;
 using static Tests.Shared.FormTestTools;
 
+// Windows Forms under Mono: the forms of one test at a time (tests on several UI threads at once disturb each other)
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace QMUI.Tests
 {
     /// <summary>

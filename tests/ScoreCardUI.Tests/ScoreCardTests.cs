@@ -131,36 +131,48 @@ namespace ScoreCardUI.Tests
         }
 
         [Fact]
-        public void CardTemplate_CreatedFromAnotherKeepsItsBlocks_AsANewVersion()
+        public void CardTemplate_CreatedFromAnother_IsANewVersionWithItsBlocks_AndClosesTheOld()
         {
-            int before = ScoreDalc.Instance.GetCardTemplates(Guid.Empty).Count(t => t.Name == "Service");
+            // a template of its own, made from Service, so that Service stays in use for the other jobs
+            CardTemplate source = ScoreDalc.Instance.GetCardTemplate(ServiceId);
+            ScoreDalc.Instance.LoadCardTemplate(source, true);
+            source.Name = Unique("Service");
+            source.Version = 0;
+            ScoreDalc.Instance.SetCardTemplateFull(source);
             using (var form = new FormCardTemplatesHistory())
             {
                 form.Show();
                 Field<Infragistics.Win.UltraWinEditors.UltraDateTimeEditor>(form, "dteStartFrom").DateTime = new DateTime(2025, 12, 1);
                 Call(form, "UpdateCardTemplates");
                 var grid = Field<UltraGrid>(form, "gridCardTemplates");
-                grid.Rows.Cast<UltraGridRow>().First(r => ((CardTemplate)r.ListObject).ID == ServiceId).Activate();
+                Assert.Equal(new[] { "Name", "Created", "Closed" }, grid.DisplayLayout.Bands[0].Columns.Where(c => !c.Hidden)
+                    .OrderBy(c => c.Header.VisiblePosition).Select(c => c.Header.Caption));
+                grid.Rows.Cast<UltraGridRow>().First(r => ((CardTemplate)r.ListObject).ID == source.ID).Activate();
                 int shown = CloseDialogs<FormCardTemplate>(() => Call(form, "btnCreate_Click", null, EventArgs.Empty), DialogResult.None, editor =>
                 {
                     Assert.Equal(2, Field<FlowLayoutPanel>(editor, "m_PanelBlocks").Controls.Count);
                     Call(editor, "btnOk_Click", null, EventArgs.Empty);
                 });
                 Assert.Equal(1, shown);
+                // only the copy is active now
+                Assert.Equal(new[] { 2 }, grid.Rows.Cast<UltraGridRow>().Select(r => (CardTemplate)r.ListObject).Where(t => t.Name == source.Name).Select(t => t.Version));
             }
-            List<CardTemplate> versions = ScoreDalc.Instance.GetCardTemplates(Guid.Empty).Where(t => t.Name == "Service").ToList();
-            Assert.Equal(before + 1, versions.Count);
-            CardTemplate copy = versions.OrderBy(t => t.Version).Last();
-            Assert.NotEqual(ServiceId, copy.ID);
+            List<CardTemplate> versions = ScoreDalc.Instance.GetCardTemplates(Guid.Empty).Where(t => t.Name == source.Name).ToList();
+            Assert.Equal(new[] { 1, 2 }, versions.Select(t => t.Version));
+            CardTemplate copy = versions[1];
+            // the old version is closed when the copy is created
+            Assert.Equal(copy.DateCreate, versions[0].DateStop);
+            Assert.Equal(DateTime.MinValue, copy.DateStop);
             ScoreDalc.Instance.LoadCardTemplate(copy, true);
             Assert.Equal(new[] { "Greeting", "Conversation" }, copy.Blocks.Select(b => b.BlockType.Name));
             Assert.Equal(new[] { 1, 3 }, copy.Blocks[1].Parameters.Select(p => p.Weight));
             Assert.Equal("Call reason", copy.Parameters.Single().ParameterType.Name);
+            ScoreDalc.Instance.DeleteCardTemplate(copy.ID);
         }
         #endregion
 
         [Fact]
-        public void SupervisorTask_NewForAnOperator_IsListedAndReported()
+        public void SupervisorTask_NewForAnOperator_IsActiveListedAndReported_UntilCancelled()
         {
             int count = 7 + new Random().Next(100);
             // the supervisor's operators are those of his department
@@ -174,8 +186,8 @@ namespace ScoreCardUI.Tests
             using (var list = new FormSupervisorTaskList())
             {
                 list.Show();
-                // all the supervisor's tasks, not only the active ones
-                Field<CheckBox>(list, "chkIsActive").Checked = false;
+                // the list shows only the active tasks
+                Assert.True(Field<CheckBox>(list, "chkIsActive").Checked);
                 int shown = CloseDialogs<FormSupervisorTask>(() => Call(list, "btnNewTask_Click", null, EventArgs.Empty), DialogResult.OK, task =>
                 {
                     Field<SafeUltraComboEditor>(task, "cmbUsers").SelectedIndex = 0;
@@ -190,7 +202,7 @@ namespace ScoreCardUI.Tests
 
                 Dalc.Score.Task stored = ScoreDalc.Instance.GetTasks(ArGui.ArManager.Instance.User.ID, Operator1, false).Single(t => t.Number == count);
                 Assert.Equal(ServiceId, stored.CardTemplate.ID);
-                Assert.Equal(TaskStates.New, stored.State);
+                Assert.Equal(TaskStates.Active, stored.State);
 
                 var grid = Field<UltraGrid>(list, "ultraGridSupervisorTasks");
                 UltraGridRow row = grid.Rows.Cast<UltraGridRow>().Single(r => ((TaskWrapper)r.ListObject).ID == stored.ID);
@@ -204,7 +216,11 @@ namespace ScoreCardUI.Tests
                     Assert.Equal(count, reported.Cells["Number"].Value);
                     Assert.Equal(0, reported.Cells["DonePercent"].Value);
                 });
-                row.Selected = false;
+
+                // cancelled, it is no longer active and leaves the list
+                Assert.Equal(1, AnswerMessageBoxes(() => Call(list, "btnCancelTask_Click", null, EventArgs.Empty), "Yes"));
+                Assert.Equal(TaskStates.NotActive, ScoreDalc.Instance.GetTasks(ArGui.ArManager.Instance.User.ID, Operator1, false).Single(t => t.ID == stored.ID).State);
+                Assert.DoesNotContain(grid.Rows.Cast<UltraGridRow>(), r => ((TaskWrapper)r.ListObject).ID == stored.ID);
             }
             }
             finally

@@ -83,17 +83,24 @@ namespace ScoreStatistics.Tests
                 Assert.True(Field<bool>(statistics, "m_BuildByDays"));
                 Assert.Equal(new DateTime(2026, 3, 1), Field<TimeInterval>(statistics, "m_TimeInterval").From);
 
-                // Finish opens it: a tab for the operator, its chart of the template's totals by day
+                // Finish opens it: a tab for the operator, its chart of the template's totals by day, drawn, and the pie of
+                // the call reasons
                 List<string> tabs = null;
                 List<float> totals = null;
+                System.Data.DataTable charted = null, reasons = null;
                 Assert.Equal(1, CloseDialogs<FormStatistics>(() => Call(wizard, "Finish"), DialogResult.Cancel, form =>
                     {
                         var strip = Field<Infragistics.Win.UltraWinTabControl.UltraTabStripControl>(form, "ultraTabStripControl1");
                         tabs = strip.Tabs.Cast<Infragistics.Win.UltraWinTabControl.UltraTab>().Select(t => t.Text).ToList();
-                        totals = All<UCBlock>(form).Single(b => b.ID == ServiceId).DateValues.Select(v => v.Value).ToList();
+                        UCBlock service = All<UCBlock>(form).Single(b => b.ID == ServiceId);
+                        totals = service.DateValues.Select(v => v.Value).ToList();
+                        charted = (System.Data.DataTable)service.Chart.DataSource;
+                        reasons = (System.Data.DataTable)All<UCGlobalParameter>(form).Single(p => p.Title == "Call reason").Chart.DataSource;
                     }));
                 Assert.Equal(new[] { "Operator 1" }, tabs);
                 Assert.Contains(53.125f, totals);
+                Assert.Equal(totals, charted.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToSingle(r["Value"])));
+                Assert.Equal(2, reasons.Rows.Count);
             }
         }
 

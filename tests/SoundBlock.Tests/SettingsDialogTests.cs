@@ -20,7 +20,8 @@ namespace SoundBlock.Tests
 {
     /// <summary>
     /// A sound-block station on this machine: 016's Sb over the sound-card service (stand-in) with
-    /// the analog line 8, published by remoting on the port of its ConnectionSettings.xml.
+    /// the analog line 8 and two lines without a name (9, 10), published by remoting on the port of
+    /// its ConnectionSettings.xml.
     /// </summary>
     public class StationFixture : IDisposable
     {
@@ -38,6 +39,8 @@ namespace SoundBlock.Tests
             Service = new SoundCardService(StationId);
             Service.AddChannel(8, 0, 0, (uint)CARDSID.CARDID_H204, 2001);
             Service.SetString(8, (uint)RegFunc.REG_FUNC_CHAN_NAME, "Radio");
+            Service.AddChannel(9, 0, 1, (uint)CARDSID.CARDID_H204, 2001);
+            Service.AddChannel(10, 0, 2, (uint)CARDSID.CARDID_H204, 2001);
             Service.Start();
             Assert.True(SettingsDialogTests.WaitFor(() => Sb.Instance.SbStarted == 1));
         }
@@ -102,13 +105,13 @@ namespace SoundBlock.Tests
             return (PropDispNameWrapper)Assert.Single(grid.SelectedObjects);
         }
 
-        // Job: the sound-block channel settings dialog (from the channels pane's menu) loads a
-        // channel's recorder page from the station; the line name changed in the grid is applied
-        // to the card and registered as the channel's phone number.
+        // Job: the sound-block channel settings dialog (from the channels pane's menu) opens on a
+        // channel's recorder page (an analog line's first page) loaded from the station; the line
+        // name changed in the grid is applied to the card and registered as the channel's phone number.
         [Fact]
         public void SettingsDialog_LoadsChangesAndAppliesLineName()
         {
-            using (var form = new FormObjectSettings { Key = "RecorderSettings90" })
+            using (var form = new FormObjectSettings())
             {
                 form.LoadList(new ArrayList { Channel(8) });
                 PropDispNameWrapper page = Page(form);
@@ -134,6 +137,37 @@ namespace SoundBlock.Tests
                 PropertyDescriptor mode = TypeDescriptor.GetProperties(page)["Mode"];
                 Assert.Equal("Off", mode.Converter.ConvertToString(mode.GetValue(page)));
             }
+        }
+
+        // Rule: a line without a name registers no phone number, so every such line's settings are
+        // saved; a number another line's phone holds is refused (with a message).
+        [Fact]
+        public void SettingsDialog_LinesWithoutName_AreSaved_ANumberInUseIsRefused()
+        {
+            int refused = 0;
+            Func<int, string, bool> ok = (id, name) =>
+            {
+                using (var form = new FormObjectSettings { Key = "RecorderSettings90" })
+                {
+                    form.LoadList(new ArrayList { Channel(id) });
+                    PropDispNameWrapper page = Page(form);
+                    if (name != null)
+                        TypeDescriptor.GetProperties(page)["Name"].SetValue(page, name);
+                    return form.ApplyAll();
+                }
+            };
+            string number = "Radio " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => { f.DialogResult = DialogResult.OK; refused++; });
+                timer.Start();
+                Assert.True(ok(9, null));
+                Assert.True(ok(10, null));
+                Assert.True(ok(9, number));
+                Assert.False(ok(10, number));
+            }
+            Assert.Equal(1, refused);
+            Assert.DoesNotContain(CTIDALC.Instance.GetPhones(), x => x.PhoneAddress == "10" && x.PhoneNumber != null);
         }
     }
 }

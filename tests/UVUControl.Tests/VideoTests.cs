@@ -7,6 +7,9 @@ using UVStream;
 using UVUControl;
 using Xunit;
 
+// Windows Forms under Mono: the forms of one test at a time (tests on several UI threads at once disturb each other)
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace UVUControl.Tests
 {
     public class VideoTests

@@ -6,6 +6,9 @@ using System.Windows.Forms;
 using VideoPlayerGUI;
 using Xunit;
 
+// Windows Forms under Mono: the forms of one test at a time (tests on several UI threads at once disturb each other)
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace VideoPlayerGUI.Tests
 {
     /// <summary>

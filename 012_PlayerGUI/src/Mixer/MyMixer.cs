@@ -5,8 +5,8 @@ using System.ComponentModel;
 namespace Mixer
 {
     /// <summary>
-    /// Состояние канала микшера: выключен, соло, уровни левого и правого выхода (0..100),
-    /// текущий уровень сигнала. ChannelID = -1, пока канал не получен от плеера.
+    /// State of a mixer channel: muted, solo, levels of the left and right output (0..100),
+    /// the current signal level. ChannelID = -1 until the channel is received from the player.
     /// </summary>
     public class ChannelState
     {
@@ -32,8 +32,8 @@ namespace Mixer
     }
 
     /// <summary>
-    /// Микшер плеера: состояние каждого канала. OnApply - пользователь применил изменения,
-    /// OnValuesChanged - изменились значения (уровни, состояние), чтобы обновить отображение.
+    /// The player's mixer: the state of each channel. OnApply - the user applied the changes,
+    /// OnValuesChanged - the values (levels, state) changed, so that the view is updated.
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class MyMixer

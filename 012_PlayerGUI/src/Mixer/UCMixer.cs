@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace Mixer
 {
     /// <summary>
-    /// Панель микшера: строка на канал - "выкл", "соло", уровни левого и правого выхода и
-    /// индикатор уровня сигнала. Изменение сразу применяется (MyMixer.Apply).
+    /// The mixer panel: a row per channel - "mute", "solo", levels of the left and right output and
+    /// the signal level indicator. A change is applied at once (MyMixer.Apply).
     /// </summary>
     public class UCMixer : UserControl
     {
@@ -15,7 +15,7 @@ namespace Mixer
         private int m_ChannelsCount;
         private bool m_Updating;
 
-        /// <summary>Не больше стольких строк каналов показывает панель (настройка MaxMixerChannelsCount).</summary>
+        /// <summary>The panel shows no more than this many channel rows (setting MaxMixerChannelsCount).</summary>
         public static int MaxChannelsCount = int.MaxValue;
 
         public int ChannelsCount

@@ -6,9 +6,9 @@ using System.Text;
 namespace ScoreStatistics.CSVTools
 {
     /// <summary>
-    /// Таблица для выгрузки в CSV: строка заголовка и строки значений. Сложение дописывает вторую таблицу после
-    /// пустой строки. Разделитель - разделитель списков текущей культуры (его ждет Excel); значение с разделителем,
-    /// кавычкой или переводом строки берется в кавычки.
+    /// A table for export to CSV: a header row and rows of values. Addition appends the second table after
+    /// an empty row. The separator is the current culture's list separator (Excel expects it); a value with the separator,
+    /// a quote or a line break is put in quotes.
     /// </summary>
     public class CSVConverter
     {
@@ -19,7 +19,7 @@ namespace ScoreStatistics.CSVTools
             AddHeader(new List<string>(_columns));
         }
 
-        /// <summary>Заголовок всегда первая строка таблицы.</summary>
+        /// <summary>The header is always the table's first row.</summary>
         public void AddHeader(List<string> _columns)
         {
             m_Rows.Insert(0, new List<string>(_columns));

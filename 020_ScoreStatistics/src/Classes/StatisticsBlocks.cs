@@ -335,6 +335,9 @@ namespace ScoreStatistics.Classes
             }
             _PanelContainer.Controls.Add(CreateTableLayoutPanel());
             _PanelContainer.Controls.Add(CreateHeader());
+            // The charts are filled while every block is still shown, so a block checked later shows its chart too.
+            RefreshColumnCharts();
+            RefreshPieCharts();
 
             // Each checked ID must be a key in m_Blocks, or the indexer throws.
             if (checkedGuids != null)

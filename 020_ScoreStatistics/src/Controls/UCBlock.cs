@@ -11,9 +11,9 @@ using ScoreStatistics.Classes;
 namespace ScoreStatistics.Controls
 {
     /// <summary>
-    /// Столбчатая диаграмма оценок шаблона, блока или вопроса: значение на каждую карту (по дате или по номеру звонка)
-    /// и, если DrawAvg и среднее известно, второй столбец со средним. Щелчок по столбцу сообщает номер ряда
-    /// (0 - оценки, 1 - среднее), он же номер элемента в PaintElements.
+    /// Column chart of the scores of a template, block or question: a value per card (by date or by call number)
+    /// and, if DrawAvg and the average is known, a second column with the average. A click on a column reports the series
+    /// number (0 - scores, 1 - average), which is also the element's number in PaintElements.
     /// </summary>
     public class UCBlock : UserControl
     {
@@ -39,6 +39,7 @@ namespace ScoreStatistics.Controls
             m_Header = new Label { Dock = DockStyle.Top, Height = 20, Font = new Font(Font, FontStyle.Bold), Name = "m_Header" };
             m_Chart = new UltraChart { Dock = DockStyle.Fill, ChartType = ChartType.ColumnChart, Name = "m_Chart" };
             m_Chart.Data.RowLabelsColumn = 0;
+            m_Chart.Axis.Y.Extent = LabelsWidth;
             m_Chart.MouseClick += m_Chart_MouseClick;
             Controls.Add(m_Chart);
             Controls.Add(m_Header);
@@ -48,10 +49,10 @@ namespace ScoreStatistics.Controls
         #region Свойства
         public Guid ID { get; set; }
 
-        /// <summary>Значения по датам (true) или по номерам звонков (false).</summary>
+        /// <summary>Values by dates (true) or by call numbers (false).</summary>
         public bool IsDate { get; set; }
 
-        /// <summary>Рисовать ли столбец среднего.</summary>
+        /// <summary>Whether to draw the average's column.</summary>
         public bool DrawAvg { get; set; }
 
         public string HeaderText
@@ -65,14 +66,14 @@ namespace ScoreStatistics.Controls
             get { return m_DateValues; }
         }
 
-        /// <summary>Среднее для сравнения; NaN - не известно.</summary>
+        /// <summary>The average to compare with; NaN - not known.</summary>
         public double Avg
         {
             get { return m_Avg; }
             set { m_Avg = value; }
         }
 
-        /// <summary>Наибольшая возможная оценка; NaN - не известна.</summary>
+        /// <summary>The highest possible score; NaN - not known.</summary>
         public double MaxValue
         {
             get { return m_MaxValue; }
@@ -84,7 +85,7 @@ namespace ScoreStatistics.Controls
             get { return m_PaintElements; }
         }
 
-        /// <summary>Оператор, группа или отдел, для кого строится диаграмма.</summary>
+        /// <summary>The operator, group or department the chart is built for.</summary>
         public StatisticsPerson StatisticsPerson { get; set; }
 
         public UltraChart Chart
@@ -95,8 +96,8 @@ namespace ScoreStatistics.Controls
 
         #region Методы
         /// <summary>
-        /// По дням интервала: одно значение на каждый день от From до To (включительно) - среднее значений этого дня,
-        /// день без карт дает 0. Например, за 1-3 число со значениями 4 и 2 первого числа и 5 третьего: 3, 0, 5.
+        /// By the interval's days: one value for each day from From to To (inclusive) - the average of that day's values,
+        /// a day without cards gives 0. E.g. for the 1st-3rd with values 4 and 2 on the 1st and 5 on the 3rd: 3, 0, 5.
         /// </summary>
         public void RecalculateDateValue(TimeInterval _TimeInterval)
         {
@@ -113,13 +114,13 @@ namespace ScoreStatistics.Controls
                 m_DateValues.Add(new DateValue(counts.ContainsKey(day) ? sums[day] / counts[day] : 0, day));
         }
 
-        /// <summary>Ширина, в которую помещаются подписи и все столбцы.</summary>
+        /// <summary>The width that holds the labels and all the columns.</summary>
         public int CalculateBlockWidth()
         {
             return LabelsWidth + m_DateValues.Count * ColumnWidth * (DrawAvg && !double.IsNaN(m_Avg) ? 2 : 1);
         }
 
-        /// <summary>Перестраивает диаграмму по DateValues, Avg и MaxValue.</summary>
+        /// <summary>Rebuilds the chart from DateValues and Avg.</summary>
         public void RefreshChart()
         {
             bool drawAvg = DrawAvg && !double.IsNaN(m_Avg);
@@ -142,7 +143,7 @@ namespace ScoreStatistics.Controls
         }
         #endregion
 
-        /// <summary>Номер ряда столбца под мышью: в каждой группе столбцов ряды идут слева направо.</summary>
+        /// <summary>The series of the column under the mouse: in each group of columns the series go from left to right.</summary>
         private void m_Chart_MouseClick(object sender, MouseEventArgs e)
         {
             int series = DrawAvg && !double.IsNaN(m_Avg) ? 2 : 1;

@@ -11,8 +11,8 @@ using ScoreStatistics.Classes;
 namespace ScoreStatistics.Controls
 {
     /// <summary>
-    /// Круговая диаграмма глобального параметра: сколько карт дали каждое значение (ParameterValues).
-    /// Щелчок по сектору сообщает его номер - номер элемента в PaintElements (по кругу, если секторов больше).
+    /// Pie chart of a global parameter: how many cards gave each value (ParameterValues).
+    /// A click on a sector reports its number - the element's number in PaintElements (round again if there are more sectors).
     /// </summary>
     public class UCGlobalParameter : UserControl
     {
@@ -39,7 +39,7 @@ namespace ScoreStatistics.Controls
             set { m_Chart.TitleTop.Text = value; }
         }
 
-        /// <summary>Значение параметра - число карт с ним.</summary>
+        /// <summary>Parameter value - the number of cards with it.</summary>
         public Dictionary<string, int> ParameterValues
         {
             get { return m_ParameterValues; }
@@ -66,7 +66,7 @@ namespace ScoreStatistics.Controls
             m_Chart.Data.DataBind();
         }
 
-        /// <summary>Сектор под мышью по углу от 12 часов по часовой стрелке.</summary>
+        /// <summary>The sector under the mouse by the angle from 12 o'clock clockwise.</summary>
         private void m_Chart_MouseClick(object sender, MouseEventArgs e)
         {
             int total = 0;

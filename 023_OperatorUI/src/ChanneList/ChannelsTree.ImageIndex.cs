@@ -3,7 +3,7 @@ namespace OperatorUI.ChanneList
     public partial class ChannelsTree
     {
         /// <summary>
-        /// Места картинок в IconManager (по одному на каждую картинку списков imlNodes, imlStates, imlDirection, imlGroupedState)
+        /// Places of the images in IconManager (one for each image of the lists imlNodes, imlStates, imlDirection, imlGroupedState)
         /// </summary>
         private enum ImageIndex
         {

@@ -1,11 +1,11 @@
 namespace OperatorUI.ChanneList {
 	/// <summary>
-	/// Что TreeUpdateHelper делает с раскрытием узлов после перестройки дерева
+	/// What TreeUpdateHelper does with the nodes' expansion after the tree is rebuilt
 	/// </summary>
 	public enum NodeStateMode {
-		/// <summary>раскрыть все узлы</summary>
+		/// <summary>expand all nodes</summary>
 		ExpandAll,
-		/// <summary>вернуть сохраненное состояние узлов</summary>
+		/// <summary>restore the saved state of the nodes</summary>
 		Restore
 	}
 }

@@ -7,8 +7,8 @@ using System.Windows.Forms;
 namespace OperatorUI.Controls
 {
     /// <summary>
-    /// Страницы (картинки) для просмотра: подпись -> файл. RefreshImages раскладывает их по сетке, каждую с подписью;
-    /// двойной щелчок открывает файл в программе просмотра.
+    /// Pages (images) to view: caption -> file. RefreshImages lays them out in a grid, each with its caption;
+    /// a double click opens the file in the viewer.
     /// </summary>
     public class UCPreviewImages : UserControl
     {
@@ -21,7 +21,7 @@ namespace OperatorUI.Controls
         }
 
         /// <summary>
-        /// Подпись страницы -> полный путь файла, в порядке показа
+        /// Page caption -> full path of the file, in the order shown
         /// </summary>
         public IDictionary<string, string> Files { get; private set; }
 

@@ -13,9 +13,9 @@ using RALMEFEN.Utils;
 namespace OperatorUI.OperatorList
 {
     /// <summary>
-    /// Операторы списка операторов: по одному OperatorItem на оператора, с каналом, на котором он сейчас работает
-    /// (из ChannelSource), и состоянием видеозаписи (VidRecStateMonitorBus). В сетку попадают операторы, прошедшие
-    /// фильтр по состоянию (UCOperatorFilter) и поиск (SearchPattern).
+    /// Operators of the operators list: one OperatorItem per operator, with the channel it works on now
+    /// (from ChannelSource) and the video recording state (VidRecStateMonitorBus). The grid gets the operators that pass
+    /// the state filter (UCOperatorFilter) and the search (SearchPattern).
     /// </summary>
     internal class OperatorsDataSource : IEnumerable<OperatorItem>, IDisposable
     {
@@ -25,11 +25,11 @@ namespace OperatorUI.OperatorList
         public delegate void MonitoringStartedDelegate(ScreenChannel channel, bool isStarted);
         public delegate void FilterChangedDelegate();
 
-        /// <summary>строки сетки перестроены</summary>
+        /// <summary>the grid's rows were rebuilt</summary>
         public event SourceListChangedDelegate OnSourceListChanged;
-        /// <summary>прослушиваемый оператор перешел на другой канал: прослушивание переносится на него</summary>
+        /// <summary>the monitored operator moved to another channel: monitoring moves to it</summary>
         public event MonitoringStartedDelegate OnMonitoringStarted;
-        /// <summary>пользователь сменил фильтр по состоянию</summary>
+        /// <summary>the user changed the state filter</summary>
         public event FilterChangedDelegate OnFilterChanged;
 
         #endregion
@@ -87,17 +87,17 @@ namespace OperatorUI.OperatorList
         public bool ShowRecOff { get { return m_Filter.ShowRecOff; } set { m_Filter.ShowRecOff = value; RefreshAll(); } }
         public bool ShowLoggedOff { get { return m_Filter.ShowLoggedOff; } set { m_Filter.ShowLoggedOff = value; RefreshAll(); } }
 
-        /// <summary>строка поиска (OperatorItem.Contains)</summary>
+        /// <summary>the search string (OperatorItem.Contains)</summary>
         public string SearchPattern
         {
             get { return m_SearchPattern; }
             set { m_SearchPattern = value; RefreshAll(); }
         }
 
-        /// <summary>сколько операторов в сетке</summary>
+        /// <summary>how many operators are in the grid</summary>
         public int SearchFiltered { get { return m_Rows.Count; } }
 
-        /// <summary>сколько операторов прошло фильтр по состоянию (среди них ведется поиск)</summary>
+        /// <summary>how many operators passed the state filter (the search runs among them)</summary>
         public int SearchTotal { get { return m_Items.Values.Count(PassesStateFilter); } }
 
         public OperatorItem this[Guid operatorId] { get { return m_Items[operatorId]; } }
@@ -120,7 +120,7 @@ namespace OperatorUI.OperatorList
         }
 
         /// <summary>
-        /// Перечитать операторов и раздать им каналы источника
+        /// Read the operators anew and hand them the source's channels
         /// </summary>
         public void OnRefresh()
         {
@@ -136,7 +136,7 @@ namespace OperatorUI.OperatorList
         }
 
         /// <summary>
-        /// Перестроить строки сетки по фильтру и поиску
+        /// Rebuild the grid's rows by the filter and the search
         /// </summary>
         public void RefreshAll()
         {
@@ -182,7 +182,7 @@ namespace OperatorUI.OperatorList
         }
 
         /// <summary>
-        /// Оператор в одном из четырех состояний фильтра показывается, если это состояние отмечено
+        /// An operator in one of the four filter states is shown if that state is checked
         /// </summary>
         private bool PassesStateFilter(OperatorItem item)
         {
@@ -207,7 +207,7 @@ namespace OperatorUI.OperatorList
                 ScreenChannel channel;
                 channels.TryGetValue(item.OperatorId, out channel);
                 item.Channel = channel;
-                // Прослушивание идет за оператором: он перешел на другой канал - слушаем его
+                // Monitoring follows the operator: he moved to another channel - listen to him there
                 if (item.IsMonitoring && channel != null && item.MonitoringSourceId != Guid.Empty
                     && item.MonitoringSourceId != channel.SourceId && OnMonitoringStarted != null)
                 {
@@ -234,7 +234,7 @@ namespace OperatorUI.OperatorList
         }
 
         /// <summary>
-        /// Состояния видеозаписи приходят по имени входа в Windows; оно сравнивается с именем оператора
+        /// Video recording states come by Windows login name; it is compared with the operator's name
         /// </summary>
         private void VidRecMonitor_OnVidRecStatesChanged(List<VidRecState> states)
         {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace OperatorUI.OperatorList
 {
     /// <summary>
-    /// Полоса фильтра списка операторов: число операторов в каждом состоянии, с подписями
+    /// The operators list's filter bar: the number of operators in each state, with captions
     /// </summary>
     public class UCBigFilterBar : UserControl
     {
@@ -16,7 +16,7 @@ namespace OperatorUI.OperatorList
             UpdateText();
         }
 
-        /// <summary>ширина, в которую полоса помещается целиком (уже - показывается UCSmallFilterBar)</summary>
+        /// <summary>the width the bar fits in whole (narrower - UCSmallFilterBar is shown)</summary>
         public int MinWidth { get { return TextRenderer.MeasureText(m_Label.Text, m_Label.Font).Width + Padding.Horizontal; } }
 
         public int RecordingCount { get { return m_RecordingCount; } set { m_RecordingCount = value; UpdateText(); } }

@@ -1,7 +1,7 @@
 namespace OperatorUI.OperatorList
 {
     /// <summary>
-    /// Узкая полоса фильтра списка операторов: только числа операторов в каждом состоянии
+    /// The operators list's narrow filter bar: only the numbers of operators in each state
     /// </summary>
     public class UCSmallFilterBar : UCBigFilterBar
     {

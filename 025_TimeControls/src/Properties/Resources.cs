@@ -3,7 +3,7 @@ using System.Drawing;
 namespace TimeControls.Properties
 {
     /// <summary>
-    /// Картинки ручек выделения на шкале (пустые заготовки)
+    /// Images of the selection handles on the scale (blank placeholders)
     /// </summary>
     internal static class Resources
     {

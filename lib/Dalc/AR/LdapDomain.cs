@@ -9,7 +9,7 @@ namespace Dalc.AR
     public class LdapDomain
     {
         public int Id;
-        public string Name;
+        public string Name { get; set; }
         public string Settings;
     }
 }

@@ -43,11 +43,12 @@ namespace Dalc
     public partial class SourceDALC
     {
         /// <summary>
-        /// Номер телефона канала: у телефона с адресом - номером канала, новый телефон, если его нет
+        /// Номер телефона канала: у телефона с адресом - номером канала, новый телефон, если его нет;
+        /// пустой номер не регистрируется (у телефона канала номера нет)
         /// </summary>
         public void RegisterChannelPhone(int _channelId, string _number)
         {
-            var update = new DataCommand { CommandText = "UPDATE [dbo].[Phone] SET [Number] = @number WHERE [Address] = @address" };
+            var update = new DataCommand { CommandText = "UPDATE [dbo].[Phone] SET [Number] = NULLIF(@number, '') WHERE [Address] = @address" };
             update.Parameters.AddWithValue("@number", _number);
             update.Parameters.AddWithValue("@address", _channelId.ToString());
             CTIDALC.Query(update);
@@ -55,7 +56,7 @@ namespace Dalc
             var insert = new DataCommand
             {
                 CommandText = "INSERT INTO [dbo].[Phone] ([Id], [Address], [Number]) SELECT @id, @address, @number " +
-                              "WHERE NOT EXISTS (SELECT 1 FROM [dbo].[Phone] WHERE [Address] = @address)"
+                              "WHERE @number <> '' AND NOT EXISTS (SELECT 1 FROM [dbo].[Phone] WHERE [Address] = @address)"
             };
             insert.Parameters.AddWithValue("@id", Guid.NewGuid());
             insert.Parameters.AddWithValue("@address", _channelId.ToString());

@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
+using System.ComponentModel;
 
 namespace Dalc.Score
 {
     /// <summary>
     /// Шаблон карты оценки ([Score].[CardTemplate]): блоки вопросов и глобальные параметры.
     /// Версия 0 - шаблон еще не сохранен; DateStop = DateTime.MinValue - шаблон действует.
+    /// В списке шаблонов видны только имя и даты создания и закрытия строкой.
     /// </summary>
     public class CardTemplate
     {
@@ -17,22 +19,30 @@ namespace Dalc.Score
             Parameters = new List<GlobalParameter>();
         }
 
+        [Browsable(false)]
         public Guid ID { get; set; }
         public string Name { get; set; }
+        [Browsable(false)]
         public int Version { get; set; }
+        [Browsable(false)]
         public DateTime DateCreate { get; set; }
+        [Browsable(false)]
         public DateTime DateStop { get; set; }
         public string StrDateCreate { get { return DateCreate.ToString("G"); } }
         public string StrDateStop { get { return DateStop == DateTime.MinValue ? string.Empty : DateStop.ToString("G"); } }
         /// <summary>
         /// Автор шаблона
         /// </summary>
+        [Browsable(false)]
         public Dalc.AR.User User { get; set; }
         /// <summary>
         /// null - общий шаблон всех отделов
         /// </summary>
+        [Browsable(false)]
         public Dalc.AR.Departament Departament { get; set; }
+        [Browsable(false)]
         public List<Block> Blocks { get; set; }
+        [Browsable(false)]
         public List<GlobalParameter> Parameters { get; set; }
 
         public override bool Equals(object _obj)

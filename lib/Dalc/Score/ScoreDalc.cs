@@ -260,11 +260,14 @@ INNER JOIN [Score].[GlobalParameterType] T ON T.[GlobalParameterTypeID] = P.[Glo
 
         /// <summary>
         /// Сохраняет шаблон целиком. Версия 0 - новый шаблон: он, его блоки и вопросы получают новые ID, а версия -
-        /// следующую за последней версией шаблонов с тем же именем.
+        /// следующую за последней версией шаблонов с тем же именем; он создается сейчас и закрывает действующие версии
+        /// с тем же именем в своем отделе.
         /// </summary>
         public void SetCardTemplateFull(CardTemplate _template)
         {
             bool isNew = _template.Version == 0;
+            if (isNew)
+                _template.DateCreate = DateTime.Now;
             if (isNew || _template.ID == Guid.Empty)
             {
                 _template.ID = Guid.NewGuid();
@@ -276,9 +279,10 @@ INNER JOIN [Score].[GlobalParameterType] T ON T.[GlobalParameterTypeID] = P.[Glo
                 "@id", _template.ID.ToString(), "@name", _template.Name, "@version", _template.Version, "@dateCreate", _template.DateCreate,
                 "@dateStop", _template.DateStop == DateTime.MinValue ? (object)null : _template.DateStop,
                 "@userId", _template.User == null ? null : _template.User.ID.ToString(),
-                "@dep", (_template.Departament == null ? Guid.Empty : _template.Departament.ID).ToString()
+                "@dep", (_template.Departament == null ? Guid.Empty : _template.Departament.ID).ToString(), "@isNew", isNew
             };
             var text = new StringBuilder(@"BEGIN TRANSACTION;
+UPDATE [Score].[CardTemplate] SET [DateStop] = @dateCreate WHERE @isNew = 1 AND [Name] = @name AND [DepartamentID] = @dep AND [DateStop] IS NULL;
 UPDATE [Score].[CardTemplate] SET [Name] = @name, [Version] = @version, [DateCreate] = @dateCreate, [DateStop] = @dateStop, [UserID] = @userId,
   [DepartamentID] = @dep WHERE [CardTemplateID] = @id;
 INSERT INTO [Score].[CardTemplate] ([CardTemplateID], [Name], [Version], [DateCreate], [DateStop], [UserID], [DepartamentID])
@@ -567,12 +571,14 @@ FROM [Score].[Task] T WHERE T.[UserID] = @userId AND (@operatorId = @empty OR T.
         }
 
         /// <summary>
-        /// Сохраняет задачу; новой (ID = Guid.Empty) назначается ID
+        /// Сохраняет задачу; новой (ID = Guid.Empty) назначается ID, сохраненная новая задача становится активной
         /// </summary>
         public void SetTask(Task _task)
         {
             if (_task.ID == Guid.Empty)
                 _task.ID = Guid.NewGuid();
+            if (_task.State == TaskStates.New)
+                _task.State = TaskStates.Active;
             Execute(@"UPDATE [Score].[Task] SET [CardTemplateID] = @templateId, [DateStart] = @dateStart, [DateFinish] = @dateFinish, [Number] = @number,
   [OperatorID] = @operatorId, [OperatorName] = @operatorName, [UserID] = @userId, [UserName] = @userName, [State] = @state WHERE [TaskID] = @id;
 INSERT INTO [Score].[Task] ([TaskID], [CardTemplateID], [DateStart], [DateFinish], [Number], [OperatorID], [OperatorName], [UserID], [UserName], [State])

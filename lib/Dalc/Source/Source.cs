@@ -30,7 +30,7 @@ namespace Dalc
         public string CardType;
         public int ChannelNumberOnCard;
         /// <summary>
-        /// Пароль источника и предыдущая регистрационная карта (SourceWrapper); база их не хранит
+        /// Пароль источника (база его не хранит) и его регистрационная карта ([RCID]): при ее смене - прежняя (SourceWrapper)
         /// </summary>
         public string Password;
         public int PrevRCID;

@@ -20,7 +20,7 @@ namespace Dalc
         public Source[] GetSources()
         {
             const string select = "SELECT s.[Id], s.[Name], s.[ChannelId], s.[Address], s.[StationId], st.[Name] AS [StationName], " +
-                                  "s.[FolderId], f.[Name] AS [FolderName], s.[GWSourceId], g.[Name] AS [GWSourceName], {0} AS [SourceType] " +
+                                  "s.[FolderId], f.[Name] AS [FolderName], s.[GWSourceId], g.[Name] AS [GWSourceName], s.[RCID], {0} AS [SourceType] " +
                                   "FROM [dbo].[{1}] s LEFT JOIN [dbo].[Station] st ON st.[Id] = s.[StationId] " +
                                   "LEFT JOIN [dbo].[Folder] f ON f.[Id] = s.[FolderId] LEFT JOIN [dbo].[GWSource] g ON g.[Id] = s.[GWSourceId] " +
                                   "WHERE s.[IsDeleted] = 0";
@@ -41,6 +41,7 @@ namespace Dalc
                     FolderName = x["FolderName"] as string,
                     GWSourceID = CTIDALC.ToGuid(x["GWSourceId"]),
                     GWSourceName = x["GWSourceName"] as string,
+                    PrevRCID = Convert.ToInt32(x["RCID"]),
                     SourceType = (Source.SOURCETYPE)Convert.ToInt32(x["SourceType"])
                 }).ToArray();
         }

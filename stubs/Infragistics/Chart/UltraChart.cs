@@ -1,6 +1,6 @@
 // Stand-in for Infragistics.Win.UltraWinChart.UltraChart and the Infragistics.UltraChart appearance types the
-// callers set: a control that draws its bound table as a pie or stacked bar chart with a title and a legend;
-// the axis and label settings are kept.
+// callers set: a control that draws its bound table as a pie, (stacked) bar or column chart with a title and a
+// legend; the axis and label settings are kept.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -164,12 +164,16 @@ namespace Infragistics.Win.UltraWinChart
             labels = new List<string>(); series = new List<string>(); values = new double[0, 0];
             var table = DataSource as DataTable ?? (DataSource as DataView)?.Table;
             if (table == null) return;
-            var numeric = table.Columns.Cast<DataColumn>().Where(c => c.Ordinal != Data.RowLabelsColumn && IsNumber(c.DataType)).ToList();
+            // without RowLabelsColumn the rows are labelled by the first column that is not a number (a name, a day)
+            int labelColumn = Data.RowLabelsColumn >= 0 ? Data.RowLabelsColumn
+                : table.Columns.Cast<DataColumn>().Where(c => !IsNumber(c.DataType)).Select(c => c.Ordinal).DefaultIfEmpty(-1).First();
+            var numeric = table.Columns.Cast<DataColumn>().Where(c => c.Ordinal != labelColumn && IsNumber(c.DataType)).ToList();
             series = numeric.Select(c => c.Caption).ToList();
             values = new double[table.Rows.Count, numeric.Count];
             for (int r = 0; r < table.Rows.Count; r++)
             {
-                labels.Add(Data.RowLabelsColumn >= 0 ? Convert.ToString(table.Rows[r][Data.RowLabelsColumn]) : r.ToString());
+                object label = labelColumn >= 0 ? table.Rows[r][labelColumn] : r;
+                labels.Add(label is DateTime && ((DateTime)label).TimeOfDay == TimeSpan.Zero ? ((DateTime)label).ToShortDateString() : Convert.ToString(label));
                 for (int c = 0; c < numeric.Count; c++)
                     values[r, c] = table.Rows[r][numeric[c]] is DBNull ? 0 : Convert.ToDouble(table.Rows[r][numeric[c]]);
             }
@@ -182,6 +186,55 @@ namespace Infragistics.Win.UltraWinChart
             Color a = ColorModel.ColorBegin, b = ColorModel.ColorEnd;
             float f = count > 1 ? (float)i / (count - 1) : 0;
             return Color.FromArgb(ColorModel.AlphaLevel, (int)(a.R + (b.R - a.R) * f), (int)(a.G + (b.G - a.G) * f), (int)(a.B + (b.B - a.B) * f));
+        }
+
+        /// <summary>Every how many items a label is drawn, so that labels of this size in slots of this size do not overlap.</summary>
+        static int LabelStep(float labelSize, float slot) { return slot <= 0 ? 1 : Math.Max(1, (int)Math.Ceiling((labelSize + 2) / slot)); }
+
+        /// <summary>
+        /// Columns: the item's series side by side in its slot (one on the other when stacked), the value scale on the
+        /// left (Axis.Y.Extent wide), the item labels under the slots, turned upright when the widest does not fit a slot.
+        /// </summary>
+        void DrawColumns(Graphics g, Rectangle area, List<string> labels, List<string> series, double[,] values, bool stacked)
+        {
+            int left = Axis.Y.Extent > 0 ? Axis.Y.Extent : 60;
+            Font font = Axis.X.Labels.Font ?? Font;
+            float slot = (float)(area.Width - left) / labels.Count, lineHeight = font.GetHeight(g);
+            float widest = labels.Max(l => g.MeasureString(l, font).Width);
+            bool upright = widest + 2 > slot;
+            float plot = area.Height - (upright ? widest : lineHeight) - 6;
+            if (slot < 1 || plot < 10) return;
+            var rows = Enumerable.Range(0, labels.Count);
+            double max = Math.Max(1, stacked ? rows.Max(r => Enumerable.Range(0, series.Count).Sum(c => values[r, c]))
+                                             : rows.Max(r => Enumerable.Range(0, series.Count).Select(c => values[r, c]).DefaultIfEmpty(0).Max()));
+            float bottom = area.Y + plot;
+            g.DrawLine(Pens.DimGray, area.X + left, area.Y, area.X + left, bottom);
+            g.DrawLine(Pens.DimGray, area.X + left, bottom, area.Right, bottom);
+            g.DrawString(max.ToString("0.##"), font, Brushes.DimGray, area.X, area.Y);
+            g.DrawString("0", font, Brushes.DimGray, area.X, bottom - lineHeight);
+            int step = LabelStep(lineHeight, slot);
+            for (int r = 0; r < labels.Count; r++)
+            {
+                float x = area.X + left + r * slot, y = bottom, width = stacked ? slot - 4 : (slot - 4) / Math.Max(1, series.Count);
+                for (int c = 0; c < series.Count; c++)
+                {
+                    float h = (float)(Math.Max(0, values[r, c]) / max * plot);
+                    using (var brush = new SolidBrush(ColorAt(c, series.Count)))
+                        g.FillRectangle(brush, stacked ? x + 2 : x + 2 + c * width, stacked ? y - h : bottom - h, Math.Max(1, width), h);
+                    if (stacked) y -= h;
+                }
+                if (!upright)
+                    g.DrawString(labels[r], font, Brushes.DimGray, x + (slot - g.MeasureString(labels[r], font).Width) / 2, bottom + 3);
+                else if (r % step == 0)
+                {
+                    // upright, read from the bottom up, its end under the column
+                    var state = g.Save();
+                    g.TranslateTransform(x + (slot - lineHeight) / 2, bottom + 3 + g.MeasureString(labels[r], font).Width);
+                    g.RotateTransform(-90);
+                    g.DrawString(labels[r], font, Brushes.DimGray, 0, 0);
+                    g.Restore(state);
+                }
+            }
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -227,13 +280,19 @@ namespace Infragistics.Win.UltraWinChart
                 }
                 return;
             }
+            if (ChartType == ChartType.ColumnChart || ChartType == ChartType.StackColumnChart)
+            {
+                DrawColumns(g, area, labels, series, values, ChartType == ChartType.StackColumnChart);
+                return;
+            }
             int labelWidth = Axis.Y.Extent > 0 ? Axis.Y.Extent : 60;
             double max = Math.Max(1, Enumerable.Range(0, labels.Count).Max(r => Enumerable.Range(0, series.Count).Sum(c => values[r, c])));
             float barHeight = (float)area.Height / labels.Count;
             for (int r = 0; r < labels.Count; r++)
             {
                 float y = area.Y + r * barHeight, x = area.X + labelWidth;
-                g.DrawString(labels[r], Font, Brushes.DimGray, area.X, y);
+                if (r % LabelStep(Font.GetHeight(g), barHeight) == 0)
+                    g.DrawString(labels[r], Font, Brushes.DimGray, area.X, y);
                 for (int c = 0; c < series.Count; c++)
                 {
                     float w = (float)(values[r, c] / max * (area.Width - labelWidth - 4));

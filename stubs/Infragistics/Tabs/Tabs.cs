@@ -272,6 +272,7 @@ namespace Infragistics.Win.UltraWinTabControl
                 // Mono's TabControl keeps the index of a selected page it removes (reading it then fails): none is selected first.
                 int index = SelectedIndex;
                 if (index >= 0 && index < TabPages.Count && TabPages[index] is UltraTabPageControl current && current.Tab != null && !pages.Contains(current)) SelectedIndex = -1;
+                TabPage keep = SelectedIndex >= 0 && SelectedIndex < TabPages.Count ? TabPages[SelectedIndex] : null;
                 foreach (TabPage p in TabPages.Cast<TabPage>().ToList())
                     if (!(p is UltraTabPageControl u && u.Tab == null) && !pages.Contains(p)) TabPages.Remove(p);
                 for (int i = 0; i < pages.Count; i++)
@@ -289,6 +290,19 @@ namespace Infragistics.Win.UltraWinTabControl
                     if (at == i) continue;
                     if (at >= 0) TabPages.Remove(page);
                     TabPages.Insert(Math.Min(i, TabPages.Count), page);
+                }
+                // Mono's TabControl moves its selection to a neighbour when the selected page is removed, and keeps the
+                // index (not the page) when pages are inserted before it, still showing the page it showed: the page
+                // selected before is selected again and shown alone (each other shown page selected in turn, so that
+                // the next selection hides it).
+                if (keep != null && TabPages.Contains(keep) && Visible && IsHandleCreated)
+                {
+                    var shown = TabPages.Cast<TabPage>().Where(p => p != keep && p.Visible).ToList();
+                    if (shown.Count == 0 && !keep.Visible && TabPages.Count > 1)
+                        shown.Add(TabPages.Cast<TabPage>().First(p => p != keep));
+                    foreach (TabPage p in shown)
+                        base.SelectedTab = p;
+                    base.SelectedTab = keep;
                 }
             }
             finally { m_Syncing = false; }

@@ -1,6 +1,6 @@
 // Stand-in for Infragistics.Win.UltraWinTree (UltraTree, UltraTreeNode, Override, the node events): a Windows
 // Forms TreeView of UltraTreeNodes keyed by Name; check states, selection and activation raise the events
-// the callers handle.
+// the callers handle. A hidden node (Visible false) stays in its Nodes but leaves the TreeView.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -41,6 +41,8 @@ namespace Infragistics.Win.UltraWinTree
     {
         CheckState m_CheckedState;
         Override m_Override;
+        bool m_Visible = true;
+        internal TreeNodesCollection Owner;
 
         public UltraTreeNode() { Nodes = new TreeNodesCollection(base.Nodes); }
         public UltraTreeNode(string key) : this() { Name = key; }
@@ -51,7 +53,7 @@ namespace Infragistics.Win.UltraWinTree
         public new UltraTreeNode Parent { get { return base.Parent as UltraTreeNode; } }
         internal UltraTree Control { get { return TreeView as UltraTree; } }
         public bool HasNodes { get { return Nodes.Count > 0; } }
-        public bool Visible { get; set; } = true;
+        public bool Visible { get { return m_Visible; } set { if (m_Visible == value) return; m_Visible = value; Owner?.Show(this); } }
         public string ForceApplyResources { get; set; }
         public Override Override { get { if (m_Override == null) { m_Override = new Override(); m_Override.Changed += (s, e) => Control?.ShowCheckBoxes(); } return m_Override; } }
         internal bool HasOverride { get { return m_Override != null; } }
@@ -82,18 +84,27 @@ namespace Infragistics.Win.UltraWinTree
     public class TreeNodesCollection : IEnumerable<UltraTreeNode>
     {
         readonly TreeNodeCollection m_Nodes;
+        readonly List<UltraTreeNode> m_All = new List<UltraTreeNode>();   // the visible ones are in m_Nodes too
         internal TreeNodesCollection(TreeNodeCollection nodes) { m_Nodes = nodes; }
 
-        public int Count { get { return m_Nodes.Count; } }
-        public UltraTreeNode this[int index] { get { return (UltraTreeNode)m_Nodes[index]; } }
+        public int Count { get { return m_All.Count; } }
+        public UltraTreeNode this[int index] { get { return m_All[index]; } }
         public UltraTreeNode this[string key] { get { return this.FirstOrDefault(n => n.Key == key); } }
-        public UltraTreeNode Add(UltraTreeNode node) { m_Nodes.Add(node); ShowState(node); return node; }
+        public UltraTreeNode Add(UltraTreeNode node) { m_All.Add(node); node.Owner = this; if (node.Visible) { m_Nodes.Add(node); ShowState(node); } return node; }
         public UltraTreeNode Add(string key) { return Add(new UltraTreeNode(key, key)); }
         public UltraTreeNode Add(string key, string text) { return Add(new UltraTreeNode(key, text)); }
         public void AddRange(UltraTreeNode[] nodes) { foreach (UltraTreeNode n in nodes) Add(n); }
-        public void Clear() { m_Nodes.Clear(); }
-        public IEnumerator<UltraTreeNode> GetEnumerator() { return m_Nodes.Cast<UltraTreeNode>().GetEnumerator(); }
+        public void Clear() { m_All.Clear(); m_Nodes.Clear(); }
+        public IEnumerator<UltraTreeNode> GetEnumerator() { return m_All.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+
+        /// <summary>A node hidden leaves the TreeView; shown, it comes back at its place among the visible ones.</summary>
+        internal void Show(UltraTreeNode node)
+        {
+            if (!node.Visible) { node.Remove(); return; }
+            m_Nodes.Insert(m_All.TakeWhile(n => n != node).Count(n => n.Visible), node);
+            ShowState(node);
+        }
 
         /// <summary>Shows the check state the node was given before it joined the tree.</summary>
         static void ShowState(UltraTreeNode node)

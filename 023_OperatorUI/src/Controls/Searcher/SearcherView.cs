@@ -7,8 +7,8 @@ using System.Windows.Data;
 namespace NetUtils.Wpf.Controls.Searcher
 {
     /// <summary>
-    /// Строка поиска: текст, "текущее из найденных" и переходы назад / вперед над SearcherViewModel
-    /// (свойство Searcher модели вида, в которой стоит строка)
+    /// The search line: the text, "current of found" and the back / forward moves over SearcherViewModel
+    /// (the Searcher property of the view model the line stands in)
     /// </summary>
     public class SearcherView : UserControl
     {

@@ -80,7 +80,7 @@ namespace OperatorUI.Controls.wpf_TranscrResults
 
 		/// <summary>
 		/// Shows the transcript of call (its parts calls): the recognised words of each part, from the part's
-		/// start in the call; the same call again only when force
+		/// start in the call; the same call again only when force. No call (null) leaves the pane empty
 		/// </summary>
 		public void Push(CallBase call, IEnumerable<CallBase> calls, bool force)
 		{
@@ -89,6 +89,8 @@ namespace OperatorUI.Controls.wpf_TranscrResults
 			m_control.Clear();
 			CurrentCall = call;
 			UpdateDateTimeOffset();
+			if (call == null)
+				return;
 			var words = new List<Word>();
 			foreach (CallBase part in calls)
 			{
