@@ -18,18 +18,27 @@ namespace MMiscLib
         {
             if (_control.IsDisposed || _control.Disposing)
                 return default(T);
-            // the outermost window that holds the control tells the thread: Mono asks the control alone, which may
-            // have no window yet or not know the thread of the one it has (seen for the calls tabs), and then ran
-            // code meant for the window's thread on the caller's
-            Control owner = _control;
-            for (Control parent = _control; parent != null; parent = parent.Parent)
-                if (parent.IsHandleCreated)
-                    owner = parent;
+            Control owner = _control.OutermostWindow();
             if (!owner.InvokeRequired)
                 return _func();
             if (!owner.IsHandleCreated)
                 return default(T);
             return (T)owner.Invoke(_func);
+        }
+
+        /// <summary>
+        /// The outermost control that holds _control and has a window (_control while none has one): its
+        /// InvokeRequired tells the window's thread. Mono asks the control alone, which may have no window yet or not
+        /// know the thread of the one it has (seen for the calls tabs and the operators list), and then ran code meant
+        /// for the window's thread on the caller's.
+        /// </summary>
+        public static Control OutermostWindow(this Control _control)
+        {
+            Control owner = _control;
+            for (Control parent = _control; parent != null; parent = parent.Parent)
+                if (parent.IsHandleCreated)
+                    owner = parent;
+            return owner;
         }
 
         public static void BeginInvokeSafe(this Control _control, Action _action)

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using ChannelManager;
+using MMiscLib;
 using DomainModel;
 using Infragistics.Win.UltraWinGrid;
 using VidRecStateInterface;
@@ -249,8 +250,9 @@ namespace OperatorUI.OperatorList
 
         private void OnUiThread(Action action)
         {
-            if (m_Grid.InvokeRequired && m_Grid.IsHandleCreated)
-                m_Grid.BeginInvoke(action);
+            Control window = m_Grid.OutermostWindow();
+            if (window.InvokeRequired && window.IsHandleCreated)
+                window.BeginInvoke(action);
             else
                 action();
         }
