@@ -9,6 +9,7 @@ using Infragistics.Win.UltraWinGrid;
 using UserProfile;
 using Xunit;
 using static OperatorUI.Tests.AdminTestTools;
+using static OperatorUI.Tests.DesktopLoggerRows;
 
 namespace OperatorUI.Tests
 {
@@ -18,14 +19,6 @@ namespace OperatorUI.Tests
     public class ScoreCardRulesTests
     {
         private static readonly Guid s_service = new Guid("5c0e0000-0000-4000-8000-000000000100");
-
-        private static void Execute(string _text, params object[] _args)
-        {
-            var command = new DataService.DataCommand { CommandText = _text };
-            for (int i = 0; i < _args.Length; i += 2)
-                command.Parameters.AddWithValue((string)_args[i], _args[i + 1]);
-            DataClient.DataServiceClient.Create().ExecuteNonQuery(command);
-        }
 
         // Rule: with two active versions of a template in the operator's department, a new card takes the newest.
         [Fact]
@@ -40,8 +33,8 @@ namespace OperatorUI.Tests
             long callLid = 4000000 + new Random().Next(1000000);
             // (on the source, group and folder of db/02_channels.sql)
             Execute("INSERT INTO [dbo].[Calls] ([CallID], [CallLID], [SourceID], [OperatorID], [GroupID], [FolderID], [StartTime], [Duration], [CallDirection], [IsImportant]) " +
-                    "VALUES (@id, @lid, '5a1d0a9e-0000-4000-8000-000000000005', @operator, '5a1d0a9e-0000-4000-8000-000000000007', '5a1d0a9e-0000-4000-8000-000000000002', " +
-                    "'2026-04-10 09:00:00', 45, 1, 0)", "@id", callId, "@lid", callLid, "@operator", departament.Operators[0].ID);
+                    "VALUES (@p0, @p1, '5a1d0a9e-0000-4000-8000-000000000005', @p2, '5a1d0a9e-0000-4000-8000-000000000007', '5a1d0a9e-0000-4000-8000-000000000002', " +
+                    "'2026-04-10 09:00:00', 45, 1, 0)", callId, callLid, departament.Operators[0].ID);
             try
             {
                 // the department's version 1 (made from Service), its copy version 2, and version 1 open again as a copy left it before
@@ -94,8 +87,8 @@ namespace OperatorUI.Tests
             }
             finally
             {
-                Execute("DELETE FROM [dbo].[Calls] WHERE [CallID] = @id; UPDATE [Score].[CardTemplate] SET [DateStop] = CURRENT_TIMESTAMP WHERE [Name] = @name",
-                        "@id", callId, "@name", departament.Name);
+                Execute("DELETE FROM [dbo].[Calls] WHERE [CallID] = @p0; UPDATE [Score].[CardTemplate] SET [DateStop] = CURRENT_TIMESTAMP WHERE [Name] = @p1",
+                        callId, departament.Name);
                 ArDalc.Instance.DeleteDepartament(departament.ID);
             }
         }
