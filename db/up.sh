@@ -3,20 +3,19 @@
 # Used by .ci/run and by the README's commands. Runs as root; needs mariadb-server, no systemd.
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
-# Names of tables and schemas are case-insensitive, as on SQL Server.
+# Names of tables and schemas are case-insensitive, as on SQL Server; the job scheduler (db/72) runs, also after the
+# server restarts.
 conf=/etc/mysql/mariadb.conf.d/60-dataservice.cnf
-if [ ! -e "$conf" ]; then
-  mkdir -p "$(dirname "$conf")"
-  printf '[mysqld]\nlower_case_table_names = 1\n' > "$conf"
-fi
+mkdir -p "$(dirname "$conf")"
+printf '[mysqld]\nlower_case_table_names = 1\nevent_scheduler = ON\n' > "$conf"
 start() {
   service mariadb start >/dev/null 2>&1 || service mysql start >/dev/null 2>&1 || (mysqld_safe >/dev/null 2>&1 &)
   for i in $(seq 60); do mysqladmin ping --silent >/dev/null 2>&1 && break; sleep 1; done
 }
 if ! mysqladmin ping --silent >/dev/null 2>&1; then
   start
-elif [ "$(mysql -N -e 'SELECT @@lower_case_table_names')" != 1 ]; then
-  # up before the setting above: restart it with the setting
+elif [ "$(mysql -N -e 'SELECT @@lower_case_table_names, @@event_scheduler')" != "$(printf '1\tON')" ]; then
+  # up before the settings above: restart it with them
   service mariadb stop >/dev/null 2>&1 || mysqladmin shutdown
   for i in $(seq 60); do mysqladmin ping --silent >/dev/null 2>&1 || break; sleep 1; done
   start
