@@ -964,7 +964,7 @@ namespace OperatorUI {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Видимые свойства.
+        ///   Looks up a localized string similar to Скрытые свойства.
         /// </summary>
         public static string UCExportGridColumns_Hidden {
             get {
