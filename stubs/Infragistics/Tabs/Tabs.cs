@@ -291,6 +291,8 @@ namespace Infragistics.Win.UltraWinTabControl
                     if (at >= 0) TabPages.Remove(page);
                     TabPages.Insert(Math.Min(i, TabPages.Count), page);
                 }
+                // With none selected Mono draws the first page and hides none as the next is selected: the first is selected.
+                if (SelectedIndex < 0 && TabPages.Count > 0) SelectedIndex = 0;
                 // Mono's TabControl moves its selection to a neighbour when the selected page is removed, and keeps the
                 // index (not the page) when pages are inserted before it, still showing the page it showed: the page
                 // selected before is selected again and shown alone (each other shown page selected in turn, so that
