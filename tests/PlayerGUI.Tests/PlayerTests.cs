@@ -266,6 +266,44 @@ namespace PlayerGUI.Tests
         }
 
         [Fact]
+        public void PropertiesOfARecordingOnTheFileServerListItsMetadata()
+        {
+            // a call's recording on the recording file server, with its metadata (the "call" chunk: field, kind 0 (text), length, value)
+            var meta = new MemoryStream();
+            var writer = new BinaryWriter(meta);
+            writer.Write((byte)MetaData.FieldType.Phone); writer.Write((byte)0); writer.Write(7); writer.Write(System.Text.Encoding.UTF8.GetBytes("5550100"));
+            Guid call = Guid.NewGuid();
+            var start = new DateTime(2024, 5, 6, 7, 8, 9);
+            string folder = Path.Combine(m_Dir, call.ToString(), Genname.FileNameGenerator.ConvertToMs(start.ToUniversalTime()).ToString());
+            Directory.CreateDirectory(folder);
+            File.Move(Wave("stored.wav", 3000, new MWaveFileLib.MWaveChunk("call", meta.ToArray())), Path.Combine(folder, Genname.FileNameGenerator.GetFileName(start, call) + ".wav"));
+            using (var server = new NetworkFileLibWrapper.FileServer(m_Dir))
+            {
+                // download before play off: the player is handed the server's address of the recording
+                string address = Genname.FileNameGenerator.CreateUrlWave("", start, Guid.Empty, call, server.Host, "admin", "admin", "sl2", false);
+                Assert.True(m_Player.PlayFile(new PlayerDataLoader(new[] { new FileData(call, start, address, "", 0, new List<LabelData>()) }), 1, 1, DateTime.Now));
+                Pump(3000, () => m_States.Contains(PlayerFormState.FileOpenedPlayed));
+                Pump(300);   // the controls are enabled after the file opens
+
+                var fields = new List<string>();
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    var properties = Application.OpenForms.Cast<Form>().OfType<FormPlayerRecordProperties>().FirstOrDefault();
+                    if (properties == null)
+                        return;
+                    timer.Stop();
+                    foreach (ListViewItem item in ((ListView)typeof(FormPlayerRecordProperties).GetField("listViewMetadata", Private).GetValue(properties)).Items)
+                        fields.Add(item.Text + ": " + item.SubItems[1].Text);
+                    properties.Close();
+                };
+                timer.Start();
+                Click("ultraButtonProperties");   // modal, closed by the timer
+                Assert.Equal(new[] { "Phone: 5550100" }, fields);
+            }
+        }
+
+        [Fact]
         public void LiveMonitoringShowsTheLevels()
         {
             var wrapper = (PlayerWrapper)m_Player.PlayerWrapperList[0];

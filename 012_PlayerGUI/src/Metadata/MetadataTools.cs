@@ -22,7 +22,8 @@ namespace PlayerGUI.Metadata
       try
       {
         int offset = 0;
-        byte[] data = MetaData.WavChunkReader.GetMetaData(_file, ref offset);
+        // a recording file server's sl2:// address (download before play off) is read from its local copy
+        byte[] data = MetaData.WavChunkReader.GetMetaData(NetworkFileLibWrapper.Sl2Address.GetLocalPath(_file), ref offset);
 
         if (data != null)
         {
