@@ -106,7 +106,9 @@ namespace PlayerGUI
         // Only the "nzbd" chunk is requested. A null entry after reading means the file does not
         // contain that chunk.
         Dictionary<string, MWaveFileLib.MWaveChunk> chunks = new Dictionary<string, MWaveFileLib.MWaveChunk>() { { "nzbd", null } };
-        MWaveFileLib.MWaveFileReader.ReadCustomChunks(wavFileName, chunks);
+        // a call on the recording file server whose wav is not in the cache (it is fetched to play) has its .mks only
+        if (File.Exists(wavFileName))
+          MWaveFileLib.MWaveFileReader.ReadCustomChunks(wavFileName, chunks);
         if (chunks["nzbd"] != null)
         {
           byte[] dataChunkSerialized = chunks["nzbd"].Data;

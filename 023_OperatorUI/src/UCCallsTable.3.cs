@@ -415,12 +415,21 @@ namespace OperatorUI
             {
                 var soundFileName = GetFileNameOrUrl(_call);
                 // Through the recording file server the speech labels are read, as from a local file, from the call's
-                // wav and its .mks fetched into the cache (the reader opens no server address).
+                // .mks fetched into the cache and from the call's wav when it is in the cache (the reader opens no server
+                // address; the wav is fetched by the play or its download, not here). An .mks that cannot be fetched
+                // leaves the other labels.
                 if (!RecordingAccess.Instance.IsFileAccessProtocol)
                 {
                     string folder = CallsTable.GetFolderNameByID(_call.m_FolderID);
-                    m_FilenameManager.GetFileNameByExtension(_call, folder, "mks").GetLocalFullPath();
-                    soundFileName = m_FilenameManager.GetFileNameByExtension(_call, folder, "wav").GetLocalFullPath();
+                    soundFileName = m_FilenameManager.GetLocalFileNameByExtension(_call, folder, "wav");
+                    try
+                    {
+                        m_FilenameManager.GetFileNameByExtension(_call, folder, "mks").GetLocalFullPath();
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.Instance.Exception(ex).Warning("Non-fatal exception occurred");
+                    }
                 }
                 labels = PlayerLabelHelper.GetMksLabels(soundFileName);
 

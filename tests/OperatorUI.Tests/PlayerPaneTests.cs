@@ -40,14 +40,16 @@ namespace OperatorUI.Tests
         }
 
         // Job: a call played through the recording file server (db/'s RecordingAccess) shows the speech labels of its
-        // .mks file, as a call from a local file does.
+        // .mks file, as a call from a local file does, and its recording is not fetched for them (it plays from the
+        // server when it is not downloaded before play).
         [Fact]
-        public void CallOnTheFileServer_HasItsSpeechLabels()
+        public void CallOnTheFileServer_HasItsSpeechLabels_WithoutFetchingItsRecording()
         {
             AdminTestTools.LoginAdmin();
             FloorStationFixture.StartFileServer();
             RecordingAccess.Instance.Update();
             Call call = BasicDalc<CallDALC>.Instance.GetCallsByIDs("ca110000-0000-4000-8000-000000000001").Single();
+            call.CallID = Guid.NewGuid();   // files of its own on the server and in the cache
             string name = Genname.FileNameGenerator.GetFileName(call.StartTime, call.CallID);
             string folder = Path.Combine(ConstantsDalc.GetConstant("RecordingFolder"), call.CallID.ToString(),
                                          Genname.FileNameGenerator.ConvertToMs(call.StartTime.ToUniversalTime()).ToString());
@@ -62,6 +64,7 @@ namespace OperatorUI.Tests
                 var tab = new UltraTabCalls(new OperatorTabOptions { TabName = "PlayerPaneTests" });
 
                 Assert.Contains(tab.CallsTable.GetPlayerLabels(call), x => x.PopupText == "Speech (left)" && x.StartOffest == 1.0);
+                Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "SmartLogger2Cache", name + ".wav")));
             }
             finally
             {
