@@ -267,7 +267,9 @@ namespace OperatorUI
                     ultraTabControlCalls.Tabs["StartPage"].Visible = false;
                 }
 
-                SavePlayerLabelColors(frmOptions.ucPlayerLabelsColors.Colors);
+                // the page reads the stored colours in its Load (when first shown): a page never shown has none to save
+                if (frmOptions.ucPlayerLabelsColors.Colors.Length > 0)
+                    SavePlayerLabelColors(frmOptions.ucPlayerLabelsColors.Colors);
             }
         }
 

@@ -41,8 +41,9 @@ namespace OperatorUI
 		public void SaveOptions()
 		{
 			// m_srcRecordOptions is the snapshot taken right after Load; saving and the restart
-			// warning happen only when a value differs from it.
-			if (!RecOptions.Equals( m_srcRecordOptions))
+			// warning happen only when a value differs from it. A page never shown (no Load, no
+			// snapshot) holds the defaults, not the stored values, and saves nothing.
+			if (m_srcRecordOptions != null && !RecOptions.Equals( m_srcRecordOptions))
 			{
                 RecOptions.Save();
 				MessageBox.Show( resources.GetString( "txt_restartGateway" ), NetUIResources.ResStringLoader.LoadString( "Warning" ), MessageBoxButtons.OK, MessageBoxIcon.Warning );

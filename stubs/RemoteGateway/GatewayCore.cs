@@ -81,7 +81,7 @@ namespace GatewayDataSource
 
         public void EndCall(Guid _channelId)
         {
-            Change(new[] { _channelId }, p => { p.LineState = CallState.LineState.FREE; p.Name2 = null; p.Direction = CallState.Direction.UNDEFINED; p.CallLabel = Guid.Empty; });
+            Change(new[] { _channelId }, p => { p.LineState = CallState.LineState.FREE; p.Name2 = null; p.Direction = CallState.Direction.UNDEFINED; p.CallLabel = Guid.Empty; p.Duration = 0; });
         }
 
         /// <summary>Once a second: each call's duration in seconds from its start.</summary>

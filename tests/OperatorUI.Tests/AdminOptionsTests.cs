@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Dalc;
@@ -72,6 +73,26 @@ namespace OperatorUI.Tests
             Call(kept, "Load");
             Assert.Equal(minimum, kept.GetType().GetProperty("MinimumCallDuration").GetValue(kept));
             Assert.Equal(3600, kept.GetType().GetProperty("MaximumCallDuration").GetValue(kept));
+        }
+
+        // Job: OK at once from the main window's Options (the recording and player labels pages never shown) keeps the
+        // stored recording options and player label colours, and asks for no gateway restart.
+        [Fact]
+        public void OkWithPagesNeverShown_KeepsStoredOptionsAndColours()
+        {
+            string minimum = new Random().Next(10, 100).ToString();
+            string colors = RALMEFEN.Utils.XmlTools.Serialize(Enumerable.Range(1, 6).Select(i => Color.FromArgb(117, 40 * i, 0, 0).ToArgb()).ToArray());
+            ConstantsDalc.SetConstant("MinimumCallDuration", minimum);
+            ConstantsDalc.SetConstant("NetUI.PlayerColors", colors);
+            int warnings = -1;
+            MainWindowTools.Run(form =>
+            {
+                var shown = MainWindowTools.Press(form, "Options", f => warnings = CloseDialogs<Form>(() => Click(Field<Button>(f, "m_BtnOk"))), DialogResult.OK);
+                Assert.IsType<FormOptions>(Assert.Single(shown));
+            });
+            Assert.Equal(0, warnings);
+            Assert.Equal(minimum, ConstantsDalc.GetConstant("MinimumCallDuration"));
+            Assert.Equal(colors, ConstantsDalc.GetConstant("NetUI.PlayerColors"));
         }
 
         // Job: the start page's feed address and item count are kept in the user's profile; the general page's

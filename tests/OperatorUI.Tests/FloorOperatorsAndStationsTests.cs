@@ -72,6 +72,29 @@ namespace OperatorUI.Tests
             }
         }
 
+        // Job: an operator deleted in the operators screen leaves the operators list at its next refresh.
+        [Fact]
+        public void OperatorsList_DeletedOperatorLeavesOnRefresh()
+        {
+            Guid id = Guid.NewGuid();
+            string name = "Floor operator " + id.ToString("N").Substring(0, 8);
+            using (var list = new UCOperatorList())
+            {
+                Dalc.CTIDALC.Instance.UpdateOperator(id, Guid.Empty, null, name, null, null, false, null, null, DateTime.MinValue);
+                try
+                {
+                    list.OnRefresh();
+                    var grid = Find<UltraGrid>(list, "ultraGrid1");
+                    Assert.Contains(name, Names(grid));
+
+                    Dalc.CTIDALC.Instance.DeleteOperator(id);
+                    list.OnRefresh();
+                    Assert.DoesNotContain(name, Names(grid));
+                }
+                finally { Dalc.CTIDALC.Instance.DeleteOperator(id); }
+            }
+        }
+
         // Job: the stations tab lists each station of db/ with the modules installed on it.
         [Fact]
         public void StationsTab_ShowsEachStationsModules()

@@ -125,7 +125,8 @@ namespace OperatorUI.OperatorList
         /// </summary>
         public void OnRefresh()
         {
-            foreach (Operator op in ChannelsDalc.Instance.GetOperatorsModel(true))
+            List<Operator> operators = ChannelsDalc.Instance.GetOperatorsModel(true);
+            foreach (Operator op in operators)
             {
                 OperatorItem item;
                 if (m_Items.TryGetValue(op.Id, out item))
@@ -133,6 +134,9 @@ namespace OperatorUI.OperatorList
                 else
                     m_Items[op.Id] = new OperatorItem(op);
             }
+            // an operator the source no longer returns (deleted) leaves the list
+            foreach (Guid id in m_Items.Keys.Except(operators.Select(x => x.Id)).ToList())
+                m_Items.Remove(id);
             UpdateChannels();
         }
 
