@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using CallsFilterLib;
 using Dalc;
+using Infragistics.Win.UltraWinGrid;
 using OperatorUI;
 using Xunit;
 
@@ -81,6 +82,29 @@ namespace OperatorUI.Tests
             Assert.NotNull(applied);
             Assert.True(applied.IsFilterActive);
             Assert.Equal(new[] { "1002" }, LoadCalls(applied).Select(x => x.CallLID).ToArray());
+        }
+
+        // Job: the main window closes while two calls tabs each have a selected row (two tabs of Go to recordings,
+        // CreateFilteredCallsTable, each with the handed call selected and active).
+        [Fact]
+        public void MainWindow_ClosesWithTwoCallsTabsEachWithASelectedRow()
+        {
+            var op = new Guid("5a1d0a9e-0000-4000-8000-000000000008");
+            MainWindowTools.Run(form =>
+            {
+                var tabs = AdminTestTools.Field<Infragistics.Win.UltraWinTabControl.UltraTabControl>(form, "ultraTabControlCalls");
+                foreach (var call in new[] { new Guid("ca110000-0000-4000-8000-000000000001"), new Guid("ca110000-0000-4000-8000-000000000002") })
+                {
+                    AdminTestTools.Call(form, "CreateFilteredCallsTable", op, "Operator", s_from, s_to, call);
+                    Assert.True(MainWindowTools.Pump(() => tabs.SelectedTab is UltraTabCalls tab
+                        && AdminTestTools.Field<UltraGrid>(tab.CallsTable, "gCalls").Selected.Rows.Any(r => ((CallBase)r.ListObject).CallID == call)));
+                }
+
+                form.Close();
+                MainWindowTools.Idle();
+
+                Assert.True(form.IsDisposed);
+            });
         }
     }
 }

@@ -527,6 +527,9 @@ namespace Infragistics.Win.UltraWinGrid
 				base.OnCellPainting(e);
 			}
 
+			/// <summary>Disposing unselects and drops the rows: the grid's selection is not pushed back onto them.</summary>
+			protected override void Dispose(bool disposing) { m_syncing = true; base.Dispose(disposing); }
+
 			protected override void OnPaint(PaintEventArgs e)
 			{
 				if (m_columnsDirty) SyncColumns();
