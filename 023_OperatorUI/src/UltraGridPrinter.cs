@@ -44,7 +44,19 @@ namespace OperatorUI
         public void Preview()
         {
             using (var dialog = new PrintPreviewDialog { Document = m_document })
+            {
+                // Mono's preview leaves its Print button (the tool bar's button of tag 0) to the caller and keeps the
+                // document on its preview controller: the button prints the document on the printer
+                foreach (ToolBar bar in dialog.Controls.OfType<ToolBar>())
+                    bar.ButtonClick += (s, e) =>
+                    {
+                        if (!Equals(e.Button.Tag, 0))
+                            return;
+                        m_document.PrintController = new StandardPrintController();
+                        m_document.Print();
+                    };
                 dialog.ShowDialog(m_grid.FindForm());
+            }
         }
 
         public void Dispose()
@@ -71,17 +83,28 @@ namespace OperatorUI
 
         private void PrintPage(object _sender, PrintPageEventArgs _e)
         {
-            using (var font = new Font(FontFamily.GenericSansSerif, 8))
+            // A printer's page in points, with the font at three quarters: there libgdiplus places text in points
+            // whatever the page unit, and draws a font a third larger (in hundredths of an inch the cells' texts left
+            // their places, and a cell one line high showed none); the preview's page stays as it is
+            float scale = 1, size = 8;
+            if (!m_document.PrintController.IsPreview)
+            {
+                _e.Graphics.PageUnit = GraphicsUnit.Point;
+                scale = 0.72f;
+                size = 6;
+            }
+            var bounds = new RectangleF(_e.MarginBounds.X * scale, _e.MarginBounds.Y * scale, _e.MarginBounds.Width * scale, _e.MarginBounds.Height * scale);
+            using (var font = new Font(FontFamily.GenericSansSerif, size))
             {
                 int count = Math.Max(1, m_lines.Count == 0 ? 1 : m_lines[0].Length);
-                float width = _e.MarginBounds.Width / (float)count;
-                float y = _e.MarginBounds.Top;
+                float width = bounds.Width / count;
+                float y = bounds.Top;
                 float height = font.GetHeight(_e.Graphics) + 2;
-                while (m_nextLine < m_lines.Count && y + height <= _e.MarginBounds.Bottom)
+                while (m_nextLine < m_lines.Count && y + height <= bounds.Bottom)
                 {
                     string[] line = m_lines[m_nextLine++];
                     for (int i = 0; i < line.Length; i++)
-                        _e.Graphics.DrawString(line[i], font, Brushes.Black, new RectangleF(_e.MarginBounds.Left + i * width, y, width, height));
+                        _e.Graphics.DrawString(line[i], font, Brushes.Black, new RectangleF(bounds.Left + i * width, y, width, height));
                     y += height;
                 }
                 _e.HasMorePages = m_nextLine < m_lines.Count;
