@@ -190,15 +190,14 @@ namespace ArGui.Tests
             ArDalc.Instance.SetDepartamentUsers(departament.Departament);
             ArDalc.Instance.SetDepartamentOperators(departament.Departament);
 
-            // The forms are hidden, not disposed: disposing a bound grid fails under Mono.
             var usersForm = new FormDepartamentUsers(departament.Departament);
             usersForm.Show();
             Assert.Equal(new[] { member.ID }, usersForm.SelectedDepartament.Users.Select(x => x.ID));
-            usersForm.Hide();
+            usersForm.Close(); usersForm.Dispose();
             var operatorsForm = new FormDepartamentOperators(departament.Departament);
             operatorsForm.Show();
             Assert.Contains(operatorsForm.SelectedDepartament.Operators, x => x.ID == op.ID);
-            operatorsForm.Hide();
+            operatorsForm.Close(); operatorsForm.Dispose();
             Assert.DoesNotContain(ArDalc.Instance.GetDepartamentOperators(Guid.Empty, false), x => x.ID == op.ID);
 
             User supervisor = AccessRights.NewUser();

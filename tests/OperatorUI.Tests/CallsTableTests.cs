@@ -63,10 +63,6 @@ namespace OperatorUI.Tests
         {
             // a refresh the test started ends before the grid goes
             Pump(() => AdminTestTools.Field<object>(m_tab.CallsTable, "m_refreshWorker") == null);
-            // the grid stand-in's DataGridView keeps rows a refresh replaced among the selected ones and fails on them
-            // as it goes: the test's selection ends first
-            Grid.Selected.Rows.Clear();
-            Grid.ActiveRow = null;
             m_recordLabel.Close();
             m_form.Close();
             m_form.Dispose();

@@ -32,8 +32,7 @@ namespace VIPCommon.Tests
 
         public void Dispose()
         {
-            // Hidden, not disposed: Mono's DataGridView (under the grid stand-in) fails disposing a grid with rows
-            m_form.Hide();
+            m_form.Close(); m_form.Dispose();
         }
 
         private T Field<T>(object _owner, string _name)
