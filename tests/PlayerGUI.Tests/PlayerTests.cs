@@ -90,6 +90,25 @@ namespace PlayerGUI.Tests
             Click(m_Player, button);
         }
 
+        /// <summary>Clicks the player's Properties (a modal window) and reads the window before closing it.</summary>
+        private static T Properties<T>(Control player, Func<FormPlayerRecordProperties, T> read)
+        {
+            T result = default(T);
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var properties = Application.OpenForms.Cast<Form>().OfType<FormPlayerRecordProperties>().FirstOrDefault();
+                if (properties == null)
+                    return;
+                timer.Stop();
+                result = read(properties);
+                properties.Close();
+            };
+            timer.Start();
+            Click(player, "ultraButtonProperties");
+            return result;
+        }
+
         private static void Click(Control owner, string button)
         {
             object control = owner.GetType().GetField(button, Private).GetValue(owner);
@@ -242,19 +261,7 @@ namespace PlayerGUI.Tests
                 Assert.True(player.PlayFile(data, 1, 1, DateTime.Now));
                 Pump(500);
 
-                string format = null;
-                var timer = new Timer { Interval = 100 };
-                timer.Tick += (s, e) =>
-                {
-                    var properties = Application.OpenForms.Cast<Form>().OfType<FormPlayerRecordProperties>().FirstOrDefault();
-                    if (properties == null)
-                        return;
-                    timer.Stop();
-                    format = properties.Text + ": " + ((Control)typeof(FormPlayerRecordProperties).GetField("ultraLabelFormat", Private).GetValue(properties)).Text;
-                    properties.Close();
-                };
-                timer.Start();
-                Click(player, "ultraButtonProperties");   // modal, closed by the timer
+                string format = Properties(player, properties => properties.Text + ": " + ((Control)typeof(FormPlayerRecordProperties).GetField("ultraLabelFormat", Private).GetValue(properties)).Text);
                 Assert.Equal("Recording properties: PCM, 8 kHz, 16 bit, mono", format);
 
                 Click(player, "ultraButtonMixer");
@@ -285,20 +292,8 @@ namespace PlayerGUI.Tests
                 Pump(3000, () => m_States.Contains(PlayerFormState.FileOpenedPlayed));
                 Pump(300);   // the controls are enabled after the file opens
 
-                var fields = new List<string>();
-                var timer = new Timer { Interval = 100 };
-                timer.Tick += (s, e) =>
-                {
-                    var properties = Application.OpenForms.Cast<Form>().OfType<FormPlayerRecordProperties>().FirstOrDefault();
-                    if (properties == null)
-                        return;
-                    timer.Stop();
-                    foreach (ListViewItem item in ((ListView)typeof(FormPlayerRecordProperties).GetField("listViewMetadata", Private).GetValue(properties)).Items)
-                        fields.Add(item.Text + ": " + item.SubItems[1].Text);
-                    properties.Close();
-                };
-                timer.Start();
-                Click("ultraButtonProperties");   // modal, closed by the timer
+                var fields = Properties(m_Player, properties => ((ListView)typeof(FormPlayerRecordProperties).GetField("listViewMetadata", Private).GetValue(properties))
+                    .Items.Cast<ListViewItem>().Select(item => item.Text + ": " + item.SubItems[1].Text).ToList());
                 Assert.Equal(new[] { "Phone: 5550100" }, fields);
             }
         }
