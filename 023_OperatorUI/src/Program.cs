@@ -563,7 +563,7 @@ namespace OperatorUI
 
                     timeProfiler.Profile("ARG 5");
 
-                  Application.Run(MainForm);
+                  RunMainForm(MainForm);
 
                   if (MainForm.RestartSystem)
                     returnValue = (int) EnumDescriptors.ExitCode.ApplicationUpdated;
@@ -627,6 +627,19 @@ namespace OperatorUI
       }
 
       return returnValue;
+    }
+
+    /// <summary>
+    /// Runs the main window until it is closed. Under Mono the window's controls call Application.DoEvents while they
+    /// are disposed (SyncWrapper), which takes the quit message the closed window posted, and Run would wait for ever:
+    /// so the context lets go of the window once it is closed, and the quit is posted when the window is gone.
+    /// </summary>
+    internal static void RunMainForm(Form _mainForm)
+    {
+      var context = new ApplicationContext(_mainForm);
+      _mainForm.FormClosed += delegate { context.MainForm = null; };
+      _mainForm.Disposed += delegate { Application.ExitThread(); };
+      Application.Run(context);
     }
 
     private static void DataService_ConnectionLost(object sender, EventArgs e)

@@ -384,6 +384,23 @@ namespace OperatorUI.Tests
             });
         }
 
+        // Job: the main window run as Program.Main runs it ends its message loop when it is closed (Program.Main then
+        // returns its exit code to the launcher); under Mono the loop had waited for ever.
+        [Fact]
+        public void Close_EndsTheMainWindowsLoop()
+        {
+            Run(form =>
+            {
+                // closed as its close box (and Exit) closes it, once the loop is idle
+                EventHandler close = null;
+                close = delegate { Application.Idle -= close; form.Close(); };
+                Application.Idle += close;
+                typeof(NetUIForm).Assembly.GetType("OperatorUI.Program").GetMethod("RunMainForm",
+                    System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, new object[] { form });
+                Assert.True(form.IsDisposed);
+            });
+        }
+
         // Job: before a recording plays, the bar above its calls tab shows the download's progress as text.
         [Fact]
         public void DownloadProgress_ShowsTheFilesPercentage()
