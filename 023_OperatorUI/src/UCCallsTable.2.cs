@@ -305,6 +305,9 @@ namespace OperatorUI
 			{
 				FilterPresetManager = m_FilterPresetManager
 			};
+			// Mono's ShowDialog disables every enabled form in Application.OpenForms, this pre-made hidden
+			// form too (.NET leaves the dialog enabled), so the dialog is enabled again as it shows
+			m_formCallsFilter.VisibleChanged += (s, e) => m_formCallsFilter.Enabled = true;
 			try
 			{
 				m_formCallsFilter.WindowState = FormWindowState.Minimized;
