@@ -594,8 +594,11 @@ namespace PlayerGUI
         private void PlayerState_OnRingSize(int sizeMs)
         {
             // Engine-event handlers catch only ObjectDisposedException, which invoking on a
-            // disposed panel throws while the engine is still raising events. Other exceptions
-            // propagate out of the handler.
+            // disposed panel throws while the engine is still raising events. Those the engine
+            // raises on its own thread while playing (levels, position, end of file, stop) catch
+            // its base InvalidOperationException: a closing window destroys the panel's handle
+            // before the panel disposes this wrapper, and invoking in between throws it.
+            // Other exceptions propagate out of the handler.
             try
             {
                 Log.Debug("PlayerWrapper::PlayerState_OnRingSize sizeMs={0}", sizeMs);
@@ -652,7 +655,7 @@ namespace PlayerGUI
             {
                 ucPlayer.InvokeLevelChange(left, right, mWaveOutDevID);
             }
-            catch (ObjectDisposedException)
+            catch (InvalidOperationException)
             { }
         }
         private void PlayerState_OnGainBalance(int Gain, int Balance)
@@ -721,7 +724,7 @@ namespace PlayerGUI
                     ucPlayer.InvokePositionChange(pos, mWaveOutDevID);
                 }
             }
-            catch (ObjectDisposedException)
+            catch (InvalidOperationException)
             { }
         }
         private void PlayerState_OnMonitor(bool enabled, int channelID)
@@ -861,7 +864,7 @@ namespace PlayerGUI
                 Trace.WriteLine("OnStop " + pos.ToString());
                 ApplyNewStateFromComponent(PlayerFormState.FileOpenedStopped, pos, mWaveOutDevID);
             }
-            catch (ObjectDisposedException)
+            catch (InvalidOperationException)
             { }
         }
         private void PlayerState_OnObject(int objIndex, int cmd)
@@ -1364,7 +1367,7 @@ namespace PlayerGUI
                 Log.Debug("PlayerWrapper::PlayerState_OnEndOfFile mWaveOutDevID={0}", mWaveOutDevID);
                 ucPlayer.InvokeEndOfFile(mWaveOutDevID);
             }
-            catch (ObjectDisposedException)
+            catch (InvalidOperationException)
             {
             }
         }
@@ -1495,7 +1498,7 @@ namespace PlayerGUI
                 // Asynchronous, like the other engine-to-panel handlers.
                 ucPlayer.BeginInvoke(d, new Object[] { _channels_level });
             }
-            catch (ObjectDisposedException)
+            catch (InvalidOperationException)
             { }
         }
 

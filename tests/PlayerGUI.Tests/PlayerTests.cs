@@ -136,6 +136,24 @@ namespace PlayerGUI.Tests
         }
 
         [Fact]
+        public void ClosingWhilePlayingLeavesTheEngineRunning()
+        {
+            Play(Wave("a.wav", 5000));
+            Pump(300);
+            var engine = ((PlayerWrapper)m_Player.PlayerWrapperList[0]).Player;
+            // as the main window closes: its handles go first, then its controls before the player are disposed
+            var before = new Control();
+            m_Form.Controls.Add(before);
+            m_Form.Controls.SetChildIndex(before, 0);
+            before.Disposed += (s, e) => System.Threading.Thread.Sleep(300);   // the engine reports levels meanwhile
+            m_Form.Dispose();
+            int closed = engine.CurrentPos;
+            Pump(300);
+            // an exception on the engine's thread ends the program (the test host lets the thread die)
+            Assert.True(engine.CurrentPos > closed);
+        }
+
+        [Fact]
         public void PausesSeeksAndChangesSpeed()
         {
             Play(Wave("a.wav", 5000));
