@@ -95,6 +95,40 @@ namespace OperatorUI.Tests
             Assert.Equal(colors, ConstantsDalc.GetConstant("NetUI.PlayerColors"));
         }
 
+        // Job: a label's colour picked with its button on the player labels page (the colour dialog: a basic colour, OK)
+        // is stored when Options closes with OK.
+        [Fact]
+        public void PlayerLabelsPage_PickedColourIsStored()
+        {
+            Color picked = Color.Empty;
+            MainWindowTools.Run(main => MainWindowTools.Press(main, "Options", f =>
+            {
+                var page = Page<UCPlayerLabelsColors>((FormOptions)f, "ucPlayerLabelsColors");
+                int before = Color.FromArgb(255, page.Colors[2]).ToArgb();
+                var view = (DataGridView)Field<Infragistics.Win.UltraWinGrid.UltraGrid>(page, "ultraGrid1").Controls[0];
+                Rectangle cell = view.GetCellDisplayRectangle(view.Columns["Color"].Index, 2, false);
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var dialog = Application.OpenForms.OfType<Form>().FirstOrDefault(d => d.Modal && d != f);
+                        // a basic colour other than the label's (the user colours are white)
+                        var swatch = dialog?.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).FirstOrDefault(c => c.GetType().Name == "SmallColorControl"
+                            && !new[] { before, Color.White.ToArgb() }.Contains(((Color)c.GetType().GetProperty("InternalColor").GetValue(c)).ToArgb()));
+                        if (swatch == null) return;
+                        picked = (Color)swatch.GetType().GetProperty("InternalColor").GetValue(swatch);
+                        Click(swatch);
+                        Click(dialog.Controls.OfType<Button>().First(b => b.Text == "OK"));
+                    };
+                    timer.Start();
+                    Call(view, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, cell.Right - 8, cell.Y + cell.Height / 2, 0));
+                }
+                Click(Field<Button>(f, "m_BtnOk"));
+            }, DialogResult.OK));
+            Assert.False(picked.IsEmpty);
+            Assert.Equal(Color.FromArgb(117, picked).ToArgb(), RALMEFEN.Utils.XmlTools.Deserialize<int[]>(ConstantsDalc.GetConstant("NetUI.PlayerColors"))[2]);
+        }
+
         // Job: the start page's feed address and item count are kept in the user's profile; the general page's
         // journal limit goes to the dialog's options.
         [Fact]

@@ -1,6 +1,7 @@
 // Stands in for the Infragistics UltraGrid: a DataGridView in virtual mode fills the control and shows the
 // rows of the DataSource through DisplayLayout (bands, columns, rows, cells); the grid keeps Selected and
-// ActiveRow, sorts on a header click and raises the grid's events.
+// ActiveRow, sorts on a header click and raises the grid's events. A column with a colour picker editor shows its
+// button, which opens the colour dialog.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -237,6 +238,10 @@ namespace Infragistics.Win.UltraWinGrid
 			UltraGridLayout Layout => m_grid.DisplayLayout;
 			UltraGridRow RowAt(int index) => index >= 0 && index < Shown.Count ? Shown[index] : null;
 			UltraGridColumn ColumnAt(int index) => index >= 0 && index < Columns.Count ? Columns[index].Tag as UltraGridColumn : null;
+
+			/// <summary>A colour picker editor's column with its button always shown.</summary>
+			static bool HasColorButton(UltraGridColumn c) => c.Editor is ColorPickerEditor && c.ButtonDisplayStyle == ButtonDisplayStyle.Always;
+			static Rectangle ColorButton(Rectangle cell) => new Rectangle(cell.Right - 18, cell.Y + 1, 17, cell.Height - 3);
 
 			bool IsEditable(UltraGridColumn c)
 			{
@@ -524,6 +529,13 @@ namespace Infragistics.Win.UltraWinGrid
 							e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
 					e.Handled = true;
 				}
+				if (cell != null && HasColorButton(cell.Column))
+				{
+					// The editor's drop-down button at the cell's right.
+					if (!e.Handled) e.Paint(e.ClipBounds, DataGridViewPaintParts.All);
+					ControlPaint.DrawComboButton(e.Graphics, ColorButton(e.CellBounds), ButtonState.Normal);
+					e.Handled = true;
+				}
 				base.OnCellPainting(e);
 			}
 
@@ -587,6 +599,24 @@ namespace Infragistics.Win.UltraWinGrid
 				if (row is UltraGridGroupByRow g) g.Expanded = !g.Expanded;
 				UltraGridCell cell = row == null || c == null ? null : CellOf(row, c);
 				if (cell != null) m_grid.ClickCell?.Invoke(m_grid, new ClickCellEventArgs(cell));
+			}
+
+			/// <summary>A click on a colour picker's button: the colour chosen in the colour dialog becomes the editor's value,
+			/// and the grid raises CellChange for the cell.</summary>
+			protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
+			{
+				base.OnCellMouseClick(e);
+				UltraGridRow row = RowAt(e.RowIndex);
+				UltraGridColumn c = ColumnAt(e.ColumnIndex);
+				UltraGridCell cell = row == null || c == null ? null : CellOf(row, c);
+				Rectangle bounds = GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
+				if (cell == null || e.Button != MouseButtons.Left || !HasColorButton(c) || !ColorButton(bounds).Contains(bounds.X + e.X, bounds.Y + e.Y)) return;
+				using (var dialog = new ColorDialog { Color = cell.Value is Color color ? color : Color.Black })
+				{
+					if (dialog.ShowDialog(this) != DialogResult.OK) return;
+					c.Editor.Value = dialog.Color;
+				}
+				m_grid.CellChange?.Invoke(m_grid, new CellEventArgs(cell));
 			}
 
 			protected override void OnCellDoubleClick(DataGridViewCellEventArgs e)
