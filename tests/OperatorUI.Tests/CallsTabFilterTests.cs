@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CallsFilterLib;
 using Dalc;
+using Infragistics.Win.UltraWinTabControl;
 using OperatorUI;
 using Xunit;
 
@@ -172,6 +174,73 @@ INSERT INTO [QM].[TaskResult] ([TaskID], [CallID], [State], [Score]) VALUES (@p3
                 Assert.Contains("      Number: 555*", shown);
                 var sorting = AdminTestTools.Field<ListBox>(AdminTestTools.Field<Control>(form, "ucFilterSortingOrder1"), "lbAll");
                 Assert.Equal("Start time", sorting.GetItemText(sorting.Items[0]));
+            }
+        }
+
+        /// <summary>The keys of the tabs whose pages are shown.</summary>
+        static string[] Shown(UltraTabControl _tabs)
+        {
+            MainWindowTools.Idle();
+            return _tabs.Tabs.Where(t => t.TabPage.Visible).Select(t => t.Key).ToArray();
+        }
+
+        // Job: the dialog opens with its selected tab's page shown, and each tab clicked shows its own page alone, the first time too.
+        [Fact]
+        public void FilterDialog_EachTabShowsItsOwnPage()
+        {
+            using (var form = new FormCallsFilterTabbed { FilterPresetManager = new FilterPresetManager(), ShowInTaskbar = false })
+            {
+                form.Show();
+                var tabs = (UltraTabControl)form.Controls.Find("ultraTabControl1", true).Single();
+                Assert.Equal("Result", tabs.SelectedTab?.Key);
+                Assert.Equal(new[] { "Result" }, Shown(tabs));
+                foreach (string key in new[] { "Channels", "CallID" })
+                {
+                    // the user's click on the tab's header
+                    var header = tabs.GetTabRect(tabs.TabPages.IndexOf(tabs.Tabs[key].TabPage));
+                    var click = new MouseEventArgs(MouseButtons.Left, 1, header.X + header.Width / 2, header.Y + header.Height / 2, 0);
+                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tabs, new object[] { click });
+                    Assert.Equal(new[] { key }, Shown(tabs));
+                }
+            }
+        }
+
+        // Job: the dialog's first opening answers the user (enabled while shown) and its OK filters the list.
+        [Fact]
+        public void FilterDialog_FirstOpening_IsEnabledAndFilters()
+        {
+            var tab = new CallsTableTests();
+            try
+            {
+                var table = AdminTestTools.Field<UltraTabCalls>(tab, "m_tab").CallsTable;
+                bool? enabled = null;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var form = Application.OpenForms.OfType<FormCallsFilterTabbed>().SingleOrDefault(f => f.Visible);
+                        if (form == null)
+                            return;
+                        timer.Stop();
+                        enabled = form.Enabled;
+                        var state = CallsFilterState.CreateDefaultFilter();
+                        state.NearEnd = new SubscriberFilterState { SubscriberCheckBox = true, Subscriber = "3001" };
+                        form.Filter = state;
+                        AdminTestTools.Click(AdminTestTools.Field<Control>(form, "ultraButtonOk"));
+                    };
+                    timer.Start();
+                    table.OnFilter();
+                }
+                var grid = AdminTestTools.Field<Infragistics.Win.UltraWinGrid.UltraGrid>(table, "gCalls");
+                for (DateTime end = DateTime.Now.AddSeconds(20); grid.Rows.Count != 1 && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+                    Application.DoEvents();
+
+                Assert.True(enabled);
+                Assert.Equal(new[] { "3001" }, grid.Rows.Select(r => ((CallBase)r.ListObject).CallLID).ToArray());
+            }
+            finally
+            {
+                tab.Dispose();
             }
         }
     }
