@@ -8,7 +8,8 @@ namespace OperatorUI
 {
     /// <summary>
     /// Progress of deleting calls: the deletion work runs in its own thread, calling MakeIncrement (through Invoke) after each
-    /// call and checking ShouldStop; "Cancel" stops it after the current call. The window closes by itself.
+    /// call and checking ShouldStop; "Cancel" stops it after the current call, and so does closing the window.
+    /// The window closes by itself when the deletion thread ends.
     /// </summary>
     public class FormCallsErasingProgress : Form
     {
@@ -18,6 +19,7 @@ namespace OperatorUI
         private readonly ProgressBar m_progress;
         private readonly Label m_label;
         private volatile bool m_shouldStop;
+        private volatile bool m_workDone;
 
         public FormCallsErasingProgress(UCCallsTable.delegateMakeDelete _work, int _count)
         {
@@ -73,10 +75,22 @@ namespace OperatorUI
                     }
                     finally
                     {
+                        m_workDone = true;
                         BeginInvoke(new MethodInvoker(Close));
                     }
                 }) { IsBackground = true, Name = "CallsErasing" };
             thread.Start();
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            // Closing the window asks the same as "Cancel": it stays until the deletion thread ends and closes it
+            if (!m_workDone)
+            {
+                m_shouldStop = true;
+                e.Cancel = true;
+            }
+            base.OnFormClosing(e);
         }
 
         private void UpdateLabel()

@@ -189,6 +189,36 @@ namespace OperatorUI.Tests
             Assert.NotNull(Stored(s_call1));
         }
 
+        // Job: closing the progress window during a deletion stops it as "Cancel" does; the program goes on (issue 44, item 2).
+        [Fact]
+        public void Delete_ProgressWindowClosed_StopsAndKeepsTheRest()
+        {
+            var both = new[] { s_call1, s_call2 };
+            AdminTestTools.Call(Grid.Selected.Rows, "Set", (object)Grid.Rows.Where(r => both.Contains(((CallBase)r.ListObject).CallID)).ToArray());
+            System.Threading.Thread deletion = null;
+            // raised on the deletion thread before any call is removed: the window closed as its close box does
+            m_tab.CallsTable.OnDeleteCalls += ids =>
+                {
+                    deletion = System.Threading.Thread.CurrentThread;
+                    var progress = AdminTestTools.Field<FormCallsErasingProgress>(m_tab.CallsTable, "cep");
+                    progress.Invoke(new MethodInvoker(progress.Close));
+                };
+
+            AdminTestTools.CloseDialogs<FormDeleteCallsConditions>(() => ClickTool("Delete"), DialogResult.OK,
+                f => f.DeleteImmediately = true);
+            // the deletion thread ends and the program goes on
+            Pump(() => !deletion.IsAlive);
+
+            Assert.False(deletion.IsAlive);
+            bool firstKept = BasicDalc<CallDALC>.Instance.GetCallsByIDs(s_call1.ToString()).Any();
+            bool secondKept = BasicDalc<CallDALC>.Instance.GetCallsByIDs(s_call2.ToString()).Any();
+            Assert.NotEqual(firstKept, secondKept);
+            string kept = firstKept ? "3001" : "3002", gone = firstKept ? "3002" : "3001";
+            Pump(() => !ListedIds().Contains(gone));
+            Assert.Contains(kept, ListedIds());
+            Assert.DoesNotContain(gone, ListedIds());
+        }
+
         // Job: the row menu of a cell filters the list by the cell's value (here the remote number of call 3001).
         [Fact]
         public void QuickFilter_FromACell_NarrowsTheList()
