@@ -180,7 +180,13 @@ namespace CLIWrapper
             set
             {
                 m_Pos = Math.Max(0, Math.Min(value, MaxPos));
-                if (OnPositionChange != null) OnPositionChange((int)m_Pos);
+                // Reported as the engine reports its positions, from a thread of its own: a tick later,
+                // once the caller has gone on, with the position it then has.
+                ThreadPool.QueueUserWorkItem(state =>
+                {
+                    Thread.Sleep(TICK_MS);
+                    if (OnPositionChange != null) OnPositionChange(CurrentPos);
+                });
             }
         }
 
@@ -210,7 +216,7 @@ namespace CLIWrapper
         {
             bool wasPlaying = StopThread();
             bool moved = m_Pos != 0;
-            m_Pos = 0;
+            CurrentPos = 0;
             if ((wasPlaying || moved) && OnStop != null) OnStop(0);
         }
 

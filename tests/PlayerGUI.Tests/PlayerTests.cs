@@ -181,6 +181,32 @@ namespace PlayerGUI.Tests
         }
 
         [Fact]
+        public void TimeLabelShowsTheEnginesPositionAfterStopAndAPausedSeek()
+        {
+            var engine = ((PlayerWrapper)m_Player.PlayerWrapperList[0]).Player;
+            var label = (Control)typeof(UCPlayer).GetField("ultraLabelPosition", Private).GetValue(m_Player);
+            Play(Wave("a.wav", 3000));
+            Pump(2000, () => label.Text == "00:00:01");
+            Assert.Equal("00:00:01", label.Text);
+            Click("ultraButtonStop");
+            Pump(300, () => label.Text == "00:00:00");
+            Assert.Equal("00:00:00", label.Text);
+
+            // paused at 1 s, then a click on the waveform four fifths along
+            Click("ultraButtonPlay");
+            Pump(2000, () => label.Text == "00:00:01");
+            Click("ultraButtonPlay");
+            Pump(300, () => LastState == PlayerFormState.FileOpenedPaused);
+            var waveform = (Control)typeof(UCPlayer).GetField("oscillogramViewer", Private).GetValue(m_Player);
+            var at = new MouseEventArgs(MouseButtons.Left, 1, waveform.Width * 4 / 5, waveform.Height / 2, 0);
+            foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(handler, Private).Invoke(waveform, new object[] { at });
+            Pump(300, () => label.Text == "00:00:02");
+            Assert.InRange(engine.CurrentPos, 2000, 2999);
+            Assert.Equal("00:00:02", label.Text);
+        }
+
+        [Fact]
         public void LoopsOverTheRingBeforeThePosition()
         {
             Play(Wave("a.wav", 6000));
