@@ -198,6 +198,8 @@ namespace BusLib
 
         public static BusConnectionFactory Instance { get { return m_instance; } }
 
+        BusConnectionFactory() { AppDomain.CurrentDomain.ProcessExit += OnProcessExit; }
+
         public BusConfig Config { get; private set; }
 
         /// <summary>Host name this process's servers are addressed by on the bus: the machine's name.</summary>
@@ -223,6 +225,17 @@ namespace BusLib
                 }
                 return m_connection.CreateModel();
             }
+        }
+
+        /// <summary>
+        /// The connection closes as the process ends: left open, its reading thread, stopped by the runtime's shutdown,
+        /// waits for ever for its socket to close, and the process never ends.
+        /// </summary>
+        void OnProcessExit(object _sender, EventArgs _e)
+        {
+            lock (m_sync)
+                if (m_connection != null)
+                    try { m_connection.Close(TimeSpan.FromSeconds(5)); } catch (Exception) { }
         }
 
         /// <summary>The queue of the servers of a contract on a host ("localhost" and "." are this machine).</summary>
