@@ -179,13 +179,14 @@ namespace CLIWrapper
             get { return (int)m_Pos; }
             set
             {
-                m_Pos = Math.Max(0, Math.Min(value, MaxPos));
-                // Reported as the engine reports its positions, from a thread of its own: a tick later,
-                // once the caller has gone on, with the position it then has.
+                int sought = Math.Max(0, Math.Min(value, MaxPos));
+                m_Pos = sought;
+                // Reported as the engine reports a seek, from a thread of its own: a tick later, once the
+                // caller has gone on, with the position sought.
                 ThreadPool.QueueUserWorkItem(state =>
                 {
                     Thread.Sleep(TICK_MS);
-                    if (OnPositionChange != null) OnPositionChange(CurrentPos);
+                    if (OnPositionChange != null) OnPositionChange(sought);
                 });
             }
         }
@@ -274,7 +275,7 @@ namespace CLIWrapper
                 if (end)
                 {
                     if (OnEndOfFile != null) OnEndOfFile();
-                    m_Pos = 0;
+                    CurrentPos = 0;
                     if (OnStop != null) OnStop(0);
                     return;
                 }

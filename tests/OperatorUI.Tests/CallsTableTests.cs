@@ -219,6 +219,26 @@ namespace OperatorUI.Tests
             Assert.DoesNotContain(gone, ListedIds());
         }
 
+        // Job: a right click on a row inside a selection of several calls keeps them selected and opens the menu
+        // for several calls (issue 47, item 1).
+        [Fact]
+        public void RightClick_InsideASelection_KeepsItAndOpensTheMenuForSeveralCalls()
+        {
+            var both = new[] { s_call1, s_call2 };
+            AdminTestTools.Call(Grid.Selected.Rows, "Set", (object)Grid.Rows.Where(r => both.Contains(((CallBase)r.ListObject).CallID)).ToArray());
+            var manager = AdminTestTools.Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(m_tab.CallsTable, "ultraToolbarsManager1");
+            var menu = (Infragistics.Win.UltraWinToolbars.PopupMenuTool)manager.Tools["UCCallsTableGroupSelectedMenu"];
+            menu.Tools.Clear();
+            var view = Grid.Controls.OfType<DataGridView>().Single();
+            int index = Grid.Rows.ToList().FindIndex(r => ((CallBase)r.ListObject).CallID == s_call2);
+            var cell = view.GetCellDisplayRectangle(view.Columns.Cast<DataGridViewColumn>().First(x => x.Visible).Index, index, false);
+
+            AdminTestTools.Call(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, cell.X + 3, cell.Y + 3, 0));
+
+            Assert.Equal(2, Grid.Selected.Rows.Count);
+            Assert.Contains(menu.Tools.Cast<Infragistics.Win.UltraWinToolbars.ToolBase>(), x => x.Key == "DeleteSelected");
+        }
+
         // Job: the row menu of a cell filters the list by the cell's value (here the remote number of call 3001).
         [Fact]
         public void QuickFilter_FromACell_NarrowsTheList()

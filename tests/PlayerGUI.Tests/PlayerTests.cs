@@ -125,6 +125,10 @@ namespace PlayerGUI.Tests
             Pump(3000, () => LastState == PlayerFormState.FileOpenedStopped);
             Assert.Equal(PlayerFormState.FileOpenedStopped, LastState);
             Assert.Contains(m_Positions, p => p >= 1000);
+            // the engine is back at 0, and so is the time label
+            var label = (Control)typeof(UCPlayer).GetField("ultraLabelPosition", Private).GetValue(m_Player);
+            Pump(300, () => label.Text == "00:00:00");
+            Assert.Equal("00:00:00", label.Text);
 
             // played again and stopped by the player's own buttons (enabled once the engine has configured)
             Click("ultraButtonPlay");

@@ -741,7 +741,8 @@ namespace Infragistics.Win.UltraWinGrid
 			#endregion
 
 			#region mouse and keys handed to the grid
-			protected override void OnMouseDown(MouseEventArgs e) { Input(() => { base.OnMouseDown(e); return 0; }); m_grid.OnMouseDown(e); }
+			// a right click's selection is left to the grid's MouseDown handlers
+			protected override void OnMouseDown(MouseEventArgs e) { if (e.Button != MouseButtons.Right) Input(() => { base.OnMouseDown(e); return 0; }); m_grid.OnMouseDown(e); }
 			protected override void OnMouseUp(MouseEventArgs e) { Input(() => { base.OnMouseUp(e); return 0; }); m_grid.OnMouseUp(e); }
 			protected override void OnMouseMove(MouseEventArgs e) { Input(() => { base.OnMouseMove(e); return 0; }); m_grid.OnMouseMove(e); }
 			protected override bool ProcessDataGridViewKey(KeyEventArgs e) => Input(() => base.ProcessDataGridViewKey(e));
