@@ -62,18 +62,14 @@ namespace CallsFilterLib
     }
 
     /// <summary>
-    /// Сортировка по колонке таблицы вызовов
+    /// Сортировка по колонке таблицы вызовов (значение: пустое состояние равно default)
     /// </summary>
     [Serializable]
-    public class SortingOrderState
+    public struct SortingOrderState
     {
         public string Key;
         public bool Enabled;
         public bool Asc;
-
-        public SortingOrderState()
-        {
-        }
 
         public SortingOrderState(string _key, bool _enabled, bool _asc)
         {

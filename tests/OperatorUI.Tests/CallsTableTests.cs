@@ -239,6 +239,33 @@ namespace OperatorUI.Tests
             Assert.Contains(menu.Tools.Cast<Infragistics.Win.UltraWinToolbars.ToolBase>(), x => x.Key == "DeleteSelected");
         }
 
+        // Job: a click on a column header of a tab with a filter sorts the list, and the filter keeps the column and
+        // its direction for its next refresh (issue 50, item 1).
+        [Fact]
+        public void HeaderClick_InAFilteredTab_SortsAndKeepsTheSortInTheFilter()
+        {
+            var filter = new CallsFilterState();
+            m_tab.CallsTable.ApplyFilter(filter);
+            Pump(() => AdminTestTools.Field<object>(m_tab.CallsTable, "m_refreshWorker") == null && ListedIds().Count > 0);
+            var view = Grid.Controls.OfType<DataGridView>().Single();
+            int duration = view.Columns.Cast<DataGridViewColumn>().Single(c => ((UltraGridColumn)c.Tag).Key == "Duration").Index;
+            var click = new DataGridViewCellMouseEventArgs(duration, -1, 3, 3, new MouseEventArgs(MouseButtons.Left, 1, 3, 3, 0));
+
+            AdminTestTools.Call(view, "OnColumnHeaderMouseClick", click);
+            Assert.Equal("Duration", filter.SortingOrderList.Single().Key);
+            Assert.True(filter.SortingOrderList.Single().Asc);
+
+            AdminTestTools.Call(view, "OnColumnHeaderMouseClick", click);
+            Assert.False(filter.SortingOrderList.Single().Asc);
+            var durations = Grid.Rows.Select(r => ((CallBase)r.ListObject).m_Duration).ToList();
+            Assert.Equal(durations.OrderByDescending(d => d), durations);
+
+            // the tab's next refresh with its filter sorts by the kept column
+            m_tab.CallsTable.ApplyFilter(filter);
+            Pump(() => AdminTestTools.Field<object>(m_tab.CallsTable, "m_refreshWorker") == null);
+            Assert.Equal(SortIndicator.Descending, Grid.DisplayLayout.Bands[0].Columns["Duration"].SortIndicator);
+        }
+
         // Job: the row menu of a cell filters the list by the cell's value (here the remote number of call 3001).
         [Fact]
         public void QuickFilter_FromACell_NarrowsTheList()
