@@ -250,7 +250,7 @@ namespace CLIWrapper
                 lock (m_Lock)
                 {
                     if (!m_Playing)
-                        return;
+                        break;
                     if (m_Tracks == null)
                     {
                         last = now;
@@ -277,9 +277,11 @@ namespace CLIWrapper
                     if (OnEndOfFile != null) OnEndOfFile();
                     CurrentPos = 0;
                     if (OnStop != null) OnStop(0);
-                    return;
+                    break;
                 }
             }
+            // Stopped, paused or at the end: the engine plays nothing, and reports so.
+            if (OnLevelChanged != null) OnLevelChanged(0, 0);
         }
 
         /// <summary>Peak of each channel of each file over the samples played (0..100, muted channels 0),

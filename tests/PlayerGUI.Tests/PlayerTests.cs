@@ -85,6 +85,15 @@ namespace PlayerGUI.Tests
             get { return m_Positions[m_Positions.Count - 1]; }
         }
 
+        /// <summary>Waits a little for the two level bars under the player to read the levels given.</summary>
+        private void AssertLevels(params int[] levels)
+        {
+            Func<int[]> read = () => new[] { "ultraProgressBarLeft", "ultraProgressBarRight" }
+                .Select(bar => ((ProgressBar)typeof(UCPlayer).GetField(bar, Private).GetValue(m_Player)).Value).ToArray();
+            Pump(300, () => read().SequenceEqual(levels));
+            Assert.Equal(levels, read());
+        }
+
         private void Click(string button)
         {
             Click(m_Player, button);
@@ -129,14 +138,17 @@ namespace PlayerGUI.Tests
             var label = (Control)typeof(UCPlayer).GetField("ultraLabelPosition", Private).GetValue(m_Player);
             Pump(300, () => label.Text == "00:00:00");
             Assert.Equal("00:00:00", label.Text);
+            AssertLevels(0, 0);   // nothing plays, so the level bars are empty
 
             // played again and stopped by the player's own buttons (enabled once the engine has configured)
             Click("ultraButtonPlay");
             Pump(300);
             Assert.Equal(PlayerFormState.FileOpenedPlayed, LastState);
+            AssertLevels(36, 36);   // the mono tone's peak, on both bars
             Click("ultraButtonStop");
             Pump(300, () => LastState == PlayerFormState.FileOpenedStopped);
             Assert.Equal(PlayerFormState.FileOpenedStopped, LastState);
+            AssertLevels(0, 0);
         }
 
         [Fact]
@@ -165,6 +177,7 @@ namespace PlayerGUI.Tests
             m_Player.OnPlay();   // pause
             Pump(300, () => LastState == PlayerFormState.FileOpenedPaused);
             Assert.Equal(PlayerFormState.FileOpenedPaused, LastState);
+            AssertLevels(0, 0);
             Pump(200);   // positions already on their way
             double paused = LastPosition;
             Pump(400);
@@ -179,6 +192,7 @@ namespace PlayerGUI.Tests
                 Click("ultraButtonSpeedUp");
             m_Player.OnPlay();
             Pump(500);
+            AssertLevels(36, 36);   // playing again shows the level
             m_Player.OnPlay();
             Pump(300, () => LastState == PlayerFormState.FileOpenedPaused);
             Assert.InRange(LastPosition, 3700, 4400);
