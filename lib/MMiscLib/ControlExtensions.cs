@@ -23,7 +23,9 @@ namespace MMiscLib
                 return _func();
             if (!owner.IsHandleCreated)
                 return default(T);
-            return (T)owner.Invoke(_func);
+            // The control may be disposed while the code waits for the window's thread (a window that pumps messages
+            // as it is disposed runs it then), so it is checked again there.
+            return (T)owner.Invoke((Func<T>)(() => _control.IsDisposed || _control.Disposing ? default(T) : _func()));
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ using DataService;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
+using MMiscLib;
 using NetUIResources;
 using Xunit;
 using static OperatorUI.Tests.AdminTestTools;
@@ -398,6 +399,27 @@ namespace OperatorUI.Tests
                 typeof(NetUIForm).Assembly.GetType("OperatorUI.Program").GetMethod("RunMainForm",
                     System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, new object[] { form });
                 Assert.True(form.IsDisposed);
+            });
+        }
+
+        // Rule: code a worker hands to InvokeSafe for a control of the window does not run once the control is
+        // disposed before the window's thread runs it (a calls refresh's screen update as the window closes, issue 50).
+        [Fact]
+        public void InvokeSafe_DoesNotRunForAControlDisposedBeforeItRuns()
+        {
+            Run(form =>
+            {
+                var panel = new Panel();
+                form.Controls.Add(panel);
+                bool ran = false;
+                var worker = new System.Threading.Thread(() => panel.InvokeSafe(() => { ran = true; })) { IsBackground = true };
+                worker.Start();
+                // the worker waits for the window's thread, which handles nothing until the panel is disposed
+                for (int i = 0; i < 500 && (worker.ThreadState & System.Threading.ThreadState.WaitSleepJoin) == 0; i++)
+                    System.Threading.Thread.Sleep(10);
+                panel.Dispose();
+                Assert.True(Pump(() => !worker.IsAlive));
+                Assert.False(ran);
             });
         }
 
