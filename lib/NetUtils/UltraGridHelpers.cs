@@ -79,7 +79,8 @@ namespace NetUtils
             if (info.ToolTipText == _text)
                 return;
             info.ToolTipText = _text;
-            _manager.ShowToolTip(_grid, Control.MousePosition);
+            // ниже курсора, а не под ним: окно подсказки под курсором уводит мышь с сетки, подсказка прячется и показывается снова
+            _manager.ShowToolTip(_grid, Control.MousePosition + new Size(0, SystemInformation.CursorSize.Height));
         }
     }
 

@@ -728,13 +728,24 @@ namespace Infragistics.Win.UltraWinGrid
 			protected override void OnCellMouseEnter(DataGridViewCellEventArgs e)
 			{
 				base.OnCellMouseEnter(e);
-				Entered = ElementAt(e.RowIndex, e.ColumnIndex);
-				if (Entered != null) m_grid.MouseEnterElement?.Invoke(m_grid, new UIElementEventArgs(Entered));
+				EnterElement(e.RowIndex, e.ColumnIndex);
 			}
 
 			protected override void OnCellMouseLeave(DataGridViewCellEventArgs e)
 			{
 				base.OnCellMouseLeave(e);
+				LeaveElement();
+			}
+
+			/// <summary>The grid's MouseEnterElement for the cell at the row and column (row -1: the column's header).</summary>
+			void EnterElement(int rowIndex, int columnIndex)
+			{
+				Entered = ElementAt(rowIndex, columnIndex);
+				if (Entered != null) m_grid.MouseEnterElement?.Invoke(m_grid, new UIElementEventArgs(Entered));
+			}
+
+			void LeaveElement()
+			{
 				if (Entered != null) m_grid.MouseLeaveElement?.Invoke(m_grid, new UIElementEventArgs(Entered));
 				Entered = null;
 			}
@@ -744,13 +755,23 @@ namespace Infragistics.Win.UltraWinGrid
 			// a right click's selection is left to the grid's MouseDown handlers
 			protected override void OnMouseDown(MouseEventArgs e) { if (e.Button != MouseButtons.Right) Input(() => { base.OnMouseDown(e); return 0; }); m_grid.OnMouseDown(e); }
 			protected override void OnMouseUp(MouseEventArgs e) { Input(() => { base.OnMouseUp(e); return 0; }); m_grid.OnMouseUp(e); }
-			protected override void OnMouseMove(MouseEventArgs e) { Input(() => { base.OnMouseMove(e); return 0; }); m_grid.OnMouseMove(e); }
+			protected override void OnMouseMove(MouseEventArgs e)
+			{
+				// Mono raises the cell mouse enter and leave over cells only, and keeps the last cell entered while the
+				// pointer is over a column header: a header's enter and leave are raised here, as is the enter of a cell
+				// the pointer comes back to from a header
+				HitTestInfo hit = HitTest(e.X, e.Y);
+				ColumnHeader header = hit.Type == DataGridViewHitTestType.ColumnHeader ? ColumnAt(hit.ColumnIndex)?.Header : null;
+				if (Entered != null && (header != null || Entered.Context is ColumnHeader) && Entered.Context != header) LeaveElement();
+				Input(() => { base.OnMouseMove(e); return 0; }); m_grid.OnMouseMove(e);
+				if (Entered == null && (header != null || hit.Type == DataGridViewHitTestType.Cell)) EnterElement(hit.RowIndex, hit.ColumnIndex);
+			}
 			protected override bool ProcessDataGridViewKey(KeyEventArgs e) => Input(() => base.ProcessDataGridViewKey(e));
 			protected override bool ProcessDialogKey(Keys keyData) => Input(() => base.ProcessDialogKey(keyData));
 			protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); m_grid.OnMouseClick(e); }
 			protected override void OnMouseDoubleClick(MouseEventArgs e) { base.OnMouseDoubleClick(e); m_grid.OnMouseDoubleClick(e); }
 			protected override void OnMouseEnter(EventArgs e) { base.OnMouseEnter(e); m_grid.OnMouseEnter(e); }
-			protected override void OnMouseLeave(EventArgs e) { base.OnMouseLeave(e); m_grid.OnMouseLeave(e); }
+			protected override void OnMouseLeave(EventArgs e) { if (Entered?.Context is ColumnHeader) LeaveElement(); base.OnMouseLeave(e); m_grid.OnMouseLeave(e); }
 			protected override void OnClick(EventArgs e) { base.OnClick(e); m_grid.OnClick(e); }
 			protected override void OnDoubleClick(EventArgs e) { base.OnDoubleClick(e); m_grid.OnDoubleClick(e); }
 			protected override void OnKeyDown(KeyEventArgs e) { m_grid.OnKeyDown(e); if (!e.Handled) Input(() => { base.OnKeyDown(e); return 0; }); }
