@@ -160,14 +160,16 @@ namespace CLIWrapper
         public void CloseFile()
         {
             bool opened;
+            StopThread();   // outside the lock: the play thread takes it on its way out
             lock (m_Lock)
             {
-                StopThread();
                 opened = m_Tracks != null;
                 m_Tracks = null;
                 m_Pos = 0;
                 MaxPos = 0;
             }
+            if (opened)
+                CurrentPos = 0;   // reported as after a stop, so the time label goes back to 0
             if (opened && OnCloseFile != null)
                 OnCloseFile();
         }

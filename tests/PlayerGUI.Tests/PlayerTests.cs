@@ -199,6 +199,27 @@ namespace PlayerGUI.Tests
         }
 
         [Fact]
+        public void CloseWhilePlayingEmptiesThePlayerAndTheNextCallPlays()
+        {
+            var engine = ((PlayerWrapper)m_Player.PlayerWrapperList[0]).Player;
+            var label = (Control)typeof(UCPlayer).GetField("ultraLabelPosition", Private).GetValue(m_Player);
+            Play(Wave("a.wav", 5000));
+            Pump(2000, () => label.Text == "00:00:01");
+            Assert.Equal(PlayerFormState.FileOpenedPlayed, LastState);
+            Click("ultraButtonClose");   // unmended, the window's thread waits here for good
+            Pump(300, () => LastState == PlayerFormState.FileNotLoaded && label.Text == "00:00:00");
+            Assert.Equal(PlayerFormState.FileNotLoaded, LastState);
+            Assert.Equal("00:00:00", label.Text);
+            AssertLevels(0, 0);
+            Assert.Equal(0, engine.MaxPos);
+
+            Play(Wave("b.wav", 3000));
+            Pump(500);
+            Assert.Equal(PlayerFormState.FileOpenedPlayed, LastState);
+            AssertLevels(36, 36);
+        }
+
+        [Fact]
         public void TimeLabelShowsTheEnginesPositionAfterStopAndAPausedSeek()
         {
             var engine = ((PlayerWrapper)m_Player.PlayerWrapperList[0]).Player;
