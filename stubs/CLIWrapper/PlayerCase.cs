@@ -168,8 +168,8 @@ namespace CLIWrapper
                 m_Pos = 0;
                 MaxPos = 0;
             }
-            if (opened)
-                CurrentPos = 0;   // reported as after a stop, so the time label goes back to 0
+            if (opened && OnPositionChange != null)
+                OnPositionChange(0);   // the time label goes back to 0
             if (opened && OnCloseFile != null)
                 OnCloseFile();
         }
