@@ -40,9 +40,12 @@ namespace ArGui
             }
           case ScheduleType.Days:
             {
+              System.Collections.IEnumerator l_days2 = _a2.SheduleDays.GetEnumerator();
               foreach (ScheduleDay l_day1 in _a1.SheduleDays)
               {
-                foreach (ScheduleDay l_day2 in _a2.SheduleDays)
+                if (!l_days2.MoveNext())
+                  return false;
+                ScheduleDay l_day2 = (ScheduleDay)l_days2.Current;
                 {
                   result &= l_day1.DayOfWeek == l_day2.DayOfWeek;
                   result &= l_day1.FromTime == l_day2.FromTime;
@@ -52,6 +55,8 @@ namespace ArGui
                     return result;
                 }
               }
+              if (l_days2.MoveNext())
+                return false;
               break;
             }
           case ScheduleType.Interval:
