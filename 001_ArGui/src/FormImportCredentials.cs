@@ -32,6 +32,9 @@ namespace ArGui
         private BindingList<ImportGroup> m_lstAllImportGroups = new BindingList<ImportGroup>();
         private BindingList<ImportGroup> m_lstNewImportGroups = new BindingList<ImportGroup>();
 
+        // Entries already walked while flattening the current group; used by the worker only.
+        private HashSet<Guid> m_visitedGroupEntries = new HashSet<Guid>();
+
 
         public FormImportCredentials()
         {
@@ -433,6 +436,10 @@ namespace ArGui
         /// </summary>
         private BindingList<ImportUser> fillGroupMember(DirectoryEntry de, BindingList<ImportUser> lstUsers)
         {            
+            if (!m_visitedGroupEntries.Add(de.Guid))
+            {
+                return lstUsers;
+            }
             object members = de.Invoke("Members", null);
 
             foreach (object groupMember in (System.Collections.IEnumerable)members)
@@ -509,6 +516,7 @@ namespace ArGui
                             gw.SetGroupName(de.Properties[LdapImportSettings.PropNameUser][0].ToString());
                             // fillGroupMember returns the list it was given, so this assignment
                             // keeps the same list.
+                            m_visitedGroupEntries.Clear();
                             gw.Users = fillGroupMember(de, gw.Users);
                             m_lstAllImportGroups.Add(gw);                       
                         }
@@ -1008,6 +1016,11 @@ namespace ArGui
                 {
                     e.Cancel = true;
                 }
+            }
+            else
+            {
+                UserProfileConfig.Instance.Save("ArGui.LdapImportSettings",
+                    LdapImportSettings.Serialize(m_LdapImportSettings));
             }
         }
 
