@@ -86,9 +86,9 @@ namespace ArGui
 
         private void RemoveUsers(List<UserWrapper> users)
         {
-            var adminsCount = users.Count(userWrapper => userWrapper.IsAdmin);
+            var adminsCount = users.Count(userWrapper => userWrapper.IsAdmin && !userWrapper.IsBlocked);
             // Deletion is refused when every active, unblocked admin counted in the grid is in the
-            // selection. This counts the selection's admins whether or not they are blocked.
+            // selection. This counts only the selection's unblocked admins.
             if (adminsCount == CountAdmins())
             {
                 MessageBox.Show(this, ResStringLoader.LoadString("FormRoles_LastAdminDeleteError"), ResStringLoader.LoadString("DeleteAssignmentQuestion"), MessageBoxButtons.OK, MessageBoxIcon.Error);
