@@ -87,11 +87,10 @@ namespace ArGui
             ucGlobalPriveleges.OnActionsChanged += ActionsChanged;
         }
 
-        public UCEditRole(RoleWrapper _user)
+        public UCEditRole(RoleWrapper _user) : this()
         {
-            InitializeComponent();
             isNewRole = false;
-            m_Role = _user;
+            Role = _user;
         }
 
         /// <summary>
