@@ -219,6 +219,11 @@ namespace ArGui
             if (m_fillMemberWorker != null)
             {
                 m_fillMemberWorker.CancelAsync();
+                while (m_fillMemberWorker.IsBusy)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
                 m_fillMemberWorker.Dispose();
                 m_fillMemberWorker = null;
             }
