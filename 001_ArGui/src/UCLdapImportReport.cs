@@ -122,6 +122,10 @@ namespace ArGui
             task.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs args)
             {
                 OnIdle();
+                if (args.Error != null)
+                {
+                    MessageBox.Show(this, args.Error.Message, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
                 completed = true;
             };
             OnBusy();
