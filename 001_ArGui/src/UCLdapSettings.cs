@@ -153,7 +153,7 @@ namespace ArGui
                 int posDC = strUrl.ToUpper().IndexOf("DC=", 0);
                 if (posDC >= 0 && posDC < strUrl.Length)
                 {
-                    int posEnd = strUrl.IndexOf(",DC=", posDC + 3);
+                    int posEnd = strUrl.ToUpper().IndexOf(",DC=", posDC + 3);
                     // Equality would mean an empty label, as in "DC=,DC=x"; that case falls to the
                     // rest of the string.
                     if (posEnd > (posDC + 3))
