@@ -312,7 +312,7 @@ namespace ArGui
                     scheduleCollection[row.ListIndex].ToTime = (int)ucTimeMax.TimeSpan.TotalSeconds;
                     scheduleCollection[row.ListIndex].IsActive = true;                    
                     scheduleCollection.ResetItem(row.ListIndex);
-                    ultraGridDays.DisplayLayout.Rows[row.ListIndex].Appearance = m_appearanceActive;
+                    row.Appearance = m_appearanceActive;
                 }
             }
         }
@@ -328,7 +328,7 @@ namespace ArGui
                 {
                     scheduleCollection[row.ListIndex].IsActive = false;
                     scheduleCollection.ResetItem(row.ListIndex);
-                    ultraGridDays.DisplayLayout.Rows[row.ListIndex].Appearance = m_appearanceInactive;
+                    row.Appearance = m_appearanceInactive;
                 }
             }
         }
@@ -345,11 +345,11 @@ namespace ArGui
             if (ultraGridDays.Selected.Rows.Count == 0)
                 return;
 
-            int fromTime = scheduleCollection[ultraGridDays.Selected.Rows[0].Index].FromTime;
-            int toTime = scheduleCollection[ultraGridDays.Selected.Rows[0].Index].ToTime;
+            int fromTime = scheduleCollection[ultraGridDays.Selected.Rows[0].ListIndex].FromTime;
+            int toTime = scheduleCollection[ultraGridDays.Selected.Rows[0].ListIndex].ToTime;
 
             // Selecting an inactive day leaves the editors showing whatever times they last held.
-            if (scheduleCollection[ultraGridDays.Selected.Rows[0].Index].IsActive)
+            if (scheduleCollection[ultraGridDays.Selected.Rows[0].ListIndex].IsActive)
             {
                 ucTimeMin.TimeSpan = TimeSpan.FromSeconds(fromTime);
                 ucTimeMax.TimeSpan = TimeSpan.FromSeconds(toTime);
@@ -375,7 +375,7 @@ namespace ArGui
         {
             // Times are clamped only when the end date is not after the start date. On different
             // days, an end time earlier than the start time is allowed.
-            if (ucTimeRangeMax.TimeSpan < ucTimeRangeMin.TimeSpan && dtPickerMax.Value <= dtPickerMin.Value)
+            if (ucTimeRangeMax.TimeSpan < ucTimeRangeMin.TimeSpan && dtPickerMax.Value.Date <= dtPickerMin.Value.Date)
             {
                 ucTimeRangeMax.TimeSpan = ucTimeRangeMin.TimeSpan;
                 dtPickerMax.Value = dtPickerMin.Value;
@@ -387,7 +387,7 @@ namespace ArGui
         /// </summary>
         private void ucTimeRangeMax_DataChanged()
         {
-            if (ucTimeRangeMax.TimeSpan < ucTimeRangeMin.TimeSpan && dtPickerMax.Value <= dtPickerMin.Value)
+            if (ucTimeRangeMax.TimeSpan < ucTimeRangeMin.TimeSpan && dtPickerMax.Value.Date <= dtPickerMin.Value.Date)
             {
                 ucTimeRangeMin.TimeSpan = ucTimeRangeMax.TimeSpan;
                 dtPickerMin.Value = dtPickerMax.Value;
