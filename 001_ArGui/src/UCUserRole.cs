@@ -184,11 +184,12 @@ namespace ArGui
                 // with no effect. The upper bound is not checked here.
                 if (value > -1)
                 {
-                    ultraGridUserRole.Rows[value].Activate();
+                    UltraGridRow row = ultraGridUserRole.Rows.GetRowWithListIndex(value);
+                    row.Activate();
                     // The selection is cleared before adding the row, so exactly one row ends up
                     // selected even in Extended mode.
                     ultraGridUserRole.Selected.Rows.Clear();
-                    ultraGridUserRole.Selected.Rows.Add(ultraGridUserRole.Rows[value]);
+                    ultraGridUserRole.Selected.Rows.Add(row);
                 }
             }
         }
