@@ -97,8 +97,11 @@ namespace ArGui
             get
             {
                 // Each read replaces the user's Roles with the edited list.
-                m_SelectedUser.Roles.Clear();
-                m_SelectedUser.Roles.AddRange(m_UserRoles);
+                if (m_SelectedUser != null)
+                {
+                    m_SelectedUser.Roles.Clear();
+                    m_SelectedUser.Roles.AddRange(m_UserRoles);
+                }
                 return m_SelectedUser;
             }
             set
