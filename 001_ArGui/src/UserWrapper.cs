@@ -165,6 +165,7 @@ namespace ArGui
             }
 
             set {
+                ResetSearchPattern();
                 m_User = value;
                 // Any previous wrappers are discarded; a null role list on the new User gives an
                 // empty list.
@@ -190,8 +191,8 @@ namespace ArGui
         {
             if (!String.IsNullOrEmpty(pattern))
             {
-                // Text is built once and reused until a setter resets it; role changes and a
-                // replaced User do not reset it, so the cached text can lag behind them.
+                // Text is built once and reused until a setter resets it; role changes do not
+                // reset it, so the cached text can lag behind them.
                 if (m_SearchCache == null)
                 {
                     StringBuilder sb = new StringBuilder();
