@@ -35,9 +35,11 @@ namespace Bubblebreaker
             if (!added)
             {
                 List<KeyValuePair<string, UserGameResults>> list = new List<KeyValuePair<string, UserGameResults>>(Statistics);
-                // A new player starts with a single result; MaxResult is not set from this first
+                // A new player starts with a single result; MaxResult is set from this first
                 // score.
-                list.Add(new KeyValuePair<string, UserGameResults>(user, new UserGameResults(user, new GameResult(DateTime.Now, score))));
+                UserGameResults newResults = new UserGameResults(user, new GameResult(DateTime.Now, score));
+                if (score > newResults.MaxResult) newResults.MaxResult = score;
+                list.Add(new KeyValuePair<string, UserGameResults>(user, newResults));
                 Statistics = list.ToArray();
             }
             this.SaveToFile(fileStatisticsPath);
