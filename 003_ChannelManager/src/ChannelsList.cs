@@ -45,9 +45,9 @@ namespace ChannelManager
 				// обязательное блокирование во время создания списка
 				using (new Locker(m_syncRoot))
 				{
-					// Returns the live value collection, not a copy; the lock covers only
-					// obtaining it, so callers enumerating it can race with RefreshChannels.
-					return m_channels.Values;
+					// Returns a copy of the value collection taken under the lock, so callers
+					// enumerating it do not race with RefreshChannels.
+					return m_channels.Values.ToList();
 				}
 			}
 		}
