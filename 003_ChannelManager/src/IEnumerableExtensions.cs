@@ -48,7 +48,7 @@ namespace ChannelManager
         }
 
         /// <summary>
-        /// FirstOrDefault compared with null: when T is a value type, a matching item equal to
+        /// Any with the predicate: when T is a value type, a matching item equal to
         /// default(T) still counts as found.
         /// </summary>
         public static bool Contains<T>(this IEnumerable<T> _source, Func<T, bool> _predicate)
@@ -57,7 +57,7 @@ namespace ChannelManager
 
             if (_source != null)
             {
-                retVal = _source.FirstOrDefault(_predicate) != null;
+                retVal = _source.Any(_predicate);
             }
 
             return retVal;
