@@ -770,7 +770,7 @@ namespace ChannelManager
 
                     if (this.m_stations == null)
                     {
-                        this.m_stations = new List<StationWrapper>();
+                        this.m_stations = new List<StationWrapper>(this.m_stationsById.Values);
                     }
 
                     if (sis != null)
@@ -811,8 +811,8 @@ namespace ChannelManager
                         "Manager.RefreshStations: Failed to refresh stations list");
 
                     // After a failure the list is set to null but m_stationsById keeps its
-                    // entries, so the next refresh will not recreate wrappers for stations already
-                    // in the dictionary.
+                    // entries; the next refresh rebuilds the list from them rather than creating
+                    // new wrappers.
                     this.m_stations = null;
                 }
 
