@@ -43,7 +43,10 @@ namespace ChannelManager
             get
             {
                 using (new Locker(m_syncRoot))
-                    return this.Operators.Count;
+                {
+                    var ops = this.Operators;
+                    return ops != null ? ops.Count : 0;
+                }
             }
         }
 
