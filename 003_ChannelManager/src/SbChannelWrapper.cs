@@ -286,9 +286,9 @@ namespace ChannelManager
                             }
                             else
                             {
-                                // One unknown ID aborts the call; the constructor and every
-                                // refresh reach here through RefreshGroupedChanelState.
-                                throw new NullReferenceException(string.Format("Failed to find SourceSB object with ChannelID: {0}", id));
+                                // An ID missing from the gateway's source list is skipped; the
+                                // constructor and every refresh reach here through RefreshGroupedChanelState.
+                                continue;
                             }
                         }
                     }
