@@ -442,7 +442,7 @@ namespace ChannelManager
 				m_hash =
 					Type.GetHashCode()
 					^ SourceId.GetHashCode()
-					^ SourceName.GetHashCode()
+					^ ((SourceName == null) ? 0 : SourceName.GetHashCode())
 					^ Level.GetHashCode()
 					^ LineState.GetHashCode()
 					^ Direction.GetHashCode()
@@ -451,7 +451,7 @@ namespace ChannelManager
 					^ VideoMode.GetHashCode() << 12
 					^ RecordMode.GetHashCode()
 					^ IsCalling.GetHashCode()
-					^ m_channelNumber.GetHashCode()
+					^ ((m_channelNumber == null) ? 0 : m_channelNumber.GetHashCode())
 					^ GroupedState.GetHashCode()
 					^ Mode.GetHashCode()
 					^ Joinable.GetHashCode()
