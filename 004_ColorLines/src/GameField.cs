@@ -572,7 +572,11 @@ namespace ColorLines
 		{
 			//Check
 			if (CheckField())
+			{
+				m_SelectedX = -1;
+				m_SelectedY = -1;
 				return true;
+			}
 
 			//Place
 			List<FieldCell> placedCells = new List<FieldCell>(10);
