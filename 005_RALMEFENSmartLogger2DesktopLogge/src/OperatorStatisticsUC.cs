@@ -226,8 +226,9 @@ namespace RALMEFEN.SmartLogger2.DesktopLogger.UserControls
 				"OperatorStatisticsUC.UpdateHtmlForm: operator: {0}, updating: {1}",
 				comboBox1.SelectedItem,
 				m_isUpdating);
-			// This lets only one load run at a time. The flag is cleared only once the data has
-			// been handed to the page, either here on completion or on DocumentCompleted.
+			// This lets only one load run at a time. The flag is cleared once the data has been
+			// handed to the page, either here on completion or on DocumentCompleted, or when the
+			// load has failed.
 			if(m_isUpdating)
 				return;
 			if(comboBox1.SelectedIndex == -1)
@@ -311,6 +312,11 @@ namespace RALMEFEN.SmartLogger2.DesktopLogger.UserControls
 			// The worker may finish before gantt.html has loaded. The JSON is then buffered and
 			// pushed by BrowserOnDocumentCompleted.
 			m_jsonDataString = (string)runWorkerCompletedEventArgs.Result;
+			if(m_jsonDataString == null)
+			{
+				m_isUpdating = false;
+				return;
+			}
 			if(!m_isDocumentCompleted)
 			{
 				Log.Debug("OperatorStatisticsUC.WorkerOnRunWorkerCompleted: document not completed, waiting for loaded!!!");
