@@ -724,7 +724,9 @@ namespace GatewayGUI
             resources.ApplyResources(ultraTreeNode3, "ultraTreeNode3");
             ultraTreeNode3.ForceApplyResources = "";
             this.ultraTree1.Nodes.AddRange(new Infragistics.Win.UltraWinTree.UltraTreeNode[] {
-            ultraTreeNode1});
+            ultraTreeNode1,
+            ultraTreeNode2,
+            ultraTreeNode3});
             this.ultraTree1.AfterSelect += new Infragistics.Win.UltraWinTree.AfterNodeSelectEventHandler(this.ultraTree1_AfterSelect);
             // 
             // splitter1
