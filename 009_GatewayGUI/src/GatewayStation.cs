@@ -78,6 +78,11 @@ namespace GatewayGUI
                         Log.Debug("GatewayStation: try to create bus client.");
                         // Reading DataSourceName checks that the client actually answers; if it
                         // throws, Created stays false and the next call retries.
+                        if (this.gateway_ != null)
+                        {
+                            this.gateway_.Dispose();
+                            this.gateway_ = null;
+                        }
                         this.gateway_ = new RpcRemoteGateway.RemoteGatewayBusClient<IRemoteGatewayCSC>( connectionHostName, 5000);
                         var dataSourceName = this.gateway_.DataSourceName;
 
