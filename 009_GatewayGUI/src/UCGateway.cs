@@ -748,11 +748,13 @@ namespace GatewayGUI
     {
       if (this.ultraGrid1.Selected.Rows.Count == 1)
       {
+        PopupMenuTool popupMenuTool = (PopupMenuTool) this.ultraToolbarsManager1.Toolbars[0].Tools["PopupMenuSingleRow"];
         this.m_IgnoreContextMenu = true;
+        try
+        {
         int listIndex = this.ultraGrid1.Selected.Rows[0].ListIndex;
         ChannelState channelStateByIndex = this.GetChannelStateByIndex(listIndex);
         EnumDescriptors.ResourcePrivilegesWrapper sourcePrivileges = ArManager.Instance.GetSourcePrivileges(channelStateByIndex.ChannelId);
-        PopupMenuTool popupMenuTool = (PopupMenuTool) this.ultraToolbarsManager1.Toolbars[0].Tools["PopupMenuSingleRow"];
         popupMenuTool.Tools.Clear();
         if (sourcePrivileges.CanRecordEnabling)
         {
@@ -806,7 +808,11 @@ namespace GatewayGUI
           }
           popupMenuTool.Tools.AddTool("PopupMenuCallsLabels");
         }
-        this.m_IgnoreContextMenu = false;
+        }
+        finally
+        {
+          this.m_IgnoreContextMenu = false;
+        }
         // No menu is shown when the user's privileges left it empty.
         if (popupMenuTool.Tools.Count <= 0)
           return;
