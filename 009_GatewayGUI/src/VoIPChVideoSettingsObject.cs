@@ -194,7 +194,8 @@ namespace GatewayGUI
                 if ( m_VideoStreamOptimization != value )
                 {
                     m_VideoStreamOptimization = value;
-                    Modified = true;
+                    if ( !m_DisableModify )
+                        Modified = true;
                 }
             }
         }
@@ -449,8 +450,7 @@ namespace GatewayGUI
             m_DisableModify = true;
 
             // Every assignment below runs with m_DisableModify set, so loading a profile never
-            // marks the object as modified, except VideoStreamOptimization, whose setter ignores
-            // the flag.
+            // marks the object as modified.
             this.Bitrate = ( BitRateEnum )_vrp.Bitrate;
             try
             {
