@@ -288,9 +288,18 @@ namespace ManagedRdata
       // content.
       int localSize = size - MSG_HEADER_SIZE;
       byte[] localContent = new byte[localSize];
-      // On a pipe, Read may return fewer bytes than requested, and a short read is treated here as
-      // a protocol error.
-      int length = reader.Read(localContent, 0, localSize);
+      // On a pipe, Read may return fewer bytes than requested, so reading repeats until the body is
+      // complete; an end of stream before that is treated here as a protocol error.
+      int length = 0;
+      while (length < localSize)
+      {
+        int chunk = reader.Read(localContent, length, localSize - length);
+        if (chunk == 0)
+        {
+          break;
+        }
+        length += chunk;
+      }
       if (localSize != length)
       {
         throw new System.ApplicationException(String.Format("Wrong data size {0:X}hex != {1:X}hex", localSize, length));
