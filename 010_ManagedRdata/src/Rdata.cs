@@ -2,6 +2,7 @@ namespace ManagedRdata
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using RALMEFEN.Utils;
 
     /// <summary>
@@ -255,15 +256,17 @@ namespace ManagedRdata
         public int GetRegStateInt(RegFunc regFunc, uint id)
         {
             RdataChan channel;
+            byte[] value;
             lock (m_Channels)
             {
                 // Throws KeyNotFoundException for an unknown id. GetRegStateString returns ""
                 // instead.
                 channel = m_Channels[id];
+                // The value is read under the lock, so it does not race with OnNbRegstate
+                // writing to the same dictionary.
+                value = channel.m_Data[regFunc];
             }
-            // The value is read after the lock is released, so it can race with OnNbRegstate
-            // writing to the same dictionary.
-            return SerializeUtils.ConvertBytesToInt(channel.m_Data[regFunc]);
+            return SerializeUtils.ConvertBytesToInt(value);
         }
         /// <summary>
         /// Get string value for registry
@@ -274,6 +277,7 @@ namespace ManagedRdata
         public string GetRegStateString(RegFunc regFunc, uint id)
         {
             RdataChan channel;
+            byte[] value;
             lock (m_Channels)
             {
                 if (!m_Channels.ContainsKey(id))
@@ -282,8 +286,9 @@ namespace ManagedRdata
                     return "";
                 }
                 channel = m_Channels[id];
+                value = channel.m_Data[regFunc];
             }
-            return SerializeUtils.ConvertBytesToString(channel.m_Data[regFunc]);
+            return SerializeUtils.ConvertBytesToString(value);
         }
         /// <summary>
         /// Get channel type
@@ -440,15 +445,19 @@ namespace ManagedRdata
                 default:
                     return;
             }
-            // Values whose function is not in this card's map are dropped, so m_Data only ever
-            // holds mapped functions and its count can be compared with the map size.
+            // Values whose function is not in this card's map are dropped.
             if (regFuncMap.m_Map.ContainsKey(regFunc))
             {
-                chan.m_Data[regFunc] = msg.m_Data;
+                bool holdsAllMapped;
+                lock (m_Channels)
+                {
+                    chan.m_Data[regFunc] = msg.m_Data;
+                    holdsAllMapped = regFuncMap.m_Map.Keys.All(chan.m_Data.ContainsKey);
+                }
                 // A channel becomes ready once it holds a value for every function in its card's
-                // map, because each map key is stored at most once. m_Ready is set at most once
+                // map. m_Ready is set at most once
                 // per channel, so the ready counter counts channels, not messages.
-                if (!chan.m_Ready && regFuncMap.m_Map.Count == chan.m_Data.Count)
+                if (!chan.m_Ready && holdsAllMapped)
                 {
                     chan.m_Ready = true;
                     // This counter is changed outside the lock on m_Channels while ClearChannels
