@@ -449,6 +449,7 @@ namespace PlayerGUI
             ucPlayer.OnDenoiserEnabled -= new UCPlayer.delegateOnDenoiserEnabled(ucPlayer_OnDenoiserEnabled);
             ucPlayer.OnSettingsButtonClicked -= new UCPlayer.delegateOnSettingsButtonClicked(ucPlayer_OnSettingsButtonClicked);
             ucPlayer.OnPropertyClicked -= new UCPlayer.delegateOnPropertyClicked(ucPlayer_OnPropertyClicked);
+            ucPlayer.EventOnTrackChecked -= new UCPlayer.OnChecked(ucPlayer_EventOnTrackChecked);
 
             ucPlayer.oscillogramViewer.OnAgentSelectionChange -= oscillogramViewer_OnAgentSelectionChange;
 
