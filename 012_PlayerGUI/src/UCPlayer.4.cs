@@ -454,7 +454,7 @@ namespace PlayerGUI
                     _data.Files.Count(), string.Join("\r\n\t", _data.Files.Select(x => string.Format("{0} (callId={1})", x.FileName, x.CallID))));
             }
             this.ultraButtonProperties.Enabled = true;
-            if (_data.Files.Length > 1)
+            if (_data.Files != null && _data.Files.Length > 1)
             {
                 this.ultraButtonProperties.Enabled = false; //многофайловая не поддерживается
             }
@@ -527,6 +527,10 @@ namespace PlayerGUI
         internal bool PlayFileInternal(PlayerDataLoader _data, long _callLID, int _channelID, DateTime _startTime, bool _play, bool _shift)
         {
             if (!CheckAudioDeviceAvailabled())
+            {
+                return false;
+            }
+            if (_data.Files == null)
             {
                 return false;
             }
