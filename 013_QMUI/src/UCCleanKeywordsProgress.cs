@@ -157,6 +157,8 @@ namespace QMUI
         /// </summary>
         internal int getProgress(long cur, long full)
         {
+            if (full <= 0)
+                return UCCleanKeywordsProgress.mMaxProgress;
             double val = ((double)cur) * UCCleanKeywordsProgress.mMaxProgress / full;
             return (int)val;
         }
