@@ -207,6 +207,14 @@ namespace QMUI
             InitializeComponent();
         }
 
+        private bool IsTaskDepartament(Departament depart)
+        {
+            foreach (Departament task in m_TaskDepartaments)
+                if (task.ID == depart.ID)
+                    return true;
+            return false;
+        }
+
         private void ultraGridTaskDepartaments_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
@@ -279,6 +287,8 @@ namespace QMUI
                 // read so far in the list, and the error is logged and shown.
                 foreach (Departament depart in ArDalc.Instance.GetDepartaments())
                 {
+                    if (!ArGui.ArManager.Instance.CanShowDepartament(depart.ID) || IsTaskDepartament(depart))
+                        continue;
                     depart.Operators = ArDalc.Instance.GetDepartamentOperators(depart.ID,false);
                     m_Departaments.Add(depart);
                 }
