@@ -147,7 +147,7 @@ namespace QMUI
                 foreach (CTIGroup group in lGroups)
                 {
                     // Only groups the current user may see are offered.
-                    if (ArManager.Instance.CanShowGroup(group.ID))
+                    if (ArManager.Instance.CanShowGroup(group.ID) && !IsTaskGroup(group))
                     {
                         m_Groups.Add(group);
                     }
@@ -170,6 +170,18 @@ namespace QMUI
                 ultraGridAllGroups.Rows[0].Selected = true;
                 ultraGridAllGroups.Rows[0].Activate();
             }
+        }
+
+        private bool IsTaskGroup(CTIGroup group)
+        {
+            foreach (CTIGroup taskGroup in m_TaskGroups)
+            {
+                if (object.Equals(taskGroup.ID, group.ID))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
     }
 }
