@@ -79,6 +79,7 @@ namespace QMUI
 
         private void TaskGroupSelected(Dalc.QM.ParameterGroup group,string name)
         {
+            SaveTaskConstraint();
             ucEditConstrain1.Enabled = false;
             ucEditConstrain1.TaskConstraint = null;
         }
