@@ -316,7 +316,7 @@ namespace ReportsBrowserPlugin
                                                       "                                                )\r\n" +
                                                       "                                                VALUES (\r\n" +
                                                       "                                                    @reportId,\r\n" +
-                                                      "                                                    @GroupEnumDescriptorId,\r\n" +
+                                                      "                                                    (SELECT EnumDescriptorID FROM dbo.EnumDescriptor WHERE EnumName = 'ReportGroup' AND Value = @group),\r\n" +
                                                       "                                                    @serverName,\r\n" +
                                                       "                                                    @serverInstanceName,\r\n" +
                                                       "                                                    @serverPort,\r\n" +
