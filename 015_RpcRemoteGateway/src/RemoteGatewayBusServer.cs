@@ -14,6 +14,7 @@ namespace RpcRemoteGateway
     {
         private RpcBusServer<T> m_RpcServer;
         private T m_GatewayProxy;
+        private bool m_Started;
 
         private static readonly ILogTool Log = RALMEFEN.Utils.Log.Instance;
 
@@ -31,6 +32,7 @@ namespace RpcRemoteGateway
             Log.Debug("RemoteGatewayBusServer.Start: Starting bus server...");
             ((RemoteGatewayProxy)(object)m_GatewayProxy).Start();
             m_RpcServer.Start();
+            m_Started = true;
         }
 
         public void Stop()
@@ -39,6 +41,7 @@ namespace RpcRemoteGateway
             // The RPC server stops first, so no new polls arrive while cleanup shuts down.
             m_RpcServer.Stop();
             ((RemoteGatewayProxy)(object)m_GatewayProxy).Stop();
+            m_Started = false;
         }
 
         public void UpdateChannelState(ChannelStatePoco[] changes, ChannelStateChangesType type)
@@ -49,6 +52,8 @@ namespace RpcRemoteGateway
         public void Dispose()
         {
             Log.Debug("RemoteGatewayBusServer.Dispose: Disposing...");
+            if (m_Started)
+                Stop();
         }
     }
 }
