@@ -125,7 +125,18 @@ namespace SbCPWrapperCore
 
           foreach (var eventArgse in lst)
           {
-            ProcessRdataMessage(eventArgse);
+            try
+            {
+              ProcessRdataMessage(eventArgse);
+            }
+            catch (ThreadInterruptedException)
+            {
+              throw;
+            }
+            catch (Exception ex)
+            {
+              Log.Error("Sb.MainThread: {0}", ex);
+            }
           }
         }
       }
