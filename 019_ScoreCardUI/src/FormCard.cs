@@ -159,24 +159,22 @@ namespace ScoreCardUI
             UpdateParametersLayout();
             UpdateBlocksLayout();
 
-            if (m_Card.User == null)
-                return;
-            
-            tbSupervisor.Text = m_Card.User.UserName;
+            if (m_Card.User != null)
+                tbSupervisor.Text = m_Card.User.UserName;
 
-            if (m_Call == null)
-                return;
-            
-            tbCallID.Text = m_Call.CallLID;
-            tbCallTime.Text = m_Call.StartTime.ToString("G");
-            tbDuration.Text = m_Call.Duration;
-            tbOperator.Text = m_Call.OperatorName;
+            if (m_Call != null)
+            {
+                tbCallID.Text = m_Call.CallLID;
+                tbCallTime.Text = m_Call.StartTime.ToString("G");
+                tbDuration.Text = m_Call.Duration;
+                tbOperator.Text = m_Call.OperatorName;
+            }
 
             // The total is computed once the blocks exist, still inside initialization, so the
             // card is not marked changed.
             OnBlockTotalScoreChanged();
 
-            bool isSelfCreated = m_Card.User.ID.Equals(ArManager.Instance.User.ID);
+            bool isSelfCreated = m_Card.User != null && m_Card.User.ID.Equals(ArManager.Instance.User.ID);
             // Read-only applies only to an existing card, when the user has no edit right and did
             // not create it. A new card is always editable.
             bool isReadOnlyFile = m_EditMode && !ArManager.Instance.CanScoreCardEdit && !isSelfCreated;
@@ -194,7 +192,8 @@ namespace ScoreCardUI
             foreach (UICardBlock control in m_PanelBlocks.Controls)
                 control.IsReadOnly = isReadOnlyFile;
 
-            m_UiComments.SendPressed += OnSendPressed;
+            if (m_Call != null)
+                m_UiComments.SendPressed += OnSendPressed;
 
             // From here on, every parameter or block change marks the card as changed and drives
             // the history written on save.
