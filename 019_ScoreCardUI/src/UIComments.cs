@@ -174,6 +174,8 @@ namespace ScoreCardUI
             {
                 //Удаляем запись из списка
                 m_Comments.Remove(c);
+                //Обновляем текстовый контрол
+                UpdateComments();
                 //Обновляем список записей
                 UpdateCommentsNew();
             }
