@@ -348,11 +348,11 @@ namespace ScoreStatistics.Classes
                     }
             }
 
-                // Leaves only the checked blocks visible. This step reads checkedGuids without the
-                // null check used above.
+                // Leaves only the checked blocks visible. When checkedGuids is null, the blocks
+                // keep their current visibility.
                 foreach (Control control in _PanelContainer.Controls)
                 {
-                    if (control is UCBlock)
+                    if (checkedGuids != null && control is UCBlock)
                     {
                         UCBlock block = (UCBlock)control;
                         if (checkedGuids.Contains(block.ID))
