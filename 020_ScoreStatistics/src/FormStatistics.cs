@@ -605,10 +605,10 @@ namespace ScoreStatistics
                     sfd.DefaultExt = ".png";
 
                     // The layout code treats the highest index as the top of the page and index 0
-                    // as the bottom (see RecalculatePanelHeight). This loop stops before index 0,
-                    // so pnl ends as the visible control with the lowest index above zero. A null
+                    // as the bottom (see RecalculatePanelHeight). This loop runs down to index 0,
+                    // so pnl ends as the visible control with the lowest index. A null
                     // pnl skips the dialog.
-                    for (int i = pnlMain.Controls.Count - 1; i > 0; i--)
+                    for (int i = pnlMain.Controls.Count - 1; i >= 0; i--)
                     {
                         if (pnlMain.Controls[i].Visible)
                         {
