@@ -96,7 +96,7 @@ namespace SettingsManager
             public String Name
             {
                 get { return GetElement<String>("name"); }
-                set { SetElement<String>("name", value); }
+                set { lock (SyncRoot) { m_elements["name"] = value; } }
             }
 
             public Int32 Port
@@ -269,7 +269,7 @@ namespace SettingsManager
                     {
                         provider = new SoapServerFormatterSinkProvider
                         {
-                            TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full
+                            TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low
                         };
 
                         break;
@@ -278,7 +278,7 @@ namespace SettingsManager
                     {
                         provider = new BinaryServerFormatterSinkProvider
                         {
-                            TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full
+                            TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low
                         };
 
                         break;
