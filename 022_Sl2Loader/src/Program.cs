@@ -275,7 +275,7 @@ namespace Sl2Loader
             var result = ProcessResult.Success;
 
             var param = Parameters.ToString();
-            using (var logBlock = LogBlock.Create("Program.StartProcess", "Executable: {0}, Parameters: {1}", SmartloggerExecutable, param))
+            using (var logBlock = LogBlock.Create("Program.StartProcess", "Executable: {0}", SmartloggerExecutable))
             {
                 try
                 {
