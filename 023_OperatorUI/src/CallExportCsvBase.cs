@@ -40,7 +40,7 @@ namespace OperatorUI
 			}
 			foreach (CallsExportSettings.ExportedColumn _column in _exportColumns)
 			{
-				m_Builder.AppendFormat("\"{0}\"{1}", _column.Name, m_ColumnSeparator);
+				m_Builder.AppendFormat("\"{0}\"{1}", string.Format("{0}", _column.Name).Replace("\"", "\"\""), m_ColumnSeparator);
 			}
 			if (_fileNamesColumn)
 			{
@@ -64,7 +64,7 @@ namespace OperatorUI
 			}
 			foreach (CallExportCell _cell in _parentRow.RowCells)
 			{
-				m_Builder.AppendFormat("\"{0}\"{1}", _cell.VisibleValue, m_ColumnSeparator);
+				m_Builder.AppendFormat("\"{0}\"{1}", string.Format("{0}", _cell.VisibleValue).Replace("\"", "\"\""), m_ColumnSeparator);
 			}
 			if (_parentRow.Files != null && _parentRow.Files.Count > 0)
 			{
@@ -89,7 +89,7 @@ namespace OperatorUI
 					}
 					foreach (CallExportCell _cell in _childRow.RowCells)
 					{
-						m_Builder.AppendFormat("\"{0}\"{1}", _cell.VisibleValue, m_ColumnSeparator);
+						m_Builder.AppendFormat("\"{0}\"{1}", string.Format("{0}", _cell.VisibleValue).Replace("\"", "\"\""), m_ColumnSeparator);
 					}
 					if (_childRow.Files != null && _childRow.Files.Count > 0)
 					{
