@@ -161,14 +161,14 @@ namespace OperatorUI
 				// must match an exported column key.
 				WorksheetCell _formatingCell = _currentRow.Cells[Array.IndexOf(m_headers, _key)];
 				// Подвигаем формат
+				// Устанавливаем значение.
+				_formatingCell.Value = _exportCell.VisibleValue;
 				string _cellFormat = GetCellFormat(_formatingCell, _key, _value);
 				if (_cellFormat != null)
 				{
 					_formatingCell.CellFormat.FormatString = _cellFormat;
 				}
 
-				// Устанавливаем значение.
-				_formatingCell.Value = _exportCell.VisibleValue;
 				_formatingCell.CellFormat.Alignment = HAlgnment(_exportCell.Align);
 				_formatingCell.CellFormat.VerticalAlignment = VerticalCellAlignment.Center;
 			}
@@ -223,8 +223,8 @@ namespace OperatorUI
 				var _label = m_labels.First(l => l.ID == _row.LabelID);
 				// Only the first sheet row of the call is coloured, even when the call spans
 				// several file rows.
-				_currentRow.CellFormat.FillPatternBackgroundColor = Color.FromArgb(_label.BackColor);
-				_currentRow.CellFormat.FillPatternForegroundColor = Color.FromArgb(_label.ForeColor);
+				_currentRow.CellFormat.FillPatternForegroundColor = Color.FromArgb(_label.BackColor);
+				_currentRow.CellFormat.Font.Color = Color.FromArgb(_label.ForeColor);
 			} 
 			m_firstEmptyRow++;
 		}
@@ -260,7 +260,9 @@ namespace OperatorUI
 
 					Formula _formula;
 					// Записываем задавая специальное формулой.
-					if (Formula.TryParse(string.Format("=TIME(0,0,{0})", _timeInSeconds), Infragistics.Excel.CellReferenceMode.A1, System.Globalization.CultureInfo.GetCultureInfo("en"), out _formula))
+					// TIME takes at most 32767 in an argument, so the seconds are given as hours,
+					// minutes and seconds.
+					if (Formula.TryParse(string.Format("=TIME({0},{1},{2})", _timeInSeconds / 3600, _timeInSeconds / 60 % 60, _timeInSeconds % 60), Infragistics.Excel.CellReferenceMode.A1, System.Globalization.CultureInfo.GetCultureInfo("en"), out _formula))
 					{
 						_formula.ApplyTo(_formatingCell);
 						// This assignment only changes the local parameter; the caller never sees

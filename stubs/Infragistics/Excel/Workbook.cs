@@ -195,6 +195,7 @@ namespace Infragistics.Excel
 	public class WorkbookFont
 	{
 		public ExcelDefaultableBoolean Bold { get; set; }
+		public Color Color { get; set; }
 	}
 
 	public class WorksheetCellFormat
@@ -208,7 +209,7 @@ namespace Infragistics.Excel
 		public WorkbookFont Font { get; } = new WorkbookFont();
 
 		internal bool IsEmpty => FormatString == null && Alignment == HorizontalCellAlignment.Default && VerticalAlignment == VerticalCellAlignment.Default
-			&& FillPatternForegroundColor.IsEmpty && FillPatternBackgroundColor.IsEmpty && WrapText == ExcelDefaultableBoolean.Default && Font.Bold == ExcelDefaultableBoolean.Default;
+			&& FillPatternForegroundColor.IsEmpty && FillPatternBackgroundColor.IsEmpty && WrapText == ExcelDefaultableBoolean.Default && Font.Bold == ExcelDefaultableBoolean.Default && Font.Color.IsEmpty;
 
 		/// <summary>The cell's own settings over its row's.</summary>
 		internal static WorksheetCellFormat Merge(WorksheetCellFormat row, WorksheetCellFormat cell)
@@ -224,12 +225,13 @@ namespace Infragistics.Excel
 				WrapText = cell.WrapText != ExcelDefaultableBoolean.Default ? cell.WrapText : row.WrapText,
 			};
 			f.Font.Bold = cell.Font.Bold != ExcelDefaultableBoolean.Default ? cell.Font.Bold : row.Font.Bold;
+			f.Font.Color = !cell.Font.Color.IsEmpty ? cell.Font.Color : row.Font.Color;
 			return f;
 		}
 
 		internal ICellStyle GetStyle(IWorkbook book, Dictionary<string, ICellStyle> styles)
 		{
-			string key = string.Join("|", FormatString, Alignment, VerticalAlignment, FillPatternForegroundColor.ToArgb(), FillPatternBackgroundColor.ToArgb(), WrapText, Font.Bold);
+			string key = string.Join("|", FormatString, Alignment, VerticalAlignment, FillPatternForegroundColor.ToArgb(), FillPatternBackgroundColor.ToArgb(), WrapText, Font.Bold, Font.Color.ToArgb());
 			if (styles.TryGetValue(key, out ICellStyle style)) return style;
 			style = book.CreateCellStyle();
 			if (FormatString != null) style.DataFormat = book.CreateDataFormat().GetFormat(FormatString);
@@ -242,10 +244,15 @@ namespace Infragistics.Excel
 				SetColor(book, style, FillPatternForegroundColor, true);
 				SetColor(book, style, FillPatternBackgroundColor, false);
 			}
-			if (Font.Bold == ExcelDefaultableBoolean.True)
+			if (Font.Bold == ExcelDefaultableBoolean.True || !Font.Color.IsEmpty)
 			{
 				IFont font = book.CreateFont();
-				font.IsBold = true;
+				font.IsBold = Font.Bold == ExcelDefaultableBoolean.True;
+				if (!Font.Color.IsEmpty)
+				{
+					if (font is XSSFFont xf) xf.SetColor(new XSSFColor(new[] { Font.Color.R, Font.Color.G, Font.Color.B }));
+					else font.Color = ((HSSFWorkbook)book).GetCustomPalette().FindSimilarColor(Font.Color.R, Font.Color.G, Font.Color.B).Indexed;
+				}
 				style.SetFont(font);
 			}
 			return styles[key] = style;
