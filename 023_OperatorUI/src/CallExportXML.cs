@@ -8,6 +8,7 @@ using System.IO;
 using System.Threading;
 using Microsoft.Win32;
 using System.Linq;
+using System.Security;
 namespace OperatorUI
 {
     /// <summary>
@@ -73,7 +74,10 @@ namespace OperatorUI
                     this.AddCallRecord(row, true);
                 }
                 m_xmlWriter.WriteFullEndElement();
-                m_xmlWriter.WriteFullEndElement();
+                if (_parentRow.RowCells != null && _parentRow.RowCells.Count > 0)
+                {
+                    m_xmlWriter.WriteFullEndElement();
+                }
             }
             else
             {
@@ -101,7 +105,7 @@ namespace OperatorUI
         }
         /// <summary>
         /// A row with no cells writes nothing, and then ExportRow still writes the calls element
-        /// and two end elements for that parent.
+        /// but closes only that element for that parent.
         /// </summary>
         private void AddCallRecord(CallExportRow _row, bool _addEndElement)
         {
@@ -270,7 +274,7 @@ namespace OperatorUI
         }
         /// <summary>
         /// Values with no matching when give an empty cell, since no otherwise branch is written.
-        /// Keys and values go in unescaped, so a quote or markup in them breaks the stylesheet.
+        /// Translation keys and values are XML-escaped before they are inserted.
         /// </summary>
         private void AppendConditionalRule(StringBuilder _builder, string _key, Dictionary<string, string> _transfers)
         {
@@ -280,7 +284,7 @@ namespace OperatorUI
             foreach (string key in _transfers.Keys)
             {
                 temp = string.Format("\t\t<xsl:when test=\"@{0}[.='{1}']\">{2}</xsl:when>",
-                    _key, key, _transfers[key]);
+                    _key, SecurityElement.Escape(key), SecurityElement.Escape(_transfers[key]));
                 _builder.AppendLine(temp);
             }
             _builder.AppendLine("\t</xsl:choose>");
