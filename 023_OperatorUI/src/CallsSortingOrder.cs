@@ -53,16 +53,16 @@ namespace OperatorUI
         }
 
         /// <summary>
-        /// Assumes the item is the last one in the list, which holds only when the column was new;
-        /// for an existing column the last item gets uc instead. The order shown is then the
-        /// 1-based count.
+        /// Binds uc to the column's item, new or existing. The order shown is the column's
+        /// 1-based position.
         /// </summary>
         public void AddItem(string propertyIDname, bool asc, UCSortingOrder uc)
         {
             this.AddItem(propertyIDname, asc);
-            CallsSortingOrderItem item = (CallsSortingOrderItem)(Lst[Lst.Count - 1]);
+            int index = GetColumnIndex(propertyIDname);
+            CallsSortingOrderItem item = (CallsSortingOrderItem)(Lst[index]);
             item.Uc = uc;
-            uc.Order = Count.ToString();
+            uc.Order = (index + 1).ToString();
         }
 
         public void SetAsc(string column, bool asc)
