@@ -47,7 +47,7 @@ namespace OperatorUI
 
             // Removing items while enumerating the same collection can throw if it has more than
             // one child.
-            foreach (UIElement cell in firstCell.ChildElements)
+            foreach (UIElement cell in firstCell.ChildElements.Cast<UIElement>().ToList())
             {
                 firstCell.ChildElements.Remove(cell);
             }
