@@ -1104,11 +1104,11 @@ namespace OperatorUI.ChanneList
 
             public void RebuildStructure()
             {
-                // m_busy is read before the lock is taken, so a rebuild requested during another
-                // rebuild or refresh is dropped rather than queued.
-                if (!m_busy)
+                // A rebuild requested during another rebuild or refresh waits for the lock
+                // rather than being dropped; m_busy is cleared even if the rebuild throws.
+                m_busy = true;
+                try
                 {
-                    m_busy = true;
                     using (new Locker(m_syncRoot))
                     {
                         // A new root replaces the old one, and ProcessRoot builds a new
@@ -1118,6 +1118,9 @@ namespace OperatorUI.ChanneList
                     }
                     // An empty TreePath signals that the whole tree changed.
                     EventTools.Raize(StructureChanged, this, new TreePathEventArgs());
+                }
+                finally
+                {
                     m_busy = false;
                 }
             }
