@@ -59,7 +59,7 @@ namespace OperatorUI.ChanneList
                     // set false it stays false, so one channel lacking a right hides the item for
                     // the whole selection even if later channels would set it true. Setting true
                     // over false is ignored.
-                    if (Visible != value)
+                    if (m_visible != value)
                     {
                         // Null or true may change; a stored false is sticky until Reset clears it
                         // back to null.
@@ -506,7 +506,8 @@ namespace OperatorUI.ChanneList
                 else
                 {
                     // Writing false up front fixes these items hidden for the whole selection,
-                    // since a stored false cannot be turned back to true.
+                    // since a stored false cannot be turned back to true. Monitoring and Mark As
+                    // stay undecided for the operator channels below.
                     CanStopRecord = false;
                     CanResumeRecord = false;
 
@@ -514,14 +515,11 @@ namespace OperatorUI.ChanneList
                     CanAudioDisable = false;
                     CanVideoEnable = false;
                     CanVideoDisable = false;
-                    CanMonitoringEnable = false;
-                    CanMonitoringDisable = false;
 
                     CanChannelsJoin = false;
                     CanChannelsUnjoin = false;
 
                     CanRecordMode = false;
-                    CanMarkAs = false;
                     CanSbSettings = false;
                     CanGwSettings = false;
 
@@ -672,8 +670,8 @@ namespace OperatorUI.ChanneList
                         }
 
                         // Monitoring is decided by the first channel that reaches it: once enable
-                        // or disable is on, later channels take the else branch and write false,
-                        // which the sticky visibility ignores.
+                        // or disable is on, later channels with the right leave it as it is, and a
+                        // channel without the right writes false, which the sticky visibility keeps.
                         if (privilegies.CanAudioMonitoring && !CanMonitoringDisable && !CanMonitoringEnable && !Properties.Settings.Default.DisableMonitoring)
                         {
                             // Disable is offered when the channel is the one currently monitored
@@ -687,7 +685,7 @@ namespace OperatorUI.ChanneList
                                 CanMonitoringEnable = true;
                             }
                         }
-                        else
+                        else if (!privilegies.CanAudioMonitoring || Properties.Settings.Default.DisableMonitoring)
                         {
                             CanMonitoringEnable = false;
                             CanMonitoringDisable = false;
@@ -769,7 +767,7 @@ namespace OperatorUI.ChanneList
                         privilegies |= ArGui.ArManager.Instance.GetOperatorPrivileges(_channel.Operator.Id);
                     }
 
-                    if (privilegies.CanAudioMonitoring && !CanMonitoringDisable && !CanMonitoringEnable && !Properties.Settings.Default.DisableMonitoring)
+                    if (privilegies != null && privilegies.CanAudioMonitoring && !CanMonitoringDisable && !CanMonitoringEnable && !Properties.Settings.Default.DisableMonitoring)
                     {
                         if (ChannelsTree.Monitoring.ChannelId == _channel.SourceId)
                         {
@@ -780,13 +778,13 @@ namespace OperatorUI.ChanneList
                             CanMonitoringEnable = true;
                         }
                     }
-                    else
+                    else if (privilegies == null || !privilegies.CanAudioMonitoring || Properties.Settings.Default.DisableMonitoring)
                     {
                         CanMonitoringEnable = false;
                         CanMonitoringDisable = false;
                     }
 
-                    CanMarkAs = privilegies.CanChannelColorLabelChange
+                    CanMarkAs = privilegies != null && privilegies.CanChannelColorLabelChange
                         &&
                         _channel.LineState.HasFlag(LineState.Tapping) &&
                         ColorLabels.Count() > 0;
