@@ -183,8 +183,10 @@ namespace OperatorUI
         {
             _calls.ThrowIfNull("_calls");
 
-            var sw = new StringWriter();
-            using (var xw = XmlWriter.Create(sw, new XmlWriterSettings {Indent = true, OmitXmlDeclaration = false}))
+            // Written as UTF-8 without a byte-order mark, as the file is saved, so the declaration
+            // says utf-8.
+            var ms = new MemoryStream();
+            using (var xw = XmlWriter.Create(ms, new XmlWriterSettings {Indent = true, OmitXmlDeclaration = false, Encoding = new UTF8Encoding(false)}))
             {
                 xw.WriteStartElement("RecognitionResults");
 
@@ -226,9 +228,9 @@ namespace OperatorUI
 
                 xw.WriteEndElement();
             }
-            // The StringWriter is read only after the XmlWriter is disposed, which flushes all
+            // The stream is read only after the XmlWriter is disposed, which flushes all
             // pending output.
-            return sw.ToString();
+            return Encoding.UTF8.GetString(ms.ToArray());
         }
 
         public static void ExportInternal(IEnumerable<CallBase> _calls, string _outputFileName)
