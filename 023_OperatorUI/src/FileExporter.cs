@@ -227,7 +227,7 @@ namespace OperatorUI
 								newFileName = Path.ChangeExtension(newFileName, "rtf");
 							}
 
-							callsWithAsr.Add(_call);
+							callsWithAsr.Add(call);
 						}
 					}
 
