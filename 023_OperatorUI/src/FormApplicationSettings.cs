@@ -101,7 +101,7 @@ namespace OperatorUI {
       /// <summary>
       ///   Английский язык.
       /// </summary>
-      [Description("en-EN")] English,
+      [Description("en-GB")] English,
 
       /// <summary>
       ///   Испанский язык.
