@@ -41,8 +41,9 @@ namespace OperatorUI
                 m_CallsExportSettings.ExportAsrResults = cb_AsrResults.Checked;
                 m_CallsExportSettings.ExportSlavic = cb_slavic.Checked;
                 m_CallsExportSettings.FileName = te_FileName.Text;
-                // cb_Format must have a selection here, or SelectedItem is null and this throws.
-                m_CallsExportSettings.CompressionInfo = (CompressionInfo)cb_Format.SelectedItem.DataValue;
+                // With no selection (free text typed in the box), the first item is taken, as
+                // UpdateUI selects it when nothing matches.
+                m_CallsExportSettings.CompressionInfo = (CompressionInfo)(cb_Format.SelectedItem ?? cb_Format.Items[0]).DataValue;
 
                 return m_CallsExportSettings;
             }
@@ -239,7 +240,11 @@ namespace OperatorUI
 
             bool isJoinedCalls = cb_JoinCalls.Checked;
 
-            // Clearing the items drops the selection, so it is restored from the settings below.
+            // Clearing the items drops the selection, so the current choice (or, if none, the
+            // stored setting) is restored below.
+            CompressionInfo wanted = cb_Format.SelectedItem != null
+                ? (CompressionInfo)cb_Format.SelectedItem.DataValue
+                : (m_CallsExportSettings != null ? m_CallsExportSettings.CompressionInfo : null);
             cb_Format.Items.Clear();
             if (!isJoinedCalls)
             {
@@ -256,14 +261,14 @@ namespace OperatorUI
             int i = 0;
             cb_Format.SelectedIndex = 0;
             // Before the setter has run, the first item stays selected.
-            if (m_CallsExportSettings != null && m_CallsExportSettings.CompressionInfo != null)
+            if (wanted != null)
             {
                 foreach (Infragistics.Win.ValueListItem item in cb_Format.Items)
                 {
                     CompressionInfo current = (CompressionInfo)item.DataValue;
-                    if (current.FormatTag == m_CallsExportSettings.CompressionInfo.FormatTag &&
-                        current.ChannelsCount == m_CallsExportSettings.CompressionInfo.ChannelsCount &&
-                        current.Bitrate == m_CallsExportSettings.CompressionInfo.Bitrate)
+                    if (current.FormatTag == wanted.FormatTag &&
+                        current.ChannelsCount == wanted.ChannelsCount &&
+                        current.Bitrate == wanted.Bitrate)
                     {
                         cb_Format.SelectedIndex = i;
                         break;
@@ -291,7 +296,7 @@ namespace OperatorUI
             // chosen format has a positive FormatTag.
             bool isVisible = (cb_Audio.Checked &&
                               (cb_JoinCalls.Checked ||
-                               ((CompressionInfo)cb_Format.SelectedItem.DataValue).FormatTag > 0));
+                               (cb_Format.SelectedItem != null && ((CompressionInfo)cb_Format.SelectedItem.DataValue).FormatTag > 0)));
                 
             lWarnWatermarks.Visible = isVisible;
             pictureBoxWarn.Visible = isVisible;
