@@ -1254,11 +1254,14 @@ namespace OperatorUI
                 if (control is UCExtGuideFilter)
                 {
                     var uc = control as UCExtGuideFilter;
-                    // A guide with no saved ids keeps whatever selection its control already had.
-                    // ResetFilters clears them explicitly.
+                    // A guide with no saved ids has its selection cleared, as ResetFilters does.
                     if (extGuideDictionary.ContainsKey(uc.ExtGuide.ExtGuideId))
                     {
                         uc.SelectedValues = extGuideDictionary[uc.ExtGuide.ExtGuideId];
+                    }
+                    else
+                    {
+                        uc.SelectedValues = null;
                     }
                 }
             }
