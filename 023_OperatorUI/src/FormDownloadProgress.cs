@@ -28,15 +28,18 @@ namespace OperatorUI
         UCPlayer Player { get; set; }
 
         /// <summary>
-        /// Closing is cancelled so the window can be hidden and reused; the download is still
+        /// A user close is cancelled so the window can be hidden and reused; the download is still
         /// stopped.
         /// </summary>
         protected override void OnClosing(CancelEventArgs e)
         {
             base.OnClosing(e);
-            e.Cancel = true;
-
-            this.Hide();
+            FormClosingEventArgs closingArgs = e as FormClosingEventArgs;
+            if (closingArgs == null || closingArgs.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                this.Hide();
+            }
             Player.StopDownloadingFiles();
         }
 
