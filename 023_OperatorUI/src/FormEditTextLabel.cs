@@ -62,7 +62,10 @@ namespace OperatorUI
 
 		private void ultraButtonOK_Click(object sender, EventArgs e)
 		{
-			m_label.PopupText = edtText.Text.Trim();
+			if (m_label != null)
+			{
+				m_label.PopupText = edtText.Text.Trim();
+			}
 
 			DialogResult = DialogResult.OK;
 			Close();			
