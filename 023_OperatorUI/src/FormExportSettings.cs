@@ -29,6 +29,11 @@ namespace OperatorUI
             {
                 // Builds a new instance from the selected entry's format, channels and bitrate, so
                 // callers never get the list item itself.
+                if (cb_Format.SelectedItem == null)
+                {
+                    // Nothing selected (e.g. free text typed): same values as the placeholder entry.
+                    return new CompressionInfo(-1, 0, 0);
+                }
                 var ci = cb_Format.SelectedItem.DataValue as CompressionInfo;
                 return new CompressionInfo(ci.FormatTag, ci.ChannelsCount, ci.Bitrate);
             }
@@ -89,7 +94,7 @@ namespace OperatorUI
             {
                 // Clamped to the last entry in case fewer formats are available than last session,
                 // e.g. saved 7 with 4 items gives 3.
-                cb_Format.SelectedIndex = Math.Min(selectedIndex, cb_Format.Items.Count - 1);
+                cb_Format.SelectedIndex = Math.Max(0, Math.Min(selectedIndex, cb_Format.Items.Count - 1));
             }
             else
             {
