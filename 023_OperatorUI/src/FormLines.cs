@@ -13,6 +13,7 @@ namespace OperatorUI
 		private const string DataKey = "GLines";
 		private TimeInterval m_TimeInterval = new TimeInterval();
 		private string m_UserName;
+		private bool m_ResultsSaved;
 
 		public FormLines()
 		{
@@ -64,6 +65,12 @@ namespace OperatorUI
 
 		void SaveResults()
 		{
+			if (m_ResultsSaved)
+			{
+				return;
+			}
+			m_ResultsSaved = true;
+
 			// Hidden first so only the ranking dialog is visible while it is shown.
 			Hide();
 
