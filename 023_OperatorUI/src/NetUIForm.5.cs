@@ -614,7 +614,10 @@ namespace OperatorUI
                 {
                     userName = ArManager.Instance.WindowsAuthorizationUser.UserName;
                 }
-                tabQM.UserName = userName;
+                if (tabQM != null)
+                {
+                    tabQM.UserName = userName;
+                }
             });
         }
 
