@@ -354,7 +354,7 @@ namespace OperatorUI
                 if (m_VideoStreamOptimization != value)
                 {
                     m_VideoStreamOptimization = value;
-                    this.Modified = true;
+                    if (!m_DisableModify) this.Modified = true;
                 }
             }
         }
