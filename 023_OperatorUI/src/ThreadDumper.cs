@@ -71,11 +71,18 @@ namespace OperatorUI
             if (ReferenceEquals(t, Thread.CurrentThread))
                 throw new InvalidOperationException();
 
-            // The target is suspended while its stack is captured and resumed right after; an
-            // exception in between would leave it suspended.
+            // The target is suspended while its stack is captured and resumed right after, even
+            // if the capture throws.
+            StackTrace st;
             t.Suspend();
-            var st = new StackTrace(t, true);
-            t.Resume();
+            try
+            {
+                st = new StackTrace(t, true);
+            }
+            finally
+            {
+                t.Resume();
+            }
 
             var sb = new StringBuilder(255);
             sb.AppendLine();
