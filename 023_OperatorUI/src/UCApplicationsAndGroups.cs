@@ -377,6 +377,11 @@ namespace OperatorUI
 			{
 				if (e.Node.Level == 0)
 				{
+					if (e.Node.Tag == m_uiNoGroup)
+					{
+						e.CancelEdit = true;
+						return;
+					}
 					// The check covers every group, this one included, ignoring case. A rename
 					// that only changes letter case is therefore rejected.
 					if (GroupExists(label))
@@ -613,7 +618,7 @@ namespace OperatorUI
 
 		private void EditGroup(UiGroup uiGroup)
 		{
-		    if (uiGroup == null || uiGroup.Tag == null)
+		    if (uiGroup == null || uiGroup.Tag == null || uiGroup == m_uiNoGroup)
 		    {
 		        return;
 		    }
