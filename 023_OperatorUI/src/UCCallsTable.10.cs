@@ -274,6 +274,7 @@ namespace OperatorUI
                 if (CallBase.QmTaskMode)
                 {
                     ultraToolbarsManager1.Tools["ExcludeTaskResult"].SharedProps.Enabled = this.CanExcludeTaskResult;
+                    ultraToolbarsManager1.Tools["ExcludeTaskResult"].SharedProps.Visible = true;
                     _callsTableMenu.Tools.AddTool("ExcludeTaskResult");
                 }
                 if (CallBase.QmTaskMode)
@@ -281,6 +282,7 @@ namespace OperatorUI
                     // in QM task mode Exclude Task result (hide) for all non hide task calls 
                     // and Include Task Result (show) for all non show task calls 
                     ultraToolbarsManager1.Tools["IncludeTaskResult"].SharedProps.Enabled = this.CanIncludeTaskResult;
+                    ultraToolbarsManager1.Tools["IncludeTaskResult"].SharedProps.Visible = true;
                     _callsTableMenu.Tools.AddTool("IncludeTaskResult");
                 }
 
