@@ -95,7 +95,7 @@ namespace OperatorUI
 
 		public void SetTimeRange(DateTime from, DateTime to)
         {
-			ucCalendar.SetPrecisionDateTimeRange(m_options.CustomDateTimeFrom, m_options.CustomDateTimeTo);
+			ucCalendar.SetPrecisionDateTimeRange(from, to);
 		}
 
 		public event EventHandler<EventArgs<CallsFilterState>> RequestOpenInNewTab = delegate
@@ -108,6 +108,8 @@ namespace OperatorUI
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+				ArManager.Instance.OnRightsChanged -= UpdateCalls;
 			if (disposing && (components != null))
 				components.Dispose();
 			base.Dispose(disposing);
