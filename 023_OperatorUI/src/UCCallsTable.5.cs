@@ -424,7 +424,7 @@ namespace OperatorUI
             FilenameHandle wavFileItem = m_FilenameManager.GetFileNameByExtension(actCall, CallsTable.GetFolderNameByID(actCall.m_FolderID), "wav");
             // The command line is made of the wav path, the mode arguments and the call id, each
             // separated by a space.
-            string commandLine = wavFileItem.GetLocalFullPath()+" ";
+            string commandLine = "\"" + wavFileItem.GetLocalFullPath() + "\" ";
             switch (mode)
             {
                 case 1:
@@ -895,7 +895,7 @@ namespace OperatorUI
                 Action showErrors = delegate
                         {
                             MessageBox.Show(
-                                form,
+                                this,
                                 string.Format(
                                     Localization.UCCallsTable_errorDuringExportPhonogramErrorsDetected,
                                     errorsCount),
