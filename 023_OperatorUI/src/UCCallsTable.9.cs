@@ -337,10 +337,10 @@ namespace OperatorUI
                         var col = (callBase as ComplexCall);
                         if (col.Calls != null && col.Calls.Count > 0)
                         {
-                            // FirstOrDefault followed by "as Call" can leave call null when no
-                            // child matches the channel name or the match is not a Call, and call
-                            // is dereferenced below.
-                            call = col.Calls.FirstOrDefault(c => c.SourceName == callBase.SourceName) as Call;
+                            // When no child matches the channel name or the match is not a Call,
+                            // the first call is taken instead.
+                            call = (col.Calls.FirstOrDefault(c => c.SourceName == callBase.SourceName) as Call)
+                                ?? col.FirstCall;
                         }
                         else
                         {
