@@ -361,7 +361,7 @@ namespace OperatorUI
             _IsNotFirstLoad = true;
         }
 
-        private bool m_ShowFolderName;
+        private bool m_ShowFolderName = true;
         [DefaultValue(true)]
         public bool ShowFolderName
         {
