@@ -48,6 +48,7 @@ namespace OperatorUI
                     }
                 }
 
+                ultraTree1.Nodes.Clear();
                 ultraTree1.Nodes.Add(visibleRoot);
                 ultraTree1.Nodes.Add(hiddenRoot);
                 UpdateParenNodeState(visibleRoot);
