@@ -216,7 +216,9 @@ namespace OperatorUI
             }
             set 
             {
-                // A null or empty value leaves the current selection unchanged.
+                // Earlier ticks are cleared first, so a null or empty value leaves nothing ticked.
+                foreach (CTIOperatorWrapper item in Items)
+                    item.Selected = false;
                 if (String.IsNullOrEmpty(value))
                     return;
                 // A state set before the page was first shown finds the list filled.
@@ -238,8 +240,7 @@ namespace OperatorUI
                     if (Guid.TryParse(v, out id))
                     {
                         CTIOperatorWrapper checkedItem = NETEvents.FirstOrDefault(x => x.InternalSource.ID == id);
-                        // Matching items are only ever set to selected and nothing is cleared, so
-                        // earlier ticks stay.
+                        // Matching items are set to selected; all others were cleared above.
                         if (checkedItem != null)
                             checkedItem.Selected = true;
                     }
