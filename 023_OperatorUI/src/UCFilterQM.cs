@@ -263,7 +263,7 @@ namespace OperatorUI
             {
                 // Text stays null when the filter is off or no task is selected.
                 var rangeText = GetQMResultRangeByTaskId(ucqmTaskSelector1.SelectedTask.ID);
-                retVal.Text =GetRangeString(rangeText);
+                retVal.Text =GetRangeString(rangeText ?? new List<ScoreRange>());
             }
             return retVal;
         }
