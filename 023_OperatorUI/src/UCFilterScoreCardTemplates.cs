@@ -132,8 +132,8 @@ namespace OperatorUI
             }
             set
             {
-                // Null or empty text does not clear the selection; the previous choice stays
-                // checked.
+                // Null text does not clear the selection; the previous choice stays checked.
+                // Empty text clears it.
                 if (value != null && value != string.Empty)
                 {
                     var gList = new System.Collections.ArrayList( );
@@ -160,6 +160,8 @@ namespace OperatorUI
                         }
                     msCombo.CheckedItems = gList;
                 }
+                else if (value == string.Empty)
+                    msCombo.CheckedItems = null;
             }
         }
         public bool UCEnabled
