@@ -52,8 +52,7 @@ namespace OperatorUI
 
         public void SetState(FilterText state)
         {
-            // The flag is applied before the Ids. The Ids only add checks to whatever is already
-            // selected.
+            // The flag is applied before the Ids. The Ids replace whatever is already selected.
             this.UCEnabled = state.Enabled;
             this.EditedText = state.Text;
             FireStateChanged();
@@ -168,6 +167,10 @@ namespace OperatorUI
             }
             set
             {
+                foreach (var item in this.Items)
+                {
+                    item.Selected = false;
+                }
                 if (!string.IsNullOrEmpty(value))
                 {
                     // A state set before the page was first shown finds the list filled.
@@ -187,8 +190,8 @@ namespace OperatorUI
                             var checkedItem = vipItems.FirstOrDefault(x => x.InternalSource.Id == guid);
                             if (checkedItem != null)
                             {
-                                // This only adds checks and never clears earlier ones. Null or
-                                // empty input leaves the selection unchanged.
+                                // Earlier checks were cleared above. Null or empty input leaves
+                                // nothing selected.
                                 checkedItem.Selected = true;
                             }
                         }
