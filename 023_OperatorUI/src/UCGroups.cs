@@ -235,6 +235,10 @@ namespace OperatorUI
 			if(GroupsGrid.ActiveRow != null)
 			{
 				CTIGroup grp = (CTIGroup)GroupsGrid.ActiveRow.ListObject;
+				if(!CanDeleteGroup(grp))
+				{
+					return;
+				}
 				try
 				{
 					CTIDALC.Instance.DeleteGroup(grp.ID);
