@@ -109,11 +109,13 @@ namespace OperatorUI
                         Settings = ldap.SaveToXML(),
                     };
                     newLdapDomain.Id = m_dalc.AddLdapDomain(newLdapDomain);
+                    ldap.Id = newLdapDomain.Id;
+                    m_ldapOptionsOriginal.Add((DirectoryServiceSettings)ldap.Clone());
                 }
                 else
                 {
-                    // Only stored entries reach here, and each comes from Load with a matching
-                    // original.
+                    // Only stored entries reach here, and each has a matching original from Load
+                    // or from an earlier Save.
                     var origLdapDomain = m_ldapOptionsOriginal.FirstOrDefault(x => x.Id == ldap.Id);
                     if (!ldap.Equals(origLdapDomain))
                     {
