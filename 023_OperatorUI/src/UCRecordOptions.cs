@@ -63,11 +63,10 @@ namespace OperatorUI
             if (ArManager.Instance.AccessRestrictionEnabled &&
                 !ArManager.Instance.IsAdministrator)
             {
-                // Flips each control's current visibility rather than forcing it hidden, so the
-                // result depends on the state set in InitializeComponent.
+                // Hides each control regardless of the state set in InitializeComponent.
                 foreach (Control control in panel1.Controls)
                 {
-                    control.Visible = !control.Visible;
+                    control.Visible = false;
                 }
             }
             RecOptions.Load();
