@@ -798,9 +798,9 @@ namespace OperatorUI
       catch (Exception exc)
       {
         Log.Exception(exc).Error("UCSoundBlock.ultraToolbarsManager1_ToolClick");
-        // Failures are reported for the station of the last single-row channel. Group commands do
-        // not change _SelectedChannel.
-        ProcessExceptionFromSbCP(_SelectedChannel.Station(), exc);
+        // Failures are reported for the station of the last single-row channel, or for no station
+        // before any. Group commands do not change _SelectedChannel.
+        ProcessExceptionFromSbCP(_SelectedChannel != null ? _SelectedChannel.Station() : null, exc);
       }
     }
 
@@ -1285,7 +1285,7 @@ namespace OperatorUI
       foreach (UltraGridRow row in ultraGridChannels.Rows)
       {
         SbChannel chan = row.ListObject as SbChannel;
-        if (chan.SourceId == sourceId)
+        if (chan != null && chan.SourceId == sourceId)
         {
           index = row.Index;
           return chan;
