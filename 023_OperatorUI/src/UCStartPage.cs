@@ -222,10 +222,7 @@ namespace OperatorUI
 				if (dvNews != null)
 				{
 					string temp = ComposeNews(m_CachedChannels, m_RssMaxCount);
-					Task.Factory.StartNew<string>(() => 
-					{
-						return dvNews.InnerHtml = temp;
-					});
+					dvNews.InnerHtml = temp;
 				}
 			}
 		}
@@ -283,7 +280,7 @@ namespace OperatorUI
 						System.Net.WebUtility.HtmlEncode(Convert.ToString(item.Link)),
 						System.Net.WebUtility.HtmlEncode(Convert.ToString(item.PubDate)),
 						System.Net.WebUtility.HtmlEncode(Convert.ToString(item.Title)),
-						item.Description));
+						System.Net.WebUtility.HtmlEncode(Convert.ToString(item.Description))));
 				}
 
 				result = sb.ToString();
