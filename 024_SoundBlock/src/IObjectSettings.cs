@@ -313,11 +313,16 @@ namespace SoundBlock
 			PulseNumberPauseMin = AnalogChannel.PulseNumberPauseMin;
 			PulseNumberPauseMax = AnalogChannel.PulseNumberPauseMax;
 			PulseFirstNumberWait = AnalogChannel.PulseFirstNumberWait;
-			// The minimum is loaded before the maximum, and each setter checks against the other's
-			// current value. A loaded minimum above the old maximum is therefore rejected with a
-			// warning.
-			PulseLenghtMin = AnalogChannel.PulseLenghtMin;
-			PulseLenghtMax = AnalogChannel.PulseLenghtMax;
+			// The pulse length pair is loaded into the fields together, bypassing the setters'
+			// cross-checks, so neither value is compared against the other's stale value.
+			int pulseLenghtMin = AnalogChannel.PulseLenghtMin;
+			int pulseLenghtMax = AnalogChannel.PulseLenghtMax;
+			if (m_pulseLenghtMin != pulseLenghtMin || m_pulseLenghtMax != pulseLenghtMax)
+			{
+				m_pulseLenghtMin = pulseLenghtMin;
+				m_pulseLenghtMax = pulseLenghtMax;
+				Modified = true;
+			}
 			PulseNextWaitMin = AnalogChannel.PulseNextWaitMin;
 			PulseNextWaitMax = AnalogChannel.PulseNextWaitMax;
 			// This reverses the Apply conversion: the channel int becomes bool, then BoolValues.
