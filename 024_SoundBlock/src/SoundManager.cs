@@ -246,9 +246,10 @@ namespace SoundBlock
                         String fileName;
                         lock (m_playedSounds)
                         {   
-                            // Sounds queued and pulsed while this thread is still playing are not
-                            // announced again, so they wait for the next pulse.
-                            Monitor.Wait(m_playedSounds);
+                            // The thread waits only when nothing is queued and no stop was requested.
+                            if (m_playedSounds.IsEmpty && !m_workEvent.WaitOne(0))
+                                Monitor.Wait(m_playedSounds);
+                        }
                             while (m_playedSounds.TryDequeue(out fileName))
                             {
                                 try
@@ -259,8 +260,7 @@ namespace SoundBlock
                                         throw new FileNotFoundException(fileName);
                                     using (var player = new SoundPlayer(fileName))
                                     {
-                                        // Plays synchronously, so sounds never overlap and the
-                                        // lock is held until the queue is empty.
+                                        // Plays synchronously, so sounds never overlap.
                                         player.PlaySync();
                                     }
                                 }
@@ -274,7 +274,6 @@ namespace SoundBlock
                                                                         fileName);
                                 }
                             }
-                        }
                     }
                     catch (ThreadAbortException)
                     {
