@@ -364,11 +364,10 @@ namespace TimeControls
 
         public void SelectionRestore()
         {
-            if (OperatorSelection != null)
+            if (_SavedSelection != null)
             {
-                // The current selection is saved and then bound again to the current model; the
-                // saved copy is kept before it is replaced.
-                _SavedSelection = OperatorSelection;
+                // The saved selection is made current and then bound again to the current model.
+                m_selection = _SavedSelection;
                 ReloadSelection();
             }
         }
@@ -399,6 +398,7 @@ namespace TimeControls
                     // A new Selection is built rather than updating the old one: Operator has no
                     // setter, and the slider position is not carried over.
                     m_selection = new Selection(found, savedStart, savedDate);
+                    m_selection.SliderPositionChanged += (sender, args) => Invalidate();
                     // Stop is set after construction because the constructor puts both points at
                     // the start.
                     m_selection.Stop = savedStop; // ReLoad
@@ -1228,8 +1228,8 @@ namespace TimeControls
                 {
                     #region Operator list
 
-                    // The start row is counted from the scroll offset over unfiltered indexes,
-                    // while drawing skips filtered-out rows below.
+                    // The start row is counted from the scroll offset over filtered indexes,
+                    // matching the scroll range and hit testing.
                     Int32 row = Math.Abs(m_scrollOffset) / RowTotal;
                     Int32 offset = Math.Abs(m_scrollOffset) % RowTotal;
 
@@ -1238,14 +1238,15 @@ namespace TimeControls
                     lock (m_syncRoot)
                     {
                         m_tasks.Clear();
+                        List<IOperatorTimeLine> model = m_filter == null ? m_model.ToList() : m_model.Where(t => t.OperatorName.ToLower().Contains(m_filter.ToLower())).ToList();
 
                         // Drawing stops once rows pass the control's bottom edge, so off-screen
                         // operators are not drawn.
-                        while (row < m_model.Count && top < Height)
+                        while (row < model.Count && top < Height)
                         {
-                            if (m_filter == null || m_model[row].OperatorName.ToLower().Contains(m_filter.ToLower()))
+                            if (m_filter == null || model[row].OperatorName.ToLower().Contains(m_filter.ToLower()))
                             {
-                                DrawOperatorLine(_g, top, m_model[row]);
+                                DrawOperatorLine(_g, top, model[row]);
                                 top += RowTotal;
                             }
                             row++;
