@@ -127,9 +127,9 @@ namespace TimeControls
         {
             m_timeLine = _timeLine;
             Start = _timeLine.Video.Select( x => x.Start ).Min();
-            // Length holds the latest end time, not the span from Start; with videos 2..5 and
-            // 4..10 minutes, Start is 2 and Length is 10.
-            Length = _timeLine.Video.Select( x => x.Start + x.Length ).Max();
+            // Length holds the span from Start to the latest end time; with videos 2..5 and
+            // 4..10 minutes, Start is 2 and Length is 8.
+            Length = _timeLine.Video.Select( x => x.Start + x.Length ).Max() - Start;
         }
 
 
