@@ -130,11 +130,16 @@ namespace UVUControl
                 Rectangle rc = getRect(client);
                 if (PointInRectangle(rc, pt))
                 {
+                    bool handled = false;
                     foreach (CtrlBase cb in m_Children)
                     {
-                        if (cb.OnMouseMove(pt, rc, mouse_pressed))
-                            return true;
+                        if (handled)
+                            cb.InHover = false;
+                        else if (cb.OnMouseMove(pt, rc, mouse_pressed))
+                            handled = true;
                     }
+                    if (handled)
+                        return true;
 
                     if (m_CallOnMouseMove != null)
                     {
