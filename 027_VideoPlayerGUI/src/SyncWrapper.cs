@@ -481,7 +481,7 @@ namespace VideoPlayerGUI
 		{
 			// File close is reported once, after both streams have closed. The audio counts as
 			// closed when only video is used.
-			if (m_FilesClosed.audio && m_FilesClosed.video)
+			if ((m_FilesClosed.audio || m_OnlyVideo) && m_FilesClosed.video)
 			{
 				if (OnApplyFileClose != null)
 					OnApplyFileClose();
@@ -736,6 +736,7 @@ namespace VideoPlayerGUI
 		public int OpenFile(SL2PlayList playlist, bool only_video = false)
 		{
 			m_OnlyVideo = only_video;
+			m_Difference = 0;
 			return OpenVideoFile(playlist);
 		}
 
@@ -749,6 +750,7 @@ namespace VideoPlayerGUI
 		public int OpenFile(VideoFileInfo _vfi)
 		{
 			m_OnlyVideo = true;
+			m_Difference = 0;
 			return OpenVideoFile(_vfi);
 		}
 
@@ -847,7 +849,7 @@ namespace VideoPlayerGUI
 		public int GetVideoSize()
 		{
 			// The zoom factor is converted to percent, so 0.5 becomes 50.
-			return (int)(m_VideoPlayer.GetZoom() * 100);
+			return (int)Math.Round(m_VideoPlayer.GetZoom() * 100);
 		}
 		public void SetVideoSize(int _percent)
 		{
@@ -1346,6 +1348,11 @@ namespace VideoPlayerGUI
 		{
 			try
 			{
+				m_Timer.Stop();
+				m_Timer.Dispose();
+				m_RingTimer.Stop();
+				m_RingTimer.Dispose();
+
 				lock (lockVideoPlayer)
 				{
 					if (m_VideoPlayer != null)
