@@ -180,7 +180,7 @@ namespace VideoPlayerGUI
                 UserProfileConfig.Instance.Load(m_RemoteScreenForm);
 
                 m_RemoteScreenForm.BlockMaxSize = !m_Setting.AutoScaling;
-                m_RemoteScreenForm.VideoZoom = (int) (m_Setting.Multiplier*100.0);
+                m_RemoteScreenForm.VideoZoom = (int) Math.Round(m_Setting.Multiplier*100.0);
 
                 m_RemoteScreen = new UCRemoteScreen();
                 m_RemoteScreen.CacheInfoString = ResStringLoader.LoadString("UCRemoteScreenCacheInfoString");
@@ -274,7 +274,7 @@ namespace VideoPlayerGUI
 
         public int GetVideoSize()
         {
-            return (int)(m_Setting.Multiplier*100);
+            return (int)Math.Round(m_Setting.Multiplier*100);
         }
 
         public void SetVideoSize(int _percent)
