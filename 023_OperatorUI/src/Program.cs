@@ -228,7 +228,8 @@ namespace OperatorUI
         {
           // Parse errors are only logged. Parameters may then keep its defaults, or stay null if
           // the failure happened before it was first assigned.
-          Log.Instance.Exception(e).Error("Command line error. Wrong _args: '" + string.Join(" ", _args) + "'");
+          // The values of the user name and the password are left out of the log.
+          Log.Instance.Exception(e).Error("Command line error. Wrong _args: '" + string.Join(" ", _args.Select(x => x.StartsWith("-user:") || x.StartsWith("-password:") ? x.Substring(0, x.IndexOf(':') + 1) + "***" : x)) + "'");
         }
 
         // Определим, не передано ли в командной строке имя файла, содержащего параметры запуска
