@@ -300,9 +300,10 @@ namespace OperatorUI
 
         public void SetState(FilterText state)
         {
-            // Enabling comes first. Empty saved text keeps the current ticks, because the
-            // ValuesText setter ignores it.
+            // Enabling comes first. The current ticks are cleared, so empty saved text leaves
+            // nothing ticked although the ValuesText setter ignores it.
             UCEnabled = state.Enabled;
+            msCombo.CheckedItems = null;
             ValuesText = state.Text;
             FireStateChanged();
         }
