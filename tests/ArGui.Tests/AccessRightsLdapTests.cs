@@ -47,5 +47,56 @@ namespace ArGui.Tests
 
             AccessRights.DropDomain(domain);
         }
+
+        // Job: the directory import form opens on the user's last search (its text, directory and users or groups), as
+        // it was when the form was closed. No directory answers at this address: the search's error is answered.
+        [Fact]
+        public void FormImportCredentials_OpensOnTheLastSearch()
+        {
+            AccessRights.SignInAdministrator();
+            string text = "n" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            AccessRights.Answering(DialogResult.OK, () =>
+            {
+                var form = new FormImportCredentials();
+                form.Show();
+                WaitIdle(form);
+                AccessRights.Field<TextBox>(form, "tbLdapUrl").Text = "LDAP://localhost:1/DC=example,DC=com";
+                AccessRights.Field<TextBox>(form, "tbFilter").Text = text;
+                AccessRights.Field<RadioButton>(form, "rbGroups").Checked = true;
+                AccessRights.Field<Button>(form, "btnSearch").PerformClick();
+                WaitIdle(form);
+                form.Close();
+            });
+
+            using (var form = new FormImportCredentials())
+            {
+                Assert.Equal(text, AccessRights.Field<TextBox>(form, "tbFilter").Text);
+                Assert.True(AccessRights.Field<RadioButton>(form, "rbGroups").Checked);
+            }
+        }
+
+        // Job: the import wizard's directory page takes the domain that the imported users' names get from the
+        // directory's address, written in small letters as well.
+        [Fact]
+        public void LdapImportSettingsPage_TakesTheDomainFromALowerCaseAddress()
+        {
+            using (var page = new UCLdapSettings { ValuesTable = new System.Collections.Hashtable() })
+            {
+                AccessRights.Field<Control>(page, "utxteditLdapUrl").Text = "LDAP://localhost/dc=example,dc=com";
+                page.Apply();
+                Assert.Equal("example", ((LdapImportSettings)page.ValuesTable["settings"]).Domain);
+            }
+        }
+
+        private static void WaitIdle(FormImportCredentials _form)
+        {
+            var worker = AccessRights.Field<System.ComponentModel.BackgroundWorker>(_form, "bgWorker");
+            for (int i = 0; i < 600 && worker.IsBusy; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.False(worker.IsBusy);
+        }
     }
 }

@@ -106,6 +106,28 @@ namespace ArGui.Tests
             }
         }
 
+        // Every active administrator and a blocked one selected together are refused too: the blocked one is not
+        // counted. The list holds only this test's administrators, so that the database's others stay out of reach.
+        [Fact]
+        public void FormUsersRoles_RemovingAllAdministratorsAndABlockedOneRefused()
+        {
+            User admin = AccessRights.SignInAdministrator();
+            User blocked = AccessRights.NewUser(GlobalPrivileges.GP_Administrator);
+            blocked.IsBlocked = true;
+            ArDalc.Instance.SetUser(blocked);
+            using (var form = new FormUsersRoles())
+            {
+                form.Show();
+                var grid = AccessRights.Field<UCUserGrid>(form, "ucUserRole1");
+                grid.Users = new BindingList<UserWrapper> { Row(form, admin.ID), Row(form, blocked.ID) };
+                var shown = AccessRights.Answering(DialogResult.Yes, () =>
+                    AccessRights.Call(form, "ucUserRole1_ActionsWithUsers", UserContextMenuAction.Remove, grid.Users.ToList()));
+                Assert.Single(shown);
+                Assert.Contains(ArDalc.Instance.GetUsers(), x => x.ID == admin.ID);
+                Assert.Contains(ArDalc.Instance.GetUsers(), x => x.ID == blocked.ID);
+            }
+        }
+
         // Job: a user's account, roles and rights saved as the users screen saves them (one batch run with the logger).
         [Fact]
         public void SavingUserRights_AsOneBatch_TakesEffectAtSignIn()

@@ -181,6 +181,32 @@ namespace ChannelManager.Tests
             }
         }
 
+        // A join rule that names a card channel the station has no source for still shows the joined channels.
+        [Fact]
+        public void Join_RuleWithChannelNotInSources_ShowsTheGroup()
+        {
+            using (Gateway gateway = m_station.StartGateway())
+            using (var manager = new Manager())
+            {
+                manager.Initialize();
+                var station = new ChannelSource(manager);
+                // an earlier parting of the channels has reached the card
+                Assert.True(WaitFor(() => m_station.Service.GetString(1, (uint)RegFunc.regMultiChannelRule) == "" && m_station.Service.GetString(2, (uint)RegFunc.regMultiChannelRule) == ""));
+                m_station.Service.SetString(1, (uint)RegFunc.regMultiChannelRule, "1,2,9");
+                m_station.Service.SetString(2, (uint)RegFunc.regMultiChannelRule, "1,2,9");
+                try
+                {
+                    Assert.True(WaitFor(() => Poll(station, "Radio 1").GroupedState.HasFlag(GroupedChannelState.Main)));
+                    Assert.True(Poll(station, "Radio 2").GroupedState.HasFlag(GroupedChannelState.Joint));
+                }
+                finally
+                {
+                    m_station.Service.SetString(1, (uint)RegFunc.regMultiChannelRule, "");
+                    m_station.Service.SetString(2, (uint)RegFunc.regMultiChannelRule, "");
+                }
+            }
+        }
+
         // A channel of another station, or a gateway channel, is not joined with sound-block channels.
         [Fact]
         public void Join_OfSoundBlockAndGatewayChannel_IsRefused()

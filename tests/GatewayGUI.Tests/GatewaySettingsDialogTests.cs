@@ -74,5 +74,34 @@ namespace GatewayGUI.Tests
                     Assert.Equal(ChannelState.AudioContainer.AudioContainer_MP3, core.GetAllState()[0].AudioContainer);
                 });
         }
+
+        // Job: the dialog's video page, picked in its tree, applies the channel's video recording profile to the
+        // gateway (switching a channel's video on sends it that profile).
+        [Fact]
+        public void SettingsDialog_VideoPage_AppliesRecordingProfile()
+        {
+            WithDialog(new[] { "PCM 16 bit|8000|1-Ch" }, (core, form, page) =>
+                {
+                    var tree = (Infragistics.Win.UltraWinTree.UltraTree)form.Controls.Find("ultraTree1", true)[0];
+                    var grid = (PropertyGrid)form.Controls.Find("propertyGrid1", true)[0];
+                    form.Show();
+                    try
+                    {
+                        tree.Nodes["Video"].Selected = true;
+                        var video = (PropDispNameWrapper)Assert.Single(grid.SelectedObjects);
+                        Assert.IsType<VoIPChVideoSettingsObject>(video.Unwrap);
+                        TypeDescriptor.GetProperties(video)["FrameRate"].SetValue(video, VoIPChVideoSettingsObject.FrameRateEnum.FrameRateEnum_10fps);
+                        Assert.True(form.ApplyAll());
+
+                        Guid channel = core.GetAllState()[0].ChannelId;
+                        Assert.Equal(10, Assert.Single(core.GetChannelsVideoRecordingProfiles(new[] { channel })).FrameRate);
+                    }
+                    finally
+                    {
+                        // the dialog opens on the page picked last
+                        tree.Nodes["Audio"].Selected = true;
+                    }
+                });
+        }
     }
 }

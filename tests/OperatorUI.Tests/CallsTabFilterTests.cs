@@ -177,6 +177,54 @@ INSERT INTO [QM].[TaskResult] ([TaskID], [CallID], [State], [Score]) VALUES (@p3
             }
         }
 
+        // Rule: a filter set on the dialog (as a chosen preset is) replaces the operators ticked before: only its own
+        // operator is sent.
+        [Fact]
+        public void FilterDialog_AnotherFilter_ReplacesTheTickedOperators()
+        {
+            using (var form = CreateForm())
+            {
+                var state = CallsFilterState.CreateDefaultFilter();
+                state.Operator = new FilterText { Enabled = true, Text = "'5a1d0a9e-0000-4000-8000-000000000008'" };
+                form.Filter = state;
+                state = CallsFilterState.CreateDefaultFilter();
+                state.Operator = new FilterText { Enabled = true, Text = "'f1000000-0000-4000-8000-000000000002'" };
+                form.Filter = state;
+
+                Assert.Equal("'f1000000-0000-4000-8000-000000000002'", form.Filter.Operator.Text);
+            }
+        }
+
+        // Rule: the QM page of a task whose template has no score ranges, with "completed" ticked, gives its state back
+        // (no range to send).
+        [Fact]
+        public void FilterDialog_QmTaskWithoutScoreRanges_CompletedTicked_GivesItsState()
+        {
+            const string delete = "DELETE FROM [QM].[Task] WHERE [TaskID] = @p1; DELETE FROM [QM].[TemplateTask] WHERE [TemplateTaskID] = @p0;";
+            string template = "ca140000-0000-4000-8000-0000000000f3", task = "ca140000-0000-4000-8000-0000000000f4";
+            DesktopLoggerRows.Execute(delete + @"
+INSERT INTO [QM].[TemplateTask] ([TemplateTaskID], [Name], [DataCreate]) VALUES (@p0, 'No ranges', '2026-01-01');
+INSERT INTO [QM].[Task] ([TaskID], [Name], [TemplateID], [DateCreate], [FromTime], [ToTime]) VALUES (@p1, 'No ranges', @p0, '2026-04-01', '2026-04-01', '2026-04-30')", template, task);
+            try
+            {
+                using (var form = CreateForm())
+                {
+                    var state = CallsFilterState.CreateDefaultFilter();
+                    state.QMResultTaskId = new FilterText { Enabled = true, Text = task };
+                    state.QMTaskState = new FilterText { Enabled = true, Text = ",4" };
+                    form.Filter = state;
+
+                    var read = form.Filter;
+                    Assert.Equal(",4", read.QMTaskState.Text);
+                    Assert.Equal("", read.QMTaskResultRange.Text);
+                }
+            }
+            finally
+            {
+                DesktopLoggerRows.Execute(delete, template, task);
+            }
+        }
+
         /// <summary>The keys of the tabs whose pages are shown.</summary>
         static string[] Shown(UltraTabControl _tabs)
         {

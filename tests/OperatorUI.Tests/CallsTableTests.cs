@@ -352,6 +352,78 @@ namespace OperatorUI.Tests
             }
         }
 
+        /// <summary>The grid exported (the grid only) to _file as the user exports it.</summary>
+        private void GridExport(string _file)
+        {
+            AdminTestTools.CloseDialogs<FormCallsExport>(() => ClickTool("GridExcelExport"), DialogResult.OK, f =>
+                {
+                    AdminTestTools.Field<Control>(f, "te_FileName").Text = _file;
+                    AdminTestTools.Field<SafeUltraComboEditor>(f, "cb_Mode").SelectedIndex = 0;
+                });
+        }
+
+        // Job: the grid export to csv keeps a value with a quote in its own cell, as a csv reader reads it back.
+        [Fact]
+        public void GridExport_Csv_AQuoteStaysInItsCell()
+        {
+            Execute("UPDATE [dbo].[Calls] SET [ObjectName] = 'Desk \"A\"' WHERE [CallID] = @a");
+            m_tab.CallsTable.OnRefresh();
+            Pump(() => AdminTestTools.Field<object>(m_tab.CallsTable, "m_refreshWorker") == null);
+            string file = Path.Combine(Path.GetTempPath(), "CallsTableTests", Guid.NewGuid().ToString("N") + ".csv");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+
+            GridExport(file);
+
+            var csv = new RALMEFEN.Utils.CsvFile(file, ';');
+            string[] invalids;
+            csv.Load(out invalids);
+            Assert.Null(invalids);
+            var call = csv.Records.Single(r => csv.Columns.Any(c => r[c] == "3001"));
+            Assert.Contains(csv.Columns, c => call[c] == "Desk \"A\"");
+        }
+
+        // Job: the grid export to xlsx fills the row of a call with a colour label in the label's colour, its text in the
+        // label's text colour.
+        [Fact]
+        public void GridExport_Xlsx_ALabelledCallHasTheLabelsColours()
+        {
+            Execute("UPDATE [dbo].[Calls] SET [LabelID] = '" + s_yellow + "' WHERE [CallID] = @a");
+            m_tab.CallsTable.OnRefresh();
+            Pump(() => AdminTestTools.Field<object>(m_tab.CallsTable, "m_refreshWorker") == null);
+            string file = Path.Combine(Path.GetTempPath(), "CallsTableTests", Guid.NewGuid().ToString("N") + ".xlsx");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+
+            GridExport(file);
+
+            using (var stream = File.OpenRead(file))
+            {
+                ISheet sheet = WorkbookFactory.Create(stream).GetSheet("Calls");
+                ICell cell = Enumerable.Range(1, sheet.LastRowNum).Select(sheet.GetRow).Where(x => x != null)
+                    .SelectMany(x => x.Cells).First(x => x.ToString() == "3001");
+                var style = (NPOI.XSSF.UserModel.XSSFCellStyle)cell.CellStyle;
+                Assert.Equal(new byte[] { 255, 255, 0 }, ((NPOI.XSSF.UserModel.XSSFColor)style.FillForegroundColorColor).RGB);
+                Assert.Equal(new byte[] { 0, 0, 0 }, style.GetFont().GetXSSFColor().RGB);
+            }
+        }
+
+        // Job: the recordings' format the user picks in the grid export stays picked when the other media options change.
+        [Fact]
+        public void GridExport_FormatPicked_StaysWhenTheOptionsChange()
+        {
+            string chosen = null;
+            AdminTestTools.CloseDialogs<FormCallsExport>(() => ClickTool("GridExcelExport"), DialogResult.Cancel, f =>
+                {
+                    AdminTestTools.Field<SafeUltraComboEditor>(f, "cb_Mode").SelectedIndex = 1;
+                    AdminTestTools.Field<CheckBox>(f, "cb_Audio").Checked = true;
+                    var format = AdminTestTools.Field<SafeUltraComboEditor>(f, "cb_Format");
+                    format.SelectedIndex = format.Items.Count - 1;
+                    AdminTestTools.Field<CheckBox>(f, "cb_JoinCalls").Checked = !AdminTestTools.Field<CheckBox>(f, "cb_JoinCalls").Checked;
+                    chosen = f.CallsExportSettings.CompressionInfo.ToString();
+                });
+
+            Assert.Equal("PCM 256 kbit/s, stereo", chosen);
+        }
+
         // Job: the QM task selector's "only task calls" lists the calls in the task's results (not those it rejected).
         [Fact]
         public void QMTaskSelector_OnlyTaskCalls_ListsTheTasksCalls()
@@ -394,6 +466,24 @@ namespace OperatorUI.Tests
                 .Select(x => x.SubItems[1].Text + ": " + x.SubItems[2].Text).ToList();
             chat.Close();
             Assert.Equal(new[] { "3001: hello", "Operator 1: refund" }, lines);
+        }
+
+        // Job: the recognition results of the selected calls exported to xml (ExportSRResult, to the file the user
+        // picks) read back as an XML document.
+        [Fact]
+        public void ExportSRResult_Xml_ReadsBackAsXml()
+        {
+            Execute("UPDATE [dbo].[Calls] SET [FTRState] = 5 WHERE [CallID] = @a; " +
+                    "INSERT INTO [dbo].[FTRWord] ([CallID], [Channel], [StartMs], [DurationMs], [Word]) VALUES (@a, 0, 0, 500, 'hello')");
+            string file = Path.Combine(Path.GetTempPath(), "CallsTableTests", Guid.NewGuid().ToString("N") + ".xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+
+            typeof(UCCallsTable).Assembly.GetType("OperatorUI.FTRUtilities").GetMethod("ExportInternal", new[] { typeof(IEnumerable<CallBase>), typeof(string) })
+                .Invoke(null, new object[] { new CallBase[] { Stored(s_call1) }, file });
+
+            var xml = new System.Xml.XmlDocument();
+            xml.Load(file);
+            Assert.Equal("3001", xml.SelectSingleNode("/RecognitionResults/Call/@CallLID").Value);
         }
 
         // Job: speech recognition is installed (db/ has its database): the row menu offers it, and SendToFTR queues

@@ -219,6 +219,27 @@ namespace OperatorUI.Tests
             });
         }
 
+        // Job: the context menu offers live monitoring for a selection of channels with the right (the first one is
+        // monitored), in the channels pane and in the operators list.
+        [Fact]
+        public void MainWindow_MonitoringOfferedForSelectedChannels()
+        {
+            Run(form =>
+            {
+                var tree = Tree(form);
+                Assert.True(Pump(() => Channel(tree, "Radio 2")?.State != null), Texts(tree));
+                var menu = Field<ContextMenuStrip>(tree, "mnuContext");
+                var monitoring = menu.Items.Cast<ToolStripItem>().Single(x => x.Name == "btnMonitoringEnable");
+
+                tree.ShowChannelContextMenu(new[] { Channel(tree, "Radio 1"), Channel(tree, "Radio 2") });
+                menu.Hide();
+                Assert.True(monitoring.Available);
+                tree.ShowChannelContextMenu(new[] { Channel(tree, "Phone 100") }, false);
+                menu.Hide();
+                Assert.True(monitoring.Available);
+            });
+        }
+
         // Job: the gateway settings of a channel offer the gateway host's codecs; the codec chosen is saved in it.
         [Fact]
         public void MainWindow_GatewaySettings_CodecChosenIsSavedInGatewayHost()

@@ -132,5 +132,32 @@ namespace OperatorUI.Tests
                 Assert.DoesNotContain(name + " 2", Names(grid));
             }
         }
+
+        // Rule: a group from the directory (its CTI id no Guid), which the menu offers no Delete for, stays when the
+        // Delete key is pressed on it.
+        [Fact]
+        public void DirectoryGroup_DeleteKey_KeepsIt()
+        {
+            string name = "Ops directory group " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            CTIDALC.Instance.AddGroup("CN=" + name, name, "");
+            CTIGroup added = CTIDALC.Instance.GetGroups().Single(x => x.Name == name);
+            UCGroups groups;
+            UCOperators operators;
+            try
+            {
+                using (Open(out groups, out operators))
+                {
+                    var grid = Field<UltraGrid>(groups, "GroupsGrid");
+                    grid.ActiveRow = Row(grid, g => ((CTIGroup)g).ID == added.ID);
+                    Call(groups, "GroupsGrid_KeyDown", grid, new KeyEventArgs(Keys.Delete));
+
+                    Assert.Contains(CTIDALC.Instance.GetGroups(), x => x.ID == added.ID);
+                }
+            }
+            finally
+            {
+                CTIDALC.Instance.DeleteGroup(added.ID);
+            }
+        }
     }
 }

@@ -44,6 +44,25 @@ namespace ReportsBrowserPlugin.Tests
         }
 
         [Fact]
+        public void SavedReport_IsListedInItsGroup()
+        {
+            UCReportsHandler handler = Browser(new UltraTabReportsBrowser()).Handler;
+            List<ReportConfig> reports = handler.DataProvider.LoadReports().ToList();
+            var added = new ReportConfig { Id = Guid.NewGuid(), Group = EnumDescriptors.ReportGroup.Calls, ServerName = "localhost", ServerPort = 8080,
+                                           ProjectName = "Calls", ReportName = "CallsByHour", Name = "Calls by hour", UserName = "reports", UserPassword = "" };
+            try
+            {
+                handler.DataProvider.SaveReports(reports.Concat(new[] { added }).ToList());
+                handler.RefreshReports();
+                Assert.Contains(handler.Reports, r => r.Id == added.Id && r.Group == EnumDescriptors.ReportGroup.Calls && r.ReportName == "CallsByHour");
+            }
+            finally
+            {
+                handler.DataProvider.SaveReports(reports);
+            }
+        }
+
+        [Fact]
         public void Activator_OpensTheNamedReportOnItsServerWithTheCallersParameters()
         {
             var tab = new UltraTabReportsBrowser();

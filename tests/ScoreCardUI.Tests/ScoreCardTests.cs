@@ -330,6 +330,20 @@ namespace ScoreCardUI.Tests
         }
 
         [Fact]
+        public void SavedCardWithoutSupervisor_Edited_GetsTheEditorAndHistory()
+        {
+            Card card = ScoreDalc.Instance.LoadCard(new Guid("5c0e0000-0000-4000-8000-000000000202"));
+            card.User = null;   // stored without its supervisor (UserID NULL)
+            using (FormCard form = OpenCard(card, true))
+            {
+                Answer(form, "Solves the issue", "Yes");
+                Call(form, "btnSave_Click", null, EventArgs.Empty);
+                Assert.Equal("admin", form.Card.User.UserName);
+                Assert.StartsWith("Changed|", form.Card.History);
+            }
+        }
+
+        [Fact]
         public void CardWithAnUnansweredQuestion_IsNotSaved()
         {
             var card = new Card { ID = Guid.NewGuid(), CardTemplateID = ServiceId, StartTime = DateTime.Now, DateCreate = DateTime.Now,

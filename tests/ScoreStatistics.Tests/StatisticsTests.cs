@@ -139,6 +139,40 @@ namespace ScoreStatistics.Tests
             }
         }
 
+        [Fact]
+        public void ChartWindow_SavedPicture_ReachesTheBottomChart()
+        {
+            CardTemplate template = ScoreDalc.Instance.GetCardTemplate(ServiceId);
+            ScoreDalc.Instance.LoadCardTemplate(template, false);
+            List<Card> cards = ScoreDalc.Instance.GetCards(new DateTime(2026, 3, 1), new DateTime(2026, 3, 6))
+                .Where(c => c.CardTemplateID == ServiceId).Select(c => ScoreDalc.Instance.LoadCard(c.ID)).ToList();
+            var interval = new TimeInterval { From = new DateTime(2026, 3, 1), To = new DateTime(2026, 3, 5, 23, 59, 59) };
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+            int bottom;
+            using (var form = new FormStatistics(new Dictionary<CardTemplate, List<Card>> { { template, cards } }, StatisticsParameter.ScoreCard, template, interval, true,
+                new Dictionary<Guid, StatisticsPerson> { { Operator1, new StatisticsPerson(EnumStatisticsPersonType.Operator, Operator1) } }, AverageType.None,
+                new Dictionary<Guid, ArGui.CTIGroupWrapper>()))
+            {
+                form.Show();
+                var panel = Field<Panel>(form, "pnlMain");
+                foreach (UCBlock block in panel.Controls.OfType<UCBlock>())
+                    block.Visible = true;
+                // the bottom chart is the panel's first control
+                bottom = panel.Controls[0].Bottom - panel.DisplayRectangle.Y;
+
+                var tools = Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(form, "ultraToolbarsManager1");
+                CloseDialogs<Form>(() => Call(form, "ultraToolbarsManager1_ToolClick", tools, new Infragistics.Win.UltraWinToolbars.ToolClickEventArgs(tools.Tools["Save"])),
+                    DialogResult.None, dialog =>
+                    {
+                        All<ComboBox>(dialog).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                        All<Button>(dialog).Single(b => b.Text.Replace("&", "") == "Save").PerformClick();
+                    });
+            }
+            using (var picture = new System.Drawing.Bitmap(file))
+                Assert.Equal(bottom, picture.Height);
+            System.IO.File.Delete(file);
+        }
+
         #region rules
         [Fact]
         public void ByDays_EveryDayOfTheIntervalGetsTheAverageOfItsValues()

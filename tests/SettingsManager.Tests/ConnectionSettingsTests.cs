@@ -84,5 +84,23 @@ namespace SettingsManager.Tests
             wrapper.Dispose();
             Assert.DoesNotContain(wrapper.Channel, ChannelServices.RegisteredChannels);
         }
+
+        // The station's server channel and a console's client channel in one process (as 003 beside 016) are both registered.
+        [Fact]
+        public void RegisterChannel_ServerAndClientChannelsInOneProcess()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            ConnectionSettings s = ConnectionSettings.Create(Path.Combine(m_dir, "c.xml"), port, port + 1);
+
+            using (ChannelWrapper server = ChannelUtils.RegisterTcpChannel(s.ServerChannel))
+            using (ChannelWrapper client = ChannelUtils.RegisterTcpChannel(s.ClientChannel))
+            {
+                Assert.Contains(server.Channel, ChannelServices.RegisteredChannels);
+                Assert.Contains(client.Channel, ChannelServices.RegisteredChannels);
+            }
+        }
     }
 }

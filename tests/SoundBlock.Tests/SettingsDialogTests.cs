@@ -20,8 +20,8 @@ namespace SoundBlock.Tests
 {
     /// <summary>
     /// A sound-block station on this machine: 016's Sb over the sound-card service (stand-in) with
-    /// the analog line 8 and two lines without a name (9, 10), published by remoting on the port of
-    /// its ConnectionSettings.xml.
+    /// the analog line 8, two lines without a name (9, 10) and a line of a recording card (11),
+    /// published by remoting on the port of its ConnectionSettings.xml.
     /// </summary>
     public class StationFixture : IDisposable
     {
@@ -41,6 +41,7 @@ namespace SoundBlock.Tests
             Service.SetString(8, (uint)RegFunc.REG_FUNC_CHAN_NAME, "Radio");
             Service.AddChannel(9, 0, 1, (uint)CARDSID.CARDID_H204, 2001);
             Service.AddChannel(10, 0, 2, (uint)CARDSID.CARDID_H204, 2001);
+            Service.AddChannel(11, 1, 0, (uint)CARDSID.CARDID_H205, 2002);
             Service.Start();
             Assert.True(SettingsDialogTests.WaitFor(() => Sb.Instance.SbStarted == 1));
         }
@@ -137,6 +138,27 @@ namespace SoundBlock.Tests
                 PropertyDescriptor mode = TypeDescriptor.GetProperties(page)["Mode"];
                 Assert.Equal("Off", mode.Converter.ConvertToString(mode.GetValue(page)));
             }
+        }
+
+        // Rule: the dedicated detectors page shows the card's pulse length pair as the card holds it,
+        // without a warning, when it is loaded over the page's earlier values.
+        [Fact]
+        public void DedicatedDetectors_LoadsThePulseLengthPairOfTheCard()
+        {
+            m_station.Service.SetInt(11, (uint)RegFunc.regPulseLenghtMin, 40);
+            m_station.Service.SetInt(11, (uint)RegFunc.regPulseLenghtMax, 120);
+            SbChannel channel = Channel(11);
+            Assert.True(WaitFor(() => ((IAnalogChannel)channel.CommonChannel()).PulseLenghtMax == 120));
+            int warned = 0;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => { f.DialogResult = DialogResult.OK; warned++; });
+                timer.Start();
+                PropDispNameWrapper page = channel.CreateObjectSettings("SADedicatedDetectors");
+                Assert.Equal(40, TypeDescriptor.GetProperties(page)["PulseLenghtMin"].GetValue(page));
+                Assert.Equal(120, TypeDescriptor.GetProperties(page)["PulseLenghtMax"].GetValue(page));
+            }
+            Assert.Equal(0, warned);
         }
 
         // Rule: a line without a name registers no phone number, so every such line's settings are

@@ -128,6 +128,62 @@ namespace TimeControls.Tests
             Assert.Equal(selection.Stop, selection.SliderPosition);
         }
 
+        // A selection kept over a reload of the day (the tab's Refresh) still redraws the timeline
+        // as its slider moves.
+        [Fact]
+        public void Reload_KeepsTheSelectionAndItsSliderRedraws()
+        {
+            Drag(1, TimeSpan.FromHours(5.25), TimeSpan.FromHours(5.75));
+            m_schedule.Model = OperatorsVideoDalc.Instance.GetOperatorsModel(m_date);
+            m_schedule.ReloadSelection();
+            var selection = m_schedule.OperatorSelection;
+            Assert.Equal(m_second, selection.Operator.OperatorId);
+
+            bool redrawn = false;
+            m_schedule.Invalidated += (sender, e) => redrawn = true;
+            selection.SliderPosition = selection.Start + TimeSpan.FromMinutes(10);
+            Assert.True(redrawn);
+        }
+
+        // With a name filter and the list scrolled, the line pressed is the line highlighted there.
+        [Fact]
+        public void FilteredScrolledList_HighlightsThePressedLine()
+        {
+            string token = Guid.NewGuid().ToString("N").Substring(0, 8);
+            var vera = Enumerable.Range(0, 8).Select(i => Guid.NewGuid()).ToList();
+            try
+            {
+                for (int i = 0; i < vera.Count; i++)
+                    AddRecording(vera[i], "Vera " + token + " " + i, 7, 8, Guid.NewGuid());
+                m_form.Height = 250;
+                m_schedule.Model = OperatorsVideoDalc.Instance.GetOperatorsModel(m_date);
+                var manage = (OperatorSheduleManage)typeof(OperatorsSchedule).GetField("mngSchedule", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_schedule);
+                manage.FilterBox.SearchString = token;
+                // two wheel notches scroll 60 px: the third filtered line is then the first one seen
+                for (int i = 0; i < 2; i++)
+                    typeof(Control).GetMethod("OnMouseWheel", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(m_schedule, new object[] { new MouseEventArgs(MouseButtons.None, 0, 20, 100, -120) });
+                int y = At(2, TimeSpan.Zero).Y - 60;
+                Mouse(m_schedule, "MouseMove", MouseButtons.None, 20, y);
+                Mouse(m_schedule, "MouseDown", MouseButtons.Left, 20, y);
+                Mouse(m_schedule, "MouseUp", MouseButtons.Left, 20, y);
+
+                using (var bmp = new System.Drawing.Bitmap(m_schedule.Width, m_schedule.Height))
+                {
+                    using (var g = System.Drawing.Graphics.FromImage(bmp))
+                        typeof(Control).GetMethod("OnPaint", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(m_schedule, new object[] { new PaintEventArgs(g, m_schedule.ClientRectangle) });
+                    Assert.NotEqual(bmp.GetPixel(2, y + 64), bmp.GetPixel(2, y));
+                }
+            }
+            finally
+            {
+                DeleteDay();
+                foreach (var id in vera)
+                    Execute("DELETE FROM [dbo].[Operator] WHERE [Id] = @p0", id.ToString());
+            }
+        }
+
         // The name order button turns the list round: the first line is then the last name.
         [Fact]
         public void SortButton_ReversesTheLines()

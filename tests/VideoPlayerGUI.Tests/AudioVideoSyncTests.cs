@@ -120,6 +120,25 @@ namespace VideoPlayerGUI.Tests
             Assert.Equal(1600, ResumeAt());
         }
 
+        // A video without audio opened after a call's synced video plays on its own timeline (no
+        // offset left over) and reports its close.
+        [Fact]
+        public void VideoOnlyAfterSyncedVideo_PlaysFromItsStartAndReportsClose()
+        {
+            OpenAndLoad(4000);
+            Assert.Equal(0, m_Sync.OpenFile(new VideoFileInfo { VideoFilePathOrUrl = m_Avi }));
+            m_Positions.Clear();
+            Pump(2000, () => m_Positions.Count > 2);
+            Assert.Equal(2000, m_TotalSize);
+            Assert.NotEmpty(m_Positions);
+            Assert.All(m_Positions, p => Assert.InRange(p, 0, 999));
+
+            bool closed = false;
+            m_Sync.OnApplyFileClose += () => closed = true;
+            m_Sync.CloseFile();
+            Assert.True(closed);
+        }
+
         private int ResumeAt()
         {
             m_Events.Clear();
