@@ -1,6 +1,6 @@
 // Stand-in for the VoIP gateway host of the recording stations (a device): a small program that serves
 // on the message bus (db/'s BusConnectionString) the gateway of each station db/ holds, with the
-// station's sources as its channels and codecs that the gateway settings (009) know. Its bus server
+// station's sources as its channels and codecs that the gateway settings (GatewayGUI) know. Its bus server
 // listens on this machine, which the stations' host in db/ (localhost) points at. A call on a channel
 // starts and ends by a line on its input: "call <far number> <channel name>", "end <channel name>". It
 // runs until its input ends.
@@ -19,7 +19,7 @@ namespace GatewayHost
 {
     internal static class Program
     {
-        /// <summary>Name|sample rate|channels, as 009's DefinedCodec reads them.</summary>
+        /// <summary>Name|sample rate|channels, as GatewayGUI's DefinedCodec reads them.</summary>
         private static readonly string[] Codecs = { "PCM 16 bit|8000|1-Ch", "A-Law|8000|1-Ch", "u-Law|8000|1-Ch" };
 
         private static void Main()

@@ -1,7 +1,7 @@
-// Example host of a recording station's sound-block service (the host that loads 016 and 017): the
+// Example host of a recording station's sound-block service (the host that loads SbCPWrapperCore and SbRemoteControl): the
 // sound-card service (stubs/SoundCardPipe, a device) with the sound-block channels of the station db/
-// holds, each on an analog card whose channels can be joined, and 016's Sb reading it over 010's pipe
-// client, published by remoting as 017's SbRemoteControl (021 registers the channel, on the port of
+// holds, each on an analog card whose channels can be joined, and SbCPWrapperCore's Sb reading it over ManagedRdata's pipe
+// client, published by remoting as SbRemoteControl (SettingsManager registers the channel, on the port of
 // ConnectionSettings.xml in the working folder, 5100 by default) on this machine, which the station's
 // host in db/ (localhost) points at. As a card does, a channel records while its recording is on and
 // not paused. It runs until its input ends.

@@ -4,7 +4,7 @@ using Microsoft.Win32;
 namespace RALMEFEN.Utils
 {
     /// <summary>
-    /// Program settings kept in the registry under the program's settings key (the one 023's
+    /// Program settings kept in the registry under the program's settings key (the one OperatorUI's
     /// Product and NetUIForm open directly): ReadRegistryValue reads the machine-wide settings (HKLM),
     /// the User* methods read and write the current user's (HKCU). A missing key or value gives the default.
     /// </summary>

@@ -1,7 +1,7 @@
 namespace RALMEFEN.Utils
 {
     /// <summary>
-    /// General helpers. 023 names the class through an alias; none of its members are called yet.
+    /// General helpers. OperatorUI names the class through an alias; none of its members are called yet.
     /// </summary>
     public static class Utils
     {

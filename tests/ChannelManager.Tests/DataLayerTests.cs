@@ -6,7 +6,7 @@ using Xunit;
 namespace ChannelManager.Tests
 {
     /// <summary>
-    /// The data layer under 003: its Data Armour commands as Tools.ToDataCommand hands them to the DataService.
+    /// The data layer under ChannelManager: its Data Armour commands as Tools.ToDataCommand hands them to the DataService.
     /// </summary>
     public class DataLayerTests
     {

@@ -20,7 +20,7 @@ namespace ChannelManager.Tests
 {
     /// <summary>
     /// The seed station as this machine runs it: named by its host, localhost (its gateway answers
-    /// on the bus, its sound block by remoting under it), and its sound block: 016's Sb over the
+    /// on the bus, its sound block by remoting under it), and its sound block: SbCPWrapperCore's Sb over the
     /// sound-card service (stand-in) with the two radio channels 1 and 2 on one analog card of the
     /// joinable kind.
     /// </summary>

@@ -10,7 +10,7 @@ namespace OperatorUI.Tests
 {
     /// <summary>
     /// What the Admin* tests share: a form's designer fields, a protected handler, and closing the modal
-    /// dialogs 023's code opens (they would block the test).
+    /// dialogs OperatorUI's code opens (they would block the test).
     /// </summary>
     internal static class AdminTestTools
     {

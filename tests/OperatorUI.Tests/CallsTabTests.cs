@@ -11,7 +11,7 @@ using Xunit;
 namespace OperatorUI.Tests
 {
     /// <summary>
-    /// The calls tab's data side through 023's own classes: the table of calls that a tab binds (CallsTable over
+    /// The calls tab's data side through OperatorUI's own classes: the table of calls that a tab binds (CallsTable over
     /// db/30_calls.sql, January 2026), a filter that narrows it, filter presets.
     /// </summary>
     public class CallsTabTests

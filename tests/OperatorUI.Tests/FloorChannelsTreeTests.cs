@@ -19,7 +19,7 @@ using Xunit;
 namespace OperatorUI.Tests
 {
     /// <summary>
-    /// The channels pane (ChannelsTree over ChannelSource of 003) as NetUIForm sets it up: its DataSource is the
+    /// The channels pane (ChannelsTree over ChannelSource of ChannelManager) as NetUIForm sets it up: its DataSource is the
     /// channel source of the manager, the tree shows what the source holds.
     /// </summary>
     [Collection("Floor station")]

@@ -79,7 +79,7 @@ namespace OperatorUI.Tests
             return process;
         }
 
-        /// <summary>The channel source of the channels pane over 003's manager, as the main window starts them.</summary>
+        /// <summary>The channel source of the channels pane over ChannelManager's manager, as the main window starts them.</summary>
         public static ChannelSource Start(Manager _manager)
         {
             _manager.Initialize();

@@ -10,7 +10,7 @@ namespace OperatorUI.Tests
 {
     /// <summary>
     /// The operators and groups window (the main window's "Operators" tool, FormOperatorGroup): add, edit and
-    /// delete an operator and a group through 023's dialogs, kept in [dbo].
+    /// delete an operator and a group through OperatorUI's dialogs, kept in [dbo].
     /// </summary>
     public class OpsOperatorsTests
     {

@@ -11,7 +11,7 @@ using static Tests.Shared.FormTestTools;
 namespace QMUI.Tests
 {
     /// <summary>
-    /// Keyword cleaning as 023 opens it (tool CleanKeywords: FormClearKeywords with the active table's filter and
+    /// Keyword cleaning as OperatorUI opens it (tool CleanKeywords: FormClearKeywords with the active table's filter and
     /// period), on the keywords db/52_qm_keywords.sql puts in two calls of 2026-01-15.
     /// </summary>
     public class CleanKeywordsTests

@@ -15,7 +15,7 @@ using static Tests.Shared.FormTestTools;
 namespace QMUI.Tests
 {
     /// <summary>
-    /// The QM jobs as 023 opens them (tool QMAnalyzerTasks: FormTasksHistory; the calls table's UCQMTaskViewer;
+    /// The QM jobs as OperatorUI opens them (tool QMAnalyzerTasks: FormTasksHistory; the calls table's UCQMTaskViewer;
     /// the report wizard FormCreateReport), on the QM template db/ seeds.
     /// </summary>
     public class QMTasksTests

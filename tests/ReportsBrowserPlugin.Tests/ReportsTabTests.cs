@@ -9,7 +9,7 @@ using Xunit;
 namespace ReportsBrowserPlugin.Tests
 {
     /// <summary>
-    /// The reports tab as 023 adds it (ShowReports) and opens reports through its Activator (users' rights reports),
+    /// The reports tab as OperatorUI adds it (ShowReports) and opens reports through its Activator (users' rights reports),
     /// on the reports db/50_qm_reports.sql seeds.
     /// </summary>
     public class ReportsTabTests

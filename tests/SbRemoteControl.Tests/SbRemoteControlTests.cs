@@ -9,7 +9,7 @@ namespace SbRemoteControl.Tests
 {
     public class SbRemoteControlTests
     {
-        // The station side: what 016's Sb puts into RemoteSbConnection.sb.
+        // The station side: what SbCPWrapperCore's Sb puts into RemoteSbConnection.sb.
         class Station : ISbConfigurator
         {
             public int started;
@@ -27,7 +27,7 @@ namespace SbRemoteControl.Tests
         }
 
         // Job: a client reaches the station through the remoting facade as ISbConfigurator
-        // (as 024's SbConfigurator does) and its writes land in the station.
+        // (as SoundBlock's SbConfigurator does) and its writes land in the station.
         [Fact]
         public void ClientReachesStationThroughRemotingFacade()
         {

@@ -13,7 +13,7 @@ using static Tests.Shared.FormTestTools;
 namespace ScoreCardUI.Tests
 {
     /// <summary>
-    /// The score card jobs as 023's Score cards tools open them (ScoreTypes, BlockParameters, CommonParameters,
+    /// The score card jobs as OperatorUI's Score cards tools open them (ScoreTypes, BlockParameters, CommonParameters,
     /// Tasks) and the card form, on the template "Service" and the cards db/51_qm_score.sql seeds.
     /// </summary>
     public class ScoreCardTests

@@ -12,7 +12,7 @@ using static Tests.Shared.FormTestTools;
 namespace ScoreStatistics.Tests
 {
     /// <summary>
-    /// The statistics wizard as 023 opens it (tool Statistics) and the chart window it ends in, on the three cards
+    /// The statistics wizard as OperatorUI opens it (tool Statistics) and the chart window it ends in, on the three cards
     /// db/51_qm_score.sql seeds for Operator 1 (2026-03-02: totals 100 and 46.875; 2026-03-04: 53.125).
     /// </summary>
     public class StatisticsTests

@@ -85,7 +85,7 @@ namespace SettingsManager.Tests
             Assert.DoesNotContain(wrapper.Channel, ChannelServices.RegisteredChannels);
         }
 
-        // The station's server channel and a console's client channel in one process (as 003 beside 016) are both registered.
+        // The station's server channel and a console's client channel in one process (as ChannelManager beside SbCPWrapperCore) are both registered.
         [Fact]
         public void RegisterChannel_ServerAndClientChannelsInOneProcess()
         {

@@ -19,7 +19,7 @@ using Xunit;
 namespace SoundBlock.Tests
 {
     /// <summary>
-    /// A sound-block station on this machine: 016's Sb over the sound-card service (stand-in) with
+    /// A sound-block station on this machine: SbCPWrapperCore's Sb over the sound-card service (stand-in) with
     /// the analog line 8, two lines without a name (9, 10) and a line of a recording card (11),
     /// published by remoting on the port of its ConnectionSettings.xml.
     /// </summary>
