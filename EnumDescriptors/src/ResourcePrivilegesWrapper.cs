@@ -153,13 +153,13 @@ namespace EnumDescriptors
 		static ResourcePrivilegesWrapper()
 		{
 			m_MinValue = new ResourcePrivilegesWrapper((ResourcePrivileges)0);
-			ResourcePrivileges ResourcePrivileges = (ResourcePrivileges)0;
+			ResourcePrivileges allPrivileges = (ResourcePrivileges)0;
 			foreach (ResourcePrivileges privilege in Enum.GetValues(typeof(ResourcePrivileges)))
 			{
-				ResourcePrivileges |= privilege;
+				allPrivileges |= privilege;
 			}
 
-			m_MaxValue = new ResourcePrivilegesWrapper(ResourcePrivileges, true);
+			m_MaxValue = new ResourcePrivilegesWrapper(allPrivileges, true);
 		}
 
 		/// <summary>
