@@ -147,18 +147,18 @@ namespace Sl2Loader
                 // running copy of the launcher.
                 using (new MutexWrapper(MutexName))
                 {
-                    var cps = DBServiceConnection.LoadAll();
+                    var connectionProfiles = DBServiceConnection.LoadAll();
                     // With no stored connections, a single unnamed default entry is used, so the
                     // First call below always finds an element.
-                    if (cps == null || cps.Count == 0)
+                    if (connectionProfiles == null || connectionProfiles.Count == 0)
                     {
                         Log.Instance.Information(Sl2Loader.Properties.Resources.NoConnectionString);
-                        cps = new List<ConnectionItem>();
-                        cps.Add(new ConnectionItem("", true));
+                        connectionProfiles = new List<ConnectionItem>();
+                        connectionProfiles.Add(new ConnectionItem("", true));
                     }
 
                     // Falls back to the first entry when none is marked as default.
-                    var defaultProfile = cps.FirstOrDefault(x => x.IsDefault) ?? cps.First();
+                    var defaultProfile = connectionProfiles.FirstOrDefault(x => x.IsDefault) ?? connectionProfiles.First();
                     Log.Instance.Information("AccessRestrictionSystem.Enabled = {0}", !IsAccessRestrictionOff);
                     Parameters.ConnectionName = defaultProfile.Name;
                     if (IsAccessRestrictionOff)
@@ -172,7 +172,7 @@ namespace Sl2Loader
                         var loginWindow = new FormUserLogin()
                         {
                             UserName = Parameters.User,
-                            ConnectionProfiles = cps,
+                            ConnectionProfiles = connectionProfiles,
                             SelectedProfile = defaultProfile,
                             LastSmartLoggerUserName = RegistryLastSmartLoggerUserName,
                             LastLdapUserName = RegistryLastLdapUserName
