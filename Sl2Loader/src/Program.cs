@@ -289,24 +289,24 @@ namespace Sl2Loader
 
                         switch (process.ExitCode)
                         {
-                            case 0:
+                            case ResultCode.Success:
                                 RegistryLastUserName = Parameters.User;
                                 RegistryUseWindowsAuthentication = Parameters.UseWindowsAuthentification;
                                 RegistryUseLdapAuthentication = Parameters.UseLdapAuthentification;
                                 break;
-                            case 1028:
+                            case ResultCode.RestartSystem:
                                 result = ProcessResult.Restart;
                                 break;
-                            case 1024:
+                            case ResultCode.AuthenticationFailed:
                                 result = ProcessResult.Failed;
                                 break;
-                            case 1025:
+                            case ResultCode.InvalidDomain:
                                 result = ProcessResult.InvalidDomain;
                                 break;
-                            case 1027:
+                            case ResultCode.UserHasNoRoles:
                                 result = ProcessResult.UserHasNoRoles;
                                 break;
-                            case 1026:
+                            case ResultCode.UserNotFound:
                                 result = ProcessResult.UserNotFound;
                                 break;
                             // Thrown on purpose so that the catch below logs an unknown exit code
