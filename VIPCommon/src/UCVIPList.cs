@@ -462,10 +462,10 @@ namespace VIPCommon
         {
             try
             {
-                VIPInfo selectedTemplate = cmVipList.Tag as VIPInfo;
-                if (selectedTemplate != null)
+                VIPInfo selectedVip = cmVipList.Tag as VIPInfo;
+                if (selectedVip != null)
                 {
-                    VipRemoveRequest(this, new EventArgs<VIPInfo>(selectedTemplate));
+                    VipRemoveRequest(this, new EventArgs<VIPInfo>(selectedVip));
                 }
             }
             catch(Exception ex)
