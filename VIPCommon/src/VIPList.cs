@@ -18,9 +18,9 @@ namespace VIPCommon
 		private static object m_syncSingletone = new object();
 		private static object m_syncUpdate = new object();
 		/// <summary>
-		/// Holds the refresh period in milliseconds, despite its name.
+		/// The refresh period in milliseconds.
 		/// </summary>
-		private volatile int m_updateTimestamp;
+		private volatile int m_updatePeriod;
 		private volatile int m_PatternLength = 10;
 		/// <summary>
 		/// -1 means nothing has been loaded yet, so the first Update always rebuilds the
@@ -79,11 +79,11 @@ namespace VIPCommon
 				if (vipId == Guid.Empty) return null;
                 // Copied to a local so that a refresh swapping the field mid-call does not mix two
                 // versions.
-                var clone = m_GuidVips;
-                if (clone == null || clone.Count == 0) return null;
-			    if (clone.ContainsKey(vipId))
+                var snapshot = m_GuidVips;
+                if (snapshot == null || snapshot.Count == 0) return null;
+			    if (snapshot.ContainsKey(vipId))
 			    {
-			        return clone[vipId];
+			        return snapshot[vipId];
 			    }
 				return null;
 			}
@@ -93,14 +93,14 @@ namespace VIPCommon
 			get
 			{
 				if (string.IsNullOrWhiteSpace(phoneNumber)) return null;
-                var clone = m_NumberVips;
-                if (clone == null || clone.Count == 0) return null;
+                var snapshot = m_NumberVips;
+                if (snapshot == null || snapshot.Count == 0) return null;
                 // Keys are suffixes of PatternLength characters, so the incoming number is cut the
                 // same way before the lookup.
                 phoneNumber = VipHelper.GetPatternPhone(phoneNumber, m_PatternLength);
-			    if (clone.ContainsKey(phoneNumber))
+			    if (snapshot.ContainsKey(phoneNumber))
 			    {
-			        return clone[phoneNumber];
+			        return snapshot[phoneNumber];
 			    }
 				return null;
 			}
@@ -182,7 +182,7 @@ namespace VIPCommon
         public void StartAutoUpdate(int checkUpdatePeriod = 60 * 1000)
 		{
 			// Must be set before the thread starts, since CheckNeedUpdate compares against it.
-			m_updateTimestamp = checkUpdatePeriod;
+			m_updatePeriod = checkUpdatePeriod;
 			m_UpdateVipListThread.Start();
 		}
         //Остановка потока обновления вип-списка
@@ -214,7 +214,7 @@ namespace VIPCommon
 			{
 				// Checked under the same lock as UpdateVIPs so that a manual refresh pushes back
 				// the automatic one.
-				if (m_VipsUpdateTimer.Elapsed < m_updateTimestamp) return;
+				if (m_VipsUpdateTimer.Elapsed < m_updatePeriod) return;
 				try
 				{
 					Update();
