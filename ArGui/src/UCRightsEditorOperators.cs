@@ -335,12 +335,12 @@ namespace ArGui
         private void btnAdd_Click(object sender, EventArgs e)
         {
 			//create tab with assignment.
-			Assignment Assignment = new Assignment();
-			Assignment.Name = "";
-            Assignment.Type = Assignment.ResourceType.Operator;
+			Assignment assignment = new Assignment();
+			assignment.Name = "";
+            assignment.Type = Assignment.ResourceType.Operator;
 			
 			UltraTab tab = new UltraTab();
-			tab.Tag = Assignment;
+			tab.Tag = assignment;
 			this.ultraTabStripControl1.Tabs.Add(tab);
 			tab.Active = true;
 			tab.Selected = true;
@@ -351,14 +351,14 @@ namespace ArGui
 
         private void btnDelete_Click(object sender, EventArgs e)
         {
-			Assignment info = (Assignment)this.ultraTabStripControl1.Tabs[this.ultraTabStripControl1.ActiveTab.Index].Tag;
+			Assignment assignment = (Assignment)this.ultraTabStripControl1.Tabs[this.ultraTabStripControl1.ActiveTab.Index].Tag;
 
 			string assignmentName = this.ultraTabStripControl1.Tabs[this.ultraTabStripControl1.ActiveTab.Index].Text;
 
 			// An unnamed assignment is shown in the question by its tab number.
-			if (info.Name != "")
+			if (assignment.Name != "")
 			{
-				assignmentName = info.Name;
+				assignmentName = assignment.Name;
 			}
 
 			if (MessageBox.Show(NetUIResources.ResStringLoader.LoadString("DeleteAssignmentQuestionText") + " '" + assignmentName + "'?",
@@ -366,11 +366,11 @@ namespace ArGui
 					MessageBoxButtons.YesNo,
 					MessageBoxIcon.Question) == DialogResult.Yes)
 			{
-                if (info.Operators != null)
+                if (assignment.Operators != null)
                 {
-                    foreach (CTIOperator sheduler in info.Operators)
+                    foreach (CTIOperator ctiOperator in assignment.Operators)
                     {
-                        this.m_OperatorsAll.Add(new CTIOperatorWrapper(sheduler));
+                        this.m_OperatorsAll.Add(new CTIOperatorWrapper(ctiOperator));
                     }
 
                     this.m_OperatorsAssignment.Clear();
@@ -379,10 +379,10 @@ namespace ArGui
 
                 // The operators are already back in the all-operators list, so the kept deleted
                 // assignment carries none.
-                info.Operators = null;
+                assignment.Operators = null;
 
 				//move to deleted stuff
-                this.m_DeletedAssignments.Add(info);
+                this.m_DeletedAssignments.Add(assignment);
 						
 				this.ultraTabStripControl1.Tabs.RemoveAt(this.ultraTabStripControl1.ActiveTab.Index);
 
@@ -404,9 +404,9 @@ namespace ArGui
                 this.m_OperatorsAssignment.Clear();
                 if (assignment.Operators != null)
                 {
-                    foreach (CTIOperator sheduler in assignment.Operators)
+                    foreach (CTIOperator ctiOperator in assignment.Operators)
                     {
-                        this.m_OperatorsAssignment.Add(new CTIOperatorWrapper(sheduler));
+                        this.m_OperatorsAssignment.Add(new CTIOperatorWrapper(ctiOperator));
                     }
                 }
                 this.m_OperatorsAssignment.ResetBindings();
@@ -417,7 +417,7 @@ namespace ArGui
 		
         public void RenameTabs()
         {
-			int num = 1;
+			int tabNumber = 1;
 
 			foreach (UltraTab tab in this.ultraTabStripControl1.Tabs)
 			{
@@ -425,14 +425,14 @@ namespace ArGui
 				// "Night" read "1" and "2 - Night". Numbers shift after a delete.
 				if (((Dalc.AR.Assignment)tab.Tag).Name == "")
 				{
-					tab.Text = num.ToString();
+					tab.Text = tabNumber.ToString();
 				}
 				else
 				{
-                    tab.Text = num.ToString() + " - " + ((Dalc.AR.Assignment)tab.Tag).Name;
+                    tab.Text = tabNumber.ToString() + " - " + ((Dalc.AR.Assignment)tab.Tag).Name;
 				}
 
-				num++;
+				tabNumber++;
 			}
 		}
 		
@@ -442,15 +442,15 @@ namespace ArGui
 			int nTabIndex = this.ultraTabStripControl1.ActiveTab.Index;
             Assignment assignment = (Assignment)this.ultraTabStripControl1.Tabs[this.ultraTabStripControl1.ActiveTab.Index].Tag;
 			
-			FormAssignmentName newEdit = new FormAssignmentName();
+			FormAssignmentName formAssignmentName = new FormAssignmentName();
 
-			newEdit.AssignmentName = assignment.Name;
+			formAssignmentName.AssignmentName = assignment.Name;
 			
-			if (newEdit.ShowDialog() == DialogResult.OK)
+			if (formAssignmentName.ShowDialog() == DialogResult.OK)
             {
 				// The name changes only when the dialog returns OK; the tab text is refreshed
 				// either way.
-				assignment.Name = newEdit.AssignmentName;	
+				assignment.Name = formAssignmentName.AssignmentName;	
 			}
 
 			this.ResetControlsState();
@@ -469,10 +469,10 @@ namespace ArGui
 				
 				foreach (UltraTab tabItem in this.ultraTabStripControl1.Tabs)
 				{
-                    Assignment info = (Assignment)tabItem.Tag;
-					if (info != null)
+                    Assignment assignment = (Assignment)tabItem.Tag;
+					if (assignment != null)
 					{
-						retVal.Add(info);
+						retVal.Add(assignment);
 					}
 				}
 				// Live tabs come first in tab order, deleted assignments after them.
@@ -496,25 +496,25 @@ namespace ArGui
 						this.ultraTabStripControl1.Tabs.RemoveAt(0);
 					}
 					
-					foreach (Assignment info in value)
+					foreach (Assignment assignment in value)
 						{
 							//add to the tab...
 
 							UltraTab tab = this.ultraTabStripControl1.Tabs.Add("","");
-                            tab.Tag = info;
+                            tab.Tag = assignment;
 
 							List<CTIOperatorWrapper> Operators = new List<CTIOperatorWrapper>();
 
-                            if (info.Operators != null)
+                            if (assignment.Operators != null)
                             {
-                                foreach (CTIOperator sheduler in info.Operators)
+                                foreach (CTIOperator ctiOperator in assignment.Operators)
                                 {
                                     // Operators are matched by ID. An ID missing from the loaded
                                     // list is skipped, and an operator shared by several
                                     // assignments is removed once.
                                     foreach (CTIOperatorWrapper operatorWrapper in this.m_OperatorsAll)
                                     {
-                                        if (operatorWrapper.ID == sheduler.ID)
+                                        if (operatorWrapper.ID == ctiOperator.ID)
                                         {
                                             Operators.Add(operatorWrapper);
                                         }
@@ -543,9 +543,9 @@ namespace ArGui
             Assignment assignment = (Assignment)this.ultraTabStripControl1.Tabs[this.ultraTabStripControl1.ActiveTab.Index].Tag;
 
             // The privilege flags are combined and passed to the form as a long.
-            ResourcePrivileges operatorPriline = ResourcePrivileges.RP_RecordEnabling | ResourcePrivileges.RP_SettingsChanging;
+            ResourcePrivileges privileges = ResourcePrivileges.RP_RecordEnabling | ResourcePrivileges.RP_SettingsChanging;
             
-            FormAssignmentRights rightsForm = new FormAssignmentRights(assignment, (long)operatorPriline, FormImportStrings.RightsTitleOperator);
+            FormAssignmentRights rightsForm = new FormAssignmentRights(assignment, (long)privileges, FormImportStrings.RightsTitleOperator);
             rightsForm.ShowDialog();
         }
         #endregion private methods
