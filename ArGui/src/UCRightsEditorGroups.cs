@@ -50,9 +50,9 @@ namespace ArGui
             {
                 m_GroupsAll.Clear();
                 CTIGroup[] recGroups = CTIDALC.Instance.GetGroups();
-                foreach (CTIGroup rec in recGroups)
+                foreach (CTIGroup group in recGroups)
                 {
-                    m_GroupsAll.Add(new CTIGroupWrapper(rec));
+                    m_GroupsAll.Add(new CTIGroupWrapper(group));
                 }
                 m_GroupsAll.ResetBindings();
                 ResetControlsState();
@@ -142,15 +142,15 @@ namespace ArGui
             {
                 List<CTIGroupWrapper> selected = new List<CTIGroupWrapper>();
                 int selectedIndex = -1;
-                foreach (Infragistics.Win.UltraWinGrid.UltraGridRow dr in ultraGridAllGroups.Selected.Rows)
+                foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in ultraGridAllGroups.Selected.Rows)
                 {
                     // ListIndex points into the bound list, whereas Index is the sorted on-screen
                     // position used for reselection below.
-                    selected.Add(m_GroupsAll[dr.ListIndex]);
+                    selected.Add(m_GroupsAll[row.ListIndex]);
                     // selectedIndex becomes the lowest on-screen index among the selected rows.
-                    if (selectedIndex == -1 || dr.Index < selectedIndex)
+                    if (selectedIndex == -1 || row.Index < selectedIndex)
                     {
-                        selectedIndex = dr.Index;
+                        selectedIndex = row.Index;
                     }
                 }
                 // Items are gathered first because removing them changes the grid's row and
@@ -187,21 +187,21 @@ namespace ArGui
             {
                 List<CTIGroupWrapper> selected = new List<CTIGroupWrapper>();
                 int selectedIndex = -1;
-                foreach (Infragistics.Win.UltraWinGrid.UltraGridRow dr in ultraGridAssignmentGroups.Selected.Rows)
+                foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in ultraGridAssignmentGroups.Selected.Rows)
                 {
-                    selected.Add(m_GroupsAssignment[dr.ListIndex]);
-                    if (selectedIndex == -1 || dr.Index < selectedIndex)
+                    selected.Add(m_GroupsAssignment[row.ListIndex]);
+                    if (selectedIndex == -1 || row.Index < selectedIndex)
                     {
-                        selectedIndex = dr.Index;
+                        selectedIndex = row.Index;
                     }
                 }
-                foreach (CTIGroupWrapper rec in selected)
+                foreach (CTIGroupWrapper groupWrapper in selected)
                 {
                     // The wrapper returns to the available list, and the assignment's own copy is
                     // removed by ID, not by reference.
-                    m_GroupsAll.Add(rec);
-                    m_GroupsAssignment.Remove(rec);
-                    RemoveFromAssignment(rec);
+                    m_GroupsAll.Add(groupWrapper);
+                    m_GroupsAssignment.Remove(groupWrapper);
+                    RemoveFromAssignment(groupWrapper);
                 }
 
                 if (selectedIndex < this.ultraGridAssignmentGroups.Rows.Count)
@@ -337,18 +337,18 @@ namespace ArGui
         /// </summary>
         public void RenameTabs()
         {
-            int cnt = 1;
+            int tabNumber = 1;
             foreach (Infragistics.Win.UltraWinTabControl.UltraTab tab in ultraTabStripControl1.Tabs)
             {
                 if (((Assignment)tab.Tag).Name == "")
                 {
-                    tab.Text = cnt.ToString();
+                    tab.Text = tabNumber.ToString();
                 }
                 else
                 {
-                    tab.Text = cnt + " - "+((Assignment)tab.Tag).Name;
+                    tab.Text = tabNumber + " - "+((Assignment)tab.Tag).Name;
                 }
-                ++cnt;
+                ++tabNumber;
             }
         }
 
@@ -445,7 +445,7 @@ namespace ArGui
         {
             int index = ultraTabStripControl1.ActiveTab.Index;
             Assignment assignment = (Assignment)ultraTabStripControl1.Tabs[ultraTabStripControl1.ActiveTab.Index].Tag;
-            // The dialog receives fiUse and fiDelayedSwitch combined as flags and passed as a
+            // The dialog receives RP_RecordEnabling and RP_SettingsChanging combined as flags and passed as a
             // long.
             ResourcePrivileges privileges = ResourcePrivileges.RP_RecordEnabling;
             privileges |= ResourcePrivileges.RP_SettingsChanging;
