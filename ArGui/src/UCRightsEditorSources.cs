@@ -105,7 +105,7 @@ namespace ArGui
 		{
 			if(sender is UltraGrid)
 			{
-				UltraGrid sndr	= sender as UltraGrid;
+				UltraGrid grid	= sender as UltraGrid;
 
 				UltraGridUtils.SetCommonLayoutSelected(e.Layout);
 				UltraGridColumn gridColumn;
@@ -171,16 +171,16 @@ namespace ArGui
 
 				// The value list is added only once per layout, so a repeated InitializeLayout
 				// does not add the "Important" key again. Only the true item has an image.
-				if(sndr.DisplayLayout.ValueLists.IndexOf("Important") < 0)
+				if(grid.DisplayLayout.ValueLists.IndexOf("Important") < 0)
 				{
-					ValueList valList				= sndr.DisplayLayout.ValueLists.Add("Important");
+					ValueList valList				= grid.DisplayLayout.ValueLists.Add("Important");
 					valList.ValueListItems.Add(true, "");
 					valList.ValueListItems.Add(false, "");
 					valList.ValueListItems[0].Appearance.Image	= NetUIResources.ResStringLoader.LoadImage("stationok.png");
 					valList.ValueListItems[0].Appearance.ImageHAlign = Infragistics.Win.HAlign.Center;
 					valList.DisplayStyle			= ValueListDisplayStyle.Picture;
 					
-					gridColumn.ValueList	= sndr.DisplayLayout.ValueLists["Important"];
+					gridColumn.ValueList	= grid.DisplayLayout.ValueLists["Important"];
 
 				}
 				
@@ -202,7 +202,7 @@ namespace ArGui
 		{
 			if(ultraGridAllSources.Selected.Rows != null && ultraGridAllSources.Selected.Rows.Count > 0 && ultraGridAssignmentSources.Enabled)
 			{
-				List<SourceWrapper> temp = new List<SourceWrapper>();
+				List<SourceWrapper> selected = new List<SourceWrapper>();
 				int minIndex = -1;
 				foreach(UltraGridRow row in ultraGridAllSources.Selected.Rows)
 				{
@@ -210,11 +210,11 @@ namespace ArGui
 					// row.Index is the visible position used to pick the row to reselect. Wrappers
 					// are gathered first so that no bound list changes during the loop over
 					// Selected.Rows.
-					temp.Add(m_ChannelsAll[row.ListIndex]);
+					selected.Add(m_ChannelsAll[row.ListIndex]);
 					if(minIndex == -1 || row.Index < minIndex)
 						minIndex = row.Index;
 				}
-				foreach(SourceWrapper item in temp)
+				foreach(SourceWrapper item in selected)
 				{
 					m_ChannelsAssignment.Add(item);
 					AddToAssignment(item);
@@ -240,15 +240,15 @@ namespace ArGui
 		{
 			if(ultraGridAssignmentSources.Selected.Rows != null && ultraGridAssignmentSources.Selected.Rows.Count > 0 && ultraGridAssignmentSources.Enabled)
 			{
-				List<SourceWrapper> temp = new List<SourceWrapper>();
+				List<SourceWrapper> selected = new List<SourceWrapper>();
 				int minIndex = -1;
 				foreach(UltraGridRow row in ultraGridAssignmentSources.Selected.Rows)
 				{
-					temp.Add(m_ChannelsAssignment[row.ListIndex]);
+					selected.Add(m_ChannelsAssignment[row.ListIndex]);
 					if(minIndex == -1 || row.Index < minIndex)
 						minIndex = row.Index;
 				}
-				foreach(SourceWrapper item in temp)
+				foreach(SourceWrapper item in selected)
 				{
 					m_ChannelsAll.Add(item);
 					m_ChannelsAssignment.Remove(item);
