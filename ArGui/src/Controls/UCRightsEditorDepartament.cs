@@ -123,17 +123,17 @@ namespace ArGui.Controls
         private void btnPriveleges_Click(object sender, EventArgs e)
         {
             // Read and Change are combined as flags and passed to the dialog as a long.
-            ResourcePrivileges rp = ResourcePrivileges.RP_RecordEnabling;
-            rp |= ResourcePrivileges.RP_SettingsChanging;
-            FormAssignmentRights far = new FormAssignmentRights(m_Assignment, (long)rp, string.Empty);
-            far.ShowDialog();
+            ResourcePrivileges privileges = ResourcePrivileges.RP_RecordEnabling;
+            privileges |= ResourcePrivileges.RP_SettingsChanging;
+            FormAssignmentRights formRights = new FormAssignmentRights(m_Assignment, (long)privileges, string.Empty);
+            formRights.ShowDialog();
         }
 
         private void ultraGridDepartamentOperators_InitializeLayout(object sender, InitializeLayoutEventArgs e)
         {
             if (sender is UltraGrid)
             {
-                UltraGrid ug = (UltraGrid)sender;
+                UltraGrid grid = (UltraGrid)sender;
                 UltraGridColumn column;
 
                 int indexVisPos = 0;
@@ -157,16 +157,16 @@ namespace ArGui.Controls
                 column.Width = 20;
                 // Value-list keys must be unique in the layout, so the list is added only when its
                 // key is absent.
-                if (ug.DisplayLayout.ValueLists.IndexOf("IsSupervisor") < 0)
+                if (grid.DisplayLayout.ValueLists.IndexOf("IsSupervisor") < 0)
                 {
-                    Infragistics.Win.ValueList list = ug.DisplayLayout.ValueLists.Add("IsSupervisor");
+                    Infragistics.Win.ValueList list = grid.DisplayLayout.ValueLists.Add("IsSupervisor");
                     list.ValueListItems.Add((Boolean)true, "");
                     list.ValueListItems.Add((Boolean)false, "");
                     // Only the true item has an image, so false cells show blank in picture mode.
                     list.ValueListItems[0].Appearance.Image = ResStringLoader.LoadImage("stationok.png");
                     list.ValueListItems[0].Appearance.ImageHAlign = Infragistics.Win.HAlign.Center;
                     list.DisplayStyle = Infragistics.Win.ValueListDisplayStyle.Picture;
-                    column.ValueList = ug.DisplayLayout.ValueLists["IsSupervisor"];
+                    column.ValueList = grid.DisplayLayout.ValueLists["IsSupervisor"];
                 }
 
                 //IsActual
@@ -174,15 +174,15 @@ namespace ArGui.Controls
                 column.Header.Caption = ResStringLoader.LoadString("UCOperatorsOperatorsIsActual");
                 column.Header.VisiblePosition = indexVisPos++;
                 column.Width = 20;
-                if (ug.DisplayLayout.ValueLists.IndexOf("IsActual") < 0)
+                if (grid.DisplayLayout.ValueLists.IndexOf("IsActual") < 0)
                 {
-                    Infragistics.Win.ValueList list = ug.DisplayLayout.ValueLists.Add("IsActual");
+                    Infragistics.Win.ValueList list = grid.DisplayLayout.ValueLists.Add("IsActual");
                     list.ValueListItems.Add((Boolean)true, "");
                     list.ValueListItems.Add((Boolean)false, "");
                     list.ValueListItems[0].Appearance.Image = ResStringLoader.LoadImage("stationok.png");
                     list.ValueListItems[0].Appearance.ImageHAlign = Infragistics.Win.HAlign.Center;
                     list.DisplayStyle = Infragistics.Win.ValueListDisplayStyle.Picture;
-                    column.ValueList = ug.DisplayLayout.ValueLists["IsActual"];
+                    column.ValueList = grid.DisplayLayout.ValueLists["IsActual"];
                 }
                 // Ordenar
                 column = e.Layout.Bands[0].Columns["OperatorNameEx"];
