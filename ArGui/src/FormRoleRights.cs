@@ -80,18 +80,18 @@ namespace ArGui
 				m_Assignments = Dalc.AR.ArDalc.Instance.GetRoleAssignments(_role.Id);
 				// Each assignment gets only the resource list matching its type, which
 				// ExplodeAssignments relies on to sort it.
-				foreach (Assignment ass in m_Assignments)
+				foreach (Assignment assignment in m_Assignments)
 				{
-					switch (ass.Type)
+					switch (assignment.Type)
 					{
 						case Assignment.ResourceType.Source:
-							ass.Sources = Dalc.AR.ArDalc.Instance.GetAssignmentSources(ass.ID);
+							assignment.Sources = Dalc.AR.ArDalc.Instance.GetAssignmentSources(assignment.ID);
 							break;
 						case Assignment.ResourceType.Operator:
-							ass.Operators = Dalc.AR.ArDalc.Instance.GetAssignmentOperators(ass.ID, false);
+							assignment.Operators = Dalc.AR.ArDalc.Instance.GetAssignmentOperators(assignment.ID, false);
 							break;
 						case Assignment.ResourceType.Group:
-							ass.Groups = Dalc.AR.ArDalc.Instance.GetAssignmentGroups(ass.ID);
+							assignment.Groups = Dalc.AR.ArDalc.Instance.GetAssignmentGroups(assignment.ID);
 							break;
 					}
 				}
@@ -209,22 +209,22 @@ namespace ArGui
 		{
 			if(m_Assignments != null)
 			{
-				foreach (Assignment ass in m_Assignments)
+				foreach (Assignment assignment in m_Assignments)
 				{
 					// The checks go sources, then groups, then operators. An assignment with none
 					// of the three lists populated lands in no list and drops out of Assignments.
-					if(ass.Sources != null && ass.Sources.Count > 0)
+					if(assignment.Sources != null && assignment.Sources.Count > 0)
 					{
-						m_ChannelsAssignments.Add(ass);
+						m_ChannelsAssignments.Add(assignment);
 					}
-					else if (ass.Groups != null && ass.Groups.Count > 0)
+					else if (assignment.Groups != null && assignment.Groups.Count > 0)
 					{
-						m_GroupsAssignments.Add(ass);
+						m_GroupsAssignments.Add(assignment);
 					}
 						// Operators is always the last to check, since Assignment always includes list of operators
-					else if (ass.Operators != null && ass.Operators.Count > 0)
+					else if (assignment.Operators != null && assignment.Operators.Count > 0)
 					{
-						m_OperatorsAssignments.Add(ass);
+						m_OperatorsAssignments.Add(assignment);
 					}
 				}
 			}

@@ -92,21 +92,21 @@ namespace ArGui
 
                 // Only the resource list that matches the assignment type is loaded;
                 // ExplodeAssignments later sorts assignments by which list is non-empty.
-                foreach (Dalc.AR.Assignment ass in m_Assignments)
+                foreach (Dalc.AR.Assignment assignment in m_Assignments)
                 {
-                    switch (ass.Type)
+                    switch (assignment.Type)
                     {
                         case Dalc.AR.Assignment.ResourceType.AssignmentFideo:
-                            ass.Sources = Dalc.AR.ArDalc.Instance.GetAssignmentSources(ass.ID);
+                            assignment.Sources = Dalc.AR.ArDalc.Instance.GetAssignmentSources(assignment.ID);
                             break;
                         case Dalc.AR.Assignment.ResourceType.AssignmentOperator:
-                            ass.Operators = Dalc.AR.ArDalc.Instance.GetAssignmentOperators(ass.ID, false);
+                            assignment.Operators = Dalc.AR.ArDalc.Instance.GetAssignmentOperators(assignment.ID, false);
                             break;
                         case Dalc.AR.Assignment.ResourceType.AssignmentGroup:
-                            ass.Groups = Dalc.AR.ArDalc.Instance.GetAssignmentGroups(ass.ID);
+                            assignment.Groups = Dalc.AR.ArDalc.Instance.GetAssignmentGroups(assignment.ID);
                             break;
                         case Dalc.AR.Assignment.ResourceType.AssignmentDepartament:
-                            ass.Departaments = Dalc.AR.ArDalc.Instance.GetAssignmentDepartaments(ass.ID);
+                            assignment.Departaments = Dalc.AR.ArDalc.Instance.GetAssignmentDepartaments(assignment.ID);
                             break;
                     }
                 }
@@ -250,23 +250,23 @@ namespace ArGui
         {
             if (m_Assignments != null)
             {
-                foreach (Dalc.AR.Assignment ass in m_Assignments)
+                foreach (Dalc.AR.Assignment assignment in m_Assignments)
                 {
-                    if (ass.Sources != null && ass.Sources.Count > 0)
+                    if (assignment.Sources != null && assignment.Sources.Count > 0)
                     {
-                        m_ChannelsAssignments.Add(ass);
+                        m_ChannelsAssignments.Add(assignment);
                     }
-                    else if (ass.Groups != null && ass.Groups.Count > 0)
+                    else if (assignment.Groups != null && assignment.Groups.Count > 0)
                     {
-                        m_GroupsAssignments.Add(ass);
+                        m_GroupsAssignments.Add(assignment);
                     }
-                    else if (ass.Operators != null && ass.Operators.Count > 0)
+                    else if (assignment.Operators != null && assignment.Operators.Count > 0)
                     {
-                        m_OperatorsAssignments.Add(ass);
+                        m_OperatorsAssignments.Add(assignment);
                     }
-                    else if (ass.Departaments != null && ass.Departaments.Count > 0)
+                    else if (assignment.Departaments != null && assignment.Departaments.Count > 0)
                     {
-                        m_DepartamentAssignments.Add(ass);
+                        m_DepartamentAssignments.Add(assignment);
                     }
                 }
             }
