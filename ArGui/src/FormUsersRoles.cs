@@ -286,14 +286,14 @@ namespace ArGui
                                     var addPermit = (oldPrivileges | newPrivileges) ^ newPrivileges;// added privileges
                                     var removePermit = (oldPrivileges | newPrivileges) ^ oldPrivileges;// removed privileges
 
-                                    var addStringList = new List<GlobalPrivileges>();
-                                    var removeStringList = new List<GlobalPrivileges>();
+                                    var addedPrivileges = new List<GlobalPrivileges>();
+                                    var removedPrivileges = new List<GlobalPrivileges>();
                                     // Вывод всех значений enum
-                                    foreach (GlobalPrivileges a in Enum.GetValues(typeof(GlobalPrivileges)))
+                                    foreach (GlobalPrivileges privilege in Enum.GetValues(typeof(GlobalPrivileges)))
                                     {
-                                        var enumT = a.GetType();
-                                        var enumName = a.ToString();
-                                        var enumI = Enum.Parse(enumT, enumName);
+                                        var enumType = privilege.GetType();
+                                        var enumName = privilege.ToString();
+                                        var enumValue = Enum.Parse(enumType, enumName);
                                         
                                         var resName = "";
                                         // A resource key of the form "TypeName_ValueName" is
@@ -301,9 +301,9 @@ namespace ArGui
                                         // "EnumDescriptors". Otherwise the plain name is tried
                                         // with ResStringLoader, and the raw enum name is the final
                                         // fallback.
-                                        if (enumI.GetType().Assembly.FullName.Contains("EnumDescriptors"))
+                                        if (enumValue.GetType().Assembly.FullName.Contains("EnumDescriptors"))
                                         {
-                                            resName = EnumDescriptors.EnumHelper.GetResourceString(enumT.Name + "_" + enumName);
+                                            resName = EnumDescriptors.EnumHelper.GetResourceString(enumType.Name + "_" + enumName);
                                         }
 
                                         if (string.IsNullOrWhiteSpace(resName))
@@ -312,18 +312,17 @@ namespace ArGui
                                         if (string.IsNullOrWhiteSpace(resName))
                                             resName = enumName;
 
-                                        var str = resName;
                                         // Because this is else-if, each flag yields at most one
                                         // added or removed entry.
-                                        if (addPermit.HasFlag(a))
+                                        if (addPermit.HasFlag(privilege))
                                         {
-                                            changes.Add(string.Format("{1}: Privileges [+] {0}", str, oldUser.UserName));
-                                            addStringList.Add(a);
+                                            changes.Add(string.Format("{1}: Privileges [+] {0}", resName, oldUser.UserName));
+                                            addedPrivileges.Add(privilege);
                                         }
-                                        else if (removePermit.HasFlag(a))
+                                        else if (removePermit.HasFlag(privilege))
                                         {
-                                            changes.Add(string.Format("{1}: Privileges [-] {0}", str, oldUser.UserName));
-                                            removeStringList.Add(a);
+                                            changes.Add(string.Format("{1}: Privileges [-] {0}", resName, oldUser.UserName));
+                                            removedPrivileges.Add(privilege);
                                         }
                                     }
                                 }
