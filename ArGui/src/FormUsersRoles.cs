@@ -79,9 +79,7 @@ namespace ArGui
         private void UcGridFilterBox1OnSearchOverride(object sender, EventArgs<string> eventArgs)
         {
             // The search pattern is always passed on in lower case.
-            var str = eventArgs.Value.ToLower() ?? "";
-
-            ucUserRole1.SearchPattern = str;
+            ucUserRole1.SearchPattern = eventArgs.Value.ToLower() ?? "";
         }
 
         private void RemoveUsers(List<UserWrapper> users)
