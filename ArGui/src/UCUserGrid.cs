@@ -350,7 +350,7 @@ namespace ArGui
 		}
 
 		// фильтрует на основе полученной строки
-		private void FilterByString(string mSearchPattern)
+		private void FilterByString(string searchPattern)
 		{
 			foreach (UltraGridRow row in ultraGridUserRole.Rows)
 			{
@@ -360,12 +360,12 @@ namespace ArGui
 					row.Hidden = false;
 
 					UserWrapper user = (UserWrapper)row.ListObject;
-					if (!user.Contains(mSearchPattern))
+					if (!user.Contains(searchPattern))
 						row.Hidden = true;
 				}
 			}
 
-			m_SearchPattern = mSearchPattern;
+			m_SearchPattern = searchPattern;
 		}
 
 		// фильтрует на основе нажатой кнопки
