@@ -87,10 +87,10 @@ namespace ArGui
             ucGlobalPriveleges.OnActionsChanged += ActionsChanged;
         }
 
-        public UCEditRole(RoleWrapper _user) : this()
+        public UCEditRole(RoleWrapper _role) : this()
         {
             isNewRole = false;
-            Role = _user;
+            Role = _role;
         }
 
         /// <summary>
