@@ -314,7 +314,7 @@ namespace ArGui
                 if (de.Properties[LdapImportSettings.PropNameUser].Value != null &&
                     de.Properties[LdapImportSettings.PropNameUser][0] != null)
                 {
-                    ImportUser gw = new ImportUser();
+                    ImportUser importUser = new ImportUser();
 
                     User propUser = new User();
                     propUser.Roles = new List<Role>();
@@ -325,8 +325,8 @@ namespace ArGui
                     byte[] objSid = (byte[])de.Properties[LdapImportSettings.PropSid][0];
                     SecurityIdentifier sid = new SecurityIdentifier(objSid, 0);
                     propUser.Password = UserHelper.MakePassword(sid.ToString());
-                    gw.User = propUser;
-                    return gw;
+                    importUser.User = propUser;
+                    return importUser;
                 }
             }
             catch (Exception)
@@ -352,7 +352,7 @@ namespace ArGui
                 // prefix match on any of these attributes. Because the text is escaped, the
                 // trailing * is the only wildcard. Blank search text adds no clause and lists
                 // every person.
-                string proto = string.Format("(&(objectClass=user)(objectCategory=person){0})", (!string.IsNullOrWhiteSpace(m_LdapImportSettings.UserSearchString)) ?
+                string filter = string.Format("(&(objectClass=user)(objectCategory=person){0})", (!string.IsNullOrWhiteSpace(m_LdapImportSettings.UserSearchString)) ?
                     string.Format("(|({0}={1}*)(sn={1}*)(givenName={1}*)(cn={1}*)(mail={1}*))",
                     LdapImportSettings.PropNameUser,
                     EscapeLdapFilterValue(m_LdapImportSettings.UserSearchString))
@@ -364,7 +364,7 @@ namespace ArGui
                         // A nonzero PageSize makes the searcher fetch results in pages rather than
                         // stop at the server's size limit.
                         searcher.PageSize =LdapImportSettings.SearcherPageSize;
-                        searcher.Filter = proto;
+                        searcher.Filter = filter;
                         searcher.Sort = new SortOption(LdapImportSettings.PropNameUser, System.DirectoryServices.SortDirection.Ascending);
                         searcher.Asynchronous = true;
                         foreach (SearchResult r in searcher.FindAll())
@@ -378,12 +378,12 @@ namespace ArGui
                             DirectoryEntry de = r.GetDirectoryEntry();
                             {
                                 ProcessSearchSetText(de.Path);
-                                ImportUser gw = mkImportUserFromLdapDirEnt(de);
-                                if (gw != null)
+                                ImportUser importUser = mkImportUserFromLdapDirEnt(de);
+                                if (importUser != null)
                                 {
                                     lock (m_lockImportObjects)
                                     {
-                                        m_lstAllImportUsers.Add(gw);
+                                        m_lstAllImportUsers.Add(importUser);
                                     }
                                 }
                             }
@@ -471,13 +471,13 @@ namespace ArGui
                     {                        
                     }
 
-                    ImportUser gw = mkImportUserFromLdapDirEnt(member);
+                    ImportUser importUser = mkImportUserFromLdapDirEnt(member);
 
                     // A user reached through several nested groups is added once when ImportUser's
                     // equality matches the copies.
-                    if ( gw != null && !lstUsers.Contains(gw))
+                    if ( importUser != null && !lstUsers.Contains(importUser))
                         {
-                            lstUsers.Add(gw);
+                            lstUsers.Add(importUser);
                         }
                 }
             }
@@ -488,14 +488,14 @@ namespace ArGui
         {
               
             
-            string proto = string.Format("(&(objectClass=group)(objectCategory=Group){0})", (!string.IsNullOrWhiteSpace(m_LdapImportSettings.UserSearchString)) ?
+            string filter = string.Format("(&(objectClass=group)(objectCategory=Group){0})", (!string.IsNullOrWhiteSpace(m_LdapImportSettings.UserSearchString)) ?
                 string.Format("(|(cn={0}*)(mail={0}*))",
                 EscapeLdapFilterValue(m_LdapImportSettings.UserSearchString))
                 : "");
             using (DirectorySearcher searcher = new DirectorySearcher(m_LdapImportSettings.LdapUrl))
             {
                 searcher.PageSize = LdapImportSettings.SearcherPageSize;
-                searcher.Filter = proto;
+                searcher.Filter = filter;
                 searcher.Sort = new SortOption(LdapImportSettings.PropNameUser, System.DirectoryServices.SortDirection.Ascending);
                 searcher.Asynchronous = true;
                 using(SearchResultCollection results = searcher.FindAll())
@@ -511,14 +511,14 @@ namespace ArGui
                         if (de.Properties[LdapImportSettings.PropNameUser].Value != null &&
                             de.Properties[LdapImportSettings.PropNameUser][0] != null) 
                         {
-                            ImportGroup gw = new ImportGroup();
+                            ImportGroup importGroup = new ImportGroup();
 
-                            gw.SetGroupName(de.Properties[LdapImportSettings.PropNameUser][0].ToString());
+                            importGroup.SetGroupName(de.Properties[LdapImportSettings.PropNameUser][0].ToString());
                             // fillGroupMember returns the list it was given, so this assignment
                             // keeps the same list.
                             m_visitedGroupEntries.Clear();
-                            gw.Users = fillGroupMember(de, gw.Users);
-                            m_lstAllImportGroups.Add(gw);                       
+                            importGroup.Users = fillGroupMember(de, importGroup.Users);
+                            m_lstAllImportGroups.Add(importGroup);                       
                         }
                     }
                 }
@@ -851,14 +851,14 @@ namespace ArGui
             ProcessImportSetText(FormImportStrings.ProcessInitialize);
             ProcessImportSetText(FormImportStrings.ProcessReadData);
 
-            UsersAndRoles ur = makeUserAndRoles(m_lstNewImportUsers, m_lstNewImportGroups, m_LdapImportSettings.Domain);
+            UsersAndRoles usersAndRoles = makeUserAndRoles(m_lstNewImportUsers, m_lstNewImportGroups, m_LdapImportSettings.Domain);
 
             ProcessImportSetText(FormImportStrings.ProcessListData);          
 
             // This snapshot is taken once, so roles inserted during this loop are not in it.
             List<Role> dbRolesList = ArDalc.Instance.GetRoles();
             
-            foreach (Role newRole in ur.roles)
+            foreach (Role newRole in usersAndRoles.roles)
             {
                 if (bgWorker.CancellationPending)
                 {
@@ -874,7 +874,7 @@ namespace ArGui
 
             List<User> dbUsersList = ArDalc.Instance.GetUsers();
             
-            foreach (User newUsr in ur.users)
+            foreach (User newUsr in usersAndRoles.users)
             {
                 if (bgWorker.CancellationPending)
                 {
