@@ -148,8 +148,7 @@ namespace ArGui
 
         private void DataTableFiltering(DataView view)
         {
-            string filter = m_textBoxFilter + m_checkBoxFilter;
-            view.RowFilter = filter;
+            view.RowFilter = m_textBoxFilter + m_checkBoxFilter;
         }
 
         private string m_checkBoxFilter = string.Empty;
