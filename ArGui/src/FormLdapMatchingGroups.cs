@@ -81,8 +81,8 @@ namespace ArGui
                     string key = string.Format("{0}\\{1}", domain.Name, group);
                     Guid roleId;
                     Role role = m_GroupRoles.TryGetValue(key, out roleId) ? m_Roles.FirstOrDefault(r => r.ID == roleId) : null;
-                    int row = gridGroups.Rows.Add(key, role != null ? role.RoleName : Resources.FormLdapMatchingGroups_WithoutRole);
-                    gridGroups.Rows[row].Tag = key;
+                    int rowIndex = gridGroups.Rows.Add(key, role != null ? role.RoleName : Resources.FormLdapMatchingGroups_WithoutRole);
+                    gridGroups.Rows[rowIndex].Tag = key;
                 }
                 lblStatus.Text = string.Format(Resources.FormLdapMatchingGroups_Searching_TextLabel, gridGroups.Rows.Count);
             }

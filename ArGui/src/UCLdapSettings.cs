@@ -126,13 +126,13 @@ namespace ArGui
                 // null rather than throwing.
                 using (DirectoryEntry de = new DirectoryEntry(utxteditLdapUrl.Text, null, null, AuthenticationTypes.FastBind))
                 {
-                    DirectorySearcher s = new DirectorySearcher(de);
-                    s.PageSize = LdapImportSettings.SearcherPageSize;
-                    s.Filter = "(&(objectClass=user)(objectCategory=person))";
-                    s.FindOne();
-                    s.Filter = "(&(objectClass=group)(objectCategory=Group))";
-                    s.FindOne();
-                    s.Dispose();
+                    DirectorySearcher searcher = new DirectorySearcher(de);
+                    searcher.PageSize = LdapImportSettings.SearcherPageSize;
+                    searcher.Filter = "(&(objectClass=user)(objectCategory=person))";
+                    searcher.FindOne();
+                    searcher.Filter = "(&(objectClass=group)(objectCategory=Group))";
+                    searcher.FindOne();
+                    searcher.Dispose();
                 }
                 return true;
             }
