@@ -51,11 +51,11 @@ namespace ArGui.LdapImportUtils
 
         public static void Commit(BindingList<LdapUserWrapper> users, BindingList<LdapGroupWrapper> groups, string domain)
         {
-            UsersAndRoles wraps = makeUserAndRoles(users, groups, domain);
+            UsersAndRoles usersAndRoles = makeUserAndRoles(users, groups, domain);
 
             List<Dalc.AR.Role> existedRoles = Dalc.AR.ArDalc.Instance.GetRoles();
 
-            foreach(Dalc.AR.Role role in wraps.roles)
+            foreach(Dalc.AR.Role role in usersAndRoles.roles)
             {
                 if (existedRoles.Find(delegate(Dalc.AR.Role dbRole)
                                 { 
@@ -72,7 +72,7 @@ namespace ArGui.LdapImportUtils
 
             List<Dalc.AR.User> existedUsers = Dalc.AR.ArDalc.Instance.GetUsers();
             
-            foreach (Dalc.AR.User usr in wraps.users)
+            foreach (Dalc.AR.User usr in usersAndRoles.users)
             {
                 if (existedUsers.Find(delegate(Dalc.AR.User dbUsr)
                                 { 
