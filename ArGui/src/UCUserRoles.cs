@@ -62,21 +62,21 @@ namespace ArGui
            // user's roles by Id, not by reference.
            m_AllRoles = GetAllRolesFromDALC();
             {
-                List<RoleWrapper> lst = new List<RoleWrapper>();
+                List<RoleWrapper> toRemove = new List<RoleWrapper>();
                 // Matches are collected first and removed afterwards, so the list is not changed
                 // while it is being scanned. Example: all roles A, B, C and the user has B, so the
                 // left list shows A and C.
                 for (int i = m_AllRoles.Count - 1; i >= 0; i--)
                 {
-                    foreach (RoleWrapper w in m_UserRoles)
+                    foreach (RoleWrapper userRole in m_UserRoles)
                     {
-                        if (w.Id == m_AllRoles[i].Id)
+                        if (userRole.Id == m_AllRoles[i].Id)
                         {
-                            lst.Add(m_AllRoles[i]);
+                            toRemove.Add(m_AllRoles[i]);
                         }
                     }
                 }
-                foreach (RoleWrapper rw in lst)
+                foreach (RoleWrapper rw in toRemove)
                 {
                     m_AllRoles.Remove(rw);
                 }
@@ -166,15 +166,15 @@ namespace ArGui
         private BindingList<RoleWrapper> GetAllRolesFromDALC()
         {
             List<Role> roles = ArDalc.Instance.GetRoles();
-            BindingList<RoleWrapper> bl = new BindingList<RoleWrapper>();
+            BindingList<RoleWrapper> allRoles = new BindingList<RoleWrapper>();
             RoleWrapper rw;
             foreach (Role r in roles)
             {
                 rw = new RoleWrapper();
                 rw.Role = r;
-                bl.Add(rw);
+                allRoles.Add(rw);
             }
-            return bl;
+            return allRoles;
         }
 
 		/// <summary>
