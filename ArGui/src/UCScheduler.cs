@@ -198,15 +198,15 @@ namespace ArGui
                         // must parse as an integer. The two loops rotate the week to start on that
                         // day, so "1" gives rows Monday through Saturday followed by Sunday.
                         // Values outside 0 to 6 do not give seven rows.
-                        int i = int.Parse(Dalc.ConstantsDalc.GetConstant("FirstDayWeek"));
+                        int firstDay = int.Parse(Dalc.ConstantsDalc.GetConstant("FirstDayWeek"));
 
-                        for (int j = i; j < names.Length; j++)
+                        for (int j = firstDay; j < names.Length; j++)
                         {
                             ScheduleDayWrapper scheduleDayWrapper = new ScheduleDayWrapper(NetUIResources.ResStringLoader.LoadString(names[j]));
                             scheduleDayWrapper.DayOfWeek = (DayOfWeek)Enum.Parse(typeof(DayOfWeek), names[j]);
                             scheduleCollection.Add(scheduleDayWrapper);
                         }
-                        for (int j = 0; j < i; j++)
+                        for (int j = 0; j < firstDay; j++)
                         {
                             ScheduleDayWrapper scheduleDayWrapper = new ScheduleDayWrapper(NetUIResources.ResStringLoader.LoadString(names[j]));
                             scheduleDayWrapper.DayOfWeek = (DayOfWeek)Enum.Parse(typeof(DayOfWeek), names[j]);
