@@ -34,29 +34,29 @@ namespace ManagedRdata
 
       public override string ToString()
       {
-        string s_data4_0 = data1.ToString("x8");
-        string s_data4_1 = data2.ToString("x4");
-        string s_data4_2 = data3.ToString("x4");
-        string[] s_data4_3 = new string[8];
+        string s_data1 = data1.ToString("x8");
+        string s_data2 = data2.ToString("x4");
+        string s_data3 = data3.ToString("x4");
+        string[] s_data4 = new string[8];
         for (int ii = 0; ii < 8; ii++)
         {
-          s_data4_3[ii] = this.data4[ii].ToString("x2");
+          s_data4[ii] = this.data4[ii].ToString("x2");
         }
 
         // Produces the standard 8-4-4-4-12 hex form that Guid.Parse accepts, with the first two
         // data4 bytes forming the fourth group.
         return string.Format("{0}-{1}-{2}-{3}{4}-{5}{6}{7}{8}{9}{10}",
-          s_data4_0,
-          s_data4_1,
-          s_data4_2,
-          s_data4_3[0],
-          s_data4_3[1],
-          s_data4_3[2],
-          s_data4_3[3],
-          s_data4_3[4],
-          s_data4_3[5],
-          s_data4_3[6],
-          s_data4_3[7]
+          s_data1,
+          s_data2,
+          s_data3,
+          s_data4[0],
+          s_data4[1],
+          s_data4[2],
+          s_data4[3],
+          s_data4[4],
+          s_data4[5],
+          s_data4[6],
+          s_data4[7]
         );
       }
     }
