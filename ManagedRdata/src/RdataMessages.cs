@@ -130,8 +130,7 @@ namespace ManagedRdata
         /// </summary>
         internal static string ConvertBytesToString(byte[] data)
         {
-            string result = System.Text.Encoding.GetEncoding(1251).GetString(data);
-            return result;
+            return System.Text.Encoding.GetEncoding(1251).GetString(data);
         }
     }
 }
