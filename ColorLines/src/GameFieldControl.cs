@@ -321,8 +321,7 @@ namespace ColorLines
         {
             // The file must be an embedded resource under the ColorLines namespace. The stream
             // stays open because GDI+ needs it for as long as the image lives.
-            Image img = Image.FromStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("ColorLines." + filename), true);
-            return img;
+            return Image.FromStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("ColorLines." + filename), true);
         }
 
         private void m_Timer_Tick(object sender, EventArgs e)
