@@ -109,10 +109,10 @@ namespace Bubblebreaker
           // The group is marked with TRY_COLOR, collected by a full scan, then filled back with
           // its original colour, so the grid ends unchanged.
           FloodFill(x, y, TRY_COLOR); // try turn as flood-fill
-          List<KeyValuePair<int, int>> turnWoratMarker = GetCellsByValue(TRY_COLOR); // what to delete in this try
+          List<KeyValuePair<int, int>> markedCells = GetCellsByValue(TRY_COLOR); // what to delete in this try
           FloodFill(x, y, value); // restore all bubles back
 
-          return turnWoratMarker;
+          return markedCells;
         }
 
         private List<KeyValuePair<int, int>> GetCellsByValue(int value)
