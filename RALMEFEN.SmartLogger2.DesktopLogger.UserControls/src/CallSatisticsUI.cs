@@ -119,7 +119,7 @@ html, body {
             };
         }
 
-        private void CallFromBilevelPage(string obj)
+        private void CallFromBilevelPage(string message)
         {
         }
 

@@ -36,9 +36,9 @@ namespace RALMEFEN.SmartLogger2.DesktopLogger.UserControls
         {
             if (!DesignMode || LicenseManager.UsageMode != LicenseUsageMode.Designtime)
             {
-                var entryDirectory = Assembly.GetExecutingAssembly().Location;
-                var path = Path.GetDirectoryName(entryDirectory);
-                m_scriptDirectory = Path.Combine(path, @"script");
+                var assemblyPath = Assembly.GetExecutingAssembly().Location;
+                var assemblyDirectory = Path.GetDirectoryName(assemblyPath);
+                m_scriptDirectory = Path.Combine(assemblyDirectory, @"script");
 
                 // XPCOM must be initialized before InitializeComponent creates the
                 // GeckoWebBrowser.
@@ -239,14 +239,14 @@ namespace RALMEFEN.SmartLogger2.DesktopLogger.UserControls
 				return;
 			m_isUpdating = true;
 
-			DateTime sd = dateTimePicker.Value.Date;
-			var startTmpTime = sd.AddDays(1).AddSeconds(-1);
+			DateTime startTime = dateTimePicker.Value.Date;
+			var endOfDay = startTime.AddDays(1).AddSeconds(-1);
 
 			// A past day runs to its last second and today stops at the current time. For example,
 			// 5 March gives 00:00:00 to 23:59:59 on that day.
-			DateTime ed = !DateTime.Today.Equals(sd) ? startTmpTime : DateTime.Now;
+			DateTime endTime = !DateTime.Today.Equals(startTime) ? endOfDay : DateTime.Now;
 
-			Log.Debug("OperatorStatisticsUC.UpdateHtmlForm: from {0} to {1}", sd.ToShortDateString(), ed.ToShortDateString());
+			Log.Debug("OperatorStatisticsUC.UpdateHtmlForm: from {0} to {1}", startTime.ToShortDateString(), endTime.ToShortDateString());
 
 			// SetProgressWorkerType must be called before the control loads, because OnLoad
 			// already calls UpdateHtmlForm.
@@ -260,7 +260,7 @@ namespace RALMEFEN.SmartLogger2.DesktopLogger.UserControls
 			bgw.RunWorkerCompleted += WorkerOnRunWorkerCompleted;
 			bgw.LockerPanel.Text = ResStringLoader.LoadString("PleaseWait");
 
-			var workerParams = new WorkerParams(selectedOperator, sd, ed);
+			var workerParams = new WorkerParams(selectedOperator, startTime, endTime);
 			bgw.RunWorkerAsync(workerParams);
 		}
 

@@ -154,8 +154,8 @@ namespace RALMEFEN.SmartLogger2.DesktopLogger.UserControls.JSONObjects
         /// </summary>
         internal static string OperatorString(Guid ctiOperatorId, string ctiOperator, DateTime startTime, DateTime endTime)
         {
-            var l = new DesktopLoggerDataServiceDalc();
-            var operatorResult = l.GetOperatorResult(ctiOperator, startTime, endTime);
+            var dalc = new DesktopLoggerDataServiceDalc();
+            var operatorResult = dalc.GetOperatorResult(ctiOperator, startTime, endTime);
             var appDictionary = DesktopLoggerUiHelper.ApplicationGroups();
 
             // Sorted by group then app name so tasks of one group sit together; appDictionary
@@ -187,11 +187,11 @@ namespace RALMEFEN.SmartLogger2.DesktopLogger.UserControls.JSONObjects
         {
             // Fetched for every task; the colour keys the task bar to its application group.
             var dictionary = DesktopLoggerUiHelper.ApplicationGroups();
-            var key = ColorTranslator.ToHtml(dictionary[ast.Application.ApplicationId].Group.GroupColor).ToLowerInvariant();
-            var str2 = ast.WindowEventId.ToString();
+            var color = ColorTranslator.ToHtml(dictionary[ast.Application.ApplicationId].Group.GroupColor).ToLowerInvariant();
+            var windowEventId = ast.WindowEventId.ToString();
 
             // The window event id, as text, becomes the task's identifier.
-            return new TaskObject(ast.Timestamp, ast.Timestamp.Add(ast.Duration), ast.Application.Name, str2, key);
+            return new TaskObject(ast.Timestamp, ast.Timestamp.Add(ast.Duration), ast.Application.Name, windowEventId, color);
         }
 
         private static CallObject[] GetCalls(DateTime startTime, DateTime endTime, Guid ctiOperatorId)
@@ -217,10 +217,10 @@ namespace RALMEFEN.SmartLogger2.DesktopLogger.UserControls.JSONObjects
         /// </summary>
         internal static string CalculateTableData(CallBase[] calls, ApplicationTimelineResult[] timeline)
         {
-            var l = new DesktopLoggerDataServiceDalc();
-            var r = l.GetCallResult(calls.Select(s => s.CallID).ToArray());
+            var dalc = new DesktopLoggerDataServiceDalc();
+            var callResults = dalc.GetCallResult(calls.Select(s => s.CallID).ToArray());
 
-            var resultStatistics = ApplicationStatisticsHelper.CalculateStatisticsTable(r, timeline);
+            var resultStatistics = ApplicationStatisticsHelper.CalculateStatisticsTable(callResults, timeline);
 
             var parameterLabel = NetUIResources.ResStringLoader.LoadString(@"CallStatistics_table_parameterLabel");
             var allCallslabel = NetUIResources.ResStringLoader.LoadString(@"CallStatistics_table_allCallsLabel");
