@@ -201,8 +201,7 @@ namespace RALMEFEN.SmartLogger2.DesktopLogger.UserControls.JSONObjects
             var xml = string.Format("<Args><row Top = \"{0}\" DateFrom = \"{1}\" DateTill = \"{2}\" OperatorText=\"{3}\"/> </Args>", 20000, startTime.ToString("yyyy-MM-dd HH:mm:ss"), endTime.ToString("yyyy-MM-dd HH:mm:ss"), ctiOperatorId);
             // A null result becomes an empty sequence, giving an empty call array.
             var result = CallDALC.Instance.GetCallsWithXmlFilterEx(20000, xml) ?? Enumerable.Empty<Call>();
-            var calls = result;
-            return calls.Select(CreateCallObject).ToArray();
+            return result.Select(CreateCallObject).ToArray();
         }
 
         private static CallObject CreateCallObject(Call call)
