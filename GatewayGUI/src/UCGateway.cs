@@ -98,44 +98,44 @@ namespace GatewayGUI
       {
         // The previous array is kept so its tools can be removed from the manager before the new
         // ones are added. Keys are label IDs, and the same ID often reappears.
-        CallLabel[] mLabels = this.m_CallLabels;
+        CallLabel[] previousLabels = this.m_CallLabels;
         this.m_CallLabels = value;
         this.m_LabelID2Appearance.Clear();
-        foreach (CallLabel mCallLabel in this.m_CallLabels)
+        foreach (CallLabel callLabel in this.m_CallLabels)
         {
           Infragistics.Win.Appearance appearance = new Infragistics.Win.Appearance();
-          appearance.BackColor = Color.FromArgb(mCallLabel.BackColor);
-          appearance.ForeColor = Color.FromArgb(mCallLabel.ForeColor);
-          this.m_LabelID2Appearance.Add((object) mCallLabel.ID, (object) appearance);
+          appearance.BackColor = Color.FromArgb(callLabel.BackColor);
+          appearance.ForeColor = Color.FromArgb(callLabel.ForeColor);
+          this.m_LabelID2Appearance.Add((object) callLabel.ID, (object) appearance);
         }
-        Hashtable hashtable = new Hashtable();
-        foreach (CallLabel mCallLabel in this.m_CallLabels)
-          hashtable[(object) mCallLabel.ID] = (object) mCallLabel.LocalizedName;
+        Hashtable labelNames = new Hashtable();
+        foreach (CallLabel callLabel in this.m_CallLabels)
+          labelNames[(object) callLabel.ID] = (object) callLabel.LocalizedName;
         PopupMenuTool popupMenuTool = (PopupMenuTool) this.ultraToolbarsManager1.Tools["PopupMenuCallsLabels"];
         ((ToolsCollectionBase) popupMenuTool.Tools).Clear();
         popupMenuTool.Tools.AddTool("CallLabelClear");
-        StateButtonTool stateButtonTool1 = (StateButtonTool) ((ToolsCollectionBase) popupMenuTool.Tools)["CallLabelClear"];
-        if (mLabels != null)
+        StateButtonTool clearLabelTool = (StateButtonTool) ((ToolsCollectionBase) popupMenuTool.Tools)["CallLabelClear"];
+        if (previousLabels != null)
         {
-          foreach (CallLabel mCallLabel in mLabels)
+          foreach (CallLabel callLabel in previousLabels)
           {
-            string index = mCallLabel.ID.ToString();
-            StateButtonTool stateButtonTool2 = (StateButtonTool) ((ToolsCollectionBase) this.ultraToolbarsManager1.Tools)[index];
-            ((ToolsCollectionBase) this.ultraToolbarsManager1.Tools).Remove((ToolBase) stateButtonTool2);
+            string toolKey = callLabel.ID.ToString();
+            StateButtonTool previousLabelTool = (StateButtonTool) ((ToolsCollectionBase) this.ultraToolbarsManager1.Tools)[toolKey];
+            ((ToolsCollectionBase) this.ultraToolbarsManager1.Tools).Remove((ToolBase) previousLabelTool);
           }
         }
-        foreach (CallLabel mCallLabel in this.m_CallLabels)
+        foreach (CallLabel callLabel in this.m_CallLabels)
         {
           // The tool key is the ID's string form. ShowRowPopupMenu compares it with the gateway's
           // Guid.ToString(), and the default branch of ToolClick compares it with the tool key.
-          string index = mCallLabel.ID.ToString();
-          StateButtonTool stateButtonTool = new StateButtonTool(index);
-          stateButtonTool.SharedProps.Caption = mCallLabel.LocalizedName;
-          stateButtonTool.SharedProps.AppearancesLarge.AppearanceOnMenu = (AppearanceBase) (Infragistics.Win.Appearance) this.m_LabelID2Appearance[(object) mCallLabel.ID];
-          stateButtonTool.SharedProps.AppearancesSmall.AppearanceOnMenu = (AppearanceBase) (Infragistics.Win.Appearance) this.m_LabelID2Appearance[(object) mCallLabel.ID];
+          string toolKey = callLabel.ID.ToString();
+          StateButtonTool stateButtonTool = new StateButtonTool(toolKey);
+          stateButtonTool.SharedProps.Caption = callLabel.LocalizedName;
+          stateButtonTool.SharedProps.AppearancesLarge.AppearanceOnMenu = (AppearanceBase) (Infragistics.Win.Appearance) this.m_LabelID2Appearance[(object) callLabel.ID];
+          stateButtonTool.SharedProps.AppearancesSmall.AppearanceOnMenu = (AppearanceBase) (Infragistics.Win.Appearance) this.m_LabelID2Appearance[(object) callLabel.ID];
           stateButtonTool.MenuDisplayStyle = StateButtonMenuDisplayStyle.DisplayCheckmark;
           this.ultraToolbarsManager1.Tools.Add((ToolBase) stateButtonTool);
-          popupMenuTool.Tools.AddTool(index);
+          popupMenuTool.Tools.AddTool(toolKey);
         }
       }
     }
@@ -325,13 +325,13 @@ namespace GatewayGUI
       try
       {
         Monitor.Enter(this.stationsLocker_);
-        foreach (GatewayStation current in this.stations_)
+        foreach (GatewayStation station in this.stations_)
         {
-          if (current.Created)
+          if (station.Created)
           {
             try
             {
-              ChannelStatePoco[] allState = current.Gateway.GetAllState();
+              ChannelStatePoco[] allState = station.Gateway.GetAllState();
               List<ChannelState> state = new List<ChannelState>();
               if (allState != null)
               {
@@ -342,13 +342,13 @@ namespace GatewayGUI
                     state.Add(new ChannelState(channelStatePoco));
                 }
               }
-              UCGateway.UpdateOperatorsStateEventHandler method = new UCGateway.UpdateOperatorsStateEventHandler(this.UpdateOperatorsState);
-              object[] objArray = new object[2]
+              UCGateway.UpdateOperatorsStateEventHandler updateHandler = new UCGateway.UpdateOperatorsStateEventHandler(this.UpdateOperatorsState);
+              object[] args = new object[2]
               {
                 (object) state,
-                (object) current
+                (object) station
               };
-              this.Invoke((Delegate) method, objArray);
+              this.Invoke((Delegate) updateHandler, args);
               // Sound is pulled once per created station in each pass, not once per pass. With 3
               // created stations that is 3 GetSoundData calls in about a second.
               this.ProcessSoundData();
@@ -363,14 +363,14 @@ namespace GatewayGUI
               else {
                 // With Created false the station is skipped by this loop until it is true again.
                 // The next reconnect pass in Running retries it.
-                current.Created = false;
+                station.Created = false;
                 UCGateway.Log.Debug("UCGateway.timer1_Tick: {0}", new object[1]
                 {
                   (object) ex
                 });
                 UCGateway.ClearAllOperatorsEventHandler operatorsEventHandler = new UCGateway.ClearAllOperatorsEventHandler(this.OnClearAllOperators);
-                object[] objArray = new object[1]{ (object) current };
-                this.Invoke((Delegate) operatorsEventHandler, objArray);
+                object[] args = new object[1]{ (object) station };
+                this.Invoke((Delegate) operatorsEventHandler, args);
               }
             }
           }
@@ -434,10 +434,10 @@ namespace GatewayGUI
           else
             UserName = (string) null;
           MessageID message = enable ? MessageID.NetUIAuditGwChannelEnableRecording : MessageID.NetUIAuditGwChannelDisableRecording;
-          if (this.ultraGrid1.Selected.Rows[index].ListObject is Operator operator1)
+          if (this.ultraGrid1.Selected.Rows[index].ListObject is Operator rowOperator)
             DBLogger.Instance.Write(UserName, EventType.UserAction, message, new string[1]
             {
-              operator1.ChannelSourceId
+              rowOperator.ChannelSourceId
             });
           if (this.m_IsSettingsFormOpened)
             this.m_FormChannelsSettings.RefreshEnable();
@@ -490,10 +490,10 @@ namespace GatewayGUI
         else
           UserName = (string) null;
         MessageID message = enabled ? MessageID.NetUIAuditGwChannelMonitoringEnable : MessageID.NetUIAuditGwChannelMonitoringDisable;
-        if (this.ultraGrid1.Selected.Rows[0].ListObject is Operator operator1)
+        if (this.ultraGrid1.Selected.Rows[0].ListObject is Operator rowOperator)
           DBLogger.Instance.Write(UserName, EventType.UserAction, message, new string[1]
           {
-            operator1.ChannelSourceId
+            rowOperator.ChannelSourceId
           });
         this.dataSrc_.SendResetEvent();
       }
@@ -539,10 +539,10 @@ namespace GatewayGUI
               message = MessageID.NetUIAuditGwChannelSetRecordModeNormal;
               break;
           }
-          if (row.ListObject is Operator operator1)
+          if (row.ListObject is Operator rowOperator)
             DBLogger.Instance.Write(UserName, EventType.UserAction, message, new string[1]
             {
-              operator1.ChannelSourceId
+              rowOperator.ChannelSourceId
             });
         }
       }
@@ -572,12 +572,12 @@ namespace GatewayGUI
       ArrayList arrayList = new ArrayList();
       for (int index = 0; index < count; ++index)
       {
-        if (this.ultraGrid1.Selected.Rows[index].ListObject is Operator operator1)
+        if (this.ultraGrid1.Selected.Rows[index].ListObject is Operator rowOperator)
         {
           if (stringBuilder.Length == 0)
-            stringBuilder.Append(operator1.ChannelSourceId);
+            stringBuilder.Append(rowOperator.ChannelSourceId);
           else
-            stringBuilder.AppendFormat(", {0}", (object) operator1.ChannelSourceId);
+            stringBuilder.AppendFormat(", {0}", (object) rowOperator.ChannelSourceId);
         }
         int listIndex = this.ultraGrid1.Selected.Rows[index].ListIndex;
         ChannelState channelStateByIndex = this.GetChannelStateByIndex(listIndex);
@@ -651,10 +651,10 @@ namespace GatewayGUI
     {
       try
       {
-        int num = 300;
+        int passesSinceReconnect = 300;
         while (true)
         {
-          if (num >= 300 || this.tryToCreate_)
+          if (passesSinceReconnect >= 300 || this.tryToCreate_)
           {
             try
             {
@@ -666,12 +666,12 @@ namespace GatewayGUI
             {
               Monitor.Exit(this.stationsLocker_);
             }
-            num = 0;
+            passesSinceReconnect = 0;
             this.tryToCreate_ = false;
           }
           this.GetOperatorsState();
           Thread.Sleep(new TimeSpan(0, 0, 1));
-          ++num;
+          ++passesSinceReconnect;
         }
       }
       catch (ThreadInterruptedException)
@@ -691,10 +691,10 @@ namespace GatewayGUI
     /// The line state overrides the mode colour. ACTIVE takes the same colour as NORMAL, and NONE
     /// is tested last so it wins.
     /// </summary>
-    private void SetColorForRow(ChannelState cs, UltraGridRow Row)
+    private void SetColorForRow(ChannelState channelState, UltraGridRow Row)
     {
       Color color;
-      switch (cs.ChannelMode)
+      switch (channelState.ChannelMode)
       {
         case ChannelState.Mode.ERR:
           color = Color.FromArgb(162, 162, 162);
@@ -709,9 +709,9 @@ namespace GatewayGUI
           color = Color.White;
           break;
       }
-      if (cs.LineState == CallState.LineState.ACTIVE)
+      if (channelState.LineState == CallState.LineState.ACTIVE)
         color = Color.FromArgb(187, 1, 25);
-      if (cs.LineState == CallState.LineState.NONE)
+      if (channelState.LineState == CallState.LineState.NONE)
         color = Color.FromArgb(200, 200, 150);
       // The appearance is assigned only on change, so an unchanged row is not touched on each
       // one-second update.
@@ -794,17 +794,17 @@ namespace GatewayGUI
         if (sourcePrivileges.CanChannelColorLabelChange && ((int) channelStateByIndex.LineState & 4) != 0 && this.m_CallLabels != null)
         {
           GatewayStation gatewayStation = this.operatorsTable_.GetGatewayStation(listIndex);
-          Guid[] guidArray = gatewayStation.Gateway.GetChannelsCallLabels(new Guid[1]
+          Guid[] channelLabelIds = gatewayStation.Gateway.GetChannelsCallLabels(new Guid[1]
           {
             channelStateByIndex.ChannelId
           });
           // A null or empty result, or Guid.Empty, checks the CallLabelClear entry.
-          string str = guidArray == null || guidArray.Length == 0 || guidArray[0] == Guid.Empty ? "CallLabelClear" : guidArray[0].ToString();
-          PopupMenuTool popupMenuTool1 = (PopupMenuTool) this.ultraToolbarsManager1.Tools["PopupMenuCallsLabels"];
-          foreach (ToolBase tool in (ToolsCollectionBase) popupMenuTool1.Tools)
+          string checkedLabelKey = channelLabelIds == null || channelLabelIds.Length == 0 || channelLabelIds[0] == Guid.Empty ? "CallLabelClear" : channelLabelIds[0].ToString();
+          PopupMenuTool labelsMenuTool = (PopupMenuTool) this.ultraToolbarsManager1.Tools["PopupMenuCallsLabels"];
+          foreach (ToolBase tool in (ToolsCollectionBase) labelsMenuTool.Tools)
           {
             if (tool is StateButtonTool stateButtonTool)
-              stateButtonTool.Checked = stateButtonTool.Key == str;
+              stateButtonTool.Checked = stateButtonTool.Key == checkedLabelKey;
           }
           popupMenuTool.Tools.AddTool("PopupMenuCallsLabels");
         }
@@ -822,7 +822,7 @@ namespace GatewayGUI
       {
         if (this.ultraGrid1.Selected.Rows.Count <= 1)
           return;
-        bool flag = false;
+        bool anyRowInCall = false;
         // Starting from MaxValue and ANDing each row's privileges means an action appears only if
         // every selected row allows it.
         ResourcePrivilegesWrapper privilegesWrapper = ResourcePrivilegesWrapper.MaxValue;
@@ -830,22 +830,22 @@ namespace GatewayGUI
         {
           ChannelState channelStateByIndex = this.GetChannelStateByIndex(row.ListIndex);
           if (((int) channelStateByIndex.LineState & 4) != 0)
-            flag = true;
+            anyRowInCall = true;
           privilegesWrapper &= ArManager.Instance.GetSourcePrivileges(channelStateByIndex.ChannelId);
         }
         PopupMenuTool popupMenuTool = (PopupMenuTool) this.ultraToolbarsManager1.Toolbars[0].Tools["PopupMenuMultipleRow"];
         popupMenuTool.Tools.Clear();
         if (privilegesWrapper.CanRecordEnabling)
         {
-          ButtonTool buttonTool1 = (ButtonTool) this.ultraToolbarsManager1.Tools["Enable"];
-          ButtonTool buttonTool2 = (ButtonTool) this.ultraToolbarsManager1.Tools["Disable"];
-          ButtonTool buttonTool3 = (ButtonTool) this.ultraToolbarsManager1.Tools["EnableVideo"];
-          buttonTool3.SharedProps.Enabled = true;
-          ButtonTool buttonTool4 = (ButtonTool) this.ultraToolbarsManager1.Tools["DisableVideo"];
-          popupMenuTool.Tools.Add((ToolBase) buttonTool1);
-          popupMenuTool.Tools.Add((ToolBase) buttonTool2);
-          popupMenuTool.Tools.Add((ToolBase) buttonTool3);
-          popupMenuTool.Tools.Add((ToolBase) buttonTool4);
+          ButtonTool enableTool = (ButtonTool) this.ultraToolbarsManager1.Tools["Enable"];
+          ButtonTool disableTool = (ButtonTool) this.ultraToolbarsManager1.Tools["Disable"];
+          ButtonTool enableVideoTool = (ButtonTool) this.ultraToolbarsManager1.Tools["EnableVideo"];
+          enableVideoTool.SharedProps.Enabled = true;
+          ButtonTool disableVideoTool = (ButtonTool) this.ultraToolbarsManager1.Tools["DisableVideo"];
+          popupMenuTool.Tools.Add((ToolBase) enableTool);
+          popupMenuTool.Tools.Add((ToolBase) disableTool);
+          popupMenuTool.Tools.Add((ToolBase) enableVideoTool);
+          popupMenuTool.Tools.Add((ToolBase) disableVideoTool);
           popupMenuTool.Tools.Add(this.ultraToolbarsManager1.Tools["SettingsGroup"]);
           ((StateButtonTool) this.ultraToolbarsManager1.Tools["Normal"]).Checked = false;
           ((StateButtonTool) this.ultraToolbarsManager1.Tools["Trigger"]).Checked = false;
@@ -869,10 +869,10 @@ namespace GatewayGUI
             this.SetRecordButtonCheck(channelRecordMode);
           popupMenuTool.Tools.Add(this.ultraToolbarsManager1.Tools["PopupMenuRecordMode"]);
         }
-        if (privilegesWrapper.CanChannelColorLabelChange && flag && this.m_CallLabels != null)
+        if (privilegesWrapper.CanChannelColorLabelChange && anyRowInCall && this.m_CallLabels != null)
         {
-          PopupMenuTool popupMenuTool1 = (PopupMenuTool) this.ultraToolbarsManager1.Tools["PopupMenuCallsLabels"];
-          foreach (ToolBase tool in (ToolsCollectionBase) popupMenuTool1.Tools)
+          PopupMenuTool labelsMenuTool = (PopupMenuTool) this.ultraToolbarsManager1.Tools["PopupMenuCallsLabels"];
+          foreach (ToolBase tool in (ToolsCollectionBase) labelsMenuTool.Tools)
           {
             if (tool is StateButtonTool stateButtonTool)
               stateButtonTool.Checked = false;
@@ -922,8 +922,8 @@ namespace GatewayGUI
           this.UpdateActiveGroups(ultraGridGroupByRow.Rows);
         else if (row.ListIndex >= 0)
         {
-          DefaultableBoolean defaultableBoolean = row.ListObject is Operator operator1 && operator1.IsGroupActive ? DefaultableBoolean.True : DefaultableBoolean.False;
-          row.Cells["GroupName"].Appearance.FontData.Bold = defaultableBoolean;
+          DefaultableBoolean bold = row.ListObject is Operator rowOperator && rowOperator.IsGroupActive ? DefaultableBoolean.True : DefaultableBoolean.False;
+          row.Cells["GroupName"].Appearance.FontData.Bold = bold;
         }
       }
     }
@@ -1034,7 +1034,7 @@ namespace GatewayGUI
     }
 
     /// <summary>
-    /// Visible positions follow the order of assignment through num1, with ChannelSourceId first.
+    /// Visible positions follow the order of assignment through visiblePosition, with ChannelSourceId first.
     /// Header captions are emptied where an image stands in for the text.
     /// </summary>
     private void ultraGrid1_InitializeLayout(object sender, InitializeLayoutEventArgs e)
@@ -1066,87 +1066,87 @@ namespace GatewayGUI
       e.Layout.Bands[0].Columns["ChannelName"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("task_edit.png");
       e.Layout.Bands[0].Columns["ChannelName"].Header.Appearance.ImageHAlign = HAlign.Center;
       e.Layout.Bands[0].Columns["LocalAddress"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("ip_phone.png");
-      int num1 = 0;
-      UltraGridColumn ultraGridColumn1 = e.Layout.Bands[0].Columns["ChannelSourceId"];
-      ultraGridColumn1.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableDuration");
-      ultraGridColumn1.Header.Caption = "";
-      ultraGridColumn1.Header.VisiblePosition = num1++;
-      ultraGridColumn1.Hidden = false;
-      ultraGridColumn1.Width = 120;
-      UltraGridColumn ultraGridColumn2 = e.Layout.Bands[0].Columns["Monitoring"];
-      ultraGridColumn2.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
-      ultraGridColumn2.Header.Caption = "";
-      ultraGridColumn2.Header.VisiblePosition = num1++;
-      ultraGridColumn2.Hidden = false;
-      ultraGridColumn2.Width = 20;
-      UltraGridColumn ultraGridColumn3 = e.Layout.Bands[0].Columns["LineState"];
-      ultraGridColumn3.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
-      ultraGridColumn3.Header.Caption = "";
-      ultraGridColumn3.Header.VisiblePosition = num1++;
-      ultraGridColumn3.Hidden = false;
-      ultraGridColumn3.Width = 20;
-      UltraGridColumn ultraGridColumn4 = e.Layout.Bands[0].Columns["ChannelMode"];
-      ultraGridColumn4.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
-      ultraGridColumn4.Header.Caption = "";
-      ultraGridColumn4.Header.VisiblePosition = num1++;
-      ultraGridColumn4.Hidden = false;
-      ultraGridColumn4.Width = 32;
-      UltraGridColumn ultraGridColumn5 = e.Layout.Bands[0].Columns["ChannelVideoMode"];
-      ultraGridColumn5.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
-      ultraGridColumn5.Header.Caption = "";
-      ultraGridColumn5.Header.VisiblePosition = num1++;
-      ultraGridColumn5.Hidden = true;
-      ultraGridColumn5.Width = 32;
-      UltraGridColumn ultraGridColumn6 = e.Layout.Bands[0].Columns["DurationText"];
-      ultraGridColumn6.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableDuration");
-      ultraGridColumn6.Header.Caption = "";
-      ultraGridColumn6.Header.VisiblePosition = num1++;
-      ultraGridColumn6.Hidden = false;
-      ultraGridColumn6.Width = 60;
-      UltraGridColumn ultraGridColumn7 = e.Layout.Bands[0].Columns["Name1"];
-      ultraGridColumn7.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableNumber2");
-      ultraGridColumn7.Header.Caption = "";
-      ultraGridColumn7.Header.VisiblePosition = num1++;
-      ultraGridColumn7.Hidden = false;
-      ultraGridColumn7.Width = 120;
-      UltraGridColumn ultraGridColumn8 = e.Layout.Bands[0].Columns["Direction"];
-      ultraGridColumn8.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableDirection");
-      ultraGridColumn8.Header.Caption = "";
-      ultraGridColumn8.Header.VisiblePosition = num1++;
-      ultraGridColumn8.Hidden = false;
-      ultraGridColumn8.Width = 25;
-      UltraGridColumn ultraGridColumn9 = e.Layout.Bands[0].Columns["Name2"];
-      ultraGridColumn9.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableNumber1");
-      ultraGridColumn9.Header.Caption = "";
-      ultraGridColumn9.Header.VisiblePosition = num1++;
-      ultraGridColumn9.Hidden = false;
-      ultraGridColumn9.Width = 120;
-      UltraGridColumn ultraGridColumn10 = e.Layout.Bands[0].Columns["Unc"];
-      ultraGridColumn10.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableStationName");
-      ultraGridColumn10.Header.Caption = "";
-      ultraGridColumn10.Header.VisiblePosition = num1++;
-      ultraGridColumn10.Hidden = false;
-      ultraGridColumn10.Width = 80;
-      UltraGridColumn ultraGridColumn11 = e.Layout.Bands[0].Columns["ChannelName"];
-      ultraGridColumn11.Header.Caption = "";
-      ultraGridColumn11.Header.VisiblePosition = num1++;
-      ultraGridColumn11.Hidden = false;
-      ultraGridColumn11.Width = 80;
-      UltraGridColumn ultraGridColumn12 = e.Layout.Bands[0].Columns["OperatorName"];
-      ultraGridColumn12.Header.Caption = ResStringLoader.LoadString("UCSbChannelsTableOperatorName");
-      ultraGridColumn12.Header.VisiblePosition = num1++;
-      ultraGridColumn12.Hidden = false;
-      ultraGridColumn12.Width = 160;
-      UltraGridColumn ultraGridColumn13 = e.Layout.Bands[0].Columns["GroupName"];
-      ultraGridColumn13.Header.Caption = ResStringLoader.LoadString("UCSbChannelsTableGroupName");
-      ultraGridColumn13.Header.VisiblePosition = num1++;
-      ultraGridColumn13.Hidden = false;
-      ultraGridColumn13.Width = 100;
-      UltraGridColumn ultraGridColumn14 = e.Layout.Bands[0].Columns["LocalAddress"];
-      ultraGridColumn14.Header.Caption = ResStringLoader.LoadString("UCSbChannelsTableLocalAddress");
-      ultraGridColumn14.Header.VisiblePosition = num1++;
-      ultraGridColumn14.Hidden = false;
-      ultraGridColumn14.Width = 100;
+      int visiblePosition = 0;
+      UltraGridColumn sourceIdColumn = e.Layout.Bands[0].Columns["ChannelSourceId"];
+      sourceIdColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableDuration");
+      sourceIdColumn.Header.Caption = "";
+      sourceIdColumn.Header.VisiblePosition = visiblePosition++;
+      sourceIdColumn.Hidden = false;
+      sourceIdColumn.Width = 120;
+      UltraGridColumn monitoringColumn = e.Layout.Bands[0].Columns["Monitoring"];
+      monitoringColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
+      monitoringColumn.Header.Caption = "";
+      monitoringColumn.Header.VisiblePosition = visiblePosition++;
+      monitoringColumn.Hidden = false;
+      monitoringColumn.Width = 20;
+      UltraGridColumn lineStateColumn = e.Layout.Bands[0].Columns["LineState"];
+      lineStateColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
+      lineStateColumn.Header.Caption = "";
+      lineStateColumn.Header.VisiblePosition = visiblePosition++;
+      lineStateColumn.Hidden = false;
+      lineStateColumn.Width = 20;
+      UltraGridColumn channelModeColumn = e.Layout.Bands[0].Columns["ChannelMode"];
+      channelModeColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
+      channelModeColumn.Header.Caption = "";
+      channelModeColumn.Header.VisiblePosition = visiblePosition++;
+      channelModeColumn.Hidden = false;
+      channelModeColumn.Width = 32;
+      UltraGridColumn videoModeColumn = e.Layout.Bands[0].Columns["ChannelVideoMode"];
+      videoModeColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
+      videoModeColumn.Header.Caption = "";
+      videoModeColumn.Header.VisiblePosition = visiblePosition++;
+      videoModeColumn.Hidden = true;
+      videoModeColumn.Width = 32;
+      UltraGridColumn durationColumn = e.Layout.Bands[0].Columns["DurationText"];
+      durationColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableDuration");
+      durationColumn.Header.Caption = "";
+      durationColumn.Header.VisiblePosition = visiblePosition++;
+      durationColumn.Hidden = false;
+      durationColumn.Width = 60;
+      UltraGridColumn name1Column = e.Layout.Bands[0].Columns["Name1"];
+      name1Column.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableNumber2");
+      name1Column.Header.Caption = "";
+      name1Column.Header.VisiblePosition = visiblePosition++;
+      name1Column.Hidden = false;
+      name1Column.Width = 120;
+      UltraGridColumn directionColumn = e.Layout.Bands[0].Columns["Direction"];
+      directionColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableDirection");
+      directionColumn.Header.Caption = "";
+      directionColumn.Header.VisiblePosition = visiblePosition++;
+      directionColumn.Hidden = false;
+      directionColumn.Width = 25;
+      UltraGridColumn name2Column = e.Layout.Bands[0].Columns["Name2"];
+      name2Column.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableNumber1");
+      name2Column.Header.Caption = "";
+      name2Column.Header.VisiblePosition = visiblePosition++;
+      name2Column.Hidden = false;
+      name2Column.Width = 120;
+      UltraGridColumn stationColumn = e.Layout.Bands[0].Columns["Unc"];
+      stationColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableStationName");
+      stationColumn.Header.Caption = "";
+      stationColumn.Header.VisiblePosition = visiblePosition++;
+      stationColumn.Hidden = false;
+      stationColumn.Width = 80;
+      UltraGridColumn channelNameColumn = e.Layout.Bands[0].Columns["ChannelName"];
+      channelNameColumn.Header.Caption = "";
+      channelNameColumn.Header.VisiblePosition = visiblePosition++;
+      channelNameColumn.Hidden = false;
+      channelNameColumn.Width = 80;
+      UltraGridColumn operatorNameColumn = e.Layout.Bands[0].Columns["OperatorName"];
+      operatorNameColumn.Header.Caption = ResStringLoader.LoadString("UCSbChannelsTableOperatorName");
+      operatorNameColumn.Header.VisiblePosition = visiblePosition++;
+      operatorNameColumn.Hidden = false;
+      operatorNameColumn.Width = 160;
+      UltraGridColumn groupNameColumn = e.Layout.Bands[0].Columns["GroupName"];
+      groupNameColumn.Header.Caption = ResStringLoader.LoadString("UCSbChannelsTableGroupName");
+      groupNameColumn.Header.VisiblePosition = visiblePosition++;
+      groupNameColumn.Hidden = false;
+      groupNameColumn.Width = 100;
+      UltraGridColumn localAddressColumn = e.Layout.Bands[0].Columns["LocalAddress"];
+      localAddressColumn.Header.Caption = ResStringLoader.LoadString("UCSbChannelsTableLocalAddress");
+      localAddressColumn.Header.VisiblePosition = visiblePosition++;
+      localAddressColumn.Hidden = false;
+      localAddressColumn.Width = 100;
       // Value lists are added only once, because InitializeLayout can run again. The column's
       // binding to the list is renewed on every run.
       if (this.ultraGrid1.DisplayLayout.ValueLists.IndexOf("Direction") < 0)
