@@ -651,10 +651,10 @@ namespace GatewayGUI
     {
       try
       {
-        int passesSinceReconnect = 300;
+        int passesSinceReconnect = (int) UCGateway.Consts.StationsCreatinTimeoutS;
         while (true)
         {
-          if (passesSinceReconnect >= 300 || this.tryToCreate_)
+          if (passesSinceReconnect >= (int) UCGateway.Consts.StationsCreatinTimeoutS || this.tryToCreate_)
           {
             try
             {
@@ -670,7 +670,7 @@ namespace GatewayGUI
             this.tryToCreate_ = false;
           }
           this.GetOperatorsState();
-          Thread.Sleep(new TimeSpan(0, 0, 1));
+          Thread.Sleep(new TimeSpan(0, 0, (int) UCGateway.Consts.StationsStateTimeoutS));
           ++passesSinceReconnect;
         }
       }
@@ -789,9 +789,9 @@ namespace GatewayGUI
           popupMenuTool.Tools.Add(this.ultraToolbarsManager1.Tools["PopupMenuRecordMode"]);
           popupMenuTool.Tools.Add(this.ultraToolbarsManager1.Tools["Settings"]);
         }
-        // The label submenu is shown only when the LineState has the 4 flag set and labels have
+        // The label submenu is shown only when the LineState has the ACTIVE flag set and labels have
         // been loaded. The current label is read from the gateway on the UI thread.
-        if (sourcePrivileges.CanChannelColorLabelChange && ((int) channelStateByIndex.LineState & 4) != 0 && this.m_CallLabels != null)
+        if (sourcePrivileges.CanChannelColorLabelChange && (channelStateByIndex.LineState & CallState.LineState.ACTIVE) != 0 && this.m_CallLabels != null)
         {
           GatewayStation gatewayStation = this.operatorsTable_.GetGatewayStation(listIndex);
           Guid[] channelLabelIds = gatewayStation.Gateway.GetChannelsCallLabels(new Guid[1]
@@ -829,7 +829,7 @@ namespace GatewayGUI
         foreach (UltraGridRow row in this.ultraGrid1.Selected.Rows)
         {
           ChannelState channelStateByIndex = this.GetChannelStateByIndex(row.ListIndex);
-          if (((int) channelStateByIndex.LineState & 4) != 0)
+          if ((channelStateByIndex.LineState & CallState.LineState.ACTIVE) != 0)
             anyRowInCall = true;
           privilegesWrapper &= ArManager.Instance.GetSourcePrivileges(channelStateByIndex.ChannelId);
         }
@@ -1567,7 +1567,7 @@ namespace GatewayGUI
     private delegate void ClearAllOperatorsEventHandler(GatewayStation station);
 
     /// <summary>
-    /// These values match the literals 1 and 300 used in Running.
+    /// Running sleeps StationsStateTimeoutS seconds a pass and reconnects every StationsCreatinTimeoutS passes.
     /// </summary>
     private enum Consts
     {
