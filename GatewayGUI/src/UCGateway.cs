@@ -106,22 +106,22 @@ namespace GatewayGUI
           Infragistics.Win.Appearance appearance = new Infragistics.Win.Appearance();
           appearance.BackColor = Color.FromArgb(callLabel.BackColor);
           appearance.ForeColor = Color.FromArgb(callLabel.ForeColor);
-          this.m_LabelID2Appearance.Add((object) callLabel.ID, (object) appearance);
+          this.m_LabelID2Appearance.Add(callLabel.ID, appearance);
         }
         Hashtable labelNames = new Hashtable();
         foreach (CallLabel callLabel in this.m_CallLabels)
-          labelNames[(object) callLabel.ID] = (object) callLabel.LocalizedName;
+          labelNames[callLabel.ID] = callLabel.LocalizedName;
         PopupMenuTool popupMenuTool = (PopupMenuTool) this.ultraToolbarsManager1.Tools["PopupMenuCallsLabels"];
-        ((ToolsCollectionBase) popupMenuTool.Tools).Clear();
+        popupMenuTool.Tools.Clear();
         popupMenuTool.Tools.AddTool("CallLabelClear");
-        StateButtonTool clearLabelTool = (StateButtonTool) ((ToolsCollectionBase) popupMenuTool.Tools)["CallLabelClear"];
+        StateButtonTool clearLabelTool = (StateButtonTool) popupMenuTool.Tools["CallLabelClear"];
         if (previousLabels != null)
         {
           foreach (CallLabel callLabel in previousLabels)
           {
             string toolKey = callLabel.ID.ToString();
-            StateButtonTool previousLabelTool = (StateButtonTool) ((ToolsCollectionBase) this.ultraToolbarsManager1.Tools)[toolKey];
-            ((ToolsCollectionBase) this.ultraToolbarsManager1.Tools).Remove((ToolBase) previousLabelTool);
+            StateButtonTool previousLabelTool = (StateButtonTool) this.ultraToolbarsManager1.Tools[toolKey];
+            this.ultraToolbarsManager1.Tools.Remove(previousLabelTool);
           }
         }
         foreach (CallLabel callLabel in this.m_CallLabels)
@@ -131,10 +131,10 @@ namespace GatewayGUI
           string toolKey = callLabel.ID.ToString();
           StateButtonTool stateButtonTool = new StateButtonTool(toolKey);
           stateButtonTool.SharedProps.Caption = callLabel.LocalizedName;
-          stateButtonTool.SharedProps.AppearancesLarge.AppearanceOnMenu = (AppearanceBase) (Infragistics.Win.Appearance) this.m_LabelID2Appearance[(object) callLabel.ID];
-          stateButtonTool.SharedProps.AppearancesSmall.AppearanceOnMenu = (AppearanceBase) (Infragistics.Win.Appearance) this.m_LabelID2Appearance[(object) callLabel.ID];
+          stateButtonTool.SharedProps.AppearancesLarge.AppearanceOnMenu = (Infragistics.Win.Appearance) this.m_LabelID2Appearance[callLabel.ID];
+          stateButtonTool.SharedProps.AppearancesSmall.AppearanceOnMenu = (Infragistics.Win.Appearance) this.m_LabelID2Appearance[callLabel.ID];
           stateButtonTool.MenuDisplayStyle = StateButtonMenuDisplayStyle.DisplayCheckmark;
-          this.ultraToolbarsManager1.Tools.Add((ToolBase) stateButtonTool);
+          this.ultraToolbarsManager1.Tools.Add(stateButtonTool);
           popupMenuTool.Tools.AddTool(toolKey);
         }
       }
@@ -223,7 +223,7 @@ namespace GatewayGUI
     public void OnClose()
     {
       this.Stop();
-      UserProfile.UserProfileConfig.Instance.Save((Control) this.ultraGrid1);
+      UserProfile.UserProfileConfig.Instance.Save(this.ultraGrid1);
       UserProfile.UserProfileConfig.Instance.SaveBoolean("UCGateway.m_GroupModeByStation", this.m_GroupModeByStation);
       UserProfile.UserProfileConfig.Instance.SaveBoolean("UCGateway.m_GroupModeByGroup", this.m_GroupModeByGroup);
       UserProfile.UserProfileConfig.Instance.SaveBoolean("UCGateway.m_IsStationGroupFirst", this.m_IsStationGroupFirst);
@@ -345,10 +345,10 @@ namespace GatewayGUI
               UCGateway.UpdateOperatorsStateEventHandler updateHandler = new UCGateway.UpdateOperatorsStateEventHandler(this.UpdateOperatorsState);
               object[] args = new object[2]
               {
-                (object) state,
-                (object) station
+                state,
+                station
               };
-              this.Invoke((Delegate) updateHandler, args);
+              this.Invoke(updateHandler, args);
               // Sound is pulled once per created station in each pass, not once per pass. With 3
               // created stations that is 3 GetSoundData calls in about a second.
               this.ProcessSoundData();
@@ -366,11 +366,11 @@ namespace GatewayGUI
                 station.Created = false;
                 UCGateway.Log.Debug("UCGateway.timer1_Tick: {0}", new object[1]
                 {
-                  (object) ex
+                  ex
                 });
                 UCGateway.ClearAllOperatorsEventHandler operatorsEventHandler = new UCGateway.ClearAllOperatorsEventHandler(this.OnClearAllOperators);
-                object[] args = new object[1]{ (object) station };
-                this.Invoke((Delegate) operatorsEventHandler, args);
+                object[] args = new object[1]{ station };
+                this.Invoke(operatorsEventHandler, args);
               }
             }
           }
@@ -398,7 +398,7 @@ namespace GatewayGUI
           if ((station.InstalledModules & 16U) != 0U)
           {
             GatewayStation gatewayStation = new GatewayStation(station.StationName, station.StationID, this);
-            this.stations_.Add((object) gatewayStation);
+            this.stations_.Add(gatewayStation);
           }
         }
       }
@@ -432,7 +432,7 @@ namespace GatewayGUI
           if (ArManager.Instance.AccessRestrictionEnabled)
             UserName = ArManager.Instance.User.UserName;
           else
-            UserName = (string) null;
+            UserName = null;
           MessageID message = enable ? MessageID.NetUIAuditGwChannelEnableRecording : MessageID.NetUIAuditGwChannelDisableRecording;
           if (this.ultraGrid1.Selected.Rows[index].ListObject is Operator rowOperator)
             DBLogger.Instance.Write(UserName, EventType.UserAction, message, new string[1]
@@ -447,7 +447,7 @@ namespace GatewayGUI
       {
         UCGateway.Log.Debug("UCGateway.OnEnableSelected {0}", new object[1]
         {
-          (object) ex
+          ex
         });
       }
     }
@@ -473,7 +473,7 @@ namespace GatewayGUI
         {
           VideoStreamSettings setting = VideoStreamSettingsWr.GetSetting(channelStateByIndex.ChannelSourceId);
           if (this.OnGatewaySoundModeChanged != null)
-            this.OnGatewaySoundModeChanged((object) this, new GatewaySoundModeEventArgs(true, channelStateByIndex.ChannelSourceId, setting.vsoptimization, setting.fps, setting.enabled));
+            this.OnGatewaySoundModeChanged(this, new GatewaySoundModeEventArgs(true, channelStateByIndex.ChannelSourceId, setting.vsoptimization, setting.fps, setting.enabled));
           this.StopMonitoringIfAny();
           this.monitoringInfo_.Start(gatewayStation, channelStateByIndex.ChannelId);
           channelStateByIndex.Monitoring = true;
@@ -482,13 +482,13 @@ namespace GatewayGUI
         {
           this.StopMonitoringIfAny();
           if (this.OnGatewaySoundModeChanged != null)
-            this.OnGatewaySoundModeChanged((object) this, new GatewaySoundModeEventArgs(false));
+            this.OnGatewaySoundModeChanged(this, new GatewaySoundModeEventArgs(false));
         }
         string UserName;
         if (ArManager.Instance.AccessRestrictionEnabled)
           UserName = ArManager.Instance.User.UserName;
         else
-          UserName = (string) null;
+          UserName = null;
         MessageID message = enabled ? MessageID.NetUIAuditGwChannelMonitoringEnable : MessageID.NetUIAuditGwChannelMonitoringDisable;
         if (this.ultraGrid1.Selected.Rows[0].ListObject is Operator rowOperator)
           DBLogger.Instance.Write(UserName, EventType.UserAction, message, new string[1]
@@ -501,7 +501,7 @@ namespace GatewayGUI
       {
         UCGateway.Log.Debug("UCGateway.OnMonitoring {0}", new object[1]
         {
-          (object) ex
+          ex
         });
       }
     }
@@ -522,7 +522,7 @@ namespace GatewayGUI
           if (ArManager.Instance.AccessRestrictionEnabled)
             UserName = ArManager.Instance.User.UserName;
           else
-            UserName = (string) null;
+            UserName = null;
           MessageID message;
           switch (record_mode)
           {
@@ -563,7 +563,7 @@ namespace GatewayGUI
       else
       {
         this.m_FormChannelsSettings = new FormVoIPChannelSettingsGrid();
-        this.ParentForm.AddOwnedForm((Form) this.m_FormChannelsSettings);
+        this.ParentForm.AddOwnedForm(this.m_FormChannelsSettings);
         this.m_FormChannelsSettings.Closed += new EventHandler(this.formChannelsSettings_Closed);
       }
       // The audit text lists source IDs separated by a comma and a space. For sources A and B it
@@ -577,14 +577,14 @@ namespace GatewayGUI
           if (stringBuilder.Length == 0)
             stringBuilder.Append(rowOperator.ChannelSourceId);
           else
-            stringBuilder.AppendFormat(", {0}", (object) rowOperator.ChannelSourceId);
+            stringBuilder.AppendFormat(", {0}", rowOperator.ChannelSourceId);
         }
         int listIndex = this.ultraGrid1.Selected.Rows[index].ListIndex;
         ChannelState channelStateByIndex = this.GetChannelStateByIndex(listIndex);
         GatewayStation gatewayStation = this.operatorsTable_.GetGatewayStation(listIndex);
         VoIPChannel voIpChannel = new VoIPChannel(channelStateByIndex, gatewayStation);
         if (voIpChannel != null)
-          arrayList.Add((object) voIpChannel);
+          arrayList.Add(voIpChannel);
       }
       this.m_FormChannelsSettings.LoadList(arrayList);
       this.m_FormChannelsSettings.Show();
@@ -593,7 +593,7 @@ namespace GatewayGUI
       if (ArManager.Instance.AccessRestrictionEnabled)
         UserName = ArManager.Instance.User.UserName;
       else
-        UserName = (string) null;
+        UserName = null;
       DBLogger.Instance.Write(UserName, EventType.UserAction, MessageID.NetUIAuditGwChannelSettingsChanged, new string[1]
       {
         stringBuilder.ToString()
@@ -616,16 +616,16 @@ namespace GatewayGUI
           return;
         UCGateway.Log.Debug("OnGatewaySoundChanged:OnGatewaySoundChanged: ch={0}, rate={1}", new object[2]
         {
-          (object) soundData.ChannelsCount,
-          (object) soundData.SampleRate
+          soundData.ChannelsCount,
+          soundData.SampleRate
         });
-        this.OnGatewaySoundChanged((object) this, new GatewaySoundEventArgs(soundData.ChannelsCount, soundData.SampleRate, soundData.Data));
+        this.OnGatewaySoundChanged(this, new GatewaySoundEventArgs(soundData.ChannelsCount, soundData.SampleRate, soundData.Data));
       }
       catch (Exception ex)
       {
         UCGateway.Log.Debug("UCGateway.ProcessSoundData {0}", new object[1]
         {
-          (object) ex
+          ex
         });
       }
     }
@@ -760,7 +760,7 @@ namespace GatewayGUI
         {
           // The 512 flag in ChannelMode decides between Disable when set and Enable when clear.
           // EnableVideo is usable only while that flag is set.
-          popupMenuTool.Tools.Add((ToolBase) this.ultraToolbarsManager1.Tools[((int) channelStateByIndex.ChannelMode & 512) != 0 ? "Disable" : "Enable"]);
+          popupMenuTool.Tools.Add(this.ultraToolbarsManager1.Tools[((int) channelStateByIndex.ChannelMode & 512) != 0 ? "Disable" : "Enable"]);
           ButtonTool buttonTool;
           if (((int) channelStateByIndex.ChannelVideoMode & 512) != 0)
           {
@@ -771,13 +771,13 @@ namespace GatewayGUI
             buttonTool = (ButtonTool) this.ultraToolbarsManager1.Tools["EnableVideo"];
             buttonTool.SharedProps.Enabled = ((int) channelStateByIndex.ChannelMode & 512) != 0;
           }
-          popupMenuTool.Tools.Add((ToolBase) buttonTool);
+          popupMenuTool.Tools.Add(buttonTool);
         }
         if (sourcePrivileges.CanAudioMonitoring)
         {
           StateButtonTool stateButtonTool = (StateButtonTool) this.ultraToolbarsManager1.Tools["Monitoring"];
           stateButtonTool.Checked = channelStateByIndex.Monitoring;
-          popupMenuTool.Tools.Add((ToolBase) stateButtonTool);
+          popupMenuTool.Tools.Add(stateButtonTool);
         }
         if (sourcePrivileges.CanSettingsChanging)
         {
@@ -801,7 +801,7 @@ namespace GatewayGUI
           // A null or empty result, or Guid.Empty, checks the CallLabelClear entry.
           string checkedLabelKey = channelLabelIds == null || channelLabelIds.Length == 0 || channelLabelIds[0] == Guid.Empty ? "CallLabelClear" : channelLabelIds[0].ToString();
           PopupMenuTool labelsMenuTool = (PopupMenuTool) this.ultraToolbarsManager1.Tools["PopupMenuCallsLabels"];
-          foreach (ToolBase tool in (ToolsCollectionBase) labelsMenuTool.Tools)
+          foreach (ToolBase tool in labelsMenuTool.Tools)
           {
             if (tool is StateButtonTool stateButtonTool)
               stateButtonTool.Checked = stateButtonTool.Key == checkedLabelKey;
@@ -842,10 +842,10 @@ namespace GatewayGUI
           ButtonTool enableVideoTool = (ButtonTool) this.ultraToolbarsManager1.Tools["EnableVideo"];
           enableVideoTool.SharedProps.Enabled = true;
           ButtonTool disableVideoTool = (ButtonTool) this.ultraToolbarsManager1.Tools["DisableVideo"];
-          popupMenuTool.Tools.Add((ToolBase) enableTool);
-          popupMenuTool.Tools.Add((ToolBase) disableTool);
-          popupMenuTool.Tools.Add((ToolBase) enableVideoTool);
-          popupMenuTool.Tools.Add((ToolBase) disableVideoTool);
+          popupMenuTool.Tools.Add(enableTool);
+          popupMenuTool.Tools.Add(disableTool);
+          popupMenuTool.Tools.Add(enableVideoTool);
+          popupMenuTool.Tools.Add(disableVideoTool);
           popupMenuTool.Tools.Add(this.ultraToolbarsManager1.Tools["SettingsGroup"]);
           ((StateButtonTool) this.ultraToolbarsManager1.Tools["Normal"]).Checked = false;
           ((StateButtonTool) this.ultraToolbarsManager1.Tools["Trigger"]).Checked = false;
@@ -872,7 +872,7 @@ namespace GatewayGUI
         if (privilegesWrapper.CanChannelColorLabelChange && anyRowInCall && this.m_CallLabels != null)
         {
           PopupMenuTool labelsMenuTool = (PopupMenuTool) this.ultraToolbarsManager1.Tools["PopupMenuCallsLabels"];
-          foreach (ToolBase tool in (ToolsCollectionBase) labelsMenuTool.Tools)
+          foreach (ToolBase tool in labelsMenuTool.Tools)
           {
             if (tool is StateButtonTool stateButtonTool)
               stateButtonTool.Checked = false;
@@ -891,9 +891,9 @@ namespace GatewayGUI
     private void UCGateway_Load(object sender, EventArgs e)
     {
       this.operatorsTable_ = new OperatorsTable();
-      this.dataSrc_ = new NetUtils.DataSrc((IDbTable) this.operatorsTable_, (Control) this.ultraGrid1, false, false, false, true);
+      this.dataSrc_ = new NetUtils.DataSrc(this.operatorsTable_, this.ultraGrid1, false, false, false, true);
       this.operatorsTable_.CreateDummy();
-      this.ultraGrid1.SetDataBinding((object) this.dataSrc_, "");
+      this.ultraGrid1.SetDataBinding(this.dataSrc_, "");
       this.operatorsTable_.RemoveDummy();
       this.dataSrc_.SendResetEvent();
       // The group modes are reapplied in the order the user first enabled them. The column added
@@ -975,7 +975,7 @@ namespace GatewayGUI
       {
         UCGateway.Log.Debug("UCGateway.UpdateOperatorsState {0}", new object[1]
         {
-          (object) ex
+          ex
         });
       }
     }
@@ -986,8 +986,8 @@ namespace GatewayGUI
     private void formChannelsSettings_Closed(object sender, EventArgs e)
     {
       this.m_IsSettingsFormOpened = false;
-      this.ParentForm.RemoveOwnedForm((Form) this.m_FormChannelsSettings);
-      this.m_FormChannelsSettings = (FormVoIPChannelSettingsGrid) null;
+      this.ParentForm.RemoveOwnedForm(this.m_FormChannelsSettings);
+      this.m_FormChannelsSettings = null;
     }
 
     /// <summary>
@@ -1041,88 +1041,88 @@ namespace GatewayGUI
     {
       MyAppearance.SetAppearance(this.ultraGrid1);
       UltraGridUtils.SetCommonLayout(e.Layout);
-      e.Layout.Bands[0].Columns["Unc"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("station.png");
+      e.Layout.Bands[0].Columns["Unc"].Header.Appearance.Image = ResStringLoader.LoadImage("station.png");
       e.Layout.Bands[0].Columns["Unc"].Header.Appearance.ImageHAlign = HAlign.Center;
-      e.Layout.Bands[0].Columns["ChannelSourceId"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("ip.png");
+      e.Layout.Bands[0].Columns["ChannelSourceId"].Header.Appearance.Image = ResStringLoader.LoadImage("ip.png");
       e.Layout.Bands[0].Columns["ChannelSourceId"].Header.Appearance.ImageHAlign = HAlign.Center;
-      e.Layout.Bands[0].Columns["DurationText"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("duration.png");
+      e.Layout.Bands[0].Columns["DurationText"].Header.Appearance.Image = ResStringLoader.LoadImage("duration.png");
       e.Layout.Bands[0].Columns["DurationText"].Header.Appearance.ImageHAlign = HAlign.Center;
-      e.Layout.Bands[0].Columns["Direction"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("directionheader.png");
+      e.Layout.Bands[0].Columns["Direction"].Header.Appearance.Image = ResStringLoader.LoadImage("directionheader.png");
       e.Layout.Bands[0].Columns["Direction"].Header.Appearance.ImageHAlign = HAlign.Center;
-      e.Layout.Bands[0].Columns["ChannelMode"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("d.png");
+      e.Layout.Bands[0].Columns["ChannelMode"].Header.Appearance.Image = ResStringLoader.LoadImage("d.png");
       e.Layout.Bands[0].Columns["ChannelMode"].Header.Appearance.ImageHAlign = HAlign.Center;
-      e.Layout.Bands[0].Columns["ChannelVideoMode"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("video.png");
+      e.Layout.Bands[0].Columns["ChannelVideoMode"].Header.Appearance.Image = ResStringLoader.LoadImage("video.png");
       e.Layout.Bands[0].Columns["ChannelVideoMode"].Header.Appearance.ImageHAlign = HAlign.Center;
-      e.Layout.Bands[0].Columns["LineState"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("level.png");
+      e.Layout.Bands[0].Columns["LineState"].Header.Appearance.Image = ResStringLoader.LoadImage("level.png");
       e.Layout.Bands[0].Columns["LineState"].Header.Appearance.ImageHAlign = HAlign.Center;
-      e.Layout.Bands[0].Columns["Monitoring"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("state.png");
+      e.Layout.Bands[0].Columns["Monitoring"].Header.Appearance.Image = ResStringLoader.LoadImage("state.png");
       e.Layout.Bands[0].Columns["Monitoring"].Header.Appearance.ImageHAlign = HAlign.Center;
-      e.Layout.Bands[0].Columns["Name1"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("number1.png");
+      e.Layout.Bands[0].Columns["Name1"].Header.Appearance.Image = ResStringLoader.LoadImage("number1.png");
       e.Layout.Bands[0].Columns["Name1"].Header.Appearance.ImageHAlign = HAlign.Center;
-      e.Layout.Bands[0].Columns["Name2"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("number2.png");
+      e.Layout.Bands[0].Columns["Name2"].Header.Appearance.Image = ResStringLoader.LoadImage("number2.png");
       e.Layout.Bands[0].Columns["Name2"].Header.Appearance.ImageHAlign = HAlign.Center;
-      e.Layout.Bands[0].Columns["OperatorName"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("cti_operator.png");
-      e.Layout.Bands[0].Columns["GroupName"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("cti_group.png");
-      e.Layout.Bands[0].Columns["ChannelName"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("task_edit.png");
+      e.Layout.Bands[0].Columns["OperatorName"].Header.Appearance.Image = ResStringLoader.LoadImage("cti_operator.png");
+      e.Layout.Bands[0].Columns["GroupName"].Header.Appearance.Image = ResStringLoader.LoadImage("cti_group.png");
+      e.Layout.Bands[0].Columns["ChannelName"].Header.Appearance.Image = ResStringLoader.LoadImage("task_edit.png");
       e.Layout.Bands[0].Columns["ChannelName"].Header.Appearance.ImageHAlign = HAlign.Center;
-      e.Layout.Bands[0].Columns["LocalAddress"].Header.Appearance.Image = (object) ResStringLoader.LoadImage("ip_phone.png");
+      e.Layout.Bands[0].Columns["LocalAddress"].Header.Appearance.Image = ResStringLoader.LoadImage("ip_phone.png");
       int visiblePosition = 0;
       UltraGridColumn sourceIdColumn = e.Layout.Bands[0].Columns["ChannelSourceId"];
-      sourceIdColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableDuration");
+      sourceIdColumn.Header.Tag = ResStringLoader.LoadString("UCSbChannelsTableDuration");
       sourceIdColumn.Header.Caption = "";
       sourceIdColumn.Header.VisiblePosition = visiblePosition++;
       sourceIdColumn.Hidden = false;
       sourceIdColumn.Width = 120;
       UltraGridColumn monitoringColumn = e.Layout.Bands[0].Columns["Monitoring"];
-      monitoringColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
+      monitoringColumn.Header.Tag = ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
       monitoringColumn.Header.Caption = "";
       monitoringColumn.Header.VisiblePosition = visiblePosition++;
       monitoringColumn.Hidden = false;
       monitoringColumn.Width = 20;
       UltraGridColumn lineStateColumn = e.Layout.Bands[0].Columns["LineState"];
-      lineStateColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
+      lineStateColumn.Header.Tag = ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
       lineStateColumn.Header.Caption = "";
       lineStateColumn.Header.VisiblePosition = visiblePosition++;
       lineStateColumn.Hidden = false;
       lineStateColumn.Width = 20;
       UltraGridColumn channelModeColumn = e.Layout.Bands[0].Columns["ChannelMode"];
-      channelModeColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
+      channelModeColumn.Header.Tag = ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
       channelModeColumn.Header.Caption = "";
       channelModeColumn.Header.VisiblePosition = visiblePosition++;
       channelModeColumn.Hidden = false;
       channelModeColumn.Width = 32;
       UltraGridColumn videoModeColumn = e.Layout.Bands[0].Columns["ChannelVideoMode"];
-      videoModeColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
+      videoModeColumn.Header.Tag = ResStringLoader.LoadString("UCSbChannelsTableMonitoring");
       videoModeColumn.Header.Caption = "";
       videoModeColumn.Header.VisiblePosition = visiblePosition++;
       videoModeColumn.Hidden = true;
       videoModeColumn.Width = 32;
       UltraGridColumn durationColumn = e.Layout.Bands[0].Columns["DurationText"];
-      durationColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableDuration");
+      durationColumn.Header.Tag = ResStringLoader.LoadString("UCSbChannelsTableDuration");
       durationColumn.Header.Caption = "";
       durationColumn.Header.VisiblePosition = visiblePosition++;
       durationColumn.Hidden = false;
       durationColumn.Width = 60;
       UltraGridColumn name1Column = e.Layout.Bands[0].Columns["Name1"];
-      name1Column.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableNumber2");
+      name1Column.Header.Tag = ResStringLoader.LoadString("UCSbChannelsTableNumber2");
       name1Column.Header.Caption = "";
       name1Column.Header.VisiblePosition = visiblePosition++;
       name1Column.Hidden = false;
       name1Column.Width = 120;
       UltraGridColumn directionColumn = e.Layout.Bands[0].Columns["Direction"];
-      directionColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableDirection");
+      directionColumn.Header.Tag = ResStringLoader.LoadString("UCSbChannelsTableDirection");
       directionColumn.Header.Caption = "";
       directionColumn.Header.VisiblePosition = visiblePosition++;
       directionColumn.Hidden = false;
       directionColumn.Width = 25;
       UltraGridColumn name2Column = e.Layout.Bands[0].Columns["Name2"];
-      name2Column.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableNumber1");
+      name2Column.Header.Tag = ResStringLoader.LoadString("UCSbChannelsTableNumber1");
       name2Column.Header.Caption = "";
       name2Column.Header.VisiblePosition = visiblePosition++;
       name2Column.Hidden = false;
       name2Column.Width = 120;
       UltraGridColumn stationColumn = e.Layout.Bands[0].Columns["Unc"];
-      stationColumn.Header.Tag = (object) ResStringLoader.LoadString("UCSbChannelsTableStationName");
+      stationColumn.Header.Tag = ResStringLoader.LoadString("UCSbChannelsTableStationName");
       stationColumn.Header.Caption = "";
       stationColumn.Header.VisiblePosition = visiblePosition++;
       stationColumn.Hidden = false;
@@ -1152,54 +1152,54 @@ namespace GatewayGUI
       if (this.ultraGrid1.DisplayLayout.ValueLists.IndexOf("Direction") < 0)
       {
         this.ultraGrid1.DisplayLayout.ValueLists.Add("Direction");
-        this.ultraGrid1.DisplayLayout.ValueLists["Direction"].ValueListItems.Add(ValueListItemFactory.Create((object) CallState.Direction.INGOING, "UCCallsTableIngoing", "ingoing.png"));
-        this.ultraGrid1.DisplayLayout.ValueLists["Direction"].ValueListItems.Add(ValueListItemFactory.Create((object) CallState.Direction.OUTGOING, "UCCallsTableOutgoing", "outgoing.png"));
+        this.ultraGrid1.DisplayLayout.ValueLists["Direction"].ValueListItems.Add(ValueListItemFactory.Create(CallState.Direction.INGOING, "UCCallsTableIngoing", "ingoing.png"));
+        this.ultraGrid1.DisplayLayout.ValueLists["Direction"].ValueListItems.Add(ValueListItemFactory.Create(CallState.Direction.OUTGOING, "UCCallsTableOutgoing", "outgoing.png"));
         // Rows with direction 0 show nothing.
-        this.ultraGrid1.DisplayLayout.ValueLists["Direction"].ValueListItems.Add((object) 0, ResStringLoader.LoadString("EmptyString"));
+        this.ultraGrid1.DisplayLayout.ValueLists["Direction"].ValueListItems.Add(0, ResStringLoader.LoadString("EmptyString"));
         this.ultraGrid1.DisplayLayout.ValueLists["Direction"].DisplayStyle = ValueListDisplayStyle.Picture;
       }
       this.ultraGrid1.DisplayLayout.Bands[0].Columns["Direction"].ValueList = (IValueList)this.ultraGrid1.DisplayLayout.ValueLists["Direction"];
       if (this.ultraGrid1.DisplayLayout.ValueLists.IndexOf("LineState") < 0)
       {
         this.ultraGrid1.DisplayLayout.ValueLists.Add("LineState");
-        this.ultraGrid1.DisplayLayout.ValueLists["LineState"].ValueListItems.Add((object) CallState.LineState.FREE, ResStringLoader.LoadString("EmptyString"));
-        this.ultraGrid1.DisplayLayout.ValueLists["LineState"].ValueListItems.Add(ValueListItemFactory.Create((object) CallState.LineState.ACTIVE, "UCSbChannelsTableMonitoring", "b.png"));
-        this.ultraGrid1.DisplayLayout.ValueLists["LineState"].ValueListItems.Add(ValueListItemFactory.Create((object) CallState.LineState.HOLD, "UCSbChannelsTableMonitoring", "number1.png"));
+        this.ultraGrid1.DisplayLayout.ValueLists["LineState"].ValueListItems.Add(CallState.LineState.FREE, ResStringLoader.LoadString("EmptyString"));
+        this.ultraGrid1.DisplayLayout.ValueLists["LineState"].ValueListItems.Add(ValueListItemFactory.Create(CallState.LineState.ACTIVE, "UCSbChannelsTableMonitoring", "b.png"));
+        this.ultraGrid1.DisplayLayout.ValueLists["LineState"].ValueListItems.Add(ValueListItemFactory.Create(CallState.LineState.HOLD, "UCSbChannelsTableMonitoring", "number1.png"));
         this.ultraGrid1.DisplayLayout.ValueLists["LineState"].DisplayStyle = ValueListDisplayStyle.Picture;
       }
       this.ultraGrid1.DisplayLayout.Bands[0].Columns["LineState"].ValueList = (IValueList)this.ultraGrid1.DisplayLayout.ValueLists["LineState"];
       if (this.ultraGrid1.DisplayLayout.ValueLists.IndexOf("ChannelMode") < 0)
       {
         this.ultraGrid1.DisplayLayout.ValueLists.Add("ChannelMode");
-        this.ultraGrid1.DisplayLayout.ValueLists["ChannelMode"].ValueListItems.Add((object) ChannelState.Mode.NORMAL, ResStringLoader.LoadString("EmptyString"));
-        this.ultraGrid1.DisplayLayout.ValueLists["ChannelMode"].ValueListItems.Add((object) ChannelState.Mode.DESTROY, ResStringLoader.LoadString("EmptyString"));
-        this.ultraGrid1.DisplayLayout.ValueLists["ChannelMode"].ValueListItems.Add(ValueListItemFactory.Create((object) ChannelState.Mode.ERR, "UCSbChannelsTableMonitoring", "d.png"));
-        this.ultraGrid1.DisplayLayout.ValueLists["ChannelMode"].ValueListItems.Add(ValueListItemFactory.Create((object) ChannelState.Mode.NORECORD, "UCSbChannelsTableMonitoring", "r.png"));
-        this.ultraGrid1.DisplayLayout.ValueLists["ChannelMode"].ValueListItems.Add(ValueListItemFactory.Create((object) ChannelState.Mode.SOUNDERR, "UCSbChannelsTableMonitoring", "d.png"));
+        this.ultraGrid1.DisplayLayout.ValueLists["ChannelMode"].ValueListItems.Add(ChannelState.Mode.NORMAL, ResStringLoader.LoadString("EmptyString"));
+        this.ultraGrid1.DisplayLayout.ValueLists["ChannelMode"].ValueListItems.Add(ChannelState.Mode.DESTROY, ResStringLoader.LoadString("EmptyString"));
+        this.ultraGrid1.DisplayLayout.ValueLists["ChannelMode"].ValueListItems.Add(ValueListItemFactory.Create(ChannelState.Mode.ERR, "UCSbChannelsTableMonitoring", "d.png"));
+        this.ultraGrid1.DisplayLayout.ValueLists["ChannelMode"].ValueListItems.Add(ValueListItemFactory.Create(ChannelState.Mode.NORECORD, "UCSbChannelsTableMonitoring", "r.png"));
+        this.ultraGrid1.DisplayLayout.ValueLists["ChannelMode"].ValueListItems.Add(ValueListItemFactory.Create(ChannelState.Mode.SOUNDERR, "UCSbChannelsTableMonitoring", "d.png"));
         this.ultraGrid1.DisplayLayout.ValueLists["ChannelMode"].DisplayStyle = ValueListDisplayStyle.Picture;
       }
       this.ultraGrid1.DisplayLayout.Bands[0].Columns["ChannelMode"].ValueList = (IValueList)this.ultraGrid1.DisplayLayout.ValueLists["ChannelMode"];
       if (this.ultraGrid1.DisplayLayout.ValueLists.IndexOf("ChannelVideoMode") < 0)
       {
         this.ultraGrid1.DisplayLayout.ValueLists.Add("ChannelVideoMode");
-        this.ultraGrid1.DisplayLayout.ValueLists["ChannelVideoMode"].ValueListItems.Add((object) ChannelState.Mode.NORMAL, ResStringLoader.LoadString("EmptyString"));
-        this.ultraGrid1.DisplayLayout.ValueLists["ChannelVideoMode"].ValueListItems.Add((object) ChannelState.Mode.DESTROY, ResStringLoader.LoadString("EmptyString"));
-        this.ultraGrid1.DisplayLayout.ValueLists["ChannelVideoMode"].ValueListItems.Add(ValueListItemFactory.Create((object) ChannelState.Mode.ERR, "UCSbChannelsTableMonitoring", "d.png"));
-        this.ultraGrid1.DisplayLayout.ValueLists["ChannelVideoMode"].ValueListItems.Add(ValueListItemFactory.Create((object) ChannelState.Mode.NORECORD, "UCSbChannelsTableMonitoring", "r.png"));
-        this.ultraGrid1.DisplayLayout.ValueLists["ChannelVideoMode"].ValueListItems.Add(ValueListItemFactory.Create((object) ChannelState.Mode.SOUNDERR, "UCSbChannelsTableMonitoring", "d.png"));
+        this.ultraGrid1.DisplayLayout.ValueLists["ChannelVideoMode"].ValueListItems.Add(ChannelState.Mode.NORMAL, ResStringLoader.LoadString("EmptyString"));
+        this.ultraGrid1.DisplayLayout.ValueLists["ChannelVideoMode"].ValueListItems.Add(ChannelState.Mode.DESTROY, ResStringLoader.LoadString("EmptyString"));
+        this.ultraGrid1.DisplayLayout.ValueLists["ChannelVideoMode"].ValueListItems.Add(ValueListItemFactory.Create(ChannelState.Mode.ERR, "UCSbChannelsTableMonitoring", "d.png"));
+        this.ultraGrid1.DisplayLayout.ValueLists["ChannelVideoMode"].ValueListItems.Add(ValueListItemFactory.Create(ChannelState.Mode.NORECORD, "UCSbChannelsTableMonitoring", "r.png"));
+        this.ultraGrid1.DisplayLayout.ValueLists["ChannelVideoMode"].ValueListItems.Add(ValueListItemFactory.Create(ChannelState.Mode.SOUNDERR, "UCSbChannelsTableMonitoring", "d.png"));
         this.ultraGrid1.DisplayLayout.ValueLists["ChannelVideoMode"].DisplayStyle = ValueListDisplayStyle.Picture;
       }
       this.ultraGrid1.DisplayLayout.Bands[0].Columns["ChannelVideoMode"].ValueList = (IValueList)this.ultraGrid1.DisplayLayout.ValueLists["ChannelVideoMode"];
       if (this.ultraGrid1.DisplayLayout.ValueLists.IndexOf("Monitoring") < 0)
       {
         this.ultraGrid1.DisplayLayout.ValueLists.Add("Monitoring");
-        this.ultraGrid1.DisplayLayout.ValueLists["Monitoring"].ValueListItems.Add((object) false, ResStringLoader.LoadString("EmptyString"));
-        this.ultraGrid1.DisplayLayout.ValueLists["Monitoring"].ValueListItems.Add(ValueListItemFactory.Create((object) true, "UCSbChannelsTableMonitoring", "play.png"));
+        this.ultraGrid1.DisplayLayout.ValueLists["Monitoring"].ValueListItems.Add(false, ResStringLoader.LoadString("EmptyString"));
+        this.ultraGrid1.DisplayLayout.ValueLists["Monitoring"].ValueListItems.Add(ValueListItemFactory.Create(true, "UCSbChannelsTableMonitoring", "play.png"));
         this.ultraGrid1.DisplayLayout.ValueLists["Monitoring"].DisplayStyle = ValueListDisplayStyle.Picture;
       }
       this.ultraGrid1.DisplayLayout.Bands[0].Columns["Monitoring"].ValueList = (IValueList)this.ultraGrid1.DisplayLayout.ValueLists["Monitoring"];
       // The saved user layout is loaded after the defaults, so it overrides them.
-      UserProfile.UserProfileConfig.Instance.Load((Control) this.ultraGrid1);
+      UserProfile.UserProfileConfig.Instance.Load(this.ultraGrid1);
       UltraGridUtils.InitIntelesence((UltraGrid) sender, new string[6]{ "ChannelSourceId", "Name1", "Name2", "ChannelName", "OperatorName", "GroupName" }, false);
     }
 
