@@ -53,17 +53,17 @@ namespace GatewayGUI
                 doc.Load(filename);
 
                 XmlNode listnode = doc.SelectSingleNode("modulelist");
-                XmlNodeList con = listnode.SelectNodes("module");
+                XmlNodeList moduleNodes = listnode.SelectNodes("module");
 
-                foreach (XmlElement ne in con)
+                foreach (XmlElement moduleElement in moduleNodes)
                 {
-                    Module md = Module.Load(ne);
-                    if (md != null)
+                    Module module = Module.Load(moduleElement);
+                    if (module != null)
                     {
                         // On duplicate names the first module wins and later ones are silently
                         // ignored.
-                        if(!m_Modules.ContainsKey(md.Name))
-                            m_Modules.Add(md.Name, md);
+                        if(!m_Modules.ContainsKey(module.Name))
+                            m_Modules.Add(module.Name, module);
                     }
                 }
             }
@@ -126,12 +126,12 @@ namespace GatewayGUI
 
                 List<int> freqlist = new List<int>();
 
-                XmlNodeList fl = element.SelectNodes("freq");
-                if (fl != null)
+                XmlNodeList freqNodes = element.SelectNodes("freq");
+                if (freqNodes != null)
                 {
-                    foreach (XmlElement fe in fl)
+                    foreach (XmlElement freqElement in freqNodes)
                     {
-                        freqlist.Add(int.Parse(fe.GetAttribute("value")));
+                        freqlist.Add(int.Parse(freqElement.GetAttribute("value")));
                     }
 
                 }

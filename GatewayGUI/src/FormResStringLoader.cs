@@ -16,7 +16,7 @@ namespace GatewayGUI
         public static string LoadString(string tag)
         {
             // Serializes lazy creation of the shared resource manager.
-            lock (Obj)
+            lock (_LoadLock)
             {
                 if (_ResourceManager == null)
                 {
@@ -36,6 +36,6 @@ namespace GatewayGUI
             }
         }
 
-        static object Obj = new System.Object();
+        static object _LoadLock = new System.Object();
     }
 }

@@ -445,17 +445,17 @@ namespace GatewayGUI
             if (m_Gateway == null)
                 m_Gateway = FindGateway();
 
-            List<VoIPChannel> vipChannels = new List<VoIPChannel>();
+            List<VoIPChannel> voipChannels = new List<VoIPChannel>();
             foreach (PropDispNameWrapper pdnw in m_Objects)
             {
                 VoIPChannelSettings cs = (VoIPChannelSettings)pdnw.Unwrap;
                 if (cs is VoIPChannelSettingsObject)
                 {
-                    vipChannels.Add(((VoIPChannelSettingsObject)cs).Channel);
+                    voipChannels.Add(((VoIPChannelSettingsObject)cs).Channel);
                 }
             }
 
-            List<DefinedCodec> arlCodecs = new List<DefinedCodec>();
+            List<DefinedCodec> supportedCodecs = new List<DefinedCodec>();
             string[] codecs;
             try
             {
@@ -465,10 +465,10 @@ namespace GatewayGUI
                     DefinedCodec codec = DefinedCodec.GetCodec(s);
                     if (codec != null)
                     {
-                        bool valuableCodec = false;
-                        foreach (VoIPChannel vipch in vipChannels)
+                        bool unsupportedCodec = false;
+                        foreach (VoIPChannel voipChannel in voipChannels)
                         {
-                            Module module = ConfigModules.Instance.Get(vipch.Info.ModuleName);
+                            Module module = ConfigModules.Instance.Get(voipChannel.Info.ModuleName);
                             // A codec is rejected if any channel's module is unknown, lacks that
                             // channel count or frequency, or the channel's sample rate differs. It
                             // is kept only if every selected channel supports it; with no
@@ -476,15 +476,15 @@ namespace GatewayGUI
                             if (module == null
                                 || !module.CanModeExists(codec.ChanCount)
                                 || !module.FreqExists(codec.Freq)
-                                || codec.Freq != vipch.Info.SampleRate)
+                                || codec.Freq != voipChannel.Info.SampleRate)
                             {
-                                valuableCodec = true;
+                                unsupportedCodec = true;
                                 break;
                             }
                         }
 
-                        if(!valuableCodec)
-                            arlCodecs.Add(codec);
+                        if(!unsupportedCodec)
+                            supportedCodecs.Add(codec);
                     }
                 }
             }
@@ -501,7 +501,7 @@ namespace GatewayGUI
                 VoIPChannelSettings cs = (VoIPChannelSettings)pdnw.Unwrap;
                 if (cs is VoIPChannelSettingsObject)
                 {
-                    ((VoIPChannelSettingsObject)cs).Formats = arlCodecs;
+                    ((VoIPChannelSettingsObject)cs).Formats = supportedCodecs;
                 }
             }
         }

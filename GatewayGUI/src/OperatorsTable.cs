@@ -256,7 +256,7 @@ namespace GatewayGUI
 				}
 			}
 
-            CTIOperator[] ops = CTIDALC.Instance.GetOperatorsByGroups(true);
+            CTIOperator[] ctiOperators = CTIDALC.Instance.GetOperatorsByGroups(true);
 
             // Remembers the monitored channel before this station's channels are dropped, so the
             // monitoring flag can be carried over to the matching new state.
@@ -282,7 +282,7 @@ namespace GatewayGUI
                     i++;
             }
 
-			ArrayList _operators = new ArrayList();
+			ArrayList newOperators = new ArrayList();
 
             foreach (ChannelState chs in channelState)
             {
@@ -298,7 +298,7 @@ namespace GatewayGUI
 
             // An operator matches the first channel whose source id equals its phone address,
             // ignoring case; operators without an address are skipped.
-            foreach (CTIOperator op in ops)
+            foreach (CTIOperator op in ctiOperators)
             {
                 if (op.PhoneAddress != null && op.PhoneAddress != "")
                 {
@@ -306,7 +306,7 @@ namespace GatewayGUI
                     {
                         if (chs.ChannelSourceId.ToUpper() == op.PhoneAddress.ToUpper())
                         {
-							_operators.Add(new Operator(chs, GetChannelNameById(chs.ChannelId), op.OperatorNameEx, op.Group == null ? null : op.Group.Name, op.Group == null ? Guid.Empty : op.Group.ID, gatewayStation.StationId));
+							newOperators.Add(new Operator(chs, GetChannelNameById(chs.ChannelId), op.OperatorNameEx, op.Group == null ? null : op.Group.Name, op.Group == null ? Guid.Empty : op.Group.ID, gatewayStation.StationId));
                             break;
                         }
                     }
@@ -316,17 +316,17 @@ namespace GatewayGUI
             // Channels that no operator claimed still get a row, with no operator or group name.
             foreach (ChannelState chs in channelState)
             {
-				bool isAddress = false;
-				foreach (Operator op in _operators)
+				bool hasOperator = false;
+				foreach (Operator op in newOperators)
 				{
 					if (chs == op.State)
 					{
-						isAddress = true;
+						hasOperator = true;
 						break;
 					}
 				}
-				if (!isAddress)
-					_operators.Add(new Operator(chs, GetChannelNameById(chs.ChannelId), null, null, Guid.Empty, gatewayStation.StationId));
+				if (!hasOperator)
+					newOperators.Add(new Operator(chs, GetChannelNameById(chs.ChannelId), null, null, Guid.Empty, gatewayStation.StationId));
             }
 
             // Removes only rows of this station that Equals matches with no new row; rows of other
@@ -334,7 +334,7 @@ namespace GatewayGUI
             for (int i = 0; i < operators_.Count; )
             {
                 Operator op = operators_[i] as Operator;
-                if (!_operators.Contains(op) && op.station_id == gatewayStation.StationId)
+                if (!newOperators.Contains(op) && op.station_id == gatewayStation.StationId)
                 {
                     operators_.RemoveAt(i);
                 }
@@ -342,7 +342,7 @@ namespace GatewayGUI
                     i++;
             }
 
-            foreach (Operator newop in _operators)
+            foreach (Operator newop in newOperators)
             {
                 bool isFind = false;
                 foreach (Operator oldop in operators_)

@@ -187,12 +187,12 @@ namespace GatewayGUI
         protected override void OnSettingsChanged()
         {
             string ip = Channel.ChanState.ChannelSourceId;
-            VideoStreamSettings prop = VideoStreamSettingsWr.GetSetting(ip);
+            VideoStreamSettings settings = VideoStreamSettingsWr.GetSetting(ip);
             // Stored numbers are cast without checking, so a value outside the enum is shown as a
             // raw number in the grid.
-            VideoStreamOptimization = (VideoStreamOptimizationEnum)prop.vsoptimization;
-            FrameRate = (FrameRateEnum)prop.fps;
-            Enabled = ConvertBool.ToBoolValues(prop.enabled);
+            VideoStreamOptimization = (VideoStreamOptimizationEnum)settings.vsoptimization;
+            FrameRate = (FrameRateEnum)settings.fps;
+            Enabled = ConvertBool.ToBoolValues(settings.enabled);
         }
                
         /// <summary>

@@ -12,21 +12,21 @@ namespace GatewayGUI
 {   
     public class VoIPChannel
     {
-        public VoIPChannel(ChannelState _channelID, GatewayStation _gw)
+        public VoIPChannel(ChannelState _channelState, GatewayStation _gw)
         {
             m_gateway = _gw.Gateway;
-            m_channelState = _channelID;
+            m_channelState = _channelState;
         }
-        public VoIPChannel(ChannelState _channelID, IRemoteGatewayBase _gw)
+        public VoIPChannel(ChannelState _channelState, IRemoteGatewayBase _gw)
         {
             m_gateway = _gw;
-            m_channelState = _channelID;
+            m_channelState = _channelState;
         }
         
-        public VoIPChannel(ChannelState _channelID, IRemoteGatewayBase _gw, ChannelInfo _info)
+        public VoIPChannel(ChannelState _channelState, IRemoteGatewayBase _gw, ChannelInfo _info)
         {
             m_gateway = _gw;
-            m_channelState = _channelID;
+            m_channelState = _channelState;
             m_info = _info;
         }
 
@@ -62,9 +62,9 @@ namespace GatewayGUI
         /// </summary>
         public PropertyGridUtils.PropDispNameWrapper CreateVoIPChannelSettings()
         {
-            var prop = new VoIPChannelSettingsObject(this);
-            prop.Wrapper = new PropDispNameWrapper(prop);
-            return prop.Wrapper;
+            var settings = new VoIPChannelSettingsObject(this);
+            settings.Wrapper = new PropDispNameWrapper(settings);
+            return settings.Wrapper;
         }
 
 
@@ -76,21 +76,21 @@ namespace GatewayGUI
         {
             if (key == "Audio")
             {
-                var prop = new VoIPChannelSettingsObject(this);
-                prop.Wrapper = new PropDispNameWrapper(prop);
-                return prop.Wrapper;
+                var settings = new VoIPChannelSettingsObject(this);
+                settings.Wrapper = new PropDispNameWrapper(settings);
+                return settings.Wrapper;
             }
             else if (key == "Video")
             {
-                var prop = new VoIPChVideoSettingsObject(this);
-                prop.Wrapper = new PropDispNameWrapper(prop);
-                return prop.Wrapper;
+                var settings = new VoIPChVideoSettingsObject(this);
+                settings.Wrapper = new PropDispNameWrapper(settings);
+                return settings.Wrapper;
             }
             else if (key == "StreamVideo")
             {
-                var prop = new VideoStreamSettingsObject(this);
-                prop.Wrapper = new PropDispNameWrapper(prop);
-                return prop.Wrapper;
+                var settings = new VideoStreamSettingsObject(this);
+                settings.Wrapper = new PropDispNameWrapper(settings);
+                return settings.Wrapper;
             }
             else
             {
@@ -423,21 +423,21 @@ namespace GatewayGUI
 
             if (m_Formats != null)
             {
-                var Formats2 = new List<DefinedCodec>();
+                var matchingFormats = new List<DefinedCodec>();
 
-                foreach (DefinedCodec cdc in m_Formats)
+                foreach (DefinedCodec codec in m_Formats)
                 {
-                    if (cdc.Freq == info.SampleRate)
+                    if (codec.Freq == info.SampleRate)
                     {
                         Module module = ConfigModules.Instance.Get(info.ModuleName);
-                        if (module.FreqExists(cdc.Freq) == true && module.CanModeExists(cdc.ChanCount) == true)
+                        if (module.FreqExists(codec.Freq) == true && module.CanModeExists(codec.ChanCount) == true)
                         {
-                            Formats2.Add(cdc);
+                            matchingFormats.Add(codec);
                         }
                     }
                 }
 
-                m_standardValues = m_codecValuesStore.GetValues(Formats2.ToArray());
+                m_standardValues = m_codecValuesStore.GetValues(matchingFormats.ToArray());
 
                 m_UserDefinedCodec = m_codecValuesStore.IndexOfValue(Channel.ChanState.ChannelUserDefinedCodec);
 
