@@ -64,13 +64,13 @@ namespace GatewayGUI
 
         public enum BufferTimeEnum
         {
-              BufferTimeEnum_1  = (int)1
-            , BufferTimeEnum_2  = (int)2
-            , BufferTimeEnum_5  = (int)5
-            , BufferTimeEnum_10 = (int)10
-            , BufferTimeEnum_15 = (int)15
-            , BufferTimeEnum_20 = (int)20
-            , BufferTimeEnum_30 = (int)30
+              BufferTimeEnum_1  = 1
+            , BufferTimeEnum_2  = 2
+            , BufferTimeEnum_5  = 5
+            , BufferTimeEnum_10 = 10
+            , BufferTimeEnum_15 = 15
+            , BufferTimeEnum_20 = 20
+            , BufferTimeEnum_30 = 30
         }
 
         private enum PropertiesOrderEnum
@@ -96,16 +96,16 @@ namespace GatewayGUI
 
         private enum DefaultValuesEnum
         {
-              _StopInterval = (int)5
-            , _FrameRate = (int)5
-            , _BitRate = (int)128000
-            , _SecondsPerKeyframe = (int)10
-            , _BufferWindow = (int)10000
-            , _VideoQuality = (int)95
+              _StopInterval = 5
+            , _FrameRate = 5
+            , _BitRate = 128000
+            , _SecondsPerKeyframe = 10
+            , _BufferWindow = 10000
+            , _VideoQuality = 95
             , _IsVbr = (int)BoolValues.No
-            , _MaxBitRate = (int)128000
-            , _VbrQuality = (int)75
-            , _RecordType = (int)2
+            , _MaxBitRate = 128000
+            , _VbrQuality = 75
+            , _RecordType = 2
         }
 
         #endregion
@@ -533,7 +533,7 @@ namespace GatewayGUI
                 int i = FindProfileByName( this[ this.Profiles ] );
                 if( i != -1 ) //if user defined, not default
                 {
-                    VideoRecordingProfile vrp =(VideoRecordingProfile)m_VideoRecordingProfiles[ i ];
+                    VideoRecordingProfile vrp = m_VideoRecordingProfiles[ i ];
                     SetSettings( vrp );
                 }
                 else //if default
@@ -593,7 +593,7 @@ namespace GatewayGUI
             // A stored record type of 0 is replaced by 2, the raw video value, so the cast in
             // SetSettings gets a listed member.
             if( m_RecordingProfile.RecordType == 0 )
-                m_RecordingProfile.RecordType = 2;
+                m_RecordingProfile.RecordType = ( uint )RecordTypeEnum.RecordTypeEnum_RawVideo;
 
             // StopInterval is not part of SetSettings, so it is copied here with the flag set as
             // well.
