@@ -371,9 +371,9 @@ namespace GatewayGUI
             set
             {
                 m_VideoRecordingProfiles = value;
-                string[] sV = new string[ m_VideoRecordingProfiles.Count + 1 ];
+                string[] profileNames = new string[ m_VideoRecordingProfiles.Count + 1 ];
                 //user profiles name
-                sV[ 0 ] = ResStringLoader.LoadString( "VoIPChVideoSettingsUserProfiles" );
+                profileNames[ 0 ] = ResStringLoader.LoadString( "VoIPChVideoSettingsUserProfiles" );
 
                 for( int i = 0; i < m_VideoRecordingProfiles.Count; i++ )
                 {
@@ -381,11 +381,11 @@ namespace GatewayGUI
                     if( m_VideoRecordingProfiles[ i ].Name == "" )
                         continue;
 
-                    sV[ i + 1 ] = ResStringLoader.LoadString( m_VideoRecordingProfiles[ i ].Name );
+                    profileNames[ i + 1 ] = ResStringLoader.LoadString( m_VideoRecordingProfiles[ i ].Name );
                 }
                 
                 // The names store is static, so the list built here is shared by every instance.
-                m_standardValues = m_ProfileNamesStore.GetValues( sV );
+                m_standardValues = m_ProfileNamesStore.GetValues( profileNames );
 
                 OnSettingsChanged();
             }
