@@ -139,34 +139,34 @@ namespace ChannelManager
 
         public AudioData GetSoundData(Guid _channelId, Guid _clientId)
         {
-            AudioData ad = null;
+            AudioData audioData = null;
             using (new Locker(m_syncRoot))
             {
                 // Returns null once the wrapper is in Error, and ThroughMonitor uses that to check
                 // State and stop.
                 if (this.State == WrapperState.Active && m_gateway != null)
                 {
-                    ad = m_gateway.GetSoundData(_channelId, _clientId);
-                    Log.Debug("GatewayBusWrapper.GetSoundData: Channel id: '{0}', bytes: {1}.", _channelId, ad != null && ad.Data != null ? ad.Data.Length : 0);
+                    audioData = m_gateway.GetSoundData(_channelId, _clientId);
+                    Log.Debug("GatewayBusWrapper.GetSoundData: Channel id: '{0}', bytes: {1}.", _channelId, audioData != null && audioData.Data != null ? audioData.Data.Length : 0);
                 }
             }
-            return ad;
+            return audioData;
         }
 
         public Guid[] GetChannelsLabels(Guid[] channels)
         {
             // If the wrapper is not Active, the caller gets an array of Guid.Empty values of the
             // requested length instead of null.
-            Guid[] names = new Guid[channels.Length];            
+            Guid[] labelIds = new Guid[channels.Length];            
             using (new Locker(m_syncRoot))
             {
                 if (this.State == WrapperState.Active)
                 {
                     Log.Debug("GatewayBusWrapper.GetChannelsLabels: channels count: {0}.", channels.Length);
-                    names = m_gateway.GetChannelsCallLabels(channels);
+                    labelIds = m_gateway.GetChannelsCallLabels(channels);
                 }
             }
-            return names;
+            return labelIds;
         }
 
         public VideoRecordingProfile[] GetChannelsVideoRecordingProfiles(Guid[] channels)
@@ -249,7 +249,7 @@ namespace ChannelManager
         /// </summary>
         private Dictionary<Guid, ChannelState> UpdateStates()
         {
-            using (var p = new TimeProfiler(string.Format("Gw.RefreshStates ({0})", Station.Name)))
+            using (var profiler = new TimeProfiler(string.Format("Gw.RefreshStates ({0})", Station.Name)))
             {
                 Dictionary<Guid, ChannelState> states = null;
                 ChannelStatePoco[] gwStates = null;
@@ -291,7 +291,7 @@ namespace ChannelManager
                                     states[gwState.ChannelId] = new ChannelState(gwState);
                             }
                         }
-                        p.Profile(string.Format("{0} states obtained from GW", (gwStates == null ? 0 : gwStates.Length)));
+                        profiler.Profile(string.Format("{0} states obtained from GW", (gwStates == null ? 0 : gwStates.Length)));
                     }
                     catch (Exception ex)
                     {

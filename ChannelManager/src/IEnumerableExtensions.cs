@@ -20,12 +20,12 @@ namespace ChannelManager
                 // enumerated again.
                 retVal = new List<T>(_source.Count());
 
-                foreach (var source in _source)
+                foreach (var item in _source)
                 {
                     if (_allowNull
-                        || !ReferenceEquals(source, null))
+                        || !ReferenceEquals(item, null))
                     {
-                        retVal.Add(source);
+                        retVal.Add(item);
                     }
                 }
             }

@@ -419,10 +419,10 @@ namespace ChannelManager
                         cardIdJoin = cardId;
                     }
 
-                    bool channelType = channel.Type == SourceType.SoundBlock;
+                    bool isSoundBlock = channel.Type == SourceType.SoundBlock;
                     // All channels must be SoundBlock, on the same station and on the same card,
                     // for a join to go ahead.
-                    channelsJoinOk = channelsJoinOk && channelType && stationIdJoin.Equals(stationId) && cardIdJoin == cardId;
+                    channelsJoinOk = channelsJoinOk && isSoundBlock && stationIdJoin.Equals(stationId) && cardIdJoin == cardId;
                     // The joined channel numbers are sent as one delimited list to every channel
                     // in the group.
                     joins.AppendDelimited(channel.ChannelNumber);
@@ -508,28 +508,28 @@ namespace ChannelManager
                     else
                     {
                         // get profiles
-                        VideoRecordingProfile[] rprofiles = stationGateway.GetChannelsVideoRecordingProfiles(channelIds);
+                        VideoRecordingProfile[] storedProfiles = stationGateway.GetChannelsVideoRecordingProfiles(channelIds);
                         // Video is only switched on when the gateway returns exactly one profile
                         // slot per channel; otherwise nothing is sent for that station.
-                        if (rprofiles != null && rprofiles.Length == channelIds.Length)
+                        if (storedProfiles != null && storedProfiles.Length == channelIds.Length)
                         {
                             // create dictionary of non-empty profiles
-                            var pdic = new Dictionary<Guid, VideoRecordingProfile>();
-                            foreach (VideoRecordingProfile item in rprofiles)
+                            var profilesById = new Dictionary<Guid, VideoRecordingProfile>();
+                            foreach (VideoRecordingProfile item in storedProfiles)
                             {
                                 if(item != null)
-                                    pdic.Add(item.ChannelID, item);
+                                    profilesById.Add(item.ChannelID, item);
                             }
 
                             // arrange profiles to the order of channels
-                            var profilesSorted = new List<VideoRecordingProfile>(rprofiles.Length);
+                            var profilesSorted = new List<VideoRecordingProfile>(storedProfiles.Length);
                             // Profiles are sent in the same order as channelIds, and channels with
                             // no stored profile get the default, which may be null.
                             foreach (Guid chid in channelIds)
                             {
-                                if (pdic.ContainsKey(chid))
+                                if (profilesById.ContainsKey(chid))
                                 {
-                                    profilesSorted.Add(pdic[chid]);
+                                    profilesSorted.Add(profilesById[chid]);
                                 }
                                 else
                                 {
@@ -766,38 +766,38 @@ namespace ChannelManager
                 try
                 {
                     // Get stations list from the database
-                    var sis = ChannelsDalc.Instance.GetStationsModel();
+                    var stations = ChannelsDalc.Instance.GetStationsModel();
 
                     if (this.m_stations == null)
                     {
                         this.m_stations = new List<StationWrapper>(this.m_stationsById.Values);
                     }
 
-                    if (sis != null)
+                    if (stations != null)
                     {
                         //create gateway screen models and add to wrapper list
-                        foreach (var si in sis)
+                        foreach (var station in stations)
                         {
                             // Stations already known are left as they are; stations removed from
                             // the database stay in the list.
-                            if (!this.m_stationsById.ContainsKey(si.Id))
+                            if (!this.m_stationsById.ContainsKey(station.Id))
                             {
                                 // Create gateway wrapper and add to list
-                                var wrapper = new StationWrapper(si);
+                                var wrapper = new StationWrapper(station);
 
                                 this.m_stations.Add(wrapper);
-                                this.m_stationsById.Add(si.Id, wrapper);
+                                this.m_stationsById.Add(station.Id, wrapper);
 
                                 wrapper.AvailabilityChanged += this.Wrapper_AvailabilityChanged;
                                 this.Log.Debug(
                                     "Manager.RefreshStations: New wrapper for station '{0}' is created",
-                                    si.Id);
+                                    station.Id);
                             }
                         }
 
                         this.Log.Debug(
                             "Manager.RefreshStations: {0} stations found",
-                            sis.Count);
+                            stations.Count);
                     }
                     else
                     {

@@ -272,10 +272,10 @@ namespace ChannelManager
                     channelsIDs = analogChannel.MultiChannelRule;
                     if (!string.IsNullOrEmpty(channelsIDs))
                     {
-                        var ss = channelsIDs.Split(',');
+                        var idItems = channelsIDs.Split(',');
                         // int.Parse throws FormatException on a blank or non-numeric item, so a
                         // rule such as "3,,5" fails the whole lookup.
-                        ids = ss.Select(x => int.Parse(x)).ToArray();
+                        ids = idItems.Select(x => int.Parse(x)).ToArray();
 
                         foreach (int id in ids)
                         {
@@ -495,13 +495,13 @@ namespace ChannelManager
                         StringTools.AppendDelimited(sb, source.ChannelId);
                     }
 
-                    string s = sb.ToString();
+                    string rule = sb.ToString();
 
-                    if (string.IsNullOrWhiteSpace(s))
+                    if (string.IsNullOrWhiteSpace(rule))
                     {
-                        s = "";
+                        rule = "";
                     }
-                    analogChannel.MultiChannelRule = s;
+                    analogChannel.MultiChannelRule = rule;
                 }
             }
         }

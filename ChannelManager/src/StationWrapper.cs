@@ -337,18 +337,18 @@ namespace ChannelManager
                                                   });
 
                     // Выбрал новых
-                    var exceptSources =
+                    var addedSources =
                         dbSourcesList.ExceptBy(stationSources, x => x.Id).ToList();
 
                     // Удаленных
-                    var stationExcept =
+                    var removedSources =
                         stationSources.ExceptBy(dbSourcesList, x => x.Id).ToList();
 
                     // Example: snapshot {A,B}, database {B,C} gives C as SourceAdded and A as
                     // SourceRemoved.
-                    exceptSources.Foreach(x => eventArgs.EventsList.Add(x, SourceEvent.SourceAdded));
+                    addedSources.Foreach(x => eventArgs.EventsList.Add(x, SourceEvent.SourceAdded));
 
-                    stationExcept.Foreach(x => eventArgs.EventsList.Add(x, SourceEvent.SourceRemoved));
+                    removedSources.Foreach(x => eventArgs.EventsList.Add(x, SourceEvent.SourceRemoved));
                 }
 
                 m_sources.RefreshChannels();
@@ -370,9 +370,9 @@ namespace ChannelManager
             // changes availability.
             var retVal = true;
 
-            var channel = Gateway;
+            var gateway = Gateway;
 
-            if (channel != null)
+            if (gateway != null)
             {
                 retVal = true;
 

@@ -90,10 +90,10 @@ namespace ChannelManager
                 // reference from another thread.
                 while (m_thread.NeedWork && m_gateway != null)
                 {
-                    AudioData ad = m_gateway.GetSoundData(m_channel.Id, m_clientId);
-                    if (ad != null && ad.Data != null)
+                    AudioData audioData = m_gateway.GetSoundData(m_channel.Id, m_clientId);
+                    if (audioData != null && audioData.Data != null)
                     {
-                        EventTools.Raize(SoundChanged, this, new GatewaySoundEventArgs(ad.ChannelsCount, ad.SampleRate, ad.Data));
+                        EventTools.Raize(SoundChanged, this, new GatewaySoundEventArgs(audioData.ChannelsCount, audioData.SampleRate, audioData.Data));
                     }
                     else
                     {
@@ -158,20 +158,20 @@ namespace ChannelManager
 
         private void InformAboutStart()
         {
-            string m_chanId = string.Empty;
+            string chanId = string.Empty;
             // Channel types other than IP and SB use an empty id to look up video settings.
             switch (m_channel.Type)
             {
                 case SourceType.IpSource:
-                    m_chanId = (m_channel as SourceIP).Address;
+                    chanId = (m_channel as SourceIP).Address;
                     break;
                 case SourceType.SbSource:
-                    m_chanId = (m_channel as SourceSB).ChannelId.ToString();
+                    chanId = (m_channel as SourceSB).ChannelId.ToString();
                     break;
             }
 
-            VideoStreamSettings settings = VideoStreamSettingsWr.GetSetting(m_chanId);
-            RALMEFEN.Utils.EventTools.Raize(SoundModeChanged, this, new GatewaySoundModeEventArgs(true, m_chanId, 
+            VideoStreamSettings settings = VideoStreamSettingsWr.GetSetting(chanId);
+            RALMEFEN.Utils.EventTools.Raize(SoundModeChanged, this, new GatewaySoundModeEventArgs(true, chanId, 
                 settings.vsoptimization,
                 settings.fps,
                 settings.enabled));

@@ -15,7 +15,7 @@ namespace ChannelManager
         /// </summary>
         public static DataService.DataCommand ToDataCommand(this DataArmour.BaseCommand _command)
         {
-            var x = new DataService.DataCommand()
+            var dataCommand = new DataService.DataCommand()
             {
                 CommandText = _command.CommandText,
                 CommandType = _command.Type,
@@ -23,7 +23,7 @@ namespace ChannelManager
 
             foreach (var par in _command.Parameters.Values)
             {
-                x.Parameters.Add(new DataService.DataCommandParameter()
+                dataCommand.Parameters.Add(new DataService.DataCommandParameter()
                                                         {
                                                             Name = par.ParameterName,
                                                             Direction = par.Direction,
@@ -31,7 +31,7 @@ namespace ChannelManager
                                                         });
             }
 
-            return x;
+            return dataCommand;
         }
 
         #endregion
