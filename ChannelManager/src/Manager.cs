@@ -52,8 +52,7 @@ namespace ChannelManager
             {
                 // The profiles file is looked up under the shared configuration path, not the
                 // private one used for connection settings.
-                string psFileName = System.IO.Path.Combine(Config.Instance.ConfigPath, Properties.Settings.Default.VideoProfilesFile);
-                return psFileName;
+                return System.IO.Path.Combine(Config.Instance.ConfigPath, Properties.Settings.Default.VideoProfilesFile);
             }
         }
 
