@@ -682,7 +682,7 @@ namespace PlayerGUI
             }
 
             m_bVideo = true;
-            UpdateStretcherControls(0, false, PlayerWrapperDevID);
+            UpdateStretcherControls((int)Constants.INIT_STRETCHER_K, false, PlayerWrapperDevID);
             m_SyncWrapper.EnableChangePosition(!bStarting);
             return true;
         }
@@ -715,7 +715,7 @@ namespace PlayerGUI
 
             m_bVideo = true;
 
-			UpdateStretcherControls(0, false, PlayerWrapperDevID);
+			UpdateStretcherControls((int)Constants.INIT_STRETCHER_K, false, PlayerWrapperDevID);
             m_SyncWrapper.EnableChangePosition(!bStarting);
             
 			return true;

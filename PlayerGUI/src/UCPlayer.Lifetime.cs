@@ -68,7 +68,7 @@ namespace PlayerGUI
         {
             // Assigned before InitializeComponent so the stretch factor is already zero when the
             // stretcher controls are first updated below.
-            _StretcherK = 0;
+            _StretcherK = (int)Constants.INIT_STRETCHER_K;
 
             InitializeComponent();
 

@@ -316,7 +316,7 @@ namespace PlayerGUI
             if (m_bVideo)
                 return;
 
-            if (_StretcherK < 6) {
+            if (_StretcherK < (int)Constants.MAX_STRETCHER_K) {
                 _StretcherK++;
                 UpdateStretcherControls(_StretcherK, false, PlayerWrapperDevID);
             }
@@ -327,7 +327,7 @@ namespace PlayerGUI
             if (m_bVideo)
                  return;
 
-           if (_StretcherK > -7)
+           if (_StretcherK > (int)Constants.MIN_STRETCHER_K)
             {
                 _StretcherK--;
                 UpdateStretcherControls(_StretcherK, false, PlayerWrapperDevID);
