@@ -932,8 +932,8 @@ namespace PlayerGUI
 
         public event HeightChangeDlg OnNewHeight
         {
-            add { heightChangeDialog += value; }
-            remove { heightChangeDialog -= value; }
+            add { onNewHeight += value; }
+            remove { onNewHeight -= value; }
         }
 
         public bool WrapVideoInControl()
@@ -959,19 +959,19 @@ namespace PlayerGUI
             {
                 case 0:
                     {
-						heightChangeDialog(panel1.Height);
+						onNewHeight(panel1.Height);
                         break;
                     }
                 case 1:
                 case 2:
                 case 3:
                     {
-						heightChangeDialog(panel1.Height + oscillogramViewer.TimeLineHeight + 60);
+						onNewHeight(panel1.Height + oscillogramViewer.TimeLineHeight + 60);
                         break;
                     }
                 default:
                     {
-						heightChangeDialog(panel1.Height + oscillogramViewer.TimeLineHeight + _phonoCount * 20);
+						onNewHeight(panel1.Height + oscillogramViewer.TimeLineHeight + _phonoCount * 20);
                         break;
                     }
             }

@@ -148,20 +148,20 @@ namespace PlayerGUI
         /// </summary>
         public event EventHandler	OnVideoPlayerCreate	{
 	        add	 {
-                EventHandler	k;
-                EventHandler	v;
+                EventHandler	oldHandler;
+                EventHandler	newHandler;
 		        do {
-			        k = videoPlayerCreate;
-                    v = (EventHandler)System.Delegate.Combine(k, value);
-                } while (System.Threading.Interlocked.CompareExchange(ref videoPlayerCreate, v, k) != k);
+			        oldHandler = videoPlayerCreate;
+                    newHandler = (EventHandler)System.Delegate.Combine(oldHandler, value);
+                } while (System.Threading.Interlocked.CompareExchange(ref videoPlayerCreate, newHandler, oldHandler) != oldHandler);
 	        }
 	        remove {
-                EventHandler	k;
-                EventHandler	v;
+                EventHandler	oldHandler;
+                EventHandler	newHandler;
 		        do {
-			        k = videoPlayerCreate;
-                    v = (EventHandler)System.Delegate.Remove(k, value);
-                } while (System.Threading.Interlocked.CompareExchange(ref videoPlayerCreate, v, k) != k);
+			        oldHandler = videoPlayerCreate;
+                    newHandler = (EventHandler)System.Delegate.Remove(oldHandler, value);
+                } while (System.Threading.Interlocked.CompareExchange(ref videoPlayerCreate, newHandler, oldHandler) != oldHandler);
 	        }
         }
         /// <summary>

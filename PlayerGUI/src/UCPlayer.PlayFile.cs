@@ -89,11 +89,11 @@ namespace PlayerGUI
 					ultraCombo1.Visible = false;
 
 					Trace.WriteLine("PlayerWrapper Creation for Wave Device: 'Wave Mapper'");
-					PlayerWrapper pw1 = new PlayerWrapper(this, -1, "Wave Mapper", true);
-					PlayerWrapperList.Add(pw1);
+					PlayerWrapper playerWrapper = new PlayerWrapper(this, -1, "Wave Mapper", true);
+					PlayerWrapperList.Add(playerWrapper);
 
 					PlayerWrapperListSize = this.PlayerWrapperList.Count;
-					PlayerWrapperDevID = pw1.WavOutDevID;
+					PlayerWrapperDevID = playerWrapper.WavOutDevID;
 					PlayerWrapperSelected = 0;
 				}
 				catch (Exception ex)
@@ -136,9 +136,9 @@ namespace PlayerGUI
 						try
 						{
 							Trace.WriteLine("PlayerWrapper Creation for Wave Device: 'Wave Mapper'");
-							PlayerWrapper pw1 = new PlayerWrapper(this, -1, "Wave Mapper", false);
-							PlayerWrapperList.Add(pw1);
-							PlayerWrapperDevID = pw1.WavOutDevID;
+							PlayerWrapper playerWrapper = new PlayerWrapper(this, -1, "Wave Mapper", false);
+							PlayerWrapperList.Add(playerWrapper);
+							PlayerWrapperDevID = playerWrapper.WavOutDevID;
 							PlayerWrapperSelected = 0;
 						}
 						catch (Exception ex)
@@ -153,8 +153,8 @@ namespace PlayerGUI
 							try
 							{
 								Trace.WriteLine(string.Format("PlayerWrapper Creation for Wave Device: '{0}'", wd.Name));
-								PlayerWrapper pw1 = new PlayerWrapper(this, wd.Number, wd.Name, false);
-								PlayerWrapperList.Add(pw1);
+								PlayerWrapper playerWrapper = new PlayerWrapper(this, wd.Number, wd.Name, false);
+								PlayerWrapperList.Add(playerWrapper);
 								selwavdevs.Add(wd);
 								ids.Add(wd.Number);
 							}

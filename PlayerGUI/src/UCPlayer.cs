@@ -334,9 +334,9 @@ namespace PlayerGUI
         private EventHandler<StateChangedEventArgs> stateChanged;
         private EventHandler<AbsoluteTimeChangedEventArgs> absoluteTimeChanged;
         /// <summary>
-        /// Static, so one height dialog reference is shared by all player instances.
+        /// Static, so one list of height-change handlers is shared by all player instances.
         /// </summary>
-        private static HeightChangeDlg heightChangeDialog;
+        private static HeightChangeDlg onNewHeight;
 
         #endregion
     }
