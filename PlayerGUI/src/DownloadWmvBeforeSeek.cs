@@ -106,8 +106,8 @@ namespace PlayerGUI
 
         private string DownloadWmvFile(FileData fileData, string wavDir, string videoFileExt)
         {
-            string tempPath = Genname.FileNameGenerator.GetFileName(fileData.StartTime, fileData.CallID);
-            string store_file_name = tempPath + "video" + videoFileExt;
+            string callFileName = Genname.FileNameGenerator.GetFileName(fileData.StartTime, fileData.CallID);
+            string store_file_name = callFileName + "video" + videoFileExt;
             string store_file_name_full = Path.Combine(wavDir, store_file_name);
 
             ApplyProgress(0);
@@ -218,11 +218,11 @@ namespace PlayerGUI
             m_playStart = true;
         }
 
-        private static bool GetLData(string url, out string u, out string p)
+        private static bool GetLData(string url, out string user, out string password)
         {
             bool isOk = false;
-            u = "";
-            p = "";
+            user = "";
+            password = "";
             try
             {
                 if (string.IsNullOrWhiteSpace(url))
@@ -233,12 +233,12 @@ namespace PlayerGUI
                 var trimUrl = url.Trim();
                 const string prefix = "sl2://";
 
-                int iOf = trimUrl.IndexOf(prefix);
-                if (iOf == -1)
+                int prefixIndex = trimUrl.IndexOf(prefix);
+                if (prefixIndex == -1)
                 {
                     throw new ArgumentException("CreateFileManager Invalid Argument!");
                 }
-                var _startIndex = iOf + prefix.Length;
+                var _startIndex = prefixIndex + prefix.Length;
                 var cIndex      = trimUrl.IndexOf(':', _startIndex);
                 if (cIndex == -1)
                 {
@@ -250,13 +250,13 @@ namespace PlayerGUI
                     throw new ArgumentException("CreateFileManager Invalid Argument!");
                 }
 
-                u = trimUrl.Substring(_startIndex, cIndex - _startIndex);
-                p = trimUrl.Substring(cIndex + 1, dogIndex - (cIndex + 1));
-                isOk = !string.IsNullOrWhiteSpace(u) && !string.IsNullOrWhiteSpace(p);
+                user = trimUrl.Substring(_startIndex, cIndex - _startIndex);
+                password = trimUrl.Substring(cIndex + 1, dogIndex - (cIndex + 1));
+                isOk = !string.IsNullOrWhiteSpace(user) && !string.IsNullOrWhiteSpace(password);
             }
-            catch(Exception xcp)
+            catch(Exception ex)
             {
-                Log.Instance.Exception(xcp).Error("DownloadWmvBeforeSeek.GetLData throw exception: ", xcp.Message);
+                Log.Instance.Exception(ex).Error("DownloadWmvBeforeSeek.GetLData throw exception: ", ex.Message);
             }
             
             return isOk;
@@ -264,8 +264,8 @@ namespace PlayerGUI
 
         private NetworkFileLibWrapper.FileManager CreateFileManager(FileData _fileData)
         {
-            string filename = "", password = "";
-            if (!GetLData(_fileData.FileName, out filename, out password))
+            string userName = "", password = "";
+            if (!GetLData(_fileData.FileName, out userName, out password))
             {
                 throw new ArgumentException("CreateFileManager Invalid Argument!");
             }
@@ -274,7 +274,7 @@ namespace PlayerGUI
             // it is passed on.
             NetworkFileLibWrapper.FileManager mgr = new NetworkFileLibWrapper.FileManager(
                     (m_ucPlayer.RecordingAccessBySsl ? "https://" : "http://") + m_ucPlayer.RecordingAccessHost,
-                    filename,
+                    userName,
                     password.ToLower(),
                     _fileData.CallID.ToString(),
                     Genname.FileNameGenerator.ConvertToMs(_fileData.StartTime).ToString(),

@@ -86,9 +86,9 @@ namespace PlayerGUI
 
       // The group order follows Dictionary enumeration order, which is not guaranteed to match the
       // order files were added.
-      UCPlayer.FilegroupDescriptor[] ats = new UCPlayer.FilegroupDescriptor[dictFileGroups.Count];
-      dictFileGroups.Values.CopyTo(ats, 0);
-      return ats;
+      UCPlayer.FilegroupDescriptor[] fileGroups = new UCPlayer.FilegroupDescriptor[dictFileGroups.Count];
+      dictFileGroups.Values.CopyTo(fileGroups, 0);
+      return fileGroups;
     }
   }
 

@@ -458,8 +458,8 @@ namespace PlayerGUI {
 		/// Runs on every change to Modified; only when it becomes true are the size rows locked
 		/// while auto scaling is on and unlocked when it is off.
 		/// </summary>
-		private void OnModifiedSettings(bool _enable) {
-			if(!_enable) {
+		private void OnModifiedSettings(bool _modified) {
+			if(!_modified) {
 				return;
 			}
 			if(Wrapper == null) {

@@ -954,14 +954,14 @@ namespace PlayerGUI
         }
 
         // установка\снятие метки вкл. повтор
-        private void ucPlayer_OnRingClick(Boolean currentRingEnabled, int PlayerWrapperSelected)
+        private void ucPlayer_OnRingClick(Boolean currentRingEnabled, int waveoutdevid)
         {
             // Ignored unless this wrapper is the selected one. Turning the loop on marks the
             // RingSize milliseconds before the current position, clamped at the start. CurrentPos
             // 12000 with RingSize 5000 gives 7000..12000; CurrentPos 3000 gives 0..3000. At
             // position 0 or less nothing changes, and the button image is left as it is. Turning
             // the loop off passes an empty range.
-            if (PlayerWrapperSelected == mWaveOutDevID)
+            if (waveoutdevid == mWaveOutDevID)
             {
                 try
                 {
@@ -999,13 +999,13 @@ namespace PlayerGUI
         }
 
         // play\pause
-        private void ucPlayer_OnPlayButtonClick(int PlayerWrapperSelected)
+        private void ucPlayer_OnPlayButtonClick(int waveoutdevid)
         {
             // In reduced mode the button does nothing. From stopped or paused it starts playback,
             // from playing it pauses, and with no file it does nothing.
             if (ucPlayer._IsReducedMode)
                 return;
-            if (PlayerWrapperSelected == mWaveOutDevID)
+            if (waveoutdevid == mWaveOutDevID)
             {
                 switch (_PlayerFormState)
                 {
@@ -1044,9 +1044,9 @@ namespace PlayerGUI
         }
 
         // Stop
-        private void ucPlayer_OnStopButtonClick(int PlayerWrapperSelected)
+        private void ucPlayer_OnStopButtonClick(int waveoutdevid)
         {
-            if (PlayerWrapperSelected == mWaveOutDevID)
+            if (waveoutdevid == mWaveOutDevID)
             {
                 try
                 {
@@ -1090,9 +1090,9 @@ namespace PlayerGUI
         }
 
         // движение ползунка - зафиксировать факт перемотки
-        private void ucPlayer_OnPositionMouseDown(int PlayerWrapperSelected)
+        private void ucPlayer_OnPositionMouseDown(int waveoutdevid)
         {
-            if (PlayerWrapperSelected == mWaveOutDevID)
+            if (waveoutdevid == mWaveOutDevID)
             {
                 // Freezes position updates from the engine while the thumb is held.
                 PositionChangedByEventEnabled = false;
@@ -1100,9 +1100,9 @@ namespace PlayerGUI
         }
 
         // движение ползунка - перемотка
-        private void ucPlayer_OnPositionMouseUp(int pos, int PlayerWrapperSelected)
+        private void ucPlayer_OnPositionMouseUp(int pos, int waveoutdevid)
         {
-            if (PlayerWrapperSelected == mWaveOutDevID)
+            if (waveoutdevid == mWaveOutDevID)
             {
                 // The seek happens before updates are re-enabled, so the thumb is not moved by a
                 // tick for the old position between release and seek.
@@ -1112,9 +1112,9 @@ namespace PlayerGUI
         }
 
         // close
-        private void ucPlayer_OnCloseButtonClick(int PlayerWrapperSelected)
+        private void ucPlayer_OnCloseButtonClick(int waveoutdevid)
         {
-            if (PlayerWrapperSelected == mWaveOutDevID)
+            if (waveoutdevid == mWaveOutDevID)
             {
                 try
                 {
@@ -1130,9 +1130,9 @@ namespace PlayerGUI
         }
 
         // изменение контрола громкости
-        private void ucPlayer_OnVolumeScroll(int pos, int PlayerWrapperSelected)
+        private void ucPlayer_OnVolumeScroll(int pos, int waveoutdevid)
         {
-            if (PlayerWrapperSelected == mWaveOutDevID)
+            if (waveoutdevid == mWaveOutDevID)
             {
                 try
                 {
@@ -1174,18 +1174,18 @@ namespace PlayerGUI
                 Log.Exception(e).Error(String.Format("PlayerWrapper::EnableObject index={0}, enable={1}", index, enabled));
             }
         }
-        private void ucPlayer_OnSpeechSearchEnabled(Boolean enabled, int PlayerWrapperSelected)
+        private void ucPlayer_OnSpeechSearchEnabled(Boolean enabled, int waveoutdevid)
         {
-            if (PlayerWrapperSelected == mWaveOutDevID)
+            if (waveoutdevid == mWaveOutDevID)
             {
                 EnableObject((int)UCPlayer.ObjectButtonID.SpeechSearch, enabled, ObjectOrder.SpeechSearch);
             }
         }
 
         // включение ускорения\замедления     
-        private void ucPlayer_OnStretcherChanged(Int32 k, int PlayerWrapperSelected)
+        private void ucPlayer_OnStretcherChanged(Int32 k, int waveoutdevid)
         {
-            if (PlayerWrapperSelected == mWaveOutDevID)
+            if (waveoutdevid == mWaveOutDevID)
             {
                 try
                 {
@@ -1195,15 +1195,15 @@ namespace PlayerGUI
                 catch (Exception e)
                 {
                     PlayerError.ShowDefaultWavOutDeviceError();
-                    Log.Exception(e).Error(String.Format("PlayerWrapper::ucPlayer_OnStretcherChanged k={0}, PlayerWrapperSelected={1}", k, PlayerWrapperSelected));
+                    Log.Exception(e).Error(String.Format("PlayerWrapper::ucPlayer_OnStretcherChanged k={0}, PlayerWrapperSelected={1}", k, waveoutdevid));
                 }
             }
         }
 
         // включение Denoiser'а
-        private void ucPlayer_OnDenoiserEnabled(Boolean enabled, int PlayerWrapperSelected)
+        private void ucPlayer_OnDenoiserEnabled(Boolean enabled, int waveoutdevid)
         {
-            if (PlayerWrapperSelected == mWaveOutDevID)
+            if (waveoutdevid == mWaveOutDevID)
             {
                 EnableObject((int)UCPlayer.ObjectButtonID.Denoiser, enabled, ObjectOrder.Denoiser);
             }
@@ -1320,10 +1320,10 @@ namespace PlayerGUI
 
         #region [Настройки работы плеера]
 
-        private void ucPlayer_OnSettingsButtonClicked(int PlayerWrapperSelected)
+        private void ucPlayer_OnSettingsButtonClicked(int waveoutdevid)
         {
-            Log.Debug("PlayerWrapper::OnSettingsButtonClicked PlayerWrapperSelected={0} mWaveOutDevID={1}", PlayerWrapperSelected, mWaveOutDevID);
-            if (PlayerWrapperSelected == mWaveOutDevID)
+            Log.Debug("PlayerWrapper::OnSettingsButtonClicked PlayerWrapperSelected={0} mWaveOutDevID={1}", waveoutdevid, mWaveOutDevID);
+            if (waveoutdevid == mWaveOutDevID)
             {
                 // Video settings are refreshed so the dialog shows current values. ShowDialog
                 // blocks until the dialog closes.
@@ -1339,11 +1339,11 @@ namespace PlayerGUI
 
         #endregion
   
-        private void ucPlayer_OnPropertyClicked(int PlayerWrapperSelected)
+        private void ucPlayer_OnPropertyClicked(int waveoutdevid)
         {
             try
             {
-                if (PlayerWrapperSelected == mWaveOutDevID)
+                if (waveoutdevid == mWaveOutDevID)
                 {
                     // Reads the file format details from the engine; any failure is shown as a
                     // device error.
@@ -1454,9 +1454,9 @@ namespace PlayerGUI
                             // A channel is muted if it is stored as muted or its phonogram is
                             // unchecked in the oscillogram viewer. If the phonogram is not found
                             // there (X below 0), only the stored mute counts.
-                            bool chl = phIndex.X >= 0 ? state.IsMute || !ucPlayer.oscillogramViewer.LoadedPhonograms[phIndex.X].Checked : state.IsMute;
+                            bool isMute = phIndex.X >= 0 ? state.IsMute || !ucPlayer.oscillogramViewer.LoadedPhonograms[phIndex.X].Checked : state.IsMute;
                             Log.Debug(@"PlayerMixer::RefreshMixer - Call Player.SetMixer ({0}) ChannelState = {1}", i, state);
-                            Player.SetMixer(i, chl, state.IsSolo, state.Left, state.Right);
+                            Player.SetMixer(i, isMute, state.IsSolo, state.Left, state.Right);
                         }
                     }
                     else
