@@ -272,15 +272,13 @@ namespace PlayerGUI
 
             // The scheme follows RecordingAccessBySsl, and the second value is lowercased before
             // it is passed on.
-            NetworkFileLibWrapper.FileManager mgr = new NetworkFileLibWrapper.FileManager(
+            return new NetworkFileLibWrapper.FileManager(
                     (m_ucPlayer.RecordingAccessBySsl ? "https://" : "http://") + m_ucPlayer.RecordingAccessHost,
                     userName,
                     password.ToLower(),
                     _fileData.CallID.ToString(),
                     Genname.FileNameGenerator.ConvertToMs(_fileData.StartTime).ToString(),
                     OnDowloadWmvProgress);
-
-            return mgr;
         }
 
         private int m_lastPercent;

@@ -318,11 +318,10 @@ namespace PlayerGUI {
 				// The player's balance sign is the opposite of the grid's, so 4 in the player
 				// shows as -4 here; Apply negates it again, so the two stay symmetric.
 				Balance = -1 * _PlayerWrapper.Player.Balance;
-				int ring_size = _PlayerWrapper.Player.RingSize;
 				// The player holds the ring size in thousandths of the grid value, so 3000 from
 				// the player shows as 3 here and Apply writes 3 back as 3000; integer division
 				// drops any remainder, so 3500 shows as 3.
-				Ring = ring_size / 1000;
+				Ring = _PlayerWrapper.Player.RingSize / 1000;
 				// Writes the field directly, so no Modified flag is raised, and restores the shift
 				// value last committed by Apply, dropping an unapplied edit. It is not read from
 				// the player, which only gets a true or false flag for it.

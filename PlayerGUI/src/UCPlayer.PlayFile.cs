@@ -414,12 +414,9 @@ namespace PlayerGUI
                         }
 
                         Mixer.ChannelState cs = ((PlayerWrapper) PlayerWrapperList[this.PlayerWrapperSelected])._PlayerSettingsObject.Mixer[_channel_id];
-                        bool solo = _solo;
-                        int left = _left;
-                        int right = _right;
-                        cs.IsSolo = solo;
-                        cs.Left = left;
-                        cs.Right = right;
+                        cs.IsSolo = _solo;
+                        cs.Left = _left;
+                        cs.Right = _right;
                         cs.ChannelID = _channel_id;
                         ((PlayerWrapper)PlayerWrapperList[this.PlayerWrapperSelected])._PlayerSettingsObject.Mixer.ValuesChanged();
 				}
@@ -514,14 +511,13 @@ namespace PlayerGUI
         {
             string userName = ArManager.Instance.User.UserName;
             string passwordHash = FormsAuthentication.HashPasswordForStoringInConfigFile(userName + ArManager.Instance.User.Password, "md5").ToLower();
-            NetworkFileLibWrapper.FileManager manager = new NetworkFileLibWrapper.FileManager(
+            return new NetworkFileLibWrapper.FileManager(
                 (RecordingAccessBySsl ? "https://" : "http://") + RecordingAccessHost,
                 userName,
                 passwordHash,
                 _fileData.CallID.ToString(),
                 Genname.FileNameGenerator.ConvertToMs(_fileData.StartTime).ToString(),
                 new Func<double, double, int>(OnDowloadProgress));
-            return manager;
         }
 
         internal bool PlayFileInternal(PlayerDataLoader _data, long _callLID, int _channelID, DateTime _startTime, bool _play, bool _shift)
@@ -547,8 +543,7 @@ namespace PlayerGUI
                 {
                     m_fileDataMap[f.FileName] = f;
                 }
-                var cnt = CalculateFilesCount(_data.Files);
-				byte vertstripsCount = (byte) cnt;
+                byte vertstripsCount = CalculateFilesCount(_data.Files);
 				this.SetPlayerHeight(vertstripsCount);
                 
                 string fileName = this.ShowOscillogram(filegroups);	//процесс формирования осциллограммы

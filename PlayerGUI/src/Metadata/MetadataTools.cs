@@ -66,11 +66,9 @@ namespace PlayerGUI.Metadata
       {
         int offset = 0;
         byte[] data = MetaData.WavChunkReader.GetMetaData(_file, ref offset);
-        MetaData.Call call = null;
         if(data != null && data.Length > 0)
         {
-          call = MetaData.MetaClassFactory.CreateInstance<MetaData.Call>(data);
-          return call;
+          return MetaData.MetaClassFactory.CreateInstance<MetaData.Call>(data);
         }
 
         Log.Instance.Warning("No metadata info in {0}", _file);
