@@ -323,15 +323,15 @@ namespace QMUI
                 // it only in that same branch.
                 if (e.Layout.ValueLists.IndexOf("TaskState")<0)
                 {
-                    var ds = e.Layout.ValueLists.Add("TaskState");
-                    ds.ValueListItems.Add(TaskState.New, NetUIResources.ResStringLoader.LoadString("FormTasksHistory_TaskState_TS_New"));
-                    ds.ValueListItems.Add(TaskState.InWork, NetUIResources.ResStringLoader.LoadString("FormTasksHistory_TaskState_TS_InWork"));
-                    ds.ValueListItems.Add(TaskState.Paused, NetUIResources.ResStringLoader.LoadString("FormTasksHistory_TaskState_TS_Paused"));
-                    ds.ValueListItems.Add(TaskState.Finished, NetUIResources.ResStringLoader.LoadString("FormTasksHistory_TaskState_TS_Finished"));
-                    ds.ValueListItems.Add(TaskState.Closed, NetUIResources.ResStringLoader.LoadString("FormTasksHistory_TaskState_TS_Closed"));
-                    ds.DisplayStyle = Infragistics.Win.ValueListDisplayStyle.DisplayTextAndPicture;
+                    var valueList = e.Layout.ValueLists.Add("TaskState");
+                    valueList.ValueListItems.Add(TaskState.New, NetUIResources.ResStringLoader.LoadString("FormTasksHistory_TaskState_TS_New"));
+                    valueList.ValueListItems.Add(TaskState.InWork, NetUIResources.ResStringLoader.LoadString("FormTasksHistory_TaskState_TS_InWork"));
+                    valueList.ValueListItems.Add(TaskState.Paused, NetUIResources.ResStringLoader.LoadString("FormTasksHistory_TaskState_TS_Paused"));
+                    valueList.ValueListItems.Add(TaskState.Finished, NetUIResources.ResStringLoader.LoadString("FormTasksHistory_TaskState_TS_Finished"));
+                    valueList.ValueListItems.Add(TaskState.Closed, NetUIResources.ResStringLoader.LoadString("FormTasksHistory_TaskState_TS_Closed"));
+                    valueList.DisplayStyle = Infragistics.Win.ValueListDisplayStyle.DisplayTextAndPicture;
 
-                    column.ValueList = ds;
+                    column.ValueList = valueList;
                 }
 
                 // UserProfile Control

@@ -214,7 +214,7 @@ namespace QMUI
 
         private void StartClean()
         {
-            ThreadClass.TreadFuncDelegate pseudocode = delegate()
+            ThreadClass.TreadFuncDelegate cleanKeywords = delegate()
             {
                 bool succeeded = false;
                 String error = "";
@@ -364,7 +364,7 @@ namespace QMUI
                     OnFinished(succeeded, error);
                 });
             };
-            m_workerThread = new ThreadClass(pseudocode);
+            m_workerThread = new ThreadClass(cleanKeywords);
             m_workerThread.Name = "KeywordsCleaning";
             m_workerThread.Start();
         }

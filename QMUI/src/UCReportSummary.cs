@@ -65,74 +65,74 @@ namespace QMUI
 
             // Display text and saved comment are built side by side. They differ only in the
             // header and location-summary resource strings.
-            StringBuilder m_SB_Text = new StringBuilder();
-            StringBuilder m_SB_TextComment = new StringBuilder();
+            StringBuilder sbText = new StringBuilder();
+            StringBuilder sbTextComment = new StringBuilder();
 
             // The resource string must use {0} name, {1} FromTime, {2} ToTime, {3} report type and
             // {4} FileName, in that order.
-            m_SB_Text.AppendFormat(ResStringLoader.LoadString("FormCreateReport_UCSummary_Header"), sReportName, m_ValuesTable["FromTime"], m_ValuesTable["ToTime"], rt, m_ValuesTable["FileName"]);
-            m_SB_TextComment.AppendFormat(ResStringLoader.LoadString("FormCreateReport_UCSummary_HeaderComment"), sReportName, m_ValuesTable["FromTime"], m_ValuesTable["ToTime"], rt, m_ValuesTable["FileName"]);
+            sbText.AppendFormat(ResStringLoader.LoadString("FormCreateReport_UCSummary_Header"), sReportName, m_ValuesTable["FromTime"], m_ValuesTable["ToTime"], rt, m_ValuesTable["FileName"]);
+            sbTextComment.AppendFormat(ResStringLoader.LoadString("FormCreateReport_UCSummary_HeaderComment"), sReportName, m_ValuesTable["FromTime"], m_ValuesTable["ToTime"], rt, m_ValuesTable["FileName"]);
 
             bool bReportAddLocationSummary = (bool)m_ValuesTable["ReportAddLocationSummary"];
 
             if (bReportAddLocationSummary)
             {
-                m_SB_Text.Append(ResStringLoader.LoadString("FormCreateReport_UCSummary_ReportAddLocationSummary"));
-                m_SB_TextComment.Append(ResStringLoader.LoadString("FormCreateReport_UCSummary_ReportAddLocationSummaryComment"));
+                sbText.Append(ResStringLoader.LoadString("FormCreateReport_UCSummary_ReportAddLocationSummary"));
+                sbTextComment.Append(ResStringLoader.LoadString("FormCreateReport_UCSummary_ReportAddLocationSummaryComment"));
             }
 
             // A missing key, a different type or an empty list skips the whole section.
             List<CTIOperator> taskOperators = m_ValuesTable["TaskOperators"] as List<CTIOperator>;
             if (taskOperators != null && taskOperators.Count > 0)
             {
-                m_SB_Text.Append(ResStringLoader.LoadString("FormCreateTask_UCSummary_TaskOperators"));
-                m_SB_TextComment.Append(ResStringLoader.LoadString("FormCreateTask_UCSummary_TaskOperators"));
+                sbText.Append(ResStringLoader.LoadString("FormCreateTask_UCSummary_TaskOperators"));
+                sbTextComment.Append(ResStringLoader.LoadString("FormCreateTask_UCSummary_TaskOperators"));
                 foreach (CTIOperator ctiOperator in taskOperators)
                 {
                     // A multiline TextBox needs \r\n to break lines.
-                    m_SB_Text.AppendFormat("{0}\r\n", ctiOperator.OperatorNameEx);
-                    m_SB_TextComment.AppendFormat("{0}\r\n", ctiOperator.OperatorNameEx);
+                    sbText.AppendFormat("{0}\r\n", ctiOperator.OperatorNameEx);
+                    sbTextComment.AppendFormat("{0}\r\n", ctiOperator.OperatorNameEx);
                 }
             }
 
             List<CTIGroup> taskGroups = m_ValuesTable["TaskGroups"] as List<CTIGroup>;
             if (taskGroups != null && taskGroups.Count > 0)
             {
-                m_SB_Text.Append(ResStringLoader.LoadString("FormCreateTask_UCSummary_TaskGroups"));
-                m_SB_TextComment.Append(ResStringLoader.LoadString("FormCreateTask_UCSummary_TaskGroups"));
+                sbText.Append(ResStringLoader.LoadString("FormCreateTask_UCSummary_TaskGroups"));
+                sbTextComment.Append(ResStringLoader.LoadString("FormCreateTask_UCSummary_TaskGroups"));
                 foreach (CTIGroup ctiGroup in taskGroups)
                 {
-                    m_SB_Text.AppendFormat("{0}\r\n", ctiGroup.Name);
-                    m_SB_TextComment.AppendFormat("{0}\r\n", ctiGroup.Name);
+                    sbText.AppendFormat("{0}\r\n", ctiGroup.Name);
+                    sbTextComment.AppendFormat("{0}\r\n", ctiGroup.Name);
                 }
             }
 
             List<Departament> taskDepartaments = m_ValuesTable["TaskDepartaments"] as List<Departament>;
             if (taskDepartaments != null && taskDepartaments.Count > 0)
             {
-                m_SB_Text.Append(ResStringLoader.LoadString("FormCreateTask_UCSummary_TaskDepartaments"));
-                m_SB_TextComment.Append(ResStringLoader.LoadString("FormCreateTask_UCSummary_TaskDepartaments"));
+                sbText.Append(ResStringLoader.LoadString("FormCreateTask_UCSummary_TaskDepartaments"));
+                sbTextComment.Append(ResStringLoader.LoadString("FormCreateTask_UCSummary_TaskDepartaments"));
                 foreach (Departament dept in taskDepartaments)
                 {
-                    m_SB_Text.AppendFormat("{0}\r\n", dept.Name);
-                    m_SB_TextComment.AppendFormat("{0}\r\n", dept.Name);
+                    sbText.AppendFormat("{0}\r\n", dept.Name);
+                    sbTextComment.AppendFormat("{0}\r\n", dept.Name);
                 }
             }
 
-            m_SB_Text.AppendFormat("\r\n");
+            sbText.AppendFormat("\r\n");
             // {0} is the yes/no for SummaryOperatorScore, {1} for AutoCorrectionFailedResults.
-            m_SB_Text.AppendFormat(ResStringLoader.LoadString("FormCreateReport_UCSummary_ReportAdditionalParameters")
+            sbText.AppendFormat(ResStringLoader.LoadString("FormCreateReport_UCSummary_ReportAdditionalParameters")
                 , ResStringLoader.LoadString((bool)m_ValuesTable["SummaryOperatorScore"] ? "Global_YES" : "Global_NO")
                 , ResStringLoader.LoadString((bool)m_ValuesTable["AutoCorrectionFailedResults"] ? "Global_YES" : "Global_NO"));
-            m_SB_TextComment.AppendFormat("\r\n");
-            m_SB_TextComment.AppendFormat(ResStringLoader.LoadString("FormCreateReport_UCSummary_ReportAdditionalParameters")
+            sbTextComment.AppendFormat("\r\n");
+            sbTextComment.AppendFormat(ResStringLoader.LoadString("FormCreateReport_UCSummary_ReportAdditionalParameters")
                 , ResStringLoader.LoadString((bool)m_ValuesTable["SummaryOperatorScore"] ? "Global_YES" : "Global_NO")
                 , ResStringLoader.LoadString((bool)m_ValuesTable["AutoCorrectionFailedResults"] ? "Global_YES" : "Global_NO"));
 
-            tbSummary.Text = m_SB_Text.ToString();
+            tbSummary.Text = sbText.ToString();
             // Apply is empty, so the comment reaches the values table only once this page has been
             // shown.
-            m_ValuesTable["Comment"] = m_SB_TextComment.ToString();
+            m_ValuesTable["Comment"] = sbTextComment.ToString();
 
             Visible = true;
         }

@@ -209,8 +209,8 @@ namespace QMUI
 
         private bool IsTaskDepartament(Departament depart)
         {
-            foreach (Departament task in m_TaskDepartaments)
-                if (task.ID == depart.ID)
+            foreach (Departament taskDepartament in m_TaskDepartaments)
+                if (taskDepartament.ID == depart.ID)
                     return true;
             return false;
         }
