@@ -45,9 +45,7 @@ namespace QMUI
       {
         // This returns the list object held in the values table itself, or null if it is missing
         // or of another type.
-        List<Dalc.AR.Departament> departaments = m_ValuesTable["TaskDepartaments"]
-            as List<Dalc.AR.Departament>;
-        return departaments;
+        return m_ValuesTable["TaskDepartaments"] as List<Dalc.AR.Departament>;
       }
     }
 
@@ -56,9 +54,7 @@ namespace QMUI
     {
       get
       {
-        List<Dalc.CTIGroup> groups = m_ValuesTable["TaskGroups"]
-            as List<Dalc.CTIGroup>;       
-        return groups;
+        return m_ValuesTable["TaskGroups"] as List<Dalc.CTIGroup>;
       }
     }
 
@@ -67,9 +63,7 @@ namespace QMUI
     {
       get 
       {
-        List<Dalc.CTIOperator> operators = m_ValuesTable["TaskOperators"]
-            as List<Dalc.CTIOperator>;
-        return operators;
+        return m_ValuesTable["TaskOperators"] as List<Dalc.CTIOperator>;
       }
     }
 

@@ -181,7 +181,7 @@ namespace QMUI
                 return false;
             }
 
-            if ((int)cbDirection.CheckedItems.Count == 0)
+            if (cbDirection.CheckedItems.Count == 0)
             {
                 string message = NetUIResources.ResStringLoader.LoadString("FormTaskHelper_CallDirectionNotSelected");
                 m_ErrorHelper.Add(this.cbDirection, message);
