@@ -85,9 +85,9 @@ namespace RpcRemoteGateway
                     res = new ChannelStatePoco[channels_list.Count];
                     idx = 0;
 
-                    foreach (var channley in channels_list)
+                    foreach (var channelState in channels_list)
                     {
-                        res[idx++] = channley;
+                        res[idx++] = channelState;
                     }
                 }
 
