@@ -88,10 +88,9 @@ namespace SbCPWrapperCore
             // strings are preceded by their length in the same hex form. For example, level 255
             // gives "00000008 000000ff", and number "123" gives "00000003 123". Negative ints
             // format as their two's complement bits, such as -1 as "ffffffff".
-            string sChanState = String.Format("00000008 {0} 00000008 {1} 00000008 {2} 00000008 {3} {4} {5} {6} {7}", rState.ToString("x8"), lLevel.ToString("x8"),
+            return String.Format("00000008 {0} 00000008 {1} 00000008 {2} 00000008 {3} {4} {5} {6} {7}", rState.ToString("x8"), lLevel.ToString("x8"),
                 lCallState.ToString("x8"), lTimeCounter.ToString("x8"), phoneNumber.Length.ToString("x8"),
                 phoneNumber, lLine.Length.ToString("x8"), lLine);
-            return sChanState;
         }
 
         public int StoreMissedCalls
@@ -477,7 +476,7 @@ namespace SbCPWrapperCore
         {
             get
             {
-                return (Int32)m_Rdata.GetRegStateInt(ManagedRdata.RegFunc.rsIsRecordNow, m_Id);
+                return m_Rdata.GetRegStateInt(ManagedRdata.RegFunc.rsIsRecordNow, m_Id);
             }
         }
 
@@ -729,7 +728,7 @@ namespace SbCPWrapperCore
         /// </summary>
         public RemoteSbInterface.SimpleChannel GetInfo()
         {
-            var result = new RemoteSbInterface.SimpleChannel
+            return new RemoteSbInterface.SimpleChannel
             {
                 BrokenLine = BrokenLine != 0,
                 ChannelId = (int)Id,
@@ -741,8 +740,6 @@ namespace SbCPWrapperCore
                 RecordPause = RecordPause != 0,
                 SampleRate = SampleRate,
             };
-
-            return result;
         }
     }
 }

@@ -231,8 +231,7 @@ namespace SbCPWrapperCore
         int i = 0;
         foreach (var eventInfo in m_EventMap.Values)
         {
-          var eventInfo2 = new EventInfo(eventInfo.channelId_, eventInfo.stationId_, eventInfo.eventType_) {dateTime_ = eventInfo.dateTime_, voltage_ = eventInfo.voltage_};
-          res[i++] = eventInfo2;
+          res[i++] = new EventInfo(eventInfo.channelId_, eventInfo.stationId_, eventInfo.eventType_) {dateTime_ = eventInfo.dateTime_, voltage_ = eventInfo.voltage_};
         }
         return res;
       }
