@@ -32,7 +32,7 @@ namespace SbCPWrapperCore
       {
         Log.Debug("Sb.Sb()");
         // Setup custom settings if any
-        ConnectionSettings cs = ConnectionSettings.Create("ConnectionSettings.xml", 5100, 5101);
+        ConnectionSettings cs = ConnectionSettings.Create("ConnectionSettings.xml", ConnectionSettings.ServerDefaultChannelPort, ConnectionSettings.ClientDefaultChannelPort);
         // Setup a communication channel.
         Log.Information("Sb.Sb() - registering channel");
         switch (cs._Protocol)
