@@ -389,8 +389,8 @@ namespace ScoreCardUI
                 if (list != null)
                 {
                     m_CanCloseForm = false;
-                    foreach (Control i in list)
-                        m_ErrorHelper.Add(i);
+                    foreach (Control emptyControl in list)
+                        m_ErrorHelper.Add(emptyControl);
                 }
             }
 
@@ -405,47 +405,47 @@ namespace ScoreCardUI
                     m_Card.User = (User)ArManager.Instance.User;
                     tbSupervisor.Text = m_Card.User.UserName;
 
-                    ScoreCardHistoryHelper ghr = null;
+                    ScoreCardHistoryHelper changes = null;
                     foreach (UICardGlobalParameter control in m_PanelParameters.Controls)
                     {
                         if (control.GlobalParameterValuePrev != control.GlobalParameterValue)
                         {
-                            if (ghr == null)
+                            if (changes == null)
                             {
-                                ghr = new ScoreCardHistoryHelper();
+                                changes = new ScoreCardHistoryHelper();
                                 //дата, имя оператора и тотал скоринга
-                                ghr.Add(ScoreCardHistoryRecordType.Changed, DateTime.Now.ToString("G"), m_Card.User.UserName, m_Card.TotalScore);
+                                changes.Add(ScoreCardHistoryRecordType.Changed, DateTime.Now.ToString("G"), m_Card.User.UserName, m_Card.TotalScore);
                                 // The global section header is written only when a global
                                 // parameter changed. If only blocks changed, the header is
                                 // followed directly by the block records.
-                                ghr.Add(ScoreCardHistoryRecordType.GlobalHeader);
+                                changes.Add(ScoreCardHistoryRecordType.GlobalHeader);
                             }
-                            ghr.Add(ScoreCardHistoryRecordType.GlobalParameterInfo,
+                            changes.Add(ScoreCardHistoryRecordType.GlobalParameterInfo,
                                     control.GlobalParameter.ParameterType.Name, control.GlobalParameterValuePrev.Value, control.GlobalParameterValue.Value);
                         }
                     }
 
                     foreach (UICardBlock control in m_PanelBlocks.Controls)
                     {
-                        ScoreCardHistoryHelper chr = control.GetChangesInfo();
-                        if (chr != null)
+                        ScoreCardHistoryHelper blockChanges = control.GetChangesInfo();
+                        if (blockChanges != null)
                         {
-                            if (ghr == null)
+                            if (changes == null)
                             {
-                                ghr = new ScoreCardHistoryHelper();
+                                changes = new ScoreCardHistoryHelper();
                                 //дата, имя оператора и тотал скоринга
-                                ghr.Add(ScoreCardHistoryRecordType.Changed, DateTime.Now.ToString("G"), m_Card.User.UserName, m_Card.TotalScore);
+                                changes.Add(ScoreCardHistoryRecordType.Changed, DateTime.Now.ToString("G"), m_Card.User.UserName, m_Card.TotalScore);
                             }
-                            ghr.Add(chr);
+                            changes.Add(blockChanges);
                         }
                     }
                     // The collected changes are appended after the existing history text, not in
                     // place of it.
-                    if (ghr != null)
+                    if (changes != null)
                     {
                         ScoreCardHistoryHelper helper = new ScoreCardHistoryHelper();
                         helper.History = m_Card.History;
-                        helper.Add(ghr);
+                        helper.Add(changes);
                         m_Card.History = helper.History;
                     }
                 }
@@ -457,12 +457,12 @@ namespace ScoreCardUI
                     m_Card.History = helper.History;
                 }
                 // Comment changes are appended in both modes, under the current user's name.
-                ScoreCardHistoryHelper chr2 = m_UiComments.GetChanges(ArManager.Instance.User.UserName);
-                if (!chr2.IsEmpty)
+                ScoreCardHistoryHelper commentChanges = m_UiComments.GetChanges(ArManager.Instance.User.UserName);
+                if (!commentChanges.IsEmpty)
                 {
                     ScoreCardHistoryHelper helper = new ScoreCardHistoryHelper();
                     helper.History = m_Card.History;
-                    helper.Add(chr2);
+                    helper.Add(commentChanges);
                     m_Card.History = helper.History;
                 }
             }
@@ -475,8 +475,8 @@ namespace ScoreCardUI
                 return;
             
             CTIOperator op = null;
-            CTIOperator[] opss = CTIDALC.Instance.GetOperators(false);
-            foreach (CTIOperator o in opss)
+            CTIOperator[] operators = CTIDALC.Instance.GetOperators(false);
+            foreach (CTIOperator o in operators)
                 if (o.ID == m_Call.m_OperatorID)
                 {
                     op = o;

@@ -233,26 +233,26 @@ namespace ScoreCardUI {
 		private void gridCardTemplates_InitializeLayout(object sender,
 			InitializeLayoutEventArgs e) {
 			int pos = 0;
-			UltraGridColumn band;
+			UltraGridColumn column;
 
 			// AutoFitStyle is ResizeAllColumns, so these widths act as a 50:25:25 split of the
 			// grid width.
-			band = e.Layout.Bands[0].Columns["Name"];
-			band.Header.Caption = NetUIResources.ResStringLoader.LoadString("FormCardTemplatesHistory_Name");
-			band.Header.VisiblePosition = pos++;
-			band.Width = 50;
+			column = e.Layout.Bands[0].Columns["Name"];
+			column.Header.Caption = NetUIResources.ResStringLoader.LoadString("FormCardTemplatesHistory_Name");
+			column.Header.VisiblePosition = pos++;
+			column.Width = 50;
 
-			band = e.Layout.Bands[0].Columns["StrDateCreate"];
-			band.Header.Caption = NetUIResources.ResStringLoader.LoadString("FormCardTemplatesHistory_CreationDate");
-			band.Header.VisiblePosition = pos++;
-			band.CellAppearance.TextHAlign = Infragistics.Win.HAlign.Center;
-			band.Width = 25;
+			column = e.Layout.Bands[0].Columns["StrDateCreate"];
+			column.Header.Caption = NetUIResources.ResStringLoader.LoadString("FormCardTemplatesHistory_CreationDate");
+			column.Header.VisiblePosition = pos++;
+			column.CellAppearance.TextHAlign = Infragistics.Win.HAlign.Center;
+			column.Width = 25;
 
-			band = e.Layout.Bands[0].Columns["StrDateStop"];
-			band.Header.Caption = NetUIResources.ResStringLoader.LoadString("FormCardTemplatesHistory_TerminationDate");
-			band.Header.VisiblePosition = pos;
-			band.Width = 25;			
-			band.CellAppearance.TextHAlign = Infragistics.Win.HAlign.Center;
+			column = e.Layout.Bands[0].Columns["StrDateStop"];
+			column.Header.Caption = NetUIResources.ResStringLoader.LoadString("FormCardTemplatesHistory_TerminationDate");
+			column.Header.VisiblePosition = pos;
+			column.Width = 25;			
+			column.CellAppearance.TextHAlign = Infragistics.Win.HAlign.Center;
 
 			// The saved profile is applied after the default captions, positions and widths, so a
 			// user's layout overrides them.
@@ -262,8 +262,8 @@ namespace ScoreCardUI {
 			
 			// Set after the profile and common layout, so the grid always opens sorted by Name
 			// ascending.
-			band = e.Layout.Bands[0].Columns["Name"];
-			band.SortIndicator = Infragistics.Win.UltraWinGrid.SortIndicator.Ascending;
+			column = e.Layout.Bands[0].Columns["Name"];
+			column.SortIndicator = Infragistics.Win.UltraWinGrid.SortIndicator.Ascending;
 
 		}
 

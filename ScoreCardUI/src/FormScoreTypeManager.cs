@@ -141,10 +141,10 @@ namespace ScoreCardUI
             {
                 // A match by name takes the value FindByName returns as its ID and is made active
                 // again. Unmatched types are saved as new.
-                Int16 index = type.FindByName(typesInDB);
-                if (-1 != index)
+                Int16 matchedId = type.FindByName(typesInDB);
+                if (-1 != matchedId)
                 {
-                    type.ID = index;
+                    type.ID = matchedId;
                     type.IsActive = true;
                 }
                 dalc.SetScoreType(type);

@@ -251,10 +251,10 @@ namespace ScoreCardUI
                         try
                         {
                             // устанавливаем задание в БД
-                            Task t2 = frm.TaskEdited;
+                            Task editedTask = frm.TaskEdited;
                             // Only the selected row is refreshed after saving. Nothing is read
                             // back from the database and the filters are not applied again.
-                            ScoreDalc.Instance.SetTask(t2);
+                            ScoreDalc.Instance.SetTask(editedTask);
 
                             // обновить грид
                             m_Tasks.ResetItem(ultraGridSupervisorTasks.Selected.Rows[0].ListIndex);
@@ -266,8 +266,8 @@ namespace ScoreCardUI
                                 ArManager.Instance.AccessRestrictionEnabled ? ArManager.Instance.User.UserName : null,
                                 EventType.UserAction,
                                 MessageID.NetUIUserEditScoreCardTask,
-                                t2.UserName, t2.OperatorName, t2.Number.ToString(),
-                                t2.CardTemplate.Name, t2.DateStart.ToString("G"), t2.DateFinish.ToString("G")
+                                editedTask.UserName, editedTask.OperatorName, editedTask.Number.ToString(),
+                                editedTask.CardTemplate.Name, editedTask.DateStart.ToString("G"), editedTask.DateFinish.ToString("G")
                                 );
                         }
                         catch (Exception ex)

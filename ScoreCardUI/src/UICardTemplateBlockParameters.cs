@@ -113,10 +113,10 @@ namespace ScoreCardUI
             // same key from being added.
             if (gridParams.DisplayLayout.ValueLists.IndexOf("ParameterType") < 0)
             {
-                ValueList vlImpact = gridParams.DisplayLayout.ValueLists.Add("ParameterType");
-                foreach (BlockParameterType blockParameter in m_ParameterTypes)
+                ValueList parameterTypeList = gridParams.DisplayLayout.ValueLists.Add("ParameterType");
+                foreach (BlockParameterType parameterType in m_ParameterTypes)
                 {
-                    vlImpact.ValueListItems.Add(blockParameter, blockParameter.ToString());
+                    parameterTypeList.ValueListItems.Add(parameterType, parameterType.ToString());
                 }
                 column.ValueList = gridParams.DisplayLayout.ValueLists["ParameterType"];
             }

@@ -479,7 +479,7 @@ namespace ScoreCardUI
         /// <returns>Отчет по истории записей</returns>
         public ScoreCardHistoryHelper GetChanges(string username)
         {
-            ScoreCardHistoryHelper hh = new ScoreCardHistoryHelper();
+            ScoreCardHistoryHelper changes = new ScoreCardHistoryHelper();
 
             // With no list assigned, every snapshot entry is reported as deleted.
             if (m_Comments != null)
@@ -496,7 +496,7 @@ namespace ScoreCardUI
                     {
                         // The history time is the moment of the report in the current culture's
                         // "G" format, not the note's own DateCreate.
-                        hh.Add(ScoreCardHistoryRecordType.AddComment, DateTime.Now.ToString("G"), username, c.ToString());
+                        changes.Add(ScoreCardHistoryRecordType.AddComment, DateTime.Now.ToString("G"), username, c.ToString());
                     }
                     else
                     {
@@ -508,10 +508,10 @@ namespace ScoreCardUI
             // These snapshot entries are no longer in the list, so each is reported as deleted.
             foreach ( Comment c in m_OldComments.Values)
             {
-                hh.Add(ScoreCardHistoryRecordType.DeleteComment, DateTime.Now.ToString("G"), username, c.ToString());
+                changes.Add(ScoreCardHistoryRecordType.DeleteComment, DateTime.Now.ToString("G"), username, c.ToString());
             }
 
-            return hh;
+            return changes;
         }
         /// <summary>
         /// Сравнение времени записей
