@@ -443,8 +443,8 @@ namespace ScoreCardUI
 
                 if ((gcX.Value is DatePair) && (gcY.Value is DatePair))
                 {
-                    DatePair dateX = (DatePair)(((UltraGridCell)x).Value);
-                    DatePair dateY = (DatePair)(((UltraGridCell)y).Value);
+                    DatePair dateX = (DatePair)gcX.Value;
+                    DatePair dateY = (DatePair)gcY.Value;
 
                     if (dateX.DateFrom < dateY.DateFrom)
                         return -1;

@@ -55,8 +55,7 @@ namespace ScoreCardUI
                                 // The first segment must be an exact ScoreCardHistoryRecordType
                                 // name, or Enum.Parse throws and the whole assignment stops
                                 // partway.
-                                ScoreCardHistoryRecordType t = (ScoreCardHistoryRecordType)Enum.Parse(typeof(ScoreCardHistoryRecordType), part);
-                                record = new Record(t); 
+                                record = new Record((ScoreCardHistoryRecordType)Enum.Parse(typeof(ScoreCardHistoryRecordType), part));
                             } else
                             {
                                 record.Values.Add(part);
