@@ -383,7 +383,7 @@ namespace ScoreStatistics
         /// <param name="_PEs">Цвета</param>
         private void LoadColors(string _Path, List<Infragistics.UltraChart.Resources.Appearance.PaintElement> _PEs)
         {
-            object re = null;
+            object loaded = null;
             StreamReader sr = null;
             try
             {
@@ -399,7 +399,7 @@ namespace ScoreStatistics
                 settings.XmlResolver = null;
                 using (XmlReader reader = XmlReader.Create(sr, settings))
                 {
-                    re = ser.Deserialize(reader);
+                    loaded = ser.Deserialize(reader);
                 }
             }
             catch (Exception ex)
@@ -413,12 +413,12 @@ namespace ScoreStatistics
                 }
             }
 
-            // Any read or parse failure leaves re null, and the constructor's default colours
+            // Any read or parse failure leaves loaded null, and the constructor's default colours
             // stay.
-            if (re != null && 
-                re is List<int>)
+            if (loaded != null && 
+                loaded is List<int>)
             {
-                List<int> list = (List<int>) re;
+                List<int> list = (List<int>) loaded;
                 // Saved colours are applied only when their count equals the palette size (39 pie,
                 // 2 column), so a file written for a different palette size is ignored.
                 if (list.Count == _PEs.Count)
@@ -619,31 +619,31 @@ namespace ScoreStatistics
 
                     if (pnl != null && sfd.ShowDialog() == DialogResult.OK)
                     {
-                        ImageFormat frm = null;
+                        ImageFormat imageFormat = null;
                         // FilterIndex is 1-based and follows the filter order in the resource
                         // string. Indexes 1 to 4 are image formats, and any other index falls
                         // through to CSV.
                         switch (sfd.FilterIndex)
                         {
                             case 1:
-                                frm = ImageFormat.Png;
+                                imageFormat = ImageFormat.Png;
                                 break;
                             case 2:
-                                frm = ImageFormat.Jpeg;
+                                imageFormat = ImageFormat.Jpeg;
                                 break;
                             case 3:
-                                frm = ImageFormat.Bmp;
+                                imageFormat = ImageFormat.Bmp;
                                 break;
                             case 4:
-                                frm = ImageFormat.Tiff;
+                                imageFormat = ImageFormat.Tiff;
                                 break;
                             case 5:
                                 // CSV
-                                frm = null;
+                                imageFormat = null;
                                 break;
                         }
 
-                        if (frm != null)
+                        if (imageFormat != null)
                         {
                             // imageWidth is a field shared with printing; the Print branch
                             // recomputes it before printing.
@@ -698,7 +698,7 @@ namespace ScoreStatistics
                                     }
                                 }
 
-                                bmp.Save(sfd.FileName, frm);
+                                bmp.Save(sfd.FileName, imageFormat);
                             }
                         }
                         else
@@ -771,11 +771,11 @@ namespace ScoreStatistics
                     }
                     break;
                 case "Charts":
-                    Infragistics.Win.UltraWinToolbars.StateButtonTool sender1 = (Infragistics.Win.UltraWinToolbars.StateButtonTool)e.Tool;
+                    Infragistics.Win.UltraWinToolbars.StateButtonTool chartsTool = (Infragistics.Win.UltraWinToolbars.StateButtonTool)e.Tool;
 
                     // "Charts" shows or hides the docked pane holding the tree and template list;
                     // the pane key must match the one set in InitializeComponent.
-                    this.ultraDockManager1.ControlPanes["ChartControlPane"].Closed = !sender1.Checked;
+                    this.ultraDockManager1.ControlPanes["ChartControlPane"].Closed = !chartsTool.Checked;
                     break;
             }
         }
@@ -987,7 +987,7 @@ namespace ScoreStatistics
             // cached branch, including after one of the early null returns below.
             Dictionary<Guid, Dictionary<Guid, Dictionary<Guid, double>>> dateParameters = null;   
             
-            List<Guid> grs = null;
+            List<Guid> groupIds = null;
 
             // по умолчанию
             _StatisticsPerson = null;
@@ -1028,7 +1028,7 @@ namespace ScoreStatistics
                             return null;
                         case Classes.AverageType.Groups:
                             Guid[] groups = Dalc.CTIDALC.Instance.GetOperatorGroups(_CTIOperator.ID);
-                            grs = new List<Guid>(1);
+                            groupIds = new List<Guid>(1);
                             if (groups != null)
                             {
                                 // Only the first of the operator's groups that is also in
@@ -1038,7 +1038,7 @@ namespace ScoreStatistics
                                 {
                                     if (this.m_OperatorGroupsIds.ContainsKey(group))
                                     {
-                                        grs.Add(group);
+                                        groupIds.Add(group);
 
                                         _StatisticsPerson = new StatisticsPerson(EnumStatisticsPersonType.Group, group);
                                         _StatisticsPerson.PersonName = m_OperatorGroupsIds[group].Name;
@@ -1047,12 +1047,12 @@ namespace ScoreStatistics
                                     }
                                 }
                             }
-                            if (grs.Count == 0)
+                            if (groupIds.Count == 0)
                             {
                                 return null;
                             }
                             dateParameters =
-                                   Dalc.Score.ScoreDalc.Instance.GetParametersByCardTemplate(_CardTemplate, _TimeInterval.From, _TimeInterval.To, Guid.Empty, grs);
+                                   Dalc.Score.ScoreDalc.Instance.GetParametersByCardTemplate(_CardTemplate, _TimeInterval.From, _TimeInterval.To, Guid.Empty, groupIds);
 
                             break;
                         case Classes.AverageType.Departament:
@@ -1071,11 +1071,11 @@ namespace ScoreStatistics
                     }
                     break;
                 case EnumStatisticsPersonType.Group:
-                    grs = new List<Guid>(1);
-                    grs.Add(this.m_OperatorIdType[_CTIOperator.ID].PersonId);
+                    groupIds = new List<Guid>(1);
+                    groupIds.Add(this.m_OperatorIdType[_CTIOperator.ID].PersonId);
                     _StatisticsPerson = this.m_OperatorIdType[_CTIOperator.ID];
                     dateParameters =
-                                   Dalc.Score.ScoreDalc.Instance.GetParametersByCardTemplate(_CardTemplate, _TimeInterval.From, _TimeInterval.To, Guid.Empty, grs);
+                                   Dalc.Score.ScoreDalc.Instance.GetParametersByCardTemplate(_CardTemplate, _TimeInterval.From, _TimeInterval.To, Guid.Empty, groupIds);
                     break;
                 case EnumStatisticsPersonType.Departament:
                     _StatisticsPerson = this.m_OperatorIdType[_CTIOperator.ID];
@@ -1094,13 +1094,13 @@ namespace ScoreStatistics
             var dictMax = new Dictionary<Guid, double>();
             // dictMax keeps, for every question, block and template ID, the highest single-entry
             // value seen across the whole interval.
-            foreach (Guid key1 in dateParameters.Keys)
+            foreach (Guid day in dateParameters.Keys)
             {
-                foreach (Guid key2 in dateParameters[key1].Keys)
+                foreach (Guid cardId in dateParameters[day].Keys)
                 {
-                    var x = dateParameters[key1][key2];
-                    var y = 0.0d;
-                    var z = 0;
+                    var cardValues = dateParameters[day][cardId];
+                    var weightedSum = 0.0d;
+                    var weightSum = 0;
                     // Each entry is enriched in two stages. A block gets the weighted mean of its
                     // questions, and the template gets the weighted mean of its block results.
                     // Example: questions 80 (weight 2) and 50 (weight 1) give a block of (160 +
@@ -1109,38 +1109,38 @@ namespace ScoreStatistics
                     // is a double.
                     foreach (var block in _CardTemplate.Blocks)
                     {
-                        var temp = 0.0;
-                        var tempWeight = 0;
+                        var blockWeightedSum = 0.0;
+                        var blockWeight = 0;
 
                         foreach (var parameter in block.Parameters)
                         {
-                            // x[parameter.ID] throws KeyNotFoundException when an entry has no
+                            // cardValues[parameter.ID] throws KeyNotFoundException when an entry has no
                             // value for a question of the template, so every entry must carry
                             // every question ID.
-                            var parValue = x[parameter.ID] * parameter.Weight;
-                            temp = temp + parValue;
-                            tempWeight = tempWeight + parameter.Weight;
+                            var parValue = cardValues[parameter.ID] * parameter.Weight;
+                            blockWeightedSum = blockWeightedSum + parValue;
+                            blockWeight = blockWeight + parameter.Weight;
 
                             if (!dictMax.ContainsKey(parameter.ID))
                             {
-                                dictMax.Add(parameter.ID, x[parameter.ID]);
+                                dictMax.Add(parameter.ID, cardValues[parameter.ID]);
                             }
                             else
                             {
-                                if (dictMax[parameter.ID] < x[parameter.ID])
+                                if (dictMax[parameter.ID] < cardValues[parameter.ID])
                                 {
-                                    dictMax[parameter.ID] = x[parameter.ID];
+                                    dictMax[parameter.ID] = cardValues[parameter.ID];
                                 }
                             }
 
 
                         }
 
-                        var average = temp / tempWeight;
+                        var average = blockWeightedSum / blockWeight;
                         // Block and template results go into the same per-entry dictionary as the
                         // questions, so steps 2 and 3 average all levels in one pass. Add requires
                         // that the ID is not already a key in that entry.
-                        x.Add(block.ID, average);
+                        cardValues.Add(block.ID, average);
                         if (!dictMax.ContainsKey(block.ID))
                         {
                             dictMax.Add(block.ID, average);
@@ -1152,20 +1152,20 @@ namespace ScoreStatistics
                                 dictMax[block.ID] = average;
                             }
                         }
-                        y = y + average * block.Weight;
-                        z = z + block.Weight;
+                        weightedSum = weightedSum + average * block.Weight;
+                        weightSum = weightSum + block.Weight;
                     }
-                    var s = y / z;
-                    x.Add(_CardTemplate.ID, s);
+                    var templateScore = weightedSum / weightSum;
+                    cardValues.Add(_CardTemplate.ID, templateScore);
                     if (!dictMax.ContainsKey(_CardTemplate.ID))
                     {
-                        dictMax.Add(_CardTemplate.ID, s);
+                        dictMax.Add(_CardTemplate.ID, templateScore);
                     }
                     else
                     {
-                        if (dictMax[_CardTemplate.ID] < s)
+                        if (dictMax[_CardTemplate.ID] < templateScore)
                         {
-                            dictMax[_CardTemplate.ID] = s;
+                            dictMax[_CardTemplate.ID] = templateScore;
                         }
                     }
                 }
@@ -1178,23 +1178,23 @@ namespace ScoreStatistics
             // is divided by the number of entries of that day, and the results are summed.
             // Example: entries 60, 90 and 75 give 20 + 30 + 25 = 75. A key absent from some
             // entries is still divided by the full count.
-            foreach (Guid key1 in dateParameters.Keys)
+            foreach (Guid day in dateParameters.Keys)
             {
-                _AverageModel.Add(key1, new Dictionary<Guid, double>());
-                var count = dateParameters[key1].Keys.Count;
-                foreach (Guid key2 in dateParameters[key1].Keys)
+                _AverageModel.Add(day, new Dictionary<Guid, double>());
+                var count = dateParameters[day].Keys.Count;
+                foreach (Guid cardId in dateParameters[day].Keys)
                 {
-                    var parameters = dateParameters[key1][key2];
+                    var parameters = dateParameters[day][cardId];
 
-                    foreach (Guid key3 in parameters.Keys)
+                    foreach (Guid valueId in parameters.Keys)
                     {
-                        if (_AverageModel[key1].ContainsKey(key3))
+                        if (_AverageModel[day].ContainsKey(valueId))
                         {
-                            _AverageModel[key1][key3] = _AverageModel[key1][key3] + (parameters[key3]/count);
+                            _AverageModel[day][valueId] = _AverageModel[day][valueId] + (parameters[valueId]/count);
                         }
                         else
                         {
-                            _AverageModel[key1].Add(key3, parameters[key3]/count);
+                            _AverageModel[day].Add(valueId, parameters[valueId]/count);
                         }
                     }
                 }
@@ -1207,19 +1207,19 @@ namespace ScoreStatistics
             // entry of 50 give 65, not the per-entry 70. With no days the result is an empty
             // dictionary.
             var countAv = _AverageModel.Keys.Count;
-            foreach (Guid key in _AverageModel.Keys)
+            foreach (Guid day in _AverageModel.Keys)
             {
-                var parameters = _AverageModel[key];
+                var parameters = _AverageModel[day];
 
-                foreach (Guid key3 in parameters.Keys)
+                foreach (Guid valueId in parameters.Keys)
                 {
-                    if (_ParameterAverageModel.ContainsKey(key3))
+                    if (_ParameterAverageModel.ContainsKey(valueId))
                     {
-                        _ParameterAverageModel[key3] = _ParameterAverageModel[key3] + (parameters[key3]/countAv);
+                        _ParameterAverageModel[valueId] = _ParameterAverageModel[valueId] + (parameters[valueId]/countAv);
                     }
                     else
                     {
-                        _ParameterAverageModel.Add(key3, parameters[key3]/countAv);
+                        _ParameterAverageModel.Add(valueId, parameters[valueId]/countAv);
                     }
                 }
             }
@@ -1273,9 +1273,9 @@ namespace ScoreStatistics
                 // visibility the tree shows.
                 List<Guid> checkedGuids = new List<Guid>();
 
-                foreach (Infragistics.Win.UltraWinTree.UltraTreeNode e2 in this.ultraTree1.Nodes)
+                foreach (Infragistics.Win.UltraWinTree.UltraTreeNode rootNode in this.ultraTree1.Nodes)
                 {
-                    GetCheckedNodes(e2, checkedGuids);
+                    GetCheckedNodes(rootNode, checkedGuids);
                 }
                 
                 m_StatisticsBlock.ColumnChartDataClicked += new StatisticsBlocks.ChartDataClickedDelegate(m_StatisticsBlock_ColumnChartDataClicked);
@@ -1346,9 +1346,9 @@ namespace ScoreStatistics
             }
             if (node.HasNodes)
             {
-                foreach (Infragistics.Win.UltraWinTree.UltraTreeNode e2 in node.Nodes)
+                foreach (Infragistics.Win.UltraWinTree.UltraTreeNode childNode in node.Nodes)
                 {
-                    GetCheckedNodes(e2, checkedGuids);
+                    GetCheckedNodes(childNode, checkedGuids);
                 }
             }
         }
@@ -1507,16 +1507,16 @@ namespace ScoreStatistics
             }
 
 
-            StreamWriter sr = null;
+            StreamWriter writer = null;
             try
             {
                 string path = Path.Combine(Config.Instance.PrivateConfigPath, "ColorScheme");
                 // false overwrites the file. The ColorScheme folder is not created here, so if it
                 // is missing the write fails, the exception is swallowed and the colours are not
                 // kept.
-                sr = new StreamWriter(Path.Combine(path, _Path), false);
+                writer = new StreamWriter(Path.Combine(path, _Path), false);
                 XmlSerializer ser = new XmlSerializer(typeof(List<int>));
-                ser.Serialize(sr, listColors);
+                ser.Serialize(writer, listColors);
 
 
             }
@@ -1526,9 +1526,9 @@ namespace ScoreStatistics
             }
             finally
             {
-                if (sr != null)
+                if (writer != null)
                 {
-                    sr.Close();
+                    writer.Close();
                 }
             }
         }
