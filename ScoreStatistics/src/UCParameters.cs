@@ -333,9 +333,9 @@ namespace ScoreStatistics
 
       Dictionary<CardTemplate, List<Card>> result = new Dictionary<CardTemplate, List<Card>>();
       Dictionary<Guid, CardTemplate> map = new Dictionary<Guid, CardTemplate>();
-      List<Guid> contains = new List<Guid>();
+      List<Guid> lackingTemplateIds = new List<Guid>();
       // Cards are grouped by template ID. map holds templates that contain the chosen parameter,
-      // and contains holds IDs of templates that do not. Each template is therefore fetched and
+      // and lackingTemplateIds holds IDs of templates that do not. Each template is therefore fetched and
       // loaded once, however many cards use it. For example, template IDs A, A, B, with B lacking
       // the parameter, load A and B once each and give { A: [card1, card2] }.
       foreach (Card card in selectedCards)
@@ -348,7 +348,7 @@ namespace ScoreStatistics
 				}
 				else
 				{
-					if (!contains.Contains(card.CardTemplateID))
+					if (!lackingTemplateIds.Contains(card.CardTemplateID))
 					{
 						CardTemplate newTemplate = ScoreDalc.Instance.GetCardTemplate(card.CardTemplateID);
 						// The template must be loaded before the check, because
@@ -365,7 +365,7 @@ namespace ScoreStatistics
 						{
 							// Cards whose template lacks the parameter are dropped, so the result
 							// can be empty even when cards exist.
-							contains.Add(card.CardTemplateID);
+							lackingTemplateIds.Add(card.CardTemplateID);
 						}
 					}
 				}

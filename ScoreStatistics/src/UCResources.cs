@@ -68,10 +68,10 @@ namespace ScoreStatistics
 		{
 			// A null result leaves the list empty, and the grid still receives it. Only items
 			// ArManager lets the user see are listed.
-			CTIOperator[] op = CTIDALC.Instance.GetOperators(true);
-			if (op != null)
+			CTIOperator[] allOperators = CTIDALC.Instance.GetOperators(true);
+			if (allOperators != null)
 			{
-				foreach (CTIOperator o in op)
+				foreach (CTIOperator o in allOperators)
 				{
 					if (ArManager.Instance.CanShowOperator(o.ID))
 					{
@@ -80,10 +80,10 @@ namespace ScoreStatistics
 				}
 			}
 			ucOperators.AllEntities = operators;
-			CTIGroup[] gr = CTIDALC.Instance.GetGroups();
-			if (gr != null)
+			CTIGroup[] allGroups = CTIDALC.Instance.GetGroups();
+			if (allGroups != null)
 			{
-				foreach (CTIGroup g in gr)
+				foreach (CTIGroup g in allGroups)
 				{
 					if (ArManager.Instance.CanShowGroup(g.ID))
 					{
@@ -92,10 +92,10 @@ namespace ScoreStatistics
 				}
 			}
 			ucGroups.AllEntities = groups;
-			List<Departament> dt = ArDalc.Instance.GetDepartaments();
-			if (dt != null)
+			List<Departament> allDepartaments = ArDalc.Instance.GetDepartaments();
+			if (allDepartaments != null)
 			{
-				foreach (Departament d in dt)
+				foreach (Departament d in allDepartaments)
 				{
 					if (ArManager.Instance.CanShowDepartament(d.ID))
 					{
