@@ -1473,7 +1473,7 @@ namespace ScoreStatistics
 
             Bitmap b = new Bitmap(destWidth, destHeight);
 
-            Graphics g = Graphics.FromImage((Image)b);
+            Graphics g = Graphics.FromImage(b);
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
             g.DrawImage(imgToResize, 0, 0, destWidth, destHeight);

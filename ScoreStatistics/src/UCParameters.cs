@@ -297,7 +297,7 @@ namespace ScoreStatistics
 				}
         foreach (Card c in cards)
         {
-          c.Operator = (CTIOperator)curOp.CTIOperator;
+          c.Operator = curOp.CTIOperator;
         }
         selectedCards.AddRange(cards);
       }
@@ -313,7 +313,7 @@ namespace ScoreStatistics
 				}
         foreach (Card c in cards)
         {
-          c.Operator = (CTIOperator)curOp.CTIOperator;
+          c.Operator = curOp.CTIOperator;
         }
         selectedCards.AddRange(cards);
       }
@@ -326,7 +326,7 @@ namespace ScoreStatistics
 				m_OpertorIdType.Add(curOp.ID, statPerson);
         foreach (Card c in cards)
         {
-          c.Operator = (CTIOperator)curOp.CTIOperator;
+          c.Operator = curOp.CTIOperator;
         }
         selectedCards.AddRange(cards);
       }
