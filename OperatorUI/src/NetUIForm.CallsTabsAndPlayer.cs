@@ -129,9 +129,9 @@ namespace OperatorUI
 	              // The mask checks each typed character. The validator checks the whole value,
 	              // which must be 0 to 20 of the same characters. \w also matches non-Latin
 	              // letters.
-	              var regArabLetters = new System.Text.RegularExpressions.Regex("[\\w ,\\.\\[\\]\\(\\)]", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+	              var tabNameCharacterMask = new System.Text.RegularExpressions.Regex("[\\w ,\\.\\[\\]\\(\\)]", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 	              var tabNameValueValidator = new System.Text.RegularExpressions.Regex("^[\\w ,\\.\\[\\]\\(\\)]{0,20}$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-	              var oForm = new MMiscLib.frmInputBox { CharacterMask = regArabLetters, ValueValidator = tabNameValueValidator, Text = Localization.txt_renameTabCaption, Message = Localization.txt_renameTabText, Value = oTab.Text, ValidationErrorMessage = Localization.txt_tabNameValidationErrorMessage };
+	              var oForm = new MMiscLib.frmInputBox { CharacterMask = tabNameCharacterMask, ValueValidator = tabNameValueValidator, Text = Localization.txt_renameTabCaption, Message = Localization.txt_renameTabText, Value = oTab.Text, ValidationErrorMessage = Localization.txt_tabNameValidationErrorMessage };
 	              if (oForm.ShowDialog() == DialogResult.OK)
 	              {
 	                  string sText = oForm.Value;
@@ -451,17 +451,15 @@ namespace OperatorUI
 	            if (ultraTabControlCalls.VisibleTabs.Count > 0 && ultraTabControlCalls.SelectedTab == _tabClosingEventArgs.Tab)
 	            {
 	                var index = ultraTabControlCalls.SelectedTab.VisibleIndex;
-	                UltraTab newTabToSelect = null;
-	                UltraTab newRightTabToSelect = ultraTabControlCalls.VisibleTabs.Cast<UltraTab>().
+	                UltraTab newTabToSelect = ultraTabControlCalls.VisibleTabs.Cast<UltraTab>().
 	                        Take(index).LastOrDefault(ultraTab => ultraTab.Visible && !ultraTab.Key.Equals(Resources.NetTabTag));
 	
-	                if (newRightTabToSelect == null)
+	                if (newTabToSelect == null)
 	                {
-	                    newRightTabToSelect = ultraTabControlCalls.VisibleTabs.Cast<UltraTab>().
+	                    newTabToSelect = ultraTabControlCalls.VisibleTabs.Cast<UltraTab>().
 	                        Skip( index + 1 ).FirstOrDefault(ultraTab => ultraTab.Visible && !ultraTab.Key.Equals(Resources.NetTabTag));
 	                }
 	
-	                newTabToSelect = newRightTabToSelect;
 	                ultraTabControlCalls.SelectedTab = newTabToSelect;
 	            }
 	

@@ -100,12 +100,12 @@ namespace OperatorUI
                             }
                         case ChannelAction.SetAudioMode:
                             {
-                                var val = (bool)e.Parameter;
+                                var enableAudio = (bool)e.Parameter;
                                 var done = false;
                                 // Turning audio off on any channel that is recording needs
                                 // confirmation. Cancel returns with no mode change and no log
                                 // entries.
-                                if (!val)
+                                if (!enableAudio)
                                 {
                                     if (e.Channels.Any(x => x.AudioMode.HasFlag(SourceMode.Recorder)))
                                     {
@@ -116,7 +116,7 @@ namespace OperatorUI
                                         {
                                             return;
                                         }
-                                        m_channelManager.SetAudioMode(e.Channels, val);
+                                        m_channelManager.SetAudioMode(e.Channels, enableAudio);
                                         done = true;
                                     }
                                 }
@@ -124,7 +124,7 @@ namespace OperatorUI
                                 // SetAudioMode from running twice.
                                 if (!done)
                                 {
-                                    m_channelManager.SetAudioMode(e.Channels, val);
+                                    m_channelManager.SetAudioMode(e.Channels, enableAudio);
                                     done = true;
                                 }
                                 if (done)
@@ -134,7 +134,7 @@ namespace OperatorUI
                                     foreach (var c in e.Channels)
                                     {
                                         DbLoggerAssistant.Write(EventType.UserAction, 
-                                            val ? MessageID.NetUIAuditGwChannelEnableRecording : MessageID.NetUIAuditGwChannelDisableRecording,
+                                            enableAudio ? MessageID.NetUIAuditGwChannelEnableRecording : MessageID.NetUIAuditGwChannelDisableRecording,
                                             c.SourceId,
                                             c.StationName,c.ChannelNumber);
 
@@ -304,21 +304,21 @@ namespace OperatorUI
                 var min = DateTime.MaxValue;
                 var max = DateTime.MinValue;
                 var deltaDict = new Dictionary<Guid, TimeSpan>();
-                foreach (var cls in calls)
+                foreach (var call in calls)
                 {
                     // Shift that moves video timestamps onto the call timeline. Example: call
                     // start 10:00:05, video file start 10:00:00, offset 2000 ms gives a delta of 3
                     // s.
-                    var delta = cls.StartTime - cls.m_VideoFileStartTime - TimeSpan.FromMilliseconds(cls.m_VideoOffset);
-                    deltaDict[cls.CallID] = delta;
-                    if (min > cls.StartTime)
+                    var delta = call.StartTime - call.m_VideoFileStartTime - TimeSpan.FromMilliseconds(call.m_VideoOffset);
+                    deltaDict[call.CallID] = delta;
+                    if (min > call.StartTime)
                     {
-                        min = cls.StartTime;
+                        min = call.StartTime;
                     }
                     // m_Duration is scaled by 1000 and m_VideoDuration is used as is, so both are
                     // taken in milliseconds here. A call starting 10:00:00 with 30 s audio and
                     // 45000 ms video ends at 10:00:45.
-                    var end = cls.StartTime.AddMilliseconds(Math.Max(cls.m_Duration * 1000, cls.m_VideoDuration));
+                    var end = call.StartTime.AddMilliseconds(Math.Max(call.m_Duration * 1000, call.m_VideoDuration));
                     if (max < end)
                     {
                         max = end;
@@ -328,22 +328,22 @@ namespace OperatorUI
                 playList.Duration = (max - min).TotalSeconds;
 
                 var videoIds = new HashSet<Guid>();
-                var cids = calls.Select(cls => cls.CallID);
+                var cids = calls.Select(call => call.CallID);
                 var videos = OperatorsVideoDalc.Instance.GetOperatorsVideoByCallId(cids);
                 // Only the first operator entry returned is used. Videos of any further entries
                 // are not added.
                 if (videos != null && videos.Count() != 0)
                 {
-                    var oprt = videos.First();
-                    if (oprt.Video.Count() != 0)
+                    var operatorVideo = videos.First();
+                    if (operatorVideo.Video.Count() != 0)
                     {
                         if (string.IsNullOrWhiteSpace(playList.TextDescription) &&
-                           !string.IsNullOrWhiteSpace(oprt.OperatorName))
+                           !string.IsNullOrWhiteSpace(operatorVideo.OperatorName))
                         {
-                            playList.TextDescription = oprt.OperatorName;
+                            playList.TextDescription = operatorVideo.OperatorName;
                         }
                         SL2PlayItem item = null;
-                        foreach (var video in oprt.Video)
+                        foreach (var video in operatorVideo.Video)
                         {
                             // A video linked to several of the calls is inserted once. Its delta
                             // comes from the first of its calls found in deltaDict.
@@ -738,12 +738,12 @@ namespace OperatorUI
         }
 
         /// <summary>
-        /// Saves the player pane's visibility when hiding and restores it when un-hiding. `tmp`
-        /// holds the value saved at the previous hide.
+        /// Saves the player pane's visibility when hiding and restores it when un-hiding.
+        /// `wasVisible` holds the value saved at the previous hide.
         /// </summary>
         private void ActualizePlayerVisibility(bool _hide)
         {
-            bool tmp = m_playerVisible;
+            bool wasVisible = m_playerVisible;
 
             if (_hide)
             {
@@ -767,7 +767,7 @@ namespace OperatorUI
                 {
                     PlayerPane.Close();
                 }
-                else if (tmp)
+                else if (wasVisible)
                 {
                     PlayerPane.Show();
                 }

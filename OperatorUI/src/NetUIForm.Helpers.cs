@@ -406,12 +406,12 @@ namespace OperatorUI
 
                 if (!string.IsNullOrEmpty(colors))
                 {
-                    var tmp = XmlTools.Deserialize<int[]>(colors);
+                    var storedColors = XmlTools.Deserialize<int[]>(colors);
                     // Colors are copied by position into PlayerLabelColors. An error partway
                     // through is logged, and the colors already copied stay in place.
-                    for (int i = 0; i < tmp.Length; i++)
+                    for (int i = 0; i < storedColors.Length; i++)
                     {
-                        PlayerLabelHelper.PlayerLabelColors[i] = Color.FromArgb(tmp[i]);
+                        PlayerLabelHelper.PlayerLabelColors[i] = Color.FromArgb(storedColors[i]);
                     }
                 }
             }

@@ -60,13 +60,13 @@ namespace OperatorUI
                                    string.IsNullOrWhiteSpace(strClientVersion) ? "Unknown" : strClientVersion);
             }
 
-            bool verisfiedmatched = UserProfileConfig.Instance.LoadBoolean("ClientIsFullVersion");
+            bool savedFullVersion = UserProfileConfig.Instance.LoadBoolean("ClientIsFullVersion");
             
-            if (verisfiedmatched != m_fullVersion)
+            if (savedFullVersion != m_fullVersion)
             {
                 verconfigMatched = false;
                 Log.Instance.Debug("[Operator.Config] Version type mismatch - {0}(current) vs {1}(config)",
-                                   m_fullVersion ? "Full" : "Lite", verisfiedmatched ? "Full" : "Lite");
+                                   m_fullVersion ? "Full" : "Lite", savedFullVersion ? "Full" : "Lite");
             }
 
             string strClientLanguage = UserProfileConfig.Instance.Load("ClientLanguage") ?? string.Empty;

@@ -29,9 +29,9 @@ namespace OperatorUI
     {
         /// <summary>
         /// Static initializer, so the call runs once, when the class is first used and before any
-        /// instance code; its result is kept in res.
+        /// instance code; its result is kept in coInitializeSecurityResult.
         /// </summary>
-        private static int res = CoInitializeSecurity(
+        private static int coInitializeSecurityResult = CoInitializeSecurity(
            0, -1, 0, 0, 1, 2, 0, 0, 0);
 
         private static readonly string SB_KEY =
@@ -271,12 +271,12 @@ namespace OperatorUI
         /// </summary>
         private bool CheckDigitalPBXLoggerAccessability()
         {
-            RegistryKey sbKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine,
+            RegistryKey localMachine32 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine,
               RegistryView.Registry32);
-            RegistryKey sbKey32 = sbKey.OpenSubKey(SB_KEY);
-            if (sbKey32 != null)
+            RegistryKey sbKey = localMachine32.OpenSubKey(SB_KEY);
+            if (sbKey != null)
             {
-                string path = Convert.ToString(sbKey32.GetValue(SB_VALUE));
+                string path = Convert.ToString(sbKey.GetValue(SB_VALUE));
                 if (!string.IsNullOrWhiteSpace(path))
                 {
                     // The logger folder is a sibling of the folder holding the SbSource path. For

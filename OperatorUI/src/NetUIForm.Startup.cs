@@ -121,15 +121,15 @@ namespace OperatorUI
                 ArrayList ChSettings = new ArrayList(_channels.Count);
 
                 //Выделение выбранных каналов
-                foreach (var sombook in _channels)
-                    if (sombook.Station.Id == _station.Station.Id)
+                foreach (var channel in _channels)
+                    if (channel.Station.Id == _station.Station.Id)
                     {
                         // SB channels are named by their card type, and all others by their
                         // gateway source name.
-                        string sourceName = (sombook.Type == SourceType.SB) ? sombook.CardType.ToString() : OperatorUI.ChanneList.ChannelsTreeContextMenu.GetGwSourceName(sombook.SourceId);
-                        ChSettings.Add(new VoIPChannel(sombook.State,
+                        string sourceName = (channel.Type == SourceType.SB) ? channel.CardType.ToString() : OperatorUI.ChanneList.ChannelsTreeContextMenu.GetGwSourceName(channel.SourceId);
+                        ChSettings.Add(new VoIPChannel(channel.State,
                                                        _station.Gateway.RemoteGateway,
-                                                       new ChannelInfo(sombook.SampleRate, sourceName)));
+                                                       new ChannelInfo(channel.SampleRate, sourceName)));
                     }
                 ChannelSettingsManager.ShowIp(ChSettings);
             }
@@ -276,10 +276,10 @@ namespace OperatorUI
                     RegistryKey sl_reg = Registry.LocalMachine.OpenSubKey("Software\\ValdeZo\\SmartLogger2");
                     if (sl_reg != null)
                     {
-                        string[] ss = sl_reg.GetValueNames();
-                        foreach (string _s in ss)
+                        string[] valueNames = sl_reg.GetValueNames();
+                        foreach (string valueName in valueNames)
                         {
-                            if (_s.ToLower() == "noplayer")
+                            if (valueName.ToLower() == "noplayer")
                             {
                                 find_noplayer = true;
                             }
@@ -406,7 +406,7 @@ namespace OperatorUI
 
                     profiler.Profile("CallLabel initialized");
 
-                    UltraTabCalls callsTable;
+                    UltraTabCalls callsTab;
 
                     ToolBase auditLogTool = ultraToolbarsManager1.Tools["AuditLog"];
                     auditLogTool.SharedProps.Visible = false;
@@ -541,9 +541,9 @@ namespace OperatorUI
                         {
                             // Each tab that is created gets selected in turn, so the last one
                             // created ends up selected.
-                            callsTable = AddNewCallsTab(tab);
-                            if (callsTable != null)
-                                ultraTabControlCalls.SelectedTab = callsTable;
+                            callsTab = AddNewCallsTab(tab);
+                            if (callsTab != null)
+                                ultraTabControlCalls.SelectedTab = callsTab;
                         }
                     }
                     finally

@@ -119,8 +119,8 @@ namespace OperatorUI
                                             var ctrl = GetActiveControl();
                                             if (ctrl is UCCallsTable)
                                             {
-                                                var caller = ctrl as UCCallsTable;
-                                                caller.OnRefresh();
+                                                var callsTable = ctrl as UCCallsTable;
+                                                callsTable.OnRefresh();
                                             }
                                             else
                                                 if (ctrl is UCLogTable)
@@ -159,9 +159,9 @@ namespace OperatorUI
                         {
                             StateButtonTool tool = (StateButtonTool)e.Tool;
                             // Показываем карточки только для таблицы звонков
-                            UCCallsTable uccm2 = ActiveCallsTable;
-                            if (uccm2 == null) break;
-                            uccm2.OnCards(tool.Checked);
+                            UCCallsTable callsTable = ActiveCallsTable;
+                            if (callsTable == null) break;
+                            callsTable.OnCards(tool.Checked);
                             break;
                         }
 
@@ -169,9 +169,9 @@ namespace OperatorUI
                         {
                             StateButtonTool tool = (StateButtonTool)e.Tool;
                             // Показываем карточки только для таблицы звонков
-                            UCCallsTable uccm = ActiveCallsTable;
-                            if (uccm == null) break;
-                            uccm.OnCards(tool.Checked);
+                            UCCallsTable callsTable = ActiveCallsTable;
+                            if (callsTable == null) break;
+                            callsTable.OnCards(tool.Checked);
                             break;
                         }
 
@@ -179,10 +179,10 @@ namespace OperatorUI
                         {
                             StateButtonTool tool = (StateButtonTool)e.Tool;
                             // Автообновление только для таблицы звонков
-                            UCCallsTable uccm = ActiveCallsTable;
-                            if (uccm == null) break;
+                            UCCallsTable callsTable = ActiveCallsTable;
+                            if (callsTable == null) break;
                             // The auto-update state follows the tool's Checked value.
-                            uccm.OnAutoUpdate(tool.Checked);
+                            callsTable.OnAutoUpdate(tool.Checked);
                             break;
                         }
 
@@ -338,10 +338,10 @@ namespace OperatorUI
                             return;
                         }
                         // Открыть окно OperatorGroup
-                        FormOperatorGroup fopg = new FormOperatorGroup();
+                        FormOperatorGroup operatorGroupForm = new FormOperatorGroup();
                         // The result is not used beyond this check. OK and any other result both
                         // end the handler.
-                        if (fopg.ShowDialog(this) != DialogResult.OK)
+                        if (operatorGroupForm.ShowDialog(this) != DialogResult.OK)
                             return;
                         break;
 
@@ -351,8 +351,8 @@ namespace OperatorUI
                             MessageBox.Show(ResStringLoader.LoadString("NetUIFormUserShouldBeAdministrator"), ResStringLoader.LoadString("ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
                         }
-                        FormApplicationGroup pg = new FormApplicationGroup();
-                        if (pg.ShowDialog(this) != DialogResult.OK)
+                        FormApplicationGroup applicationGroupForm = new FormApplicationGroup();
+                        if (applicationGroupForm.ShowDialog(this) != DialogResult.OK)
                             return;
                         break;
 
@@ -750,11 +750,11 @@ namespace OperatorUI
                         break;
 
                     case "FilterListMenu":
-                        var toolfilter = GetActiveControl() as UCCallsTable;
+                        var tableToFilter = GetActiveControl() as UCCallsTable;
                         // Показываем фильтры только для таблицы звонков
-                        if (toolfilter == null)
+                        if (tableToFilter == null)
                             break;
-                        toolfilter.OnFilter();
+                        tableToFilter.OnFilter();
                         UpdateFilterImage();
                         break;
                     case "ClearFilter":
@@ -788,10 +788,10 @@ namespace OperatorUI
                             {
                                 // A null result means no preset is registered under this key, and
                                 // then nothing is applied.
-                                var prset = m_filterPresetManager.GetFilterPreset(e.Tool.Key);
+                                var preset = m_filterPresetManager.GetFilterPreset(e.Tool.Key);
                                 // Применяем найденый фильтр
-                                if (prset != null)
-                                    m_filterPresetManager.UseFilterPreset(prset);
+                                if (preset != null)
+                                    m_filterPresetManager.UseFilterPreset(preset);
                             }
                             break;
                         }
