@@ -383,7 +383,7 @@ namespace OperatorUI
             AddFilterNumRange(ucFilterCti13);
             AddFilterNumRange(ucFilterCti14);
             AddFilterNumRange(ucFilterCti15);
-            AddFilter2(ucFilterCti7, ucFilterCti7.UCName);
+            AddYesNoFilter(ucFilterCti7, ucFilterCti7.UCName);
             AddFilterCallBreakInitiator(ucFilterCallBreakInitiator);
         }
 
@@ -518,7 +518,7 @@ namespace OperatorUI
         /// Yes gives name = 1. No gives name = 0 and also matches NULL, so an unset flag counts as
         /// false. For example: (IsFax = 0 OR IsFax is NULL).
         /// </summary>
-        private void AddFilter2(UCCheckFilter uc, string name)
+        private void AddYesNoFilter(UCCheckFilter uc, string name)
         {
             if (!uc.UCEnabled) return;
             int mode = 0;
@@ -533,7 +533,7 @@ namespace OperatorUI
         /// This tests only whether the column holds a value. Yes gives IS NOT NULL, and No gives IS
         /// NULL.
         /// </summary>
-        private void AddFilter3(UCCheckFilter uc, string name)
+        private void AddHasValueFilter(UCCheckFilter uc, string name)
         {
             if (!uc.UCEnabled) return;
             var s = string.Format("{0} IS NULL", name);
@@ -951,15 +951,15 @@ namespace OperatorUI
                 AddDirectionCondition(ucCheckFilterCallDirection.UCState);
             }
 
-            AddFilter2(ucCheckFilterIsImportant, "IsImportant");
-            AddFilter2(ucCheckFilterIsProcessed, "IsProcessed");
-            AddFilter2(ucCheckFilterIsMissed, "IsMissed");
-            AddFilter2(ucCheckFilterIsArchived, "IsArchived");
-            AddFilter2(ucCheckFilterIsTrash, "IsTrash");
-            AddFilter2(ucCheckFilterIsFax, "IsFax");
-            AddFilter2(ucCheckFilterIsFaxDecoded, "IsFaxDecoded");
-            AddFilter2(ucCheckFilterHasTextFile, "HasTextFile");
-            AddFilter3(ucCheckFilterHasVideo, "VideoFolderID");
+            AddYesNoFilter(ucCheckFilterIsImportant, "IsImportant");
+            AddYesNoFilter(ucCheckFilterIsProcessed, "IsProcessed");
+            AddYesNoFilter(ucCheckFilterIsMissed, "IsMissed");
+            AddYesNoFilter(ucCheckFilterIsArchived, "IsArchived");
+            AddYesNoFilter(ucCheckFilterIsTrash, "IsTrash");
+            AddYesNoFilter(ucCheckFilterIsFax, "IsFax");
+            AddYesNoFilter(ucCheckFilterIsFaxDecoded, "IsFaxDecoded");
+            AddYesNoFilter(ucCheckFilterHasTextFile, "HasTextFile");
+            AddHasValueFilter(ucCheckFilterHasVideo, "VideoFolderID");
             AddTextFilter(ucFilterTextFieldComments, "Comments");
             // Keywords can contribute twice: a full-text CONTAINS term built from the raw text,
             // and an id list from AddKeywordFilter.
