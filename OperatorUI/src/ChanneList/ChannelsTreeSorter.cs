@@ -123,11 +123,11 @@ namespace OperatorUI.ChanneList {
 		/// MoveNext.
 		/// </summary>
 		IEnumerator IEnumerable.GetEnumerator() {
-			IEnumerator tmp;
+			IEnumerator enumerator;
 			using (new Locker(m_syncRoot)) {
-				tmp = this.GetEnumerator();
+				enumerator = this.GetEnumerator();
 			}
-			return tmp;
+			return enumerator;
 		}
 
 		#endregion

@@ -23,19 +23,19 @@ namespace OperatorUI.CreationFilters
 
         public void AfterCreateChildElements(UIElement parent)
         {
-            PreNodeAreaUIElement natrElement = (parent as PreNodeAreaUIElement);
+            PreNodeAreaUIElement preNodeArea = (parent as PreNodeAreaUIElement);
 
-            if (natrElement != null)
+            if (preNodeArea != null)
             {
                 // Assumes the selectable area is the second child of the pre-node area's parent;
                 // if it is not, nothing is moved.
-                NodeSelectableAreaUIElement naseElement = (parent.Parent.ChildElements[1] as NodeSelectableAreaUIElement);
+                NodeSelectableAreaUIElement selectableArea = (parent.Parent.ChildElements[1] as NodeSelectableAreaUIElement);
 
-                if (naseElement != null)
+                if (selectableArea != null)
                 {
                     // The node is placed 5 pixels right of where the pre-node area started, then
                     // that area is removed so it no longer takes space.
-                    naseElement.Rect = new System.Drawing.Rectangle(natrElement.Rect.X + 5, natrElement.Rect.Y, naseElement.Rect.Width, naseElement.Rect.Height);
+                    selectableArea.Rect = new System.Drawing.Rectangle(preNodeArea.Rect.X + 5, preNodeArea.Rect.Y, selectableArea.Rect.Width, selectableArea.Rect.Height);
                     parent.Parent.ChildElements.Remove(parent);
                 }
             }
