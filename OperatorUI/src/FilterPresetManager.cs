@@ -295,8 +295,7 @@ namespace OperatorUI
                 {
                     xmlDoc.Save(xw);
                     // Return the XML
-                    string resultXml = sw.ToString();
-                    return resultXml;
+                    return sw.ToString();
                 }
             }
         }

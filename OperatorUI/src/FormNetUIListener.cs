@@ -172,8 +172,7 @@ namespace OperatorUI
             d[5] = Marshal.ReadByte(new IntPtr((long)cd + 13));
             d[6] = Marshal.ReadByte(new IntPtr((long)cd + 14));
             d[7] = Marshal.ReadByte(new IntPtr((long)cd + 15));
-            Guid retVal = new Guid(a, b, c, d[0], d[1], d[2], d[3], d[4], d[5], d[6], d[7]);
-            return retVal;
+            return new Guid(a, b, c, d[0], d[1], d[2], d[3], d[4], d[5], d[6], d[7]);
         }
 	}
 }
