@@ -197,8 +197,8 @@ namespace OperatorUI
 				// Заполняем все файлы.
 				for (int i = 0; i < _row.Files.Count; i++)
 				{
-					WorksheetRow _row1 = m_sheet.Rows[m_firstEmptyRow + i];
-					WorksheetCell cell = _row1.Cells[Array.IndexOf(m_headers, FILES_KEY)];
+					WorksheetRow _fileRow = m_sheet.Rows[m_firstEmptyRow + i];
+					WorksheetCell cell = _fileRow.Cells[Array.IndexOf(m_headers, FILES_KEY)];
 					// In Excel 2007 format the cell holds only the file name text; in the older
 					// format a HYPERLINK formula is written, joining the export file's directory
 					// with the file's name.

@@ -139,10 +139,10 @@ namespace OperatorUI
 
 			this.InitializePoints();
 
-			GraphicsPath holl = new GraphicsPath();
+			GraphicsPath shape = new GraphicsPath();
 			for (int i = 0; i < this.FCount; i++)
-				holl.AddEllipse(this.FButtonPoints[i].X, this.FButtonPoints[i].Y, this.FButtonDiameter, this.FButtonDiameter);
-			this.Region = new Region(holl);
+				shape.AddEllipse(this.FButtonPoints[i].X, this.FButtonPoints[i].Y, this.FButtonDiameter, this.FButtonDiameter);
+			this.Region = new Region(shape);
 		}
 
 		void InitializePoints()

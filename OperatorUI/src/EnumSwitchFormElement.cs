@@ -87,11 +87,11 @@ namespace OperatorUI
 
 		void InitializeRegion()
 		{
-			GraphicsPath holl = new GraphicsPath();
+			GraphicsPath shape = new GraphicsPath();
 			// Clips the control to its inscribed circle, so clicks outside the circle miss it.
-			holl.AddEllipse(0, 0, this.Width, this.Height);
+			shape.AddEllipse(0, 0, this.Width, this.Height);
 
-			this.Region = new Region(holl);
+			this.Region = new Region(shape);
 		}
 
 		#endregion

@@ -83,10 +83,10 @@ namespace OperatorUI
             end = m_KeywordsFilterText.IndexOf(')', end);
             while (end != -1)
             {
-                string str2 = m_KeywordsFilterText.Substring(start, ((end + 1) - start));
-                if ((str2 != null) && (str2.Trim().Length != 0))
+                string groupRow = m_KeywordsFilterText.Substring(start, ((end + 1) - start));
+                if ((groupRow != null) && (groupRow.Trim().Length != 0))
                 {
-                    lvSummary.Items.Add(new ListViewItem(str2.Trim()));
+                    lvSummary.Items.Add(new ListViewItem(groupRow.Trim()));
                 }
                 start = end + 1;
                 end = m_KeywordsFilterText.IndexOf(')', start);
@@ -165,13 +165,13 @@ namespace OperatorUI
               groupKeywordsText = groupKeywordsText.Trim();
             }
 
-            string str;
+            string groupRow;
             if ((groupKeywordsText != null) && (groupKeywordsText.Length != 0))
             {
                 // Only the first group has no leading operator. Later groups look like || ("a" &&
                 // "b").
-                str = lvSummary.Items.Count != 0 ? string.Format("{0} ({1})", GroupAddOperator, groupKeywordsText) : string.Format("({0})", groupKeywordsText);
-                lvSummary.Items.Add(new ListViewItem(str));
+                groupRow = lvSummary.Items.Count != 0 ? string.Format("{0} ({1})", GroupAddOperator, groupKeywordsText) : string.Format("({0})", groupKeywordsText);
+                lvSummary.Items.Add(new ListViewItem(groupRow));
                 lvGroup.Items.Clear();
                 UpdateKeywordButtons();
                 UpdateGroupButtons();
@@ -235,8 +235,8 @@ namespace OperatorUI
         {
             if ((ucbKeyword.Text != null) && (ucbKeyword.Text.Trim().Length != 0))            
             {
-                string str = (lvGroup.Items.Count != 0) ? string.Format("{0} \"{1}\"", KeywordAddOperator, ucbKeyword.Text.Trim()) : string.Format("\"{0}\"", ucbKeyword.Text.Trim());
-                lvGroup.Items.Add(new ListViewItem(str));
+                string keywordRow = (lvGroup.Items.Count != 0) ? string.Format("{0} \"{1}\"", KeywordAddOperator, ucbKeyword.Text.Trim()) : string.Format("\"{0}\"", ucbKeyword.Text.Trim());
+                lvGroup.Items.Add(new ListViewItem(keywordRow));
                 UpdateKeywordButtons();
                 UpdateGroupButtons();
             }
@@ -287,8 +287,8 @@ namespace OperatorUI
                 end = text.IndexOf('\"', end + 1);
                 while (end != -1)
                 {
-                    string str2 = text.Substring(start, ((end + 1) - start));
-                    lvGroup.Items.Add(new ListViewItem(str2.Trim()));
+                    string keyword = text.Substring(start, ((end + 1) - start));
+                    lvGroup.Items.Add(new ListViewItem(keyword.Trim()));
                     start = end + 1;
                     end = text.IndexOf('\"', start);
                     if (end != -1)
