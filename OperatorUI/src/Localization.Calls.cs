@@ -4,7 +4,7 @@ namespace OperatorUI
 {
     /// <summary>
     /// Texts of the calls table that its pieces read through Localization but that the resource class lacks:
-    /// they come from the string table (ResStringLoader), as UCCallsTable.7 reads its column names.
+    /// they come from the string table (ResStringLoader), as UCCallsTable.ColumnNames reads its column names.
     /// </summary>
     public partial class Localization
     {
