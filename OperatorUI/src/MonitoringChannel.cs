@@ -22,11 +22,11 @@ namespace OperatorUI
 
         public void OpenChannel(System.Collections.Generic.Dictionary<SbChannel, int> channels)
         {
-            List<SbChannel> cl = new List<SbChannel>();
+            List<SbChannel> channelList = new List<SbChannel>();
             foreach (KeyValuePair<SbChannel, int> p in channels)
-                cl.Add(p.Key);
+                channelList.Add(p.Key);
 
-            OpenChannel(cl);
+            OpenChannel(channelList);
         }
         /// <summary>
         /// Closes any previous channel first; if that close fails, nothing is opened and the
@@ -135,13 +135,13 @@ namespace OperatorUI
             // Sound for any other channel, or arriving while closed, is dropped.
             if (this.Opened && _Channels[0].ChannelID == channelID && _Player != null)
             {
-                System.Array da = station.SbConfigurator().State.GetSoundData(size, channelID);
+                System.Array soundData = station.SbConfigurator().State.GetSoundData(size, channelID);
 
-                byte[] data = new byte[da.Length];
+                byte[] data = new byte[soundData.Length];
                 // The configurator returns an untyped Array, so each element is unboxed to a byte
                 // one at a time.
-                for (int i = 0; i < da.Length; ++i)
-                    data[i] = (byte)da.GetValue(i);
+                for (int i = 0; i < soundData.Length; ++i)
+                    data[i] = (byte)soundData.GetValue(i);
 
                 _Player.PutMonitoringData(data, channelsCount, sampleRate);
             }

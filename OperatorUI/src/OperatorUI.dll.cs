@@ -132,9 +132,9 @@ namespace OperatorUI
 				_index.AddRecord(_call, exportedFiles.ToArray());
 				DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditExportCall, _call.CallID, _call.m_CallLID);
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				RALMEFEN.Utils.Log.Instance.Exception(ex2).Error(NetUIResources.ResStringLoader.LoadString("ErrorUCCallsTableCopyError") + "\n" + _call + "\n", new object[0]);
+				RALMEFEN.Utils.Log.Instance.Exception(ex).Error(NetUIResources.ResStringLoader.LoadString("ErrorUCCallsTableCopyError") + "\n" + _call + "\n", new object[0]);
 				// Rethrown after logging so the caller can stop or report the batch.
 				throw;
 			}

@@ -17,11 +17,11 @@ namespace OperatorUI
         public static bool StartProcess(string cmd, string arg, int timeout)
         {
             Process process = new Process();
-            ProcessStartInfo start1 = new ProcessStartInfo(cmd, arg);
-            start1.CreateNoWindow = true;
-            start1.WindowStyle = ProcessWindowStyle.Hidden;
-            start1.UseShellExecute = false;
-            process.StartInfo = start1;
+            ProcessStartInfo startInfo = new ProcessStartInfo(cmd, arg);
+            startInfo.CreateNoWindow = true;
+            startInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            startInfo.UseShellExecute = false;
+            process.StartInfo = startInfo;
             if (process.Start())
             {
                 // A timeout of zero or less returns true at once and never kills the process.

@@ -238,18 +238,18 @@ namespace OperatorUI
     public bool ExecCommand(ProductCommand pc, string[] args)
     {
       DateTime date = DateTime.Now;
-      string Rand = String.Format("{0:d04}{1:d02}{2:d02}-{3:d02}{4:d02}{5:d02}",
+      string timeStamp = String.Format("{0:d04}{1:d02}{2:d02}-{3:d02}{4:d02}{5:d02}",
         date.Year, date.Month, date.Day, date.Hour, date.Minute, date.Second);
-      String tempFile = String.Format("{0}\\{1}.nzb", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Rand);
+      String tempFile = String.Format("{0}\\{1}.nzb", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), timeStamp);
       try
       {
         using (StreamWriter writer = new StreamWriter(tempFile, false, Encoding.UTF8))
         {
           writer.WriteLine("NZBD");
           writer.WriteLine(pc.CommandID.ToString());
-          foreach (String ss in args)
+          foreach (String arg in args)
           {
-            writer.WriteLine(ss);
+            writer.WriteLine(arg);
           }
           writer.Flush();
         }

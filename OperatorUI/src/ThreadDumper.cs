@@ -88,10 +88,10 @@ namespace OperatorUI
             sb.AppendLine();
             for (int k = 0; k < st.FrameCount; k++)
             {
-                StackFrame st_f = st.GetFrame(k);
+                StackFrame frame = st.GetFrame(k);
                 sb.Append("   at ");
 
-                var method = st_f.GetMethod();
+                var method = frame.GetMethod();
 
                 var declaring = method.DeclaringType;
                 if (declaring != null)
@@ -111,13 +111,13 @@ namespace OperatorUI
 
                 // File and line are added only when an IL offset is known and symbol file access
                 // is allowed.
-                if (st_f.GetILOffset() != -1)
+                if (frame.GetILOffset() != -1)
                 {
                     String fileName = null;
-                    try { fileName = st_f.GetFileName(); } catch (SecurityException) { }
+                    try { fileName = frame.GetFileName(); } catch (SecurityException) { }
                     if (fileName != null)
                     {
-                        sb.Append(" in " + fileName + ":line " + st_f.GetFileLineNumber());
+                        sb.Append(" in " + fileName + ":line " + frame.GetFileLineNumber());
                     }
                 }
 

@@ -82,10 +82,10 @@ namespace OperatorUI {
         private bool SelectTreeNode(string _line, TreeNode _node, bool _forward) {
             bool _result = false;
             {
-                TreeNode _node2 = _forward ? GetNextNode(_node) : GetPrevNode(_node);
-                while (_node2 != null) {
-                    if (StringContaines(_node2.Text, _line, false)) {
-                        Tree.SelectedNode = _node2;
+                TreeNode _candidate = _forward ? GetNextNode(_node) : GetPrevNode(_node);
+                while (_candidate != null) {
+                    if (StringContaines(_candidate.Text, _line, false)) {
+                        Tree.SelectedNode = _candidate;
                         Tree.SelectedNode.EnsureVisible();
                         // Focus goes back to the text box so typing continues after the tree
                         // selection changes.
@@ -93,7 +93,7 @@ namespace OperatorUI {
                         _result = true;
                         break;
                     }
-                    _node2 = _forward ? GetNextNode(_node2) : GetPrevNode(_node2);
+                    _candidate = _forward ? GetNextNode(_candidate) : GetPrevNode(_candidate);
                 }
             }
             return _result;

@@ -520,11 +520,11 @@ namespace OperatorUI
 				else
 				{
 					List<UiApp> apps = uigroup.Apps;
-					UiApp[] apps2 = apps.Where(a => a.Name.Contains(filterString, StringComparison.InvariantCultureIgnoreCase)).ToArray();
-					if (apps2.Any())
+					UiApp[] matchingApps = apps.Where(a => a.Name.Contains(filterString, StringComparison.InvariantCultureIgnoreCase)).ToArray();
+					if (matchingApps.Any())
 					{
-						InsertNodes(uigroup, apps2);
-						count += apps2.Length;
+						InsertNodes(uigroup, matchingApps);
+						count += matchingApps.Length;
 					}
 				}
 			}
@@ -573,21 +573,21 @@ namespace OperatorUI
 
 
 		/// <summary>
-		/// True when node1 is an ancestor of node2, found by walking node2's parents.
+		/// True when node lies below ancestor, found by walking node's parents.
 		/// </summary>
-		private bool ContainsNode(TreeNode node1,
-								  TreeNode node2)
+		private bool ContainsNode(TreeNode ancestor,
+								  TreeNode node)
 		{
-			if (node2 == null)
+			if (node == null)
 				return false;
 
-			if (node2.Parent == null)
+			if (node.Parent == null)
 				return false;
 
-			if (node2.Parent.Equals(node1))
+			if (node.Parent.Equals(ancestor))
 				return true;
 
-			return ContainsNode(node1, node2.Parent);
+			return ContainsNode(ancestor, node.Parent);
 		}
 
 		private void AddNewGroup()

@@ -318,36 +318,36 @@ namespace OperatorUI
             // Dalc.BWItem property names.
             if (e.Layout.Bands[0].Columns.Count > 0)
             {
-                Infragistics.Win.UltraWinGrid.UltraGridColumn ugc = null;
+                Infragistics.Win.UltraWinGrid.UltraGridColumn column = null;
                 int visible_position = 0;
 
                 // Маска номера
-                ugc = e.Layout.Bands[0].Columns["PhoneNumber"];
-                ugc.Header.Caption = ResStringLoader.LoadString("UCBWFilter_ListGridMaskCaption");
+                column = e.Layout.Bands[0].Columns["PhoneNumber"];
+                column.Header.Caption = ResStringLoader.LoadString("UCBWFilter_ListGridMaskCaption");
                 // Tag holds a readable name even where the caption is blank, as it is for the
                 // direction column.
-                ugc.Header.Tag = ugc.Header.Caption;
-                ugc.Header.VisiblePosition = visible_position++;
-                ugc.Hidden = false;
-                ugc.Width = 80;
+                column.Header.Tag = column.Header.Caption;
+                column.Header.VisiblePosition = visible_position++;
+                column.Hidden = false;
+                column.Width = 80;
 
                 // Напрямок
-                ugc = e.Layout.Bands[0].Columns["TypeIncoming"];
-                ugc.Header.Tag = ResStringLoader.LoadString("UCCallsTableCallDirection");
-                ugc.Header.Appearance.Image = ResStringLoader.LoadImage("directionheader.png");
-                ugc.Header.Appearance.ImageHAlign = Infragistics.Win.HAlign.Center;
-                ugc.Header.Caption = "";
-                ugc.Header.VisiblePosition = visible_position++;
-                ugc.Hidden = false;
-                ugc.Width = 20;
+                column = e.Layout.Bands[0].Columns["TypeIncoming"];
+                column.Header.Tag = ResStringLoader.LoadString("UCCallsTableCallDirection");
+                column.Header.Appearance.Image = ResStringLoader.LoadImage("directionheader.png");
+                column.Header.Appearance.ImageHAlign = Infragistics.Win.HAlign.Center;
+                column.Header.Caption = "";
+                column.Header.VisiblePosition = visible_position++;
+                column.Hidden = false;
+                column.Width = 20;
 
                 // Адреса телефону
-                ugc = e.Layout.Bands[0].Columns["PhoneAddress"];
-                ugc.Hidden = true;
+                column = e.Layout.Bands[0].Columns["PhoneAddress"];
+                column.Hidden = true;
 
                 // Типи білого та чорного списку
-                ugc = e.Layout.Bands[0].Columns["TypeWhite"];
-                ugc.Hidden = true;
+                column = e.Layout.Bands[0].Columns["TypeWhite"];
+                column.Hidden = true;
 
                 // Реалізація використання v-полів
                 if (this.ChannelListGrid.DisplayLayout.ValueLists.IndexOf("TypeIncoming") < 0)
@@ -400,13 +400,13 @@ namespace OperatorUI
                 // the multi-channel case writes into each list.
                 if (ids.Count > 1) // Добавление в другие каналы
                 {
-                    System.Collections.ArrayList ca;
+                    System.Collections.ArrayList sourceList;
                     foreach (System.Guid id in ids)
                     {
                         // Every selected Guid must have an ArrayList in _SourceLists, or this cast
                         // gives null and the next line throws.
-                        ca = (System.Collections.ArrayList)this._SourceLists[id];
-                        if (!ca.Contains(item)) ca.Add(item);
+                        sourceList = (System.Collections.ArrayList)this._SourceLists[id];
+                        if (!sourceList.Contains(item)) sourceList.Add(item);
                     }
                 }
 
@@ -427,9 +427,9 @@ namespace OperatorUI
             {
                 if (this.ChannelListGrid.Selected.Rows.Count > 0)
                 {
-                    foreach (Infragistics.Win.UltraWinGrid.UltraGridRow gr in this.ChannelListGrid.Selected.Rows)
+                    foreach (Infragistics.Win.UltraWinGrid.UltraGridRow row in this.ChannelListGrid.Selected.Rows)
                     {
-                        Dalc.BWItem item = gr.ListObject as Dalc.BWItem;
+                        Dalc.BWItem item = row.ListObject as Dalc.BWItem;
                         foreach (System.Guid id in ids)
                         {
                             ((System.Collections.ArrayList)this._SourceLists[id]).Remove(item);
@@ -475,15 +475,15 @@ namespace OperatorUI
             {
                 // Відібрати спільні умови пошуку
                 this.bwitems = new System.Collections.ArrayList(this._SourceLists[ids[0]] as System.Collections.ArrayList);
-                System.Collections.ArrayList ca;
+                System.Collections.ArrayList sourceList;
                 for (int i = 1; i < ids.Count; i++)
                 {
-                    ca = this._SourceLists[ids[i]] as System.Collections.ArrayList;
+                    sourceList = this._SourceLists[ids[i]] as System.Collections.ArrayList;
                     // The index only moves on when an item is kept, because Remove shifts the
                     // later items down. For example, lists [x,y,z], [y,z] and [z] leave only [z].
                     for (int a = 0; a < this.bwitems.Count;)
                     {
-                        if (!ca.Contains(this.bwitems[a]))
+                        if (!sourceList.Contains(this.bwitems[a]))
                         {
                             this.bwitems.Remove(this.bwitems[a]);
                         }
@@ -506,11 +506,11 @@ namespace OperatorUI
                 Dalc.BWItem item = currow.ListObject as Dalc.BWItem;
                 if (item != null && item.PhoneNumber != null)
                 {
-                    string spp = item.PhoneNumber;
+                    string mask = item.PhoneNumber;
                     StringBuilder sb = new StringBuilder();
-                    for (int a = 0; a < spp.Length; a++)
+                    for (int a = 0; a < mask.Length; a++)
                     {
-                        char c = spp[a];
+                        char c = mask[a];
                         // Positions are counted from 1, so "7?$" gives entries for positions 1, 2
                         // and 3.
                         if(c == '?') sb.AppendFormat(ResStringLoader.LoadString("UCBWFilter_ToolTipAnySymbol"), a+1);
@@ -518,18 +518,18 @@ namespace OperatorUI
                         else if (c == '$') sb.AppendFormat(ResStringLoader.LoadString("UCBWFilter_ToolTipAnyDigit"), a + 1);
                         else sb.AppendFormat(ResStringLoader.LoadString("UCBWFilter_ToolTipSymbol"), a + 1, c);                        
                         // Entries are separated by ";\n" and the last one ends with ".".
-                        if (a < spp.Length - 1) sb.Append(";\n"); else sb.Append(".");
+                        if (a < mask.Length - 1) sb.Append(";\n"); else sb.Append(".");
                     }
 
-                    Infragistics.Win.UltraWinToolTip.UltraToolTipInfo ult = this.ultraToolTipManager1.GetUltraToolTip(this.ChannelListGrid);
+                    Infragistics.Win.UltraWinToolTip.UltraToolTipInfo toolTip = this.ultraToolTipManager1.GetUltraToolTip(this.ChannelListGrid);
                     // The shown tooltip is hidden before its content is replaced.
                     this.ultraToolTipManager1.HideToolTip();
                     // The title picks its format by list type and direction, with the pattern
                     // length as argument {0}.
-                    if (this._IsWhite) ult.ToolTipTitle = String.Format((item.TypeIncoming) ? ResStringLoader.LoadString("UCBWFilter_ToolTip51") : ResStringLoader.LoadString("UCBWFilter_ToolTip52"), spp.Length);
-                    else ult.ToolTipTitle = String.Format((item.TypeIncoming) ? ResStringLoader.LoadString("UCBWFilter_ToolTip41") : ResStringLoader.LoadString("UCBWFilter_ToolTip42"), spp.Length);                    
-                    ult.ToolTipText = sb.ToString();
-                    ult.Enabled = Infragistics.Win.DefaultableBoolean.True;
+                    if (this._IsWhite) toolTip.ToolTipTitle = String.Format((item.TypeIncoming) ? ResStringLoader.LoadString("UCBWFilter_ToolTip51") : ResStringLoader.LoadString("UCBWFilter_ToolTip52"), mask.Length);
+                    else toolTip.ToolTipTitle = String.Format((item.TypeIncoming) ? ResStringLoader.LoadString("UCBWFilter_ToolTip41") : ResStringLoader.LoadString("UCBWFilter_ToolTip42"), mask.Length);                    
+                    toolTip.ToolTipText = sb.ToString();
+                    toolTip.Enabled = Infragistics.Win.DefaultableBoolean.True;
                 }
             }
         }

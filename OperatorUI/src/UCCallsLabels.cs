@@ -113,22 +113,22 @@ namespace OperatorUI {
             
             var labels = SelectedLabels;
             if (labels != null) {
-                foreach (var o in labels) {
+                foreach (var label in labels) {
                     // ColorTranslator.ToHtml can return a known colour name such as "Red" rather
                     // than hex, so the new value in the log may differ in form from the old one
                     // written by ColorToHex.
                     var newColorStr = System.Drawing.ColorTranslator.ToHtml(_newColor);
                     // The value is compared as a packed ARGB integer, so a colour that differs
                     // only in alpha still counts as a change and is logged.
-                    if (o.BackColor != _newColor.ToArgb()) {
-                        var oldColorStr = ColorToHex(Color.FromArgb(o.BackColor));                        
+                    if (label.BackColor != _newColor.ToArgb()) {
+                        var oldColorStr = ColorToHex(Color.FromArgb(label.BackColor));                        
                         DbLoggerAssistant.Write(EnumDescriptors.EventType.UserAction,
                             EnumDescriptors.MessageID.NetUIOptionsColoredLabelChanged,
-                            o.ID,
-                            o.LocalizedName,".BackgroundColor",
+                            label.ID,
+                            label.LocalizedName,".BackgroundColor",
                             oldColorStr,
                             newColorStr);
-                        o.BackColor = _newColor.ToArgb();
+                        label.BackColor = _newColor.ToArgb();
                     }
 
                 }
@@ -145,18 +145,18 @@ namespace OperatorUI {
         private void UCColorForegroundChanged(Color _newColor) {
             var labels = SelectedLabels;
             if (labels != null) {
-                foreach (var o in labels) {
+                foreach (var label in labels) {
                     var newColorStr = System.Drawing.ColorTranslator.ToHtml(_newColor);
-                    if (o.ForeColor != _newColor.ToArgb()) {
-                        var oldColorStr = ColorToHex(Color.FromArgb(o.ForeColor));                        
+                    if (label.ForeColor != _newColor.ToArgb()) {
+                        var oldColorStr = ColorToHex(Color.FromArgb(label.ForeColor));                        
                         DbLoggerAssistant.Write(EnumDescriptors.EventType.UserAction,
                             EnumDescriptors.MessageID.NetUIOptionsColoredLabelChanged,
-                            o.ID,
-                            o.LocalizedName,
+                            label.ID,
+                            label.LocalizedName,
                             ".TextColor",
                             oldColorStr,
                             newColorStr);
-                        o.ForeColor = _newColor.ToArgb();
+                        label.ForeColor = _newColor.ToArgb();
                     }
                 }
                 gridLabels.Rows.Refresh(RefreshRow.FireInitializeRow);
@@ -195,22 +195,22 @@ namespace OperatorUI {
         /// <param name="e"></param>
         private void btn_delete_Click(object sender, EventArgs e) {
             var labels = SelectedLabels;
-            foreach (var o in labels) {
-                if (o.bCanDelete) {
-                    // The label is removed from the bound list before logging, while o still holds
+            foreach (var label in labels) {
+                if (label.bCanDelete) {
+                    // The label is removed from the bound list before logging, while label still holds
                     // its ID, name and colours for the log text.
-                    m_dataSource.Remove(o);
-                    var bgstr = ColorToHex(Color.FromArgb(o.BackColor));
-                    var fcolor = ColorToHex(Color.FromArgb(o.ForeColor));
+                    m_dataSource.Remove(label);
+                    var bgstr = ColorToHex(Color.FromArgb(label.BackColor));
+                    var fcolor = ColorToHex(Color.FromArgb(label.ForeColor));
                     DbLoggerAssistant.Write(EnumDescriptors.EventType.UserAction,
                         EnumDescriptors.MessageID.NetUIOptionsColoredLabelChanged,
-                        o.ID,
+                        label.ID,
                         "", "", "",
-                        string.Format("[-] '{0}'(T:{1}, B:{2})", o.LocalizedName,fcolor,bgstr));
+                        string.Format("[-] '{0}'(T:{1}, B:{2})", label.LocalizedName,fcolor,bgstr));
                 } else { 
                     // A label that cannot be deleted stops nothing else: each of them gets its own
                     // message box and the rest of the selection is still removed.
-                    System.Windows.Forms.MessageBox.Show(string.Format(NetUIResources.ResStringLoader.LoadString("NetUIFormFormCallsLabels_ErrDeleteMessage"),o.LocalizedName),
+                    System.Windows.Forms.MessageBox.Show(string.Format(NetUIResources.ResStringLoader.LoadString("NetUIFormFormCallsLabels_ErrDeleteMessage"),label.LocalizedName),
                          NetUIResources.ResStringLoader.LoadString("NetUIFormFormCallsLabels_ErrDeleteHeader"),
                                              System.Windows.Forms.MessageBoxButtons.OK,
                                              System.Windows.Forms.MessageBoxIcon.Exclamation

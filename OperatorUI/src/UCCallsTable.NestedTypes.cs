@@ -49,7 +49,7 @@ namespace OperatorUI
 
 		private void ShowTopExceededWarning()
 		{
-			var tti = ultraToolTipManager1.GetUltraToolTip(this);
+			var toolTip = ultraToolTipManager1.GetUltraToolTip(this);
 
 			// Hide any tooltip already shown so the warning replaces it.
 			ultraToolTipManager1.HideToolTip();
@@ -58,19 +58,19 @@ namespace OperatorUI
 			// manager shows.
 			ultraToolTipManager1.AutoPopDelay = 15000;
 
-			tti.ToolTipImage = ToolTipImage.Warning;
-			tti.ToolTipTitle = ResStringLoader.LoadString("WarningCaption");
-			tti.ToolTipText = ResStringLoader.LoadString("UCCAllsTableTopExceeded");
-			tti.Appearance.FontData.Name = SystemFonts.MenuFont.Name;
-			tti.Appearance.FontData.SizeInPoints = SystemFonts.MenuFont.SizeInPoints;
+			toolTip.ToolTipImage = ToolTipImage.Warning;
+			toolTip.ToolTipTitle = ResStringLoader.LoadString("WarningCaption");
+			toolTip.ToolTipText = ResStringLoader.LoadString("UCCAllsTableTopExceeded");
+			toolTip.Appearance.FontData.Name = SystemFonts.MenuFont.Name;
+			toolTip.Appearance.FontData.SizeInPoints = SystemFonts.MenuFont.SizeInPoints;
 
 			var panel = this.ucStatusBar.Panels["TotalCallsCount"];
-			var uie = ((UIElement)this.ucStatusBar.UIElement).GetDescendant(typeof(PanelUIElement), panel);
+			var panelElement = ((UIElement)this.ucStatusBar.UIElement).GetDescendant(typeof(PanelUIElement), panel);
 			// If the status bar panel has no UI element yet, the warning is prepared but never
 			// shown.
-			if (uie != null && uie.Control != null)
+			if (panelElement != null && panelElement.Control != null)
 			{
-				var rect = uie.Control.RectangleToScreen(uie.ClipRect);
+				var rect = panelElement.Control.RectangleToScreen(panelElement.ClipRect);
 				// The anchor is 8 pixels left of the panel's right edge and 4 pixels below its
 				// top, in screen coordinates.
 				ultraToolTipManager1.ShowToolTip(this, false, new Point(rect.Right - 8, rect.Top + 4));

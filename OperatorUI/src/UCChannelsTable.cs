@@ -34,7 +34,7 @@ namespace OperatorUI
         private System.Windows.Forms.ToolTip toolTip1;
         private Infragistics.Win.UltraWinStatusBar.UltraStatusBar ultraStatusBar1;
         public delegate void SelectionChanged();
-        SelectionChanged tr = null;
+        SelectionChanged selectionChangedHandlers = null;
         private NetUtils.MousePositionOverUltraGrid _MousePositionOverUltraGrid;
         private System.ComponentModel.IContainer components;
 #endregion
@@ -47,29 +47,29 @@ namespace OperatorUI
         {
             add
             {
-                SelectionChanged sc = this.tr;
-                SelectionChanged sc1;
+                SelectionChanged found = this.selectionChangedHandlers;
+                SelectionChanged expected;
                 do 
                 {
-                    sc1 = sc;
-                    SelectionChanged sc2 = (SelectionChanged)Delegate.Combine(sc1, value);
+                    expected = found;
+                    SelectionChanged updated = (SelectionChanged)Delegate.Combine(expected, value);
                     // CompareExchange returns the value it found. The loop ends only when that
                     // equals the list the new one was built from.
-                    sc = System.Threading.Interlocked.CompareExchange<SelectionChanged>(ref this.tr, sc2, sc1);
-                } while (!Object.ReferenceEquals(sc, sc1));
+                    found = System.Threading.Interlocked.CompareExchange<SelectionChanged>(ref this.selectionChangedHandlers, updated, expected);
+                } while (!Object.ReferenceEquals(found, expected));
             }
             remove
             {
-                SelectionChanged sc = this.tr;
-                SelectionChanged sc1;
+                SelectionChanged found = this.selectionChangedHandlers;
+                SelectionChanged expected;
                 do
                 {
-                    sc1 = sc;
-                    // Removing the last handler leaves tr null, which FireSelectionChanged checks
-                    // for.
-                    SelectionChanged sc2 = (SelectionChanged)Delegate.Remove(sc1, value);
-                    sc = System.Threading.Interlocked.CompareExchange<SelectionChanged>(ref this.tr, sc2, sc1);
-                } while (!Object.ReferenceEquals(sc, sc1));
+                    expected = found;
+                    // Removing the last handler leaves selectionChangedHandlers null, which
+                    // FireSelectionChanged checks for.
+                    SelectionChanged updated = (SelectionChanged)Delegate.Remove(expected, value);
+                    found = System.Threading.Interlocked.CompareExchange<SelectionChanged>(ref this.selectionChangedHandlers, updated, expected);
+                } while (!Object.ReferenceEquals(found, expected));
             }
         }
 
@@ -579,9 +579,9 @@ namespace OperatorUI
 		}
         internal void FireSelectionChanged()
         {
-            if (tr != null)
+            if (selectionChangedHandlers != null)
             {
-                tr();
+                selectionChangedHandlers();
             }
         }
 

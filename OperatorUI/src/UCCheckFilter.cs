@@ -52,7 +52,7 @@ namespace OperatorUI
                 case2Text = value;
             }
         }
-        UpdateInfoString ts = null;
+        UpdateInfoString stateChangedHandlers = null;
         /// <summary>
         /// Same retrying swap as in UCChannelsTable, so concurrent subscriptions are not lost.
         /// </summary>
@@ -60,25 +60,25 @@ namespace OperatorUI
         {
             add
             {
-                UpdateInfoString sc = this.ts;
-                UpdateInfoString sc1;
+                UpdateInfoString found = this.stateChangedHandlers;
+                UpdateInfoString expected;
                 do
                 {
-                    sc1 = sc;
-                    UpdateInfoString sc2 = (UpdateInfoString)Delegate.Combine(sc1, value);
-                    sc = System.Threading.Interlocked.CompareExchange<UpdateInfoString>(ref this.ts, sc2, sc1);
-                } while (!Object.ReferenceEquals(sc, sc1));
+                    expected = found;
+                    UpdateInfoString updated = (UpdateInfoString)Delegate.Combine(expected, value);
+                    found = System.Threading.Interlocked.CompareExchange<UpdateInfoString>(ref this.stateChangedHandlers, updated, expected);
+                } while (!Object.ReferenceEquals(found, expected));
             }
             remove
             {
-                UpdateInfoString sc = this.ts;
-                UpdateInfoString sc1;
+                UpdateInfoString found = this.stateChangedHandlers;
+                UpdateInfoString expected;
                 do
                 {
-                    sc1 = sc;
-                    UpdateInfoString sc2 = (UpdateInfoString)Delegate.Remove(sc1, value);
-                    sc = System.Threading.Interlocked.CompareExchange<UpdateInfoString>(ref this.ts, sc2, sc1);
-                } while (!Object.ReferenceEquals(sc, sc1));
+                    expected = found;
+                    UpdateInfoString updated = (UpdateInfoString)Delegate.Remove(expected, value);
+                    found = System.Threading.Interlocked.CompareExchange<UpdateInfoString>(ref this.stateChangedHandlers, updated, expected);
+                } while (!Object.ReferenceEquals(found, expected));
             }
         }
         /// <summary>
@@ -86,8 +86,8 @@ namespace OperatorUI
         /// </summary>
         void FireStateChanged()
         {
-            if(ts!=null)
-            ts();
+            if(stateChangedHandlers!=null)
+            stateChangedHandlers();
         }
 
 

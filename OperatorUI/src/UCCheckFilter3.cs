@@ -336,24 +336,24 @@ namespace OperatorUI
         {
             get 
             {
-                string str = "";
+                string description = "";
                 if (this.UCEnabled == true)
                 {
                     // A null case text formats as an empty string.
                     switch (this.UCState)
                     {
                         case 1:
-                            str = string.Format("{0}", case1Text);
+                            description = string.Format("{0}", case1Text);
                             break;
                         case 2:
-                            str = string.Format("{0}", case2Text);
+                            description = string.Format("{0}", case2Text);
                             break;
                         case 3:
-                            str = string.Format("{0}", case3Text);
+                            description = string.Format("{0}", case3Text);
                             break;
                     }
                 }
-                return str;
+                return description;
             }
         }
 

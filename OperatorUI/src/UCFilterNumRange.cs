@@ -353,19 +353,19 @@ namespace OperatorUI
         /// <returns></returns>
         public CallsFilterLib.FilterText GetState()
         {
-            CallsFilterLib.FilterText ft = new CallsFilterLib.FilterText();
+            CallsFilterLib.FilterText filterText = new CallsFilterLib.FilterText();
 
-            ft.Enabled = UCEnabled;
+            filterText.Enabled = UCEnabled;
             // The text is filled even when the filter is off, so SetState can restore the bounds
             // of a disabled filter; MinValue and MaxValue are filled only when it is on.
-            ft.Text = EditedText;
-            if (ft.Enabled)
+            filterText.Text = EditedText;
+            if (filterText.Enabled)
             {
-                ft.MinValue = numFrom.Value;
-                ft.MaxValue = numTo.Value;
+                filterText.MinValue = numFrom.Value;
+                filterText.MaxValue = numTo.Value;
             }
 
-            return ft;
+            return filterText;
         }
 
         /// <summary>

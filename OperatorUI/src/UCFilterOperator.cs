@@ -408,8 +408,8 @@ namespace OperatorUI
             // user ticked. On the first Load the combo has no data source yet, so nothing is
             // copied.
             CTIOperatorWrapper[] selectedBeforeEdit = Items.Where(x => x.Selected).ToArray();
-            BindingList<CTIOperatorWrapper> bl = new BindingList<CTIOperatorWrapper>();
-            bl.Add(new CTIOperatorWrapper(op));
+            BindingList<CTIOperatorWrapper> operatorItems = new BindingList<CTIOperatorWrapper>();
+            operatorItems.Add(new CTIOperatorWrapper(op));
 
             IEnumerable<CTIOperator> allOperators = CTIDALC.Instance.GetOperators(false);
             foreach (var o in allOperators)
@@ -419,13 +419,13 @@ namespace OperatorUI
                 if (o.IsActual || ArManager.Instance.CanViewDeletedParamters)
                 {
                     if (ArManager.Instance.CanShowOperator(o.ID))
-                        bl.Add(new CTIOperatorWrapper(o));
+                        operatorItems.Add(new CTIOperatorWrapper(o));
                 }
             }
 
             foreach (var checkedItem in selectedBeforeEdit)
             {
-                CTIOperatorWrapper item = bl.FirstOrDefault(x => x.InternalSource.ID == checkedItem.InternalSource.ID);
+                CTIOperatorWrapper item = operatorItems.FirstOrDefault(x => x.InternalSource.ID == checkedItem.InternalSource.ID);
 
                 if (item != null)
                 {
@@ -434,7 +434,7 @@ namespace OperatorUI
             }
             // The member names set after binding must match the wrapper properties Id, Selected
             // and Name, or checking and display stop working.
-            cbOperator.SetDataBinding(bl, null);
+            cbOperator.SetDataBinding(operatorItems, null);
             cbOperator.ValueMember = "Id";
             cbOperator.CheckedListSettings.CheckStateMember = "Selected";
             cbOperator.DisplayMember = "Name";
@@ -447,21 +447,21 @@ namespace OperatorUI
             Infragistics.Win.UltraWinGrid.UltraCombo c = sender as Infragistics.Win.UltraWinGrid.UltraCombo;
             if (c != null)
             {
-                Infragistics.Win.UltraWinGrid.UltraGridLayout gl = e.Layout;
-                if (gl.Bands.Count > 0)
+                Infragistics.Win.UltraWinGrid.UltraGridLayout layout = e.Layout;
+                if (layout.Bands.Count > 0)
                 {
-                    Infragistics.Win.UltraWinGrid.UltraGridBand b = gl.Bands[0];
+                    Infragistics.Win.UltraWinGrid.UltraGridBand band = layout.Bands[0];
                     int position = 0;
                     // These column names are the wrapper property names. The checkbox column has a
                     // fixed width of 60 and the Id column is hidden.
-                    Infragistics.Win.UltraWinGrid.UltraGridColumn col = b.Columns["Selected"];
+                    Infragistics.Win.UltraWinGrid.UltraGridColumn col = band.Columns["Selected"];
                     col.Header.VisiblePosition = position++;
                     col.MinWidth = col.MaxWidth = col.Width = 60;
 
-                    col = b.Columns["Name"];
+                    col = band.Columns["Name"];
                     col.Header.VisiblePosition = position++;
 
-                    col = b.Columns["Id"];
+                    col = band.Columns["Id"];
                     col.Hidden = true;
                     col.Header.VisiblePosition = position++;
                 }

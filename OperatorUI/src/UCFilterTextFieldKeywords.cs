@@ -275,17 +275,17 @@ namespace OperatorUI
           int orderNumber = 0;
           // The column names come from KeywordWrapper properties. Id stays bound as ValueMember
           // but is hidden.
-          UltraGridColumn clmn =  gridLayoutBand1.Columns["Selected"];
-          clmn.Header.VisiblePosition = orderNumber++;
-          clmn.MinWidth = clmn.MaxWidth = clmn.Width =
+          UltraGridColumn column =  gridLayoutBand1.Columns["Selected"];
+          column.Header.VisiblePosition = orderNumber++;
+          column.MinWidth = column.MaxWidth = column.Width =
             60;
-          clmn = gridLayoutBand1.Columns["Keyword"];
-          clmn.MinWidth = clmn.MaxWidth = clmn.Width =
+          column = gridLayoutBand1.Columns["Keyword"];
+          column.MinWidth = column.MaxWidth = column.Width =
             180;
-          clmn.Header.VisiblePosition = orderNumber++;
-          clmn = gridLayoutBand1.Columns["Id"];
-          clmn.Hidden = true;
-          clmn.Header.VisiblePosition = orderNumber++;
+          column.Header.VisiblePosition = orderNumber++;
+          column = gridLayoutBand1.Columns["Id"];
+          column.Hidden = true;
+          column.Header.VisiblePosition = orderNumber++;
         }
       }
     }

@@ -330,20 +330,20 @@ namespace OperatorUI
                 {
 
                     Infragistics.Win.UltraWinGrid.UltraGridBand sourceComboBand = _layout.Bands[0];
-                    int vp = 0;
+                    int visiblePosition = 0;
 
                     Infragistics.Win.UltraWinGrid.UltraGridColumn sourceColumn = sourceComboBand.Columns["Selected"];
-                    sourceColumn.Header.VisiblePosition = vp++;
+                    sourceColumn.Header.VisiblePosition = visiblePosition++;
                     // The check column width is fixed at 60 so the user cannot resize it.
                     sourceColumn.MinWidth = sourceColumn.MaxWidth = sourceColumn.Width = 60;
 
                     sourceColumn = sourceComboBand.Columns["Name"];
-                    sourceColumn.Header.VisiblePosition = vp++;
+                    sourceColumn.Header.VisiblePosition = visiblePosition++;
 
                     sourceColumn = sourceComboBand.Columns["Id"];
                     // Id stays in the layout as the value member but is never shown.
                     sourceColumn.Hidden = true;
-                    sourceColumn.Header.VisiblePosition = vp++;
+                    sourceColumn.Header.VisiblePosition = visiblePosition++;
                     
                 }
             }

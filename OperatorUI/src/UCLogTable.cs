@@ -227,15 +227,15 @@ namespace OperatorUI
 
         private void ShowTopExceededWarning()
         {
-            UltraToolTipInfo ti = m_ToolTipManager.GetUltraToolTip(this);
+            UltraToolTipInfo toolTip = m_ToolTipManager.GetUltraToolTip(this);
             m_ToolTipManager.HideToolTip();
             // The warning stays up for 15000 ms, that is 15 seconds.
             m_ToolTipManager.AutoPopDelay = 15000;
-            ti.ToolTipImage = ToolTipImage.Warning;
-            ti.ToolTipTitle = ResStringLoader.LoadString("WarningCaption");
-            ti.ToolTipText = ResStringLoader.LoadString("UCLogTableTopExceeded");
-            ti.Appearance.FontData.Name = SystemFonts.MenuFont.Name;
-            ti.Appearance.FontData.SizeInPoints = SystemFonts.MenuFont.SizeInPoints;
+            toolTip.ToolTipImage = ToolTipImage.Warning;
+            toolTip.ToolTipTitle = ResStringLoader.LoadString("WarningCaption");
+            toolTip.ToolTipText = ResStringLoader.LoadString("UCLogTableTopExceeded");
+            toolTip.Appearance.FontData.Name = SystemFonts.MenuFont.Name;
+            toolTip.Appearance.FontData.SizeInPoints = SystemFonts.MenuFont.SizeInPoints;
 
             var total = m_StatusBar.Panels["TotalCount"];
             // The tooltip is pinned to the TotalCount panel, 8 pixels in from its right edge and 4

@@ -313,32 +313,32 @@ namespace OperatorUI
             // objects keyed by Id.
             for (int i = 0; i < m_OperatorList.Count; )
             {
-                var car = m_OperatorList[i];
-                if (list.ContainsKey(car.Id))
+                var groupOperator = m_OperatorList[i];
+                if (list.ContainsKey(groupOperator.Id))
                 {
                     ++i;
                 }
                 else
                 {
                     m_OperatorList.RemoveAt(i);
-                    m_OperatorTable.Remove(car.Id);
+                    m_OperatorTable.Remove(groupOperator.Id);
                 }
             }
 
             // Known ids are updated in place rather than replaced, so the bound list keeps the
             // same objects and the grid keeps its rows; only ids new to this load are appended.
-            foreach (var car in list.Values)
+            foreach (var groupOperator in list.Values)
             {
-                if (m_OperatorTable.ContainsKey(car.Id))
+                if (m_OperatorTable.ContainsKey(groupOperator.Id))
                 {
-                    var tmp = m_OperatorTable[car.Id];
-                    tmp.CtiOperator = car.CtiOperator;
-                    tmp.Settings = car.Settings;                    
+                    var existing = m_OperatorTable[groupOperator.Id];
+                    existing.CtiOperator = groupOperator.CtiOperator;
+                    existing.Settings = groupOperator.Settings;                    
                 }
                 else
                 {
-                    m_OperatorTable[car.Id] = car;
-                    m_OperatorList.Add(car);
+                    m_OperatorTable[groupOperator.Id] = groupOperator;
+                    m_OperatorList.Add(groupOperator);
                 }
             }
 

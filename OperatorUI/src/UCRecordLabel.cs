@@ -162,8 +162,8 @@ namespace OperatorUI
         /// </summary>
         private void ultraButtonClose_Click(object sender, EventArgs e)
         {
-            Form f1 = this.FindForm();
-            f1.Close();
+            Form form = this.FindForm();
+            form.Close();
         }
 
         private void ultraButtonPrev_Click(object sender, EventArgs e)

@@ -196,110 +196,110 @@ namespace OperatorUI
       e.Layout.Bands[0].Columns["GroupName"].Header.Appearance.Image = NetUIResources.ResStringLoader.LoadImage("cti_group.png");
       e.Layout.Bands[0].Columns["GroupName"].Header.Appearance.ImageHAlign = HAlign.Center;
 
-      UltraGridColumn tmp;
+      UltraGridColumn column;
       int visibleIndex = 0;
 
       // 0.
-      tmp = e.Layout.Bands[0].Columns["ChannelID"];
+      column = e.Layout.Bands[0].Columns["ChannelID"];
       // Header captions stay empty so only the image shows. The Tag text is what MouseEnterElement
       // shows as the header tooltip.
-      tmp.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableChannelID");
-      tmp.Header.Caption = "";
-      tmp.Header.VisiblePosition = visibleIndex++;
-      tmp.Hidden = false;
-      tmp.Width = 30;
+      column.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableChannelID");
+      column.Header.Caption = "";
+      column.Header.VisiblePosition = visibleIndex++;
+      column.Hidden = false;
+      column.Width = 30;
 
       // 1.
-      tmp = e.Layout.Bands[0].Columns["Level"];
-      tmp.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableLevel");
-      tmp.Header.Caption = "";
-      tmp.Header.VisiblePosition = visibleIndex++;
-      tmp.Hidden = false;
-      tmp.Width = 45;
+      column = e.Layout.Bands[0].Columns["Level"];
+      column.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableLevel");
+      column.Header.Caption = "";
+      column.Header.VisiblePosition = visibleIndex++;
+      column.Hidden = false;
+      column.Width = 45;
 
       // 2.
-      tmp = e.Layout.Bands[0].Columns["MainChannelState"];
-      tmp.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableMainChannelState");
-      tmp.Header.Caption = "";
-      tmp.Header.VisiblePosition = visibleIndex++;
-      tmp.Hidden = false;
-      tmp.Width = 32;
+      column = e.Layout.Bands[0].Columns["MainChannelState"];
+      column.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableMainChannelState");
+      column.Header.Caption = "";
+      column.Header.VisiblePosition = visibleIndex++;
+      column.Hidden = false;
+      column.Width = 32;
 
       // 3.
-      tmp = e.Layout.Bands[0].Columns["State"];
-      tmp.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableState");
-      tmp.Header.Caption = "";
-      tmp.Header.VisiblePosition = visibleIndex++;
-      tmp.Hidden = false;
-      tmp.Width = 30;
+      column = e.Layout.Bands[0].Columns["State"];
+      column.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableState");
+      column.Header.Caption = "";
+      column.Header.VisiblePosition = visibleIndex++;
+      column.Hidden = false;
+      column.Width = 30;
 
       // 4.
-      tmp = e.Layout.Bands[0].Columns["Duration"];
-      tmp.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableDuration");
-      tmp.Header.Caption = "";
-      tmp.Header.VisiblePosition = visibleIndex++;
-      tmp.Hidden = false;
-      tmp.Width = 60;
+      column = e.Layout.Bands[0].Columns["Duration"];
+      column.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableDuration");
+      column.Header.Caption = "";
+      column.Header.VisiblePosition = visibleIndex++;
+      column.Hidden = false;
+      column.Width = 60;
 
       // 5.
-      tmp = e.Layout.Bands[0].Columns["Number2"];
-      tmp.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableNumber1");
-      tmp.Header.Caption = "";
-      tmp.Header.VisiblePosition = visibleIndex++;
-      tmp.Hidden = false;
-      tmp.Width = 80;
+      column = e.Layout.Bands[0].Columns["Number2"];
+      column.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableNumber1");
+      column.Header.Caption = "";
+      column.Header.VisiblePosition = visibleIndex++;
+      column.Hidden = false;
+      column.Width = 80;
 
       // 6.
-      tmp = e.Layout.Bands[0].Columns["Direction"];
-      tmp.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableDirection");
-      tmp.Header.Caption = "";
-      tmp.Header.VisiblePosition = visibleIndex++;
-      tmp.Hidden = false;
-      tmp.Width = 25;
+      column = e.Layout.Bands[0].Columns["Direction"];
+      column.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableDirection");
+      column.Header.Caption = "";
+      column.Header.VisiblePosition = visibleIndex++;
+      column.Hidden = false;
+      column.Width = 25;
 
       // 7.
-      tmp = e.Layout.Bands[0].Columns["Number1"];
-      tmp.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableNumber2");
-      tmp.Header.Caption = "";
-      tmp.Header.VisiblePosition = visibleIndex++;
-      tmp.Hidden = false;
-      tmp.Width = 80;
+      column = e.Layout.Bands[0].Columns["Number1"];
+      column.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableNumber2");
+      column.Header.Caption = "";
+      column.Header.VisiblePosition = visibleIndex++;
+      column.Hidden = false;
+      column.Width = 80;
 
       // 8.
-      tmp = e.Layout.Bands[0].Columns["StationName"];
-      tmp.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableStationName");
-      tmp.Header.Caption = "";
-      tmp.Header.VisiblePosition = visibleIndex++;
-      tmp.Hidden = false;
-      tmp.Width = 80;
+      column = e.Layout.Bands[0].Columns["StationName"];
+      column.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableStationName");
+      column.Header.Caption = "";
+      column.Header.VisiblePosition = visibleIndex++;
+      column.Hidden = false;
+      column.Width = 80;
 
       // 9.
-      tmp = e.Layout.Bands[0].Columns["SourceId"];
-      tmp.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableChannelID");
-      tmp.Header.Caption = "";
-      tmp.Header.VisiblePosition = visibleIndex++;
-      tmp.Hidden = true;
-      tmp.Width = 30;
+      column = e.Layout.Bands[0].Columns["SourceId"];
+      column.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableChannelID");
+      column.Header.Caption = "";
+      column.Header.VisiblePosition = visibleIndex++;
+      column.Hidden = true;
+      column.Width = 30;
 
       // 10.
-      tmp = e.Layout.Bands[0].Columns["OperatorName"];
-      tmp.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableOperatorName");
-      tmp.Header.Caption = "";
-      tmp.Header.VisiblePosition = visibleIndex++;
-      tmp.Hidden = false;
-      tmp.Width = 80;
+      column = e.Layout.Bands[0].Columns["OperatorName"];
+      column.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableOperatorName");
+      column.Header.Caption = "";
+      column.Header.VisiblePosition = visibleIndex++;
+      column.Hidden = false;
+      column.Width = 80;
 
       // 11.
-      tmp = e.Layout.Bands[0].Columns["GroupName"];
-      tmp.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableGroupName");
-      tmp.Header.Caption = "";
-      tmp.Header.VisiblePosition = visibleIndex++;
-      tmp.Hidden = false;
-      tmp.Width = 80;
+      column = e.Layout.Bands[0].Columns["GroupName"];
+      column.Header.Tag = NetUIResources.ResStringLoader.LoadString("UCSbChannelsTableGroupName");
+      column.Header.Caption = "";
+      column.Header.VisiblePosition = visibleIndex++;
+      column.Hidden = false;
+      column.Width = 80;
 
       //=== скрытые колонки ===
-      tmp = e.Layout.Bands[0].Columns["ChangeTime"];
-      tmp.Hidden = true;
+      column = e.Layout.Bands[0].Columns["ChangeTime"];
+      column.Hidden = true;
 
       //=== установим список псевдонимов напрвления передачи ===
       if (ultraGridChannels.DisplayLayout.ValueLists.IndexOf("Direction") < 0)
@@ -363,15 +363,15 @@ namespace OperatorUI
       UserProfile.UserProfileConfig.Instance.Load(ultraGridChannels);
 
       // Level-Progress Bar
-      ProgressBarEditor pbe = new ProgressBarEditor();
+      ProgressBarEditor levelEditor = new ProgressBarEditor();
       // Level values are drawn against a range of 0 to 96. A level of 48 fills half the cell.
-      pbe.Maximum = 96;
-      pbe.Style = Infragistics.Win.UltraWinProgressBar.ProgressBarStyle.Continuous;
-      pbe.FillAppearance = new Infragistics.Win.Appearance();
+      levelEditor.Maximum = 96;
+      levelEditor.Style = Infragistics.Win.UltraWinProgressBar.ProgressBarStyle.Continuous;
+      levelEditor.FillAppearance = new Infragistics.Win.Appearance();
 
-      pbe.FillAppearance.ImageBackground = NetUIResources.ResStringLoader.LoadImage("level_a.png");
-      pbe.FillAppearance.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
-      ultraGridChannels.DisplayLayout.Bands[0].Columns["Level"].Editor = pbe;
+      levelEditor.FillAppearance.ImageBackground = NetUIResources.ResStringLoader.LoadImage("level_a.png");
+      levelEditor.FillAppearance.ImageBackgroundStyle = Infragistics.Win.ImageBackgroundStyle.Stretched;
+      ultraGridChannels.DisplayLayout.Bands[0].Columns["Level"].Editor = levelEditor;
     }
 
     #region Internal
@@ -465,8 +465,8 @@ namespace OperatorUI
       // of a disconnected station.
       while (jx < _AllChannels.Count)
       {
-        SbChannel item1 = (SbChannel)_AllChannels[jx];
-        if (item1.Station().Name.ToUpper() == stationName)
+        SbChannel channel = (SbChannel)_AllChannels[jx];
+        if (channel.Station().Name.ToUpper() == stationName)
           _AllChannels.RemoveAt(jx);
         else
           jx++;
@@ -755,16 +755,16 @@ namespace OperatorUI
           case "Pause":
             // A state button has already toggled when ToolClick arrives, so Checked is the state
             // the user asks for.
-            StateButtonTool m1 = (StateButtonTool)ev.Tool;
-            OnPause(_SelectedChannel, m1.Checked);
+            StateButtonTool pauseButton = (StateButtonTool)ev.Tool;
+            OnPause(_SelectedChannel, pauseButton.Checked);
             break;
           case "Recording":
-            StateButtonTool m2 = (StateButtonTool)ev.Tool;
-            OnRecording(_SelectedChannel, m2.Checked);
+            StateButtonTool recordingButton = (StateButtonTool)ev.Tool;
+            OnRecording(_SelectedChannel, recordingButton.Checked);
             break;
           case "Monitoring":
-            StateButtonTool m3 = (StateButtonTool)ev.Tool;
-            OnMonitoring(_SelectedChannel, m3.Checked);
+            StateButtonTool monitoringButton = (StateButtonTool)ev.Tool;
+            OnMonitoring(_SelectedChannel, monitoringButton.Checked);
             break;
           case "SettingsGroup":
           case "Settings":
