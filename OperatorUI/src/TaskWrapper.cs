@@ -121,7 +121,7 @@ namespace OperatorUI
 
         public void Update()
         {
-            Guid tmpId = m_Task.ID;
+            Guid taskId = m_Task.ID;
 
             List<Task> taskList = null;
 
@@ -130,14 +130,11 @@ namespace OperatorUI
                 // Loads the whole task list and looks for a match by ID; if the task is no longer
                 // there, the wrapper keeps its old values.
                 taskList = Dalc.BasicDalc<Dalc.QM.QMDalc>.Instance.TaskList();
-                foreach (Task tsk in taskList)
+                foreach (Task task in taskList)
                 {
-                    if (tmpId == tsk.ID)
+                    if (taskId == task.ID)
                     {
-                        List<Task> tsks;
-                        tsks = new List<Task>();
-                        tsks.Add(tsk);
-                        SetTask(tsks[0]);
+                        SetTask(task);
                         break;
                     }
                 }
