@@ -93,7 +93,7 @@ namespace OperatorUI
         {
             bool isFileAccessProtocol = RecordingAccess.Instance.IsFileAccessProtocol;
 
-            FormCallsErasingProgress.delegateIncrement del4 = cep.MakeIncrement;
+            FormCallsErasingProgress.delegateIncrement increment = m_erasingProgress.MakeIncrement;
             Action<Call>localInvoker = delegate(Call call)
            {
                DbLoggerAssistant.Write(EventType.UserAction, MessageID.NetUIAuditHardDelete, call.CallID, call.m_CallLID, call.ObjectName, call.RemotePhoneNumber, call.m_CallDirection.ToString(), call.StartTime.ToString(), call.Duration, call.OperatorName, call.GroupName);
@@ -157,8 +157,8 @@ namespace OperatorUI
                         {
                             localInvoker(call);
 
-                            cep.Invoke(del4);
-                            if (cep.ShouldStop)
+                            m_erasingProgress.Invoke(increment);
+                            if (m_erasingProgress.ShouldStop)
                                 break;
                         }
                     }
@@ -239,10 +239,10 @@ namespace OperatorUI
                             {
                                 localInvoker(fcObj.Key);
 
-                                cep.Invoke(del4);
+                                m_erasingProgress.Invoke(increment);
                                 // Stopping from the progress dialog ends the loop after the
                                 // current call, so calls already deleted remain deleted.
-                                if (cep.ShouldStop)
+                                if (m_erasingProgress.ShouldStop)
                                     break;
                             }
                         }
@@ -271,7 +271,7 @@ namespace OperatorUI
         {
             try
             {
-                FormCallsErasingProgress.delegateIncrement del4 = cep.MakeIncrement;
+                FormCallsErasingProgress.delegateIncrement increment = m_erasingProgress.MakeIncrement;
                 foreach (Call call in m_erasingCallsLst)
                 {
                     // The flag is set before the write, so a call whose write fails still keeps
@@ -288,8 +288,8 @@ namespace OperatorUI
                     }
                     // Progress advances for each call, including a failed one, so the bar reaches
                     // the total count that was given to the dialog.
-                    cep.Invoke(del4);
-                    if (cep.ShouldStop)
+                    m_erasingProgress.Invoke(increment);
+                    if (m_erasingProgress.ShouldStop)
                         break;
                 }
             }
@@ -491,8 +491,8 @@ namespace OperatorUI
         void OnDelete2Bin()
         {
             delegateMakeDelete del = new delegateMakeDelete(MakeDelete2Bin);
-            cep = new FormCallsErasingProgress(del, m_erasingCallsLst.Count);
-            cep.ShowDialog(this);
+            m_erasingProgress = new FormCallsErasingProgress(del, m_erasingCallsLst.Count);
+            m_erasingProgress.ShowDialog(this);
         }
 
         /// <summary>
@@ -929,8 +929,8 @@ namespace OperatorUI
         private void OnPermanentDelete()
         {
             delegateMakeDelete del = new delegateMakeDelete(MakeDelete);
-            cep = new FormCallsErasingProgress(del, m_erasingCallsLst.Count);
-            cep.ShowDialog(this);
+            m_erasingProgress = new FormCallsErasingProgress(del, m_erasingCallsLst.Count);
+            m_erasingProgress.ShowDialog(this);
         }
     }
 }

@@ -96,7 +96,7 @@ namespace OperatorUI {
 
 		private void RestoreCursor() {
 			if (WaitCursor) {
-				Cursor = cCursor;
+				Cursor = m_savedCursor;
 				WaitCursor = false;
 			}
 		}

@@ -174,7 +174,7 @@ namespace OperatorUI
             // overwrite it with the wait cursor.
             if (!WaitCursor)
             {
-                cCursor = Cursor;
+                m_savedCursor = Cursor;
                 this.Cursor = Cursors.WaitCursor;
                 WaitCursor = true;
             }

@@ -114,11 +114,11 @@ namespace OperatorUI
 
                 // A find-recording request reloads only the calls in m_callIDs. Otherwise the
                 // whole table is rebuilt from the filter and date range.
-                Action<CallsRefreshParams, Task, bool, string> dmr;
+                Action<CallsRefreshParams, Task, bool, string> refreshCalls;
                 if (isFindRecordingActive)
-                    dmr = new Action<CallsRefreshParams, Task, bool, string>(m_callsTable.RefreshByCallIDs);
+                    refreshCalls = new Action<CallsRefreshParams, Task, bool, string>(m_callsTable.RefreshByCallIDs);
                 else
-                    dmr = new Action<CallsRefreshParams, Task, bool, string>(m_callsTable.Create);
+                    refreshCalls = new Action<CallsRefreshParams, Task, bool, string>(m_callsTable.Create);
 
                 // The task and its "only task calls" flag are read here on the UI thread and
                 // captured, because the worker must not touch the selector control.
@@ -141,7 +141,7 @@ namespace OperatorUI
 
                     m_userDefNames = RefreshUserDefNames();
 
-                    dmr(callsRefreshParams, qmTask, qmTaskCallsOnly, "UCCallsTable.OnRefresh");
+                    refreshCalls(callsRefreshParams, qmTask, qmTaskCallsOnly, "UCCallsTable.OnRefresh");
 
                     // A failed query with an exception is rethrown, so the worker reports an
                     // error. A failed query without an exception goes on into the UI block, which
@@ -490,13 +490,13 @@ namespace OperatorUI
             {
                 // scroll position
                 CallBase firstObject = null;
-                RowScrollRegion rsr = gCalls.DisplayLayout.RowScrollRegions[0];
-                if (rsr.VisibleRows.Count > 0)
+                RowScrollRegion scrollRegion = gCalls.DisplayLayout.RowScrollRegions[0];
+                if (scrollRegion.VisibleRows.Count > 0)
                 {
-                    UltraGridRow fr = rsr.FirstRow;
-                    if (fr != null)
+                    UltraGridRow firstRow = scrollRegion.FirstRow;
+                    if (firstRow != null)
                     {
-                        firstObject = (CallBase)fr.ListObject;
+                        firstObject = (CallBase)firstRow.ListObject;
                     }
                 }
 
@@ -514,7 +514,7 @@ namespace OperatorUI
                     if (index >= 0)
                     {
                         UltraGridRow row = gCalls.Rows.GetRowWithListIndex(index);
-                        rsr.FirstRow = row;
+                        scrollRegion.FirstRow = row;
                     }
                 }
 
@@ -746,8 +746,8 @@ namespace OperatorUI
             }
             // Invoke is synchronous, so "finished" is traced only after the UI thread has run
             // OnAutoUpdateFinished.
-            delegateOnAutoUpdateFinished dest = new delegateOnAutoUpdateFinished(this.OnAutoUpdateFinished);
-            this.Invoke(dest, ar);
+            delegateOnAutoUpdateFinished onFinished = new delegateOnAutoUpdateFinished(this.OnAutoUpdateFinished);
+            this.Invoke(onFinished, ar);
             Trace.WriteLine("OnAutoUpdate: finished");
         }
         #endregion

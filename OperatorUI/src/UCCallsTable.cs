@@ -38,8 +38,8 @@ namespace OperatorUI
 		private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _UCCallsTable_Toolbars_Dock_Area_Left;
 		private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _UCCallsTable_Toolbars_Dock_Area_Right;
 		private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _UCCallsTable_Toolbars_Dock_Area_Top;
-		private System.Windows.Forms.Cursor cCursor;
-		private FormCallsErasingProgress cep;
+		private System.Windows.Forms.Cursor m_savedCursor;
+		private FormCallsErasingProgress m_erasingProgress;
 		private FormRecordLabel m_FormRecordLabel;
 		private FormUltraCallsGridFilterDropDownProgress m_FormUltraCallsGridFilterDropDownProgress;
 		private UCCalendar ucCalendar;

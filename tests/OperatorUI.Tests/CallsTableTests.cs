@@ -200,7 +200,7 @@ namespace OperatorUI.Tests
             m_tab.CallsTable.OnDeleteCalls += ids =>
                 {
                     deletion = System.Threading.Thread.CurrentThread;
-                    var progress = AdminTestTools.Field<FormCallsErasingProgress>(m_tab.CallsTable, "cep");
+                    var progress = AdminTestTools.Field<FormCallsErasingProgress>(m_tab.CallsTable, "m_erasingProgress");
                     progress.Invoke(new MethodInvoker(progress.Close));
                 };
 
