@@ -209,7 +209,7 @@ namespace OperatorUI
             ucQMTaskSelector.BtnNextClick += OnTaskNextButtonPressed;
             ucQMTaskSelector.BtnPreviousClick += OnTaskPrevButtonPressed;
 			m_maxFilesCanPlay = (int)RegistryHelper.UserReadRegistryValue("SmartLogger2",
-				"MaxFilesCanPlay", EXPORT_COLUMN_CONVERT_SOUND_PORTION_SEC);
+				"MaxFilesCanPlay", m_maxFilesCanPlay);
 			// Scrolling or resizing starts loading for the rows now in view.
 			gCalls.AfterRowRegionScroll += (sender, args) => ComplexCallLoadVisibleRows(true);
 			gCalls.AfterRowRegionSize += (sender, args) => ComplexCallLoadVisibleRows(true);

@@ -132,11 +132,11 @@ namespace OperatorUI
 				}
 				else if((_x is QmTaskResult) && (_y is QmTaskResult))
 				{
-					// Ignored results sort as if their value were
-					// EXPORT_COLUMN_CONVERT_SOUND_PORTION_SEC rather than their own enum value.
-					// Every other result sorts by its underlying integer.
-					int x = (((QmTaskResult)_x) == QmTaskResult.Ignored) ? EXPORT_COLUMN_CONVERT_SOUND_PORTION_SEC : (int)_x;
-					int y = (((QmTaskResult)_y) == QmTaskResult.Ignored) ? EXPORT_COLUMN_CONVERT_SOUND_PORTION_SEC : (int)_y;
+					// Ignored results sort as if their value were 10 rather than their own enum
+					// value, after every other result. Every other result sorts by its underlying
+					// integer.
+					int x = (((QmTaskResult)_x) == QmTaskResult.Ignored) ? 10 : (int)_x;
+					int y = (((QmTaskResult)_y) == QmTaskResult.Ignored) ? 10 : (int)_y;
 					ret = x.CompareTo(y);
 				}
 				else if ((_x is TaskStateValues) && (_y is TaskStateValues))
