@@ -82,8 +82,8 @@ namespace OperatorUI
 			}
 			else
 			{
-				TimeSpan sp = DateTime.Now.Subtract(m_LastUpdate);
-				if (sp.TotalSeconds > MAX_SEC_COUNT)
+				TimeSpan sinceUpdate = DateTime.Now.Subtract(m_LastUpdate);
+				if (sinceUpdate.TotalSeconds > MAX_SEC_COUNT)
 				{
 					m_LastUpdate = DateTime.Now;
 					needReload = true;

@@ -263,7 +263,7 @@ namespace OperatorUI
             {
                 return str;
             }
-            HashSet<Guid> hs = new HashSet<Guid>();
+            HashSet<Guid> ids = new HashSet<Guid>();
             // Splitting on both comma and quote leaves the bare ids plus empty or blank pieces,
             // which are skipped; Guid.Parse throws if any other text is in the list.
             string[] items = str.Split(new char[] { ',', '\'' });
@@ -272,20 +272,20 @@ namespace OperatorUI
                 string itemTrimed = item.Trim();
                 if (itemTrimed != "")
                 {
-                    hs.Add(Guid.Parse(itemTrimed));
+                    ids.Add(Guid.Parse(itemTrimed));
                 }
             }
             // The set also drops duplicates, so removing one id clears every copy. Items are
             // rejoined with ", ", a different separator from the one used when adding.
-            hs.Remove(_value);
+            ids.Remove(_value);
             StringBuilder sb = new StringBuilder();
             int n = 0;
-            foreach (Guid g in hs)
+            foreach (Guid g in ids)
             {
                 sb.Append(String.Format("'{0}'", g.ToString()));
                 // No separator after the last item; with no items left the result is "", which
                 // callers test to disable the condition.
-                if (n < hs.Count - 1)
+                if (n < ids.Count - 1)
                 {
                     sb.Append(", ");
                 }

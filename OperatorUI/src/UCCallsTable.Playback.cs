@@ -234,12 +234,12 @@ namespace OperatorUI
                     {
                         Dictionary<string, string> fileNameShow = new Dictionary<string, string>();
                         int i = 0;
-                        foreach (var fname2 in fileNames)
+                        foreach (var pageFile in fileNames)
                         {
                             i++;
                             // Labels are numbered from 1 in page order. The dictionary would throw
                             // if the localized format produced two identical labels.
-                            fileNameShow.Add(string.Format(Localization.FaxPreviewItem_Label, i), fname2.GetLocalFullPath());
+                            fileNameShow.Add(string.Format(Localization.FaxPreviewItem_Label, i), pageFile.GetLocalFullPath());
                         }
 
                         OperatorUI.Controls.PreviewImages.Show(

@@ -27,21 +27,21 @@ namespace OperatorUI
         {
             try
             {
-                ArrayList ch = ucChannelsTable1.GetSelectedChannelsID();
-                if(ch.Count>0)
+                ArrayList sourceIds = ucChannelsTable1.GetSelectedChannelsID();
+                if(sourceIds.Count>0)
                 {
                     FormRCIDChange form = new FormRCIDChange();
                     // With several channels there is no single current value to show, so the form
                     // opens with its own default.
-                    if(ch.Count==1) //by default form shows current value only of one chnnel processed
+                    if(sourceIds.Count==1) //by default form shows current value only of one chnnel processed
                     {
-                        form.Value = Dalc.SourceDALC.Instance.GetRCID((Guid)ch[0]);
+                        form.Value = Dalc.SourceDALC.Instance.GetRCID((Guid)sourceIds[0]);
                     }
                     if(form.ShowDialog(this)==System.Windows.Forms.DialogResult.OK)
                     {
                         int value = form.Value;
                         Source[] sources = SourceDALC.Instance.GetSources();
-                        foreach (Guid source_id in ch)
+                        foreach (Guid source_id in sourceIds)
 				        {
 					        // First throws if a selected channel is missing from the freshly read
 					        // sources, and the catch then rethrows after logging; channels

@@ -1097,10 +1097,10 @@ namespace OperatorUI
             rows.Add(row);
         }
 
-        UltraGridRow[] rows1 = new UltraGridRow[rows.Count];
-        rows.CopyTo(rows1);
+        UltraGridRow[] selectedRows = new UltraGridRow[rows.Count];
+        rows.CopyTo(selectedRows);
         ultraGridChannels.Selected.Rows.Clear();
-        ultraGridChannels.Selected.Rows.AddRange(rows1);
+        ultraGridChannels.Selected.Rows.AddRange(selectedRows);
       }
     }
 
