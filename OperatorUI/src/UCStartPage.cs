@@ -221,8 +221,7 @@ namespace OperatorUI
 
 				if (dvNews != null)
 				{
-					string temp = ComposeNews(m_CachedChannels, m_RssMaxCount);
-					dvNews.InnerHtml = temp;
+					dvNews.InnerHtml = ComposeNews(m_CachedChannels, m_RssMaxCount);
 				}
 			}
 		}
