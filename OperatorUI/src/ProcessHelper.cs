@@ -29,18 +29,18 @@ namespace OperatorUI
                 {
                     if (process.WaitForExit(timeout))
                     {
-                        Log.Instance.Debug("ProcessHelper: successfully started '{0}', {1}'", (object)cmd, (object)arg);
+                        Log.Instance.Debug("ProcessHelper: successfully started '{0}', {1}'", cmd, arg);
                         return true;
                     }
                     // A process still running when the timeout expires is killed, and the call
                     // reports false.
                     process.Kill();
-                    Log.Instance.Debug("ProcessHelper: process killed '{0}', {1}'", (object)cmd, (object)arg);
+                    Log.Instance.Debug("ProcessHelper: process killed '{0}', {1}'", cmd, arg);
                     return false;
                 }
                 return true;
             }
-            Log.Instance.Debug("ProcessHelper: Couldn\'t start '{0}', {1}'", (object)cmd, (object)arg);
+            Log.Instance.Debug("ProcessHelper: Couldn\'t start '{0}', {1}'", cmd, arg);
             return false;
         }
     }

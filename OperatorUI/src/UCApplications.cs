@@ -295,7 +295,7 @@ namespace OperatorUI
 
         private void ultraToolbarsManager1_ToolClick(object sender, ToolClickEventArgs e)
         {
-            switch (((ToolEventArgs)e).Tool.Key)
+            switch (e.Tool.Key)
             {
                 case "Add":
                     AddApplication();

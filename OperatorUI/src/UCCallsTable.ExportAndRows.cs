@@ -582,7 +582,7 @@ namespace OperatorUI
 				if (this.IsRowContainsCall(row))
 				{
 					Call rowCall = this.GetRowCall(row);
-					privileges &= (ResourcePrivilegesWrapper)ArManager.Instance.GetResourcePrivileges(rowCall);
+					privileges &= ArManager.Instance.GetResourcePrivileges(rowCall);
 					// isDelivered is only ever cleared here; callers must pass true in. Fake calls
 					// are not counted.
 					if (rowCall.CallState != CallBase.CallStateValues.Delivered && !rowCall.m_IsFakeCall)
@@ -613,7 +613,7 @@ namespace OperatorUI
 				if (callBase is Call)
 				{
 					Call call = (Call)callBase;
-					privileges &= (ResourcePrivilegesWrapper)ArManager.Instance.GetResourcePrivileges(call);
+					privileges &= ArManager.Instance.GetResourcePrivileges(call);
 					if (call.CallState != CallBase.CallStateValues.Delivered && !call.m_IsFakeCall)
 					{
 						isDelivered = false;

@@ -323,11 +323,11 @@ namespace OperatorUI
 
 
             //Sync visibility
-            foreach (var column in ((UltraGridBase)gCalls).DisplayLayout.Bands[0].Columns)
+            foreach (var column in gCalls.DisplayLayout.Bands[0].Columns)
             {
                 // Band 1 holds the child rows of complex calls. Its columns mirror band 0 by key;
                 // keys found only in band 1 keep their own settings.
-                foreach (var innerColumn in ((UltraGridBase)gCalls).DisplayLayout.Bands[1].Columns)
+                foreach (var innerColumn in gCalls.DisplayLayout.Bands[1].Columns)
                 {
                     if (column.Key == innerColumn.Key)
                     {
@@ -338,9 +338,9 @@ namespace OperatorUI
             }
 
             //Sync order
-            foreach (var source in ((UltraGridBase)gCalls).DisplayLayout.Bands[0].Columns.Cast<UltraGridColumn>().OrderBy(x => x.Header.VisiblePosition))
+            foreach (var source in gCalls.DisplayLayout.Bands[0].Columns.Cast<UltraGridColumn>().OrderBy(x => x.Header.VisiblePosition))
             {
-                foreach (var target in ((UltraGridBase)gCalls).DisplayLayout.Bands[1].Columns)
+                foreach (var target in gCalls.DisplayLayout.Bands[1].Columns)
                 {
                     if (source.Key == target.Key)
                     {
@@ -459,7 +459,7 @@ namespace OperatorUI
                 // Only the rows currently in the first scroll region's viewport get their
                 // complex-call data loaded here; rows scrolled into view later are recoloured by
                 // the AfterRowRegionScroll handler.
-                ComplexCallLoad(((UltraGridBase)gCalls).DisplayLayout.RowScrollRegions[0].VisibleRows, true);
+                ComplexCallLoad(gCalls.DisplayLayout.RowScrollRegions[0].VisibleRows, true);
 
                 UpdateStatusBarPanels();
 
@@ -579,9 +579,9 @@ namespace OperatorUI
 
         private void ucRecordLabel1_OnPlayRecordLabel(UCRecordLabel ucRecordLabel1)
         {
-            if (IsActive && ((UltraGridBase)gCalls).ActiveRow != null)
+            if (IsActive && gCalls.ActiveRow != null)
             {
-                PlayFile(((UltraGridBase)gCalls).ActiveRow, 0);
+                PlayFile(gCalls.ActiveRow, 0);
             }
         }
 
@@ -607,7 +607,7 @@ namespace OperatorUI
                 var call = ActiveRowCall;
                 if (call == null)
                     return;
-                UCRecordLabel recordLabel = (UCRecordLabel)ucRecordLabel1;
+                UCRecordLabel recordLabel = ucRecordLabel1;
                 // The label form can lag behind the active row. Saving field values from one call
                 // onto another would corrupt it, so a mismatch aborts the save.
                 if (call.CallID != recordLabel.CallID)
@@ -733,7 +733,7 @@ namespace OperatorUI
                 // The write happens before the audit entries. If it throws, nothing is logged as
                 // changed.
                 call.Write();
-                RefreshRow(((UltraGridBase)gCalls).ActiveRow);
+                RefreshRow(gCalls.ActiveRow);
 
                 foreach (var item in changes)
                 {
@@ -745,7 +745,7 @@ namespace OperatorUI
             catch (SqlException ex)
             {
                 Log.Instance.Exception(ex).Error("SQL Exception");
-                MessageBox.Show(Localization.txt_couldNotPerformOperation, (string)NetUIResources.ResStringLoader.LoadString("Error"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                MessageBox.Show(Localization.txt_couldNotPerformOperation, NetUIResources.ResStringLoader.LoadString("Error"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             }
             catch (Exception ex)
             {

@@ -390,7 +390,7 @@ namespace OperatorUI
                     if (c.Hidden)
                         continue;
 
-                    var ci = new UltraColumnInfo((String)c.Key, c.Header.Tag as String, c.Header.Appearance.Image as Image);
+                    var ci = new UltraColumnInfo(c.Key, c.Header.Tag as String, c.Header.Appearance.Image as Image);
                     result.Add(ci);
                 }
                 return result;

@@ -175,8 +175,8 @@ namespace OperatorUI
 				// set below applies to the active cell as well.
 				layout.Override.ActiveCellAppearance = layout.Override.ActiveRowAppearance;
 				layout.Override.ActiveRowCellAppearance = null;
-				layout.Override.SelectedRowAppearance.ForeColor = (Color)(layout.Override.ActiveRowAppearance.ForeColor);
-				layout.Override.SelectedRowAppearance.BackColor = (Color)(layout.Override.ActiveRowAppearance.BackColor);
+				layout.Override.SelectedRowAppearance.ForeColor = layout.Override.ActiveRowAppearance.ForeColor;
+				layout.Override.SelectedRowAppearance.BackColor = layout.Override.ActiveRowAppearance.BackColor;
 				layout.Override.AllowAddNew = AllowAddNew.No;
 				layout.Override.AllowDelete = Infragistics.Win.DefaultableBoolean.False;
 				layout.Override.RowAlternateAppearance.BackColor = Color.WhiteSmoke;

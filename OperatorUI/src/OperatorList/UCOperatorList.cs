@@ -151,7 +151,7 @@ namespace OperatorUI.OperatorList
 				{
 					var valueList = ultraGrid1.DisplayLayout.ValueLists.Add( "IsMonitoring" );
 					// Only true has an image, so false cells show nothing.
-					valueList.ValueListItems.Add( CreateValueListItem( (bool) true, null, ResStringLoader.LoadImage("processed.png") ) );
+					valueList.ValueListItems.Add( CreateValueListItem( true, null, ResStringLoader.LoadImage("processed.png") ) );
 					valueList.DisplayStyle = Infragistics.Win.ValueListDisplayStyle.Picture;
 				}
 				if ( layout.ValueLists.IndexOf( "SourceMode" ) < 0 )
@@ -179,7 +179,7 @@ namespace OperatorUI.OperatorList
 				if ( layout.ValueLists.IndexOf( "IsVIP" ) < 0 )
 				{
 					var valueList = ultraGrid1.DisplayLayout.ValueLists.Add( "IsVIP" );
-					valueList.ValueListItems.Add( CreateValueListItem( (bool) true, null, OperatorUI.Properties.Resources.star_hover_active) );
+					valueList.ValueListItems.Add( CreateValueListItem( true, null, OperatorUI.Properties.Resources.star_hover_active) );
                     valueList.DisplayStyle = Infragistics.Win.ValueListDisplayStyle.Picture;
 				}
 
