@@ -666,8 +666,7 @@ namespace OperatorUI
             if (c.m_VideoFolderID != Guid.Empty && !String.IsNullOrWhiteSpace(c.m_VideoFileName))
             {
                 string folderName = CallsTable.GetFolderNameByID(c.m_VideoFolderID);
-                string fileName = System.IO.Path.Combine(folderName, c.m_VideoFileName);
-                return fileName;
+                return System.IO.Path.Combine(folderName, c.m_VideoFileName);
             }
             return null;
         }
@@ -899,8 +898,7 @@ namespace OperatorUI
 
             try
             {
-                IndexFileWriter writer = new IndexFileWriter(path_to_index_file);
-                return writer;
+                return new IndexFileWriter(path_to_index_file);
             }
             catch (Exception ex)
             {
