@@ -235,16 +235,16 @@ namespace OperatorUI
 			{
 				if (row.Band.Index == 0)
 					return false;
-				var parentRow = row.ParentRow.ListObject as ComplexCall;
+				var parentCall = row.ParentRow.ListObject as ComplexCall;
 				// A negative list index has no entry in Calls, so it must be rejected before
 				// indexing.
 				if (row.ListIndex < 0)
 					return false;
-				if (parentRow == null)
+				if (parentCall == null)
 					return false;
-				if (parentRow.Calls == null) // может быть, возможно, если строка не загружена
+				if (parentCall.Calls == null) // может быть, возможно, если строка не загружена
 					return false;
-				var call = parentRow.Calls[row.ListIndex] as Call;
+				var call = parentCall.Calls[row.ListIndex] as Call;
 				return call != null && call.m_IsFakeCall;
 			});
             ucCalendar.OnDateChanged += UCCalendarOnDateChanged;
@@ -433,10 +433,10 @@ namespace OperatorUI
                     // если есть FakeCall remove его
                     foreach (var call in pair.Value)
                     {
-                        var callDoubles = pair.Key.m_Calls.FirstOrDefault(x => x.CallID == call.CallID);
-                        if (callDoubles != null)
+                        var duplicate = pair.Key.m_Calls.FirstOrDefault(x => x.CallID == call.CallID);
+                        if (duplicate != null)
                         {
-                            pair.Key.m_Calls.Remove(callDoubles);
+                            pair.Key.m_Calls.Remove(duplicate);
                             call.m_IsComplexCall = true;
                         }
                         // запись всех Call в ComplexCall
@@ -454,10 +454,10 @@ namespace OperatorUI
                 {
                     foreach (var pair in dictionary)
                     {
-                        var tuple = pair.Key.m_Calls.FirstOrDefault(x => x.m_IsFakeCall);
-                        if (tuple != null)
+                        var fakeCall = pair.Key.m_Calls.FirstOrDefault(x => x.m_IsFakeCall);
+                        if (fakeCall != null)
                         {
-                            pair.Key.Remove(tuple);
+                            pair.Key.Remove(fakeCall);
                         }
                     }
 
