@@ -53,7 +53,7 @@ namespace OperatorUI
         {
             // Starts from all candidates and removes each number already taken; First then gives
             // the lowest free one, as the set keeps the order the numbers were added.
-            var usedNumbers = new HashSet<int>(m_indexes);
+            var freeNumbers = new HashSet<int>(m_indexes);
 
             foreach (var tab in UserProfile.UserProfileConfig.Instance.OperatorTabs)
             {
@@ -61,15 +61,15 @@ namespace OperatorUI
 
                 if (match.Success)
                 {
-                    int num;
-                    if (int.TryParse(match.Value, out num))
+                    int takenNumber;
+                    if (int.TryParse(match.Value, out takenNumber))
                     {
-                        usedNumbers.Remove(num);
+                        freeNumbers.Remove(takenNumber);
                     }
                 }
             }
 
-            return string.Format(Localization.txt_callsTabNamePreset, usedNumbers.First());
+            return string.Format(Localization.txt_callsTabNamePreset, freeNumbers.First());
         }
 
         #endregion
