@@ -5,7 +5,7 @@ using System.Runtime.ConstrainedExecution;
 using System.Security;
 using System.Threading;
 
-namespace b
+namespace CrtImplementationDetails
 {
     /// <summary>
     /// Holds cleanup handlers on a stack, so they run last-added-first when the domain unloads or
@@ -88,7 +88,7 @@ namespace b
     }
 }
 
-namespace b
+namespace CrtImplementationDetails
 {
     /// <summary>
     /// Serialization constructor included so the exception can cross app domains.
