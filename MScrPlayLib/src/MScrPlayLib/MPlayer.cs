@@ -73,15 +73,15 @@ namespace MScrPlayLib
         {
             if (screen != null)
             {
-                // This is the stride in bytes, not bits: four bytes per pixel, so a width of 1920
+                // The stride in bytes: four bytes per pixel, so a width of 1920
                 // gives 7680.
-                int bits_per_pixel = screen_width * 4;
+                int stride = screen_width * 4;
                 if (OnScreenReceived != null)
                 {
                     IntPtr Scan0 = new IntPtr(new_screen);
                     // The Bitmap wraps new_screen without copying it, so handlers must copy the
                     // frame if they keep it past the callback.
-                    Bitmap bitmap = new Bitmap(screen_width, screen_height, bits_per_pixel, System.Drawing.Imaging.PixelFormat.Format32bppRgb, Scan0);
+                    Bitmap bitmap = new Bitmap(screen_width, screen_height, stride, System.Drawing.Imaging.PixelFormat.Format32bppRgb, Scan0);
                     // The delegate is copied into a local so an unsubscribe between the check and
                     // the call cannot cause a null invoke.
                     ScreenReceivedDelegate screenReceivedDelegate = OnScreenReceived;

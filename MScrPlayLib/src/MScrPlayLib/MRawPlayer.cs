@@ -48,13 +48,13 @@ namespace MScrPlayLib
             if (screen != null)
             {
                 // Stride in bytes at four bytes per pixel: a width of 1280 gives 5120.
-                int bits_per_pixel = screen_width * 4;
+                int stride = screen_width * 4;
                 if (OnScreenReceived != null)
                 {
                     IntPtr Scan0 = new IntPtr(new_screen);
                     // The Bitmap points at the native buffer without a copy, so it is valid only
                     // for the duration of the callback.
-                    Bitmap bitmap = new Bitmap(screen_width, screen_height, bits_per_pixel, System.Drawing.Imaging.PixelFormat.Format32bppRgb, Scan0);
+                    Bitmap bitmap = new Bitmap(screen_width, screen_height, stride, System.Drawing.Imaging.PixelFormat.Format32bppRgb, Scan0);
                     RawScreenReceivedDelegate screenReceivedDelegate = OnScreenReceived;
                     // The player itself is passed as sender, along with the frame time.
                     screenReceivedDelegate?.Invoke(this, time, bitmap);
