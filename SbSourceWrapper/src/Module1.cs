@@ -6,20 +6,20 @@ using System.Security;
 internal partial class Module1
 {
     /// <summary>
-    /// Bit 0 of i chooses between destroying only and destroying and also freeing the memory. The
+    /// Bit 0 of flags chooses between destroying only and destroying and also freeing the memory. The
     /// pointer is returned either way.
     /// </summary>
-    internal unsafe static void* bpo(SbSourceWrapper.CSourceHandler* h, uint i)
+    internal unsafe static void* ScalarDeletingDestructor(SbSourceWrapper.CSourceHandler* h, uint flags)
     {
 	Module1.btm(h);
-	if ((i & 1U) != 0U)
+	if ((flags & 1U) != 0U)
 	{
 	    Module1.delete((void*)h);
 	}
 	return (void*)h;
     }
 
-    internal unsafe static void bpp(CHAN_IDS* h)
+    internal unsafe static void Destructor(CHAN_IDS* h)
     {
 	// The string keeps its capacity at offset 20 and its length at offset 16. A capacity of 16 or
 	// more means the characters live on the heap, with the pointer at offset 0. Below that, the
@@ -74,7 +74,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bqc(ATL.cf* h, void* pv)
+    internal unsafe static bool CheckImplicitLoad(ATL.cf* h, void* pv)
     {
 	bool result = false;
 	if (pv != null)
@@ -90,7 +90,7 @@ internal partial class Module1
 		HINSTANCE__* hModule = Module1.btb(num, 0);
 		if (hModule != null)
 		{
-		    Module1.bqq((ATL.cf*)h, (HINSTANCE__*)hModule, num);
+		    Module1.LoadString((ATL.cf*)h, (HINSTANCE__*)hModule, num);
 		}
 		// This returns true whenever pv is an ID, even if no module holds that ID and nothing was
 		// loaded. The caller only learns that pv was not a pointer.
@@ -106,7 +106,7 @@ internal partial class Module1
 	return i;
     }
 
-    internal unsafe static std.ea._Node** bqg(std.df* h)
+    internal unsafe static std.ea._Node** TreeLeftmost(std.df* h)
     {
 	return (std.ea._Node**)(*(int*)((nint)h + 4));
     }
@@ -148,37 +148,37 @@ internal partial class Module1
 	return (std.cw*)(*(int*)h + 12);
     }
 
-    internal unsafe static int bqq(ATL.cf* h, uint nID)
+    internal unsafe static int LoadString(ATL.cf* h, uint nID)
     {
 	HINSTANCE__* hInstResource = Module1.btb(nID, 0);
 	if (hInstResource == null)
 	{
 	    return 0;
 	}
-	return Module1.bqq((ATL.cf*)h, (HINSTANCE__*)hInstResource, nID);
+	return Module1.LoadString((ATL.cf*)h, (HINSTANCE__*)hInstResource, nID);
     }
 
-    internal unsafe static sbyte* bqv(std.ea._Node* _Pnode)
+    internal unsafe static sbyte* NodeIsNil(std.ea._Node* _Pnode)
     {
 	return (sbyte*)((nint)_Pnode + 89);
     }
 
-    internal unsafe static std.ea._Node** bqw(std.ea._Node* _Pnode)
+    internal unsafe static std.ea._Node** NodeLeft(std.ea._Node* _Pnode)
     {
 	return (std.ea._Node**)_Pnode;
     }
 
-    internal unsafe static std.ea._Node** bqx(std.ea._Node* _Pnode)
+    internal unsafe static std.ea._Node** NodeParent(std.ea._Node* _Pnode)
     {
 	return (std.ea._Node**)((nint)_Pnode + 4);
     }
 
-    internal unsafe static std.ea._Node** bqy(std.ea._Node* _Pnode)
+    internal unsafe static std.ea._Node** NodeRight(std.ea._Node* _Pnode)
     {
 	return (std.ea._Node**)((nint)_Pnode + 8);
     }
 
-    internal unsafe static std.cw* bqz(std.ea._Node* _Pnode)
+    internal unsafe static std.cw* NodeValue(std.ea._Node* _Pnode)
     {
 	// This is the same layout: the left link at offset 0, the parent at 4 and the right link at 8,
 	// followed by the value at 12.
@@ -201,10 +201,10 @@ internal partial class Module1
 	return h;
     }
 
-    internal unsafe static std.ea._Node** brg(std.df* h)
+    internal unsafe static std.ea._Node** TreeRoot(std.df* h)
     {
-	// The head node at offset 4 holds the root through its parent link at offset 4. bqg and brn
-	// reach the leftmost and rightmost nodes through its offsets 0 and 8.
+	// The head node at offset 4 holds the root through its parent link at offset 4. TreeLeftmost and
+	// TreeRightmost reach the leftmost and rightmost nodes through its offsets 0 and 8.
 	return (std.ea._Node**)(*(int*)((nint)h + 4) + 4);
     }
 
@@ -235,14 +235,14 @@ internal partial class Module1
     /// only with right-hand chains. The flag at offset 89 marks the sentinel node, where the walk
     /// stops.
     /// </summary>
-    internal unsafe static void brl(std.df* h, std.ea._Node* _Rootnode)
+    internal unsafe static void EraseSubtree(std.df* h, std.ea._Node* _Rootnode)
     {
 	std.ea._Node* ptr = _Rootnode;
 	if (*(sbyte*)((nint)_Rootnode + 89) == 0)
 	{
 	    do
 	    {
-		Module1.brl((std.df*)h, (std.ea._Node*)(*(int*)((nint)ptr + 8)));
+		Module1.EraseSubtree((std.df*)h, (std.ea._Node*)(*(int*)((nint)ptr + 8)));
 		// The left link has to be read before the node is freed, because the node's memory is gone
 		// after the delete.
 		ptr = (std.ea._Node*)(*(int*)ptr);
@@ -255,7 +255,7 @@ internal partial class Module1
 	}
     }
 
-    internal unsafe static std.ea._Node** brn(std.df* h)
+    internal unsafe static std.ea._Node** TreeRightmost(std.df* h)
     {
 	return (std.ea._Node**)(*(int*)((nint)h + 4) + 8);
     }
@@ -265,14 +265,14 @@ internal partial class Module1
 	return h;
     }
 
-    internal unsafe static int brr(char* pszSource, int nLength)
+    internal unsafe static int GetBaseTypeLength(char* pszSource, int nLength)
     {
 	// Code page 3 is the current thread's ANSI code page. With no output buffer, the call only
 	// reports how many bytes the conversion needs.
 	return Module1.WideCharToMultiByte(3U, 0U, pszSource, nLength, 0, 0, 0, 0);
     }
 
-    internal unsafe static void brs(sbyte* pszDest, int nDestLength, char* pszSrc, int nSrcLength)
+    internal unsafe static void ConvertToBaseType(sbyte* pszDest, int nDestLength, char* pszSrc, int nSrcLength)
     {
 	// The destination length must come from the counting overloads. No terminator is added here
 	// unless nSrcLength covers the source's own zero.
@@ -332,7 +332,7 @@ internal partial class Module1
 	return h;
     }
 
-    internal unsafe static int brr(char* pszSource)
+    internal unsafe static int GetBaseTypeLength(char* pszSource)
     {
 	// A length of -1 makes the count include the terminating zero, so 1 is subtracted. For
 	// example, "abc" reports 4 and this returns 3.
@@ -396,7 +396,7 @@ internal partial class Module1
 	return _Arg;
     }
 
-    internal unsafe static ATL.ATLSTRINGRESOURCEIMAGE* bta(HINSTANCE__* hInstance, uint id, ushort wLanguage)
+    internal unsafe static ATL.ATLSTRINGRESOURCEIMAGE* AtlGetStringResourceImage(HINSTANCE__* hInstance, uint id, ushort wLanguage)
     {
 	// String resources live in blocks of 16 strings each, so the block number is the ID divided by
 	// 16, plus one. For example, ID 37 gives 37 >> 4 = 2, so block 3. Type 6 is the standard Win32
@@ -409,7 +409,7 @@ internal partial class Module1
 	return Module1.btc((HINSTANCE__*)hInstance, (HRSRC__*)resHandle, id);
     }
 
-    internal unsafe static ATL.ATLSTRINGRESOURCEIMAGE* bta(HINSTANCE__* hInstance, uint id)
+    internal unsafe static ATL.ATLSTRINGRESOURCEIMAGE* AtlGetStringResourceImage(HINSTANCE__* hInstance, uint id)
     {
 	// This is the same block calculation as the language-specific overload, but the resource is
 	// looked up without a language, so the system picks it.
@@ -424,7 +424,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool btd(std.cv* h, sbyte* _Ptr)
+    internal unsafe static bool IsInsideString(std.cv* h, sbyte* _Ptr)
     {
 	// This returns true only when _Ptr points inside the string's current contents, from the start
 	// up to but not including start plus length. A null pointer or an empty string gives false.
@@ -465,7 +465,7 @@ internal partial class Module1
     /// This returns the byte count before the first zero. The terminator is not counted, so an
     /// empty string returns 0.
     /// </summary>
-    internal unsafe static uint bte(sbyte* _First)
+    internal unsafe static uint CharTraitsLength(sbyte* _First)
     {
 	sbyte* ptr = _First;
 	if (*_First != 0)
@@ -483,7 +483,7 @@ internal partial class Module1
     /// The object is first put into the empty inline state (capacity 15, length 0, terminator).
     /// After that, the assign call can treat it as a valid string.
     /// </summary>
-    internal unsafe static std.cv* bgn(std.cv* h, sbyte* _Ptr)
+    internal unsafe static std.cv* ConstructString(std.cv* h, sbyte* _Ptr)
     {
 	*(int*)((nint)h + 20) = 15;
 	*(int*)((nint)h + 16) = 0;
@@ -499,11 +499,11 @@ internal partial class Module1
 	    while (*ptr != 0);
 	}
 	int num = (int)((nint)ptr - (nint)_Ptr);
-	Module1.boz((std.cv*)h, (sbyte*)_Ptr, (uint)num);
+	Module1.AssignString((std.cv*)h, (sbyte*)_Ptr, (uint)num);
 	return (std.cv*)h;
     }
 
-    internal unsafe static std.cv* boz(std.cv* h, sbyte* _Ptr)
+    internal unsafe static std.cv* AssignString(std.cv* h, sbyte* _Ptr)
     {
 	sbyte* ptr = _Ptr;
 	if (*_Ptr != 0)
@@ -515,17 +515,17 @@ internal partial class Module1
 	    while (*ptr != 0);
 	}
 	int num = (int)((nint)ptr - (nint)_Ptr);
-	return Module1.boz((std.cv*)h, (sbyte*)_Ptr, (uint)num);
+	return Module1.AssignString((std.cv*)h, (sbyte*)_Ptr, (uint)num);
     }
 
-    internal unsafe static std.cv* boz(std.cv* h, std.cv* _Right)
+    internal unsafe static std.cv* AssignString(std.cv* h, std.cv* _Right)
     {
-	return Module1.boz((std.cv*)h, (std.cv*)_Right, 0U, uint.MaxValue);
+	return Module1.AssignString((std.cv*)h, (std.cv*)_Right, 0U, uint.MaxValue);
     }
 
     internal unsafe static std.cv* btg(std.cv* h, std.cv* _Right)
     {
-	return Module1.boz((std.cv*)h, (std.cv*)_Right, 0U, uint.MaxValue);
+	return Module1.AssignString((std.cv*)h, (std.cv*)_Right, 0U, uint.MaxValue);
     }
 
     internal unsafe static std.dv* bpb(std.dv* h)
@@ -533,7 +533,7 @@ internal partial class Module1
 	return h;
     }
 
-    internal unsafe static std.cv* bgn(std.cv* h)
+    internal unsafe static std.cv* ConstructString(std.cv* h)
     {
 	*(int*)((nint)h + 20) = 15;
 	*(int*)((nint)h + 16) = 0;
@@ -552,13 +552,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// This uses the same flag rule as bpo: the destructor always runs, and the memory is freed
+    /// This uses the same flag rule as the CSourceHandler overload: the destructor always runs, and the memory is freed
     /// only when bit 0 is set.
     /// </summary>
-    internal unsafe static void* btn(SbSourceWrapper.CChannel* h, uint i)
+    internal unsafe static void* ScalarDeletingDestructor(SbSourceWrapper.CChannel* h, uint flags)
     {
 	Module1.bfh(h);
-	if ((i & 1U) != 0U)
+	if ((flags & 1U) != 0U)
 	{
 	    Module1.delete((void*)h);
 	}
@@ -626,7 +626,7 @@ internal partial class Module1
 	return i;
     }
 
-    internal unsafe static std.hb._Node** bvi(std.gq* h)
+    internal unsafe static std.hb._Node** TreeLeftmost(std.gq* h)
     {
 	return (std.hb._Node**)(*(int*)((nint)h + 4));
     }
@@ -719,12 +719,12 @@ internal partial class Module1
 	return *(int*)h == *(int*)_Right != false;
     }
 
-    internal unsafe static std.hb._Node** bwg(std.hb._Node* _Pnode)
+    internal unsafe static std.hb._Node** NodeLeft(std.hb._Node* _Pnode)
     {
 	return (std.hb._Node**)_Pnode;
     }
 
-    internal unsafe static std.gt* bwh(std.hb._Node* _Pnode)
+    internal unsafe static std.gt* NodeValue(std.hb._Node* _Pnode)
     {
 	return (std.gt*)((nint)_Pnode + 12);
     }
@@ -801,17 +801,17 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// This frees a subtree in the same way as brl, but the sentinel flag sits at offset 21. The
+    /// This frees a subtree in the same way as the std.df overload, but the sentinel flag sits at offset 21. The
     /// stored pair is copied as plain values, so nothing needs destroying before the delete.
     /// </summary>
-    internal unsafe static void bwx(std.gq* h, std.hb._Node* _Rootnode)
+    internal unsafe static void EraseSubtree(std.gq* h, std.hb._Node* _Rootnode)
     {
 	std.hb._Node* ptr = _Rootnode;
 	if (*(sbyte*)((nint)_Rootnode + 21) == 0)
 	{
 	    do
 	    {
-		Module1.bwx((std.gq*)h, (std.hb._Node*)(*(int*)((nint)ptr + 8)));
+		Module1.EraseSubtree((std.gq*)h, (std.hb._Node*)(*(int*)((nint)ptr + 8)));
 		ptr = (std.hb._Node*)(*(int*)ptr);
 		Module1.delete((void*)_Rootnode);
 		_Rootnode = ptr;
@@ -820,12 +820,12 @@ internal partial class Module1
 	}
     }
 
-    internal unsafe static std.hb._Node** bwz(std.gq* h)
+    internal unsafe static std.hb._Node** TreeRightmost(std.gq* h)
     {
 	return (std.hb._Node**)(*(int*)((nint)h + 4) + 8);
     }
 
-    internal unsafe static std.hb._Node** bxa(std.gq* h)
+    internal unsafe static std.hb._Node** TreeRoot(std.gq* h)
     {
 	return (std.hb._Node**)(*(int*)((nint)h + 4) + 4);
     }
@@ -835,17 +835,17 @@ internal partial class Module1
 	return (sbyte*)((nint)_Pnode + 20);
     }
 
-    internal unsafe static sbyte* bxd(std.hb._Node* _Pnode)
+    internal unsafe static sbyte* NodeIsNil(std.hb._Node* _Pnode)
     {
 	return (sbyte*)((nint)_Pnode + 21);
     }
 
-    internal unsafe static std.hb._Node** bxe(std.hb._Node* _Pnode)
+    internal unsafe static std.hb._Node** NodeParent(std.hb._Node* _Pnode)
     {
 	return (std.hb._Node**)((nint)_Pnode + 4);
     }
 
-    internal unsafe static std.hb._Node** bxf(std.hb._Node* _Pnode)
+    internal unsafe static std.hb._Node** NodeRight(std.hb._Node* _Pnode)
     {
 	return (std.hb._Node**)((nint)_Pnode + 8);
     }
@@ -1237,10 +1237,10 @@ internal partial class Module1
     /// This uses the same flag rule: the descriptor is always cleaned up, and it is freed only when
     /// bit 0 is set.
     /// </summary>
-    internal unsafe static void* cau(DESCRIPTOR_BLC* h, uint i)
+    internal unsafe static void* ScalarDeletingDestructor(DESCRIPTOR_BLC* h, uint flags)
     {
 	Module1.cuf((DESCRIPTOR_BLC*)h);
-	if ((i & 1U) != 0U)
+	if ((flags & 1U) != 0U)
 	{
 	    Module1.delete((void*)h);
 	}
@@ -1300,7 +1300,7 @@ internal partial class Module1
 	Module1.cqs((std.exception*)h);
     }
 
-    internal static void cbg(int hr)
+    internal static void CheckError(int hr)
     {
 	// A negative HRESULT means failure and is turned into a thrown error. Zero and positive
 	// success codes pass through unchanged.
@@ -1311,7 +1311,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal unsafe static _bstr_t* cbh(_bstr_t* h, _bstr_t* s)
+    internal unsafe static _bstr_t* CopyConstructor(_bstr_t* h, _bstr_t* s)
     {
 	*(int*)h = *(int*)s;
 	// The copy shares the same data block and raises its reference count at offset 8. An empty
@@ -1323,7 +1323,7 @@ internal partial class Module1
 	return h;
     }
 
-    internal unsafe static void cbi(_bstr_t* h)
+    internal unsafe static void AddRef(_bstr_t* h)
     {
 	uint num = (uint)(*(int*)h);
 	// Like the copy above, a null data pointer is skipped and only a real block gets its count
@@ -1334,7 +1334,7 @@ internal partial class Module1
 	}
     }
 
-    internal unsafe static uint cbj(_bstr_t.Data_t* h)
+    internal unsafe static uint AddRef(_bstr_t.Data_t* h)
     {
 	int* num2 = (int*)((nint)h + 8);
 	InterlockedIncrement(num2);
