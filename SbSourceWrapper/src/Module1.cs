@@ -86,11 +86,11 @@ internal partial class Module1
 		// 16bit IDs are masked to less than 65536,
 		// masking off the low 16bits leaves only 0's
 		// if the pointer is actually an ID
-		uint num = (ushort)((nint)pv);
-		HINSTANCE__* hModule = Module1.btb(num, 0);
+		uint nID = (ushort)((nint)pv);
+		HINSTANCE__* hModule = Module1.btb(nID, 0);
 		if (hModule != null)
 		{
-		    Module1.LoadString((ATL.cf*)h, (HINSTANCE__*)hModule, num);
+		    Module1.LoadString((ATL.cf*)h, (HINSTANCE__*)hModule, nID);
 		}
 		// This returns true whenever pv is an ID, even if no module holds that ID and nothing was
 		// loaded. The caller only learns that pv was not a pointer.
@@ -430,29 +430,29 @@ internal partial class Module1
 	// up to but not including start plus length. A null pointer or an empty string gives false.
 	if (_Ptr != null)
 	{
-	    uint num = (uint)(*(int*)((nint)h + 20));
-	    sbyte* ptr2;
+	    uint capacity = (uint)(*(int*)((nint)h + 20));
+	    sbyte* buffer;
 	    // The buffer address has to be chosen again from the capacity, because short strings keep
 	    // their characters inline.
-	    if (16U <= num)
+	    if (16U <= capacity)
 	    {
-		ptr2 = (sbyte*)(*(int*)h);
+		buffer = (sbyte*)(*(int*)h);
 	    }
 	    else
 	    {
-		ptr2 = (sbyte*)h;
+		buffer = (sbyte*)h;
 	    }
-	    if (_Ptr >= ptr2)
+	    if (_Ptr >= buffer)
 	    {
-		if (16U <= num)
+		if (16U <= capacity)
 		{
-		    ptr2 = (sbyte*)(*(int*)h);
+		    buffer = (sbyte*)(*(int*)h);
 		}
 		else
 		{
-		    ptr2 = (sbyte*)h;
+		    buffer = (sbyte*)h;
 		}
-		if ((nuint)(*(int*)((nint)h + 16) + (nint)ptr2) > (nuint)(nint)_Ptr)
+		if ((nuint)(*(int*)((nint)h + 16) + (nint)buffer) > (nuint)(nint)_Ptr)
 		{
 		    return true;
 		}
@@ -498,8 +498,8 @@ internal partial class Module1
 	    }
 	    while (*ptr != 0);
 	}
-	int num = (int)((nint)ptr - (nint)_Ptr);
-	Module1.AssignString((std.cv*)h, (sbyte*)_Ptr, (uint)num);
+	int length = (int)((nint)ptr - (nint)_Ptr);
+	Module1.AssignString((std.cv*)h, (sbyte*)_Ptr, (uint)length);
 	return (std.cv*)h;
     }
 
@@ -514,8 +514,8 @@ internal partial class Module1
 	    }
 	    while (*ptr != 0);
 	}
-	int num = (int)((nint)ptr - (nint)_Ptr);
-	return Module1.AssignString((std.cv*)h, (sbyte*)_Ptr, (uint)num);
+	int length = (int)((nint)ptr - (nint)_Ptr);
+	return Module1.AssignString((std.cv*)h, (sbyte*)_Ptr, (uint)length);
     }
 
     internal unsafe static std.cv* AssignString(std.cv* h, std.cv* _Right)
@@ -930,18 +930,18 @@ internal partial class Module1
     {
 	IMonitoringHandler** ptr = _Pdest;
 	void* ptr2 = (void*)_Pdest;
-	bool flag = false;
+	bool copied = false;
 	try
 	{
 	    if (_Pdest != null)
 	    {
 		*(int*)_Pdest = *(int*)_Src;
 	    }
-	    flag = true;
+	    copied = true;
 	}
 	finally
 	{
-	    if (!flag)
+	    if (!copied)
 	    {
 		Module1.delete((void*)ptr, (void*)ptr2);
 	    }
@@ -966,18 +966,18 @@ internal partial class Module1
     {
 	IMonitoringHandler** ptr = _Ptr;
 	void* ptr2 = (void*)_Ptr;
-	bool flag = false;
+	bool copied = false;
 	try
 	{
 	    if (_Ptr != null)
 	    {
 		*(int*)_Ptr = *(int*)_Val;
 	    }
-	    flag = true;
+	    copied = true;
 	}
 	finally
 	{
-	    if (!flag)
+	    if (!copied)
 	    {
 		Module1.delete((void*)ptr, (void*)ptr2);
 	    }
@@ -1050,18 +1050,18 @@ internal partial class Module1
     {
 	IMonitoringHandler** ptr = _Ptr;
 	void* ptr2 = (void*)_Ptr;
-	bool flag = false;
+	bool copied = false;
 	try
 	{
 	    if (_Ptr != null)
 	    {
 		*(int*)_Ptr = *(int*)_Val;
 	    }
-	    flag = true;
+	    copied = true;
 	}
 	finally
 	{
-	    if (!flag)
+	    if (!copied)
 	    {
 		Module1.delete((void*)ptr, (void*)ptr2);
 	    }
@@ -1084,7 +1084,7 @@ internal partial class Module1
     internal unsafe static void bzd(std.gx* _Alval, std.gt* _Pdest, std.gt* _Src)
     {
 	std.gt* ptr = _Pdest;
-	bool flag = false;
+	bool copied = false;
 	try
 	{
 	    if (_Pdest != null)
@@ -1092,11 +1092,11 @@ internal partial class Module1
 		*(int*)_Pdest = *(int*)_Src;
 		*(int*)((nint)_Pdest + 4) = *(int*)((nint)_Src + 4);
 	    }
-	    flag = true;
+	    copied = true;
 	}
 	finally
 	{
-	    if (!flag)
+	    if (!copied)
 	    {
 		Module1.delete((void*)ptr, (void*)_Pdest);
 	    }
@@ -1106,7 +1106,7 @@ internal partial class Module1
     internal unsafe static void bzf(std.gx* h, std.gt* _Ptr, std.gt* _Val)
     {
 	std.gt* ptr = _Ptr;
-	bool flag = false;
+	bool copied = false;
 	try
 	{
 	    if (_Ptr != null)
@@ -1114,11 +1114,11 @@ internal partial class Module1
 		*(int*)_Ptr = *(int*)_Val;
 		*(int*)((nint)_Ptr + 4) = *(int*)((nint)_Val + 4);
 	    }
-	    flag = true;
+	    copied = true;
 	}
 	finally
 	{
-	    if (!flag)
+	    if (!copied)
 	    {
 		Module1.delete((void*)ptr, (void*)_Ptr);
 	    }
@@ -1325,21 +1325,21 @@ internal partial class Module1
 
     internal unsafe static void AddRef(_bstr_t* h)
     {
-	uint num = (uint)(*(int*)h);
+	uint data = (uint)(*(int*)h);
 	// Like the copy above, a null data pointer is skipped and only a real block gets its count
 	// raised.
-	if (num != 0U)
+	if (data != 0U)
 	{
-	    InterlockedIncrement(num + 8U);
+	    InterlockedIncrement(data + 8U);
 	}
     }
 
     internal unsafe static uint AddRef(_bstr_t.Data_t* h)
     {
-	int* num2 = (int*)((nint)h + 8);
-	InterlockedIncrement(num2);
+	int* refCount = (int*)((nint)h + 8);
+	InterlockedIncrement(refCount);
 	// This returns the count as read after the increment. Another thread may change it between the
 	// two steps.
-	return (uint)(*num2);
+	return (uint)(*refCount);
     }
 }
