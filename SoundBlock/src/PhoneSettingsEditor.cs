@@ -310,9 +310,9 @@ namespace SoundBlock
 			string phoneAddress = ChannelID.ToString();
 			// Matches another phone with the same number, skipping the entry whose address equals
 			// this channel's ID so the line never conflicts with itself.
-			CTIPhone tmp = phones.FirstOrDefault(p => phoneAddress != p.PhoneAddress && p.PhoneNumber == this.Name);
+			CTIPhone samePhone = phones.FirstOrDefault(p => phoneAddress != p.PhoneAddress && p.PhoneNumber == this.Name);
 
-			if (tmp != null)
+			if (samePhone != null)
 			{
 				MessageBox.Show(ResStringLoader.LoadString("FormPhones_ErrPhoneNumberIsUsed"),
 					ResStringLoader.LoadString("ERROR"),

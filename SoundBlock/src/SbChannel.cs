@@ -649,11 +649,11 @@ namespace SoundBlock
 		public void SetPauseEnabled(bool value)
 		{
 			_PauseEnabled = value;
-			int tmpValue = 0;
+			int recordPause = 0;
 			if(value)
-				tmpValue = 1;
+				recordPause = 1;
 			// The hardware takes 0 or 1 rather than a bool.
-			_CommonChannel.RecordPause = tmpValue;
+			_CommonChannel.RecordPause = recordPause;
 			
 			if(value)
 				State |= ChannelState.Pause;
@@ -720,7 +720,7 @@ namespace SoundBlock
 			// format of state string:
 			// %08x;%s;
 			// 8 hex chars, ';', in next field are effective chars ... ';'
-			System.Collections.ArrayList st = new System.Collections.ArrayList();
+			System.Collections.ArrayList fields = new System.Collections.ArrayList();
 			int pos = 0;
 			// Each of the six fields is an 8-hex-digit length, a ';', the value and a closing ';'.
 			// For example "00000003;1F4;" yields 0x1F4 = 500 and moves pos forward by 9 + 3 + 1 =
@@ -729,12 +729,12 @@ namespace SoundBlock
 			{
 				// Throws ArgumentOutOfRangeException if the string is shorter than the declared
 				// lengths, and a FormatException if the length digits are not hex.
-				String tmp = state.Substring(pos, 8);
-				int len = int.Parse(tmp, System.Globalization.NumberStyles.HexNumber);
-				String val = "";
+				String lengthText = state.Substring(pos, 8);
+				int len = int.Parse(lengthText, System.Globalization.NumberStyles.HexNumber);
+				String field = "";
 				if(len > 0)
 				{
-					val = state.Substring(pos + 9, len);
+					field = state.Substring(pos + 9, len);
 					pos = pos + 9 + len + 1;
 				}
 				else
@@ -743,11 +743,11 @@ namespace SoundBlock
 				// The first four fields (state, level, direction, duration) are hex integers. An
 				// empty value reaches int.Parse and throws. Fields 4 and 5 are kept as strings.
 				if(i < 4)
-					st.Add(int.Parse(val, System.Globalization.NumberStyles.HexNumber));
+					fields.Add(int.Parse(field, System.Globalization.NumberStyles.HexNumber));
 				else
-					st.Add(val);
+					fields.Add(field);
 			}
-			return st;
+			return fields;
 		}
 
 		public bool OnUpdateChannelState()
@@ -837,9 +837,9 @@ namespace SoundBlock
 				// The cast throws if a groupable card type has a common channel that is not an
 				// IAnalogChannel.
 				IAnalogChannel analogHead = (IAnalogChannel)CommonChannel();
-				String tmp = analogHead.MultiChannelRule;
+				String rule = analogHead.MultiChannelRule;
 				
-				if(tmp == string.Empty)
+				if(rule == string.Empty)
 				{
 					// An empty rule means no group. Only one of Single, Master and Slave is ever
 					// left set.
@@ -853,7 +853,7 @@ namespace SoundBlock
 
 				// The first entry is the master, so "2,3,4,7" makes channel 2 Master and the rest
 				// Slave. A non-numeric first entry makes int.Parse throw.
-				string[] list = tmp.Split(new Char[] {','}, 16);   
+				string[] list = rule.Split(new Char[] {','}, 16);   
 				int groupMasterID = int.Parse(list[0]);
 
 				// например 2,3,4,7 - первый мастер
@@ -905,16 +905,16 @@ namespace SoundBlock
 
 			// Reflection instantiates "SoundBlock." + key, passing this channel as the only
 			// constructor argument. Null means no such type exists.
-			object ob = System.Reflection.Assembly.GetExecutingAssembly().CreateInstance("SoundBlock." 
+			object settings = System.Reflection.Assembly.GetExecutingAssembly().CreateInstance("SoundBlock." 
 				+ key, false, System.Reflection.BindingFlags.CreateInstance, null, args, null,null);
 			
-			if(ob == null) 
+			if(settings == null) 
 			{
 				throw (new System.Exception("SbChannel:: CreateObjectSettings:Wrong tree key"));
 			}
 
-			_ObjectSetting = new PropDispNameWrapper(ob);
-			((IObjectSettings)ob).Wrapper = _ObjectSetting;
+			_ObjectSetting = new PropDispNameWrapper(settings);
+			((IObjectSettings)settings).Wrapper = _ObjectSetting;
 
 			// The recording-enabled state is pushed to the new settings object at once so it
 			// starts in sync.

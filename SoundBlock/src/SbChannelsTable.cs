@@ -73,10 +73,10 @@ namespace SoundBlock
 			List<SbChannel> listChannels = new List<SbChannel>();
 			// The cast throws if a non-SbChannel object was stored through the untyped indexer.
 			// More than one station can share a channel id, so a list is returned.
-			foreach (SbChannel tmpChan in this.Channels)
+			foreach (SbChannel channel in this.Channels)
 			{
-				if (tmpChan.ChannelID == _ChannelId)
-					listChannels.Add(tmpChan);
+				if (channel.ChannelID == _ChannelId)
+					listChannels.Add(channel);
 			}
 
 			return listChannels;

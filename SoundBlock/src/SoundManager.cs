@@ -148,7 +148,7 @@ namespace SoundBlock
             }
         }
 
-        public void OnUpdateExtra(SbStation _obj)
+        public void OnUpdateExtra(SbStation _station)
         {
             // Always raises the event with bit value 16, whatever station is passed.
             InputSounds(16u);

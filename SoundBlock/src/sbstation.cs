@@ -129,8 +129,8 @@ namespace SoundBlock
                 }
                 else
                 {
-                    RemoteSbInterface.EventInfo val = (RemoteSbInterface.EventInfo)eventInfo_[key];
-                    if (val.dateTime_ < ei.dateTime_)
+                    RemoteSbInterface.EventInfo stored = (RemoteSbInterface.EventInfo)eventInfo_[key];
+                    if (stored.dateTime_ < ei.dateTime_)
                     {
                         eventInfo_[key] = ei;
                         EmulateEvent(ei);
