@@ -951,8 +951,7 @@ namespace SoundBlock
 						if (this.CommonChannel() is IAnalogChannel)
 						{
 							IAnalogChannel analogHead = (IAnalogChannel)this.CommonChannel();
-							String tmp = analogHead.MultiChannelRule;
-							return tmp;
+							return analogHead.MultiChannelRule;
 						}
 					}
 					catch (Exception ex)
@@ -1069,14 +1068,12 @@ namespace SoundBlock
 			if ((ret) && (state != oldState))
 			{
 				System.Collections.ArrayList stateCollection = ParseChannelState(state);
-				string s;
 
 				// The first state only sets the head name from field 5 and raises no event,
 				// because there is no earlier direction to compare with.
 				if (oldState == "")
 				{
-					s = String.Format("{0}  {1}", ChannelID, stateCollection[5]);
-					_HeadName = s;
+					_HeadName = String.Format("{0}  {1}", ChannelID, stateCollection[5]);
 					return ret;
 				}
 
