@@ -150,8 +150,8 @@ namespace SoundBlock
 
         public void OnUpdateExtra(SbStation _station)
         {
-            // Always raises the event with bit value 16, whatever station is passed.
-            InputSounds(16u);
+            // Always raises the ServiceDown sound event, whatever station is passed.
+            InputSounds(SbChannel.SoundEvents.ServiceDown);
         }
 
 
