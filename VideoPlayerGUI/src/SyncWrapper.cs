@@ -522,7 +522,7 @@ namespace VideoPlayerGUI
 			if( m_OnlyVideo && m_FilesSize.video != -1)
 			{
 				if (OnSetFilesSize != null)
-					OnSetFilesSize((int)m_FilesSize.video);
+					OnSetFilesSize(m_FilesSize.video);
 				return;
 			}
 

@@ -68,8 +68,7 @@ namespace VideoPlayerGUI
             // 1024x768 screen caps the form at 1040x800.
             int dWidth = m_RemoteScreenForm.Width - m_RemoteScreenForm.ClientSize.Width;
             int dHeight = m_RemoteScreenForm.Height - m_RemoteScreenForm.ClientSize.Height;
-            Size s = new Size(_size.Width + dWidth, _size.Height + dHeight);
-            m_RemoteScreenForm.MaximumSize = s;
+            m_RemoteScreenForm.MaximumSize = new Size(_size.Width + dWidth, _size.Height + dHeight);
         }
 
         private void OnUCSizeChanged(Size _size)

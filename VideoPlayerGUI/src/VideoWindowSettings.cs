@@ -146,8 +146,8 @@ namespace VideoPlayerGUI
             Save(GetConfigName("WinState"), (int)frm.WindowState);
 
             //guarda posição
-            Save(GetConfigName("LocationX"), (int)frm.Location.X);
-            Save(GetConfigName("LocationY"), (int)frm.Location.Y);
+            Save(GetConfigName("LocationX"), frm.Location.X);
+            Save(GetConfigName("LocationY"), frm.Location.Y);
 
             //guarda tamanho
             Save(GetConfigName("SizeW"), frm.Size.Width);
