@@ -24,16 +24,16 @@ namespace VideoPlayerGUI
 
         protected bool Load(string name, ref int value)
         {
-            int temp;
+            int parsed;
 
             // recupera o valor armazenado
-            string sTemp = UserProfileConfig.Instance.Load(name);
+            string stored = UserProfileConfig.Instance.Load(name);
 
             // A missing, blank or non-numeric entry leaves the caller's value unchanged and
             // returns false, so callers pass in the current value as the default.
-            if (!string.IsNullOrWhiteSpace(sTemp) && int.TryParse(sTemp, out temp))
+            if (!string.IsNullOrWhiteSpace(stored) && int.TryParse(stored, out parsed))
             {
-                value = temp;
+                value = parsed;
                 return true;
             }
             return false;
@@ -41,14 +41,14 @@ namespace VideoPlayerGUI
 
         protected bool Load(string name, ref bool value)
         {
-            bool temp;
+            bool parsed;
 
             // recupera o valor armazenado
-            string sTemp = UserProfileConfig.Instance.Load(name);
+            string stored = UserProfileConfig.Instance.Load(name);
 
-            if (!string.IsNullOrWhiteSpace(sTemp) && bool.TryParse(sTemp, out temp))
+            if (!string.IsNullOrWhiteSpace(stored) && bool.TryParse(stored, out parsed))
             {
-                value = temp;
+                value = parsed;
                 return true;
             }
             return false;
@@ -56,16 +56,16 @@ namespace VideoPlayerGUI
 
         protected bool Load(string name, ref double value)
         {
-            double temp;
+            double parsed;
 
             // recupera o valor armazenado
-            string sTemp = UserProfileConfig.Instance.Load(name);
+            string stored = UserProfileConfig.Instance.Load(name);
 
             // Parsing uses the current culture, the same one ToString uses when saving, so a
             // profile written under one decimal separator may not read back under another.
-            if (!string.IsNullOrWhiteSpace(sTemp) && double.TryParse(sTemp, out temp))
+            if (!string.IsNullOrWhiteSpace(stored) && double.TryParse(stored, out parsed))
             {
-                value = temp;
+                value = parsed;
                 return true;
             }
             return false;
@@ -98,13 +98,13 @@ namespace VideoPlayerGUI
         public void LoadConfig( Form frm )
         {
             // carrega o estado da janela
-            int temp = (int)frm.WindowState;
+            int windowState = (int)frm.WindowState;
             // A saved minimized state is ignored, so the window never comes back minimized.
             if (
-                Load(GetConfigName("WinState"), ref temp) &&
-                temp != (int)FormWindowState.Minimized
+                Load(GetConfigName("WinState"), ref windowState) &&
+                windowState != (int)FormWindowState.Minimized
                 )
-                frm.WindowState = (FormWindowState)temp;
+                frm.WindowState = (FormWindowState)windowState;
 
             // carrega a posição da janela
             int x = frm.Location.X;
