@@ -301,8 +301,7 @@ namespace UVUControl
         private Rectangle getButtonRect(Rectangle client)
         {
             var pt = new Point(client.X + (client.Width - this.mImageSize.Width - mOffset.Width), client.Y + mOffset.Height);
-            var rc = new Rectangle(pt, this.mImageSize);
-            return rc;
+            return new Rectangle(pt, this.mImageSize);
         }
 
         public override void OnDraw(Graphics g, Rectangle rc)
@@ -377,8 +376,7 @@ namespace UVUControl
         {
             var pt = new Point(client.X + (client.Width / 2 - this.mImageSize.Width / 2),
                 client.Y + (client.Height / 2 - this.mImageSize.Height / 2));
-            var rc = new Rectangle(pt, this.mImageSize);
-            return rc;
+            return new Rectangle(pt, this.mImageSize);
         }
 
         public override void OnDraw(Graphics g, Rectangle rc)

@@ -32,8 +32,7 @@ namespace UVUControl
 
         public static Bitmap BmpClone(Bitmap src)
         {
-            Bitmap bmp = src.Clone(new Rectangle(new Point(0, 0), src.Size), CtrlBase.mDestPixelFormat);
-            return bmp;
+            return src.Clone(new Rectangle(new Point(0, 0), src.Size), CtrlBase.mDestPixelFormat);
         }
 
         protected List<CtrlBase> m_Children = new List<CtrlBase>();
@@ -118,9 +117,7 @@ namespace UVUControl
                 right = left + w;
             }
 
-            Rectangle rc = new Rectangle(left, top, right - left, bottom - top);
-
-            return rc;
+            return new Rectangle(left, top, right - left, bottom - top);
         }
 
         public virtual bool OnMouseMove(Point pt, Rectangle client, CtrlMousePressed mouse_pressed)

@@ -32,8 +32,7 @@ namespace UVUControl
 
         public override Rectangle getRect(Rectangle client)
         {
-            var physrc = base.getRect(client);
-            return physrc;
+            return base.getRect(client);
         }
 
         public void ToogleHiding()

@@ -56,7 +56,7 @@ namespace UVUControl {
 		/// or zero when it is null.
 		/// </summary>
 		public override int GetHashCode() {
-			return ((object)this.CmdType).GetHashCode()
+			return this.CmdType.GetHashCode()
 				| (this.Argument!=null ? this.Argument.GetHashCode() : 0);
 		}
 
