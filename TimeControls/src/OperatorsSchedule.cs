@@ -1270,8 +1270,8 @@ namespace TimeControls
             #endregion
 
             // Draw operator name
-            StringFormat sf2 = new StringFormat(StringFormat.GenericTypographic);
-            sf2.LineAlignment = StringAlignment.Center;
+            StringFormat nameFormat = new StringFormat(StringFormat.GenericTypographic);
+            nameFormat.LineAlignment = StringAlignment.Center;
 
             if (_timeLine.Equals(SelectedOperator))
             {
@@ -1283,7 +1283,7 @@ namespace TimeControls
                 GraphicsTools.DrawRectangle(_g, ordesc.Text.DottedPen, rectBorder);
             }
 
-            _g.DrawString(_timeLine.OperatorName, Font, ordesc.Text.Brush, rectOperator, sf2);
+            _g.DrawString(_timeLine.OperatorName, Font, ordesc.Text.Brush, rectOperator, nameFormat);
 
             TimeLineDrawer.DrawOperatorLine(_g, _top, _timeLine, CalculateIntervalRect, null);
 
