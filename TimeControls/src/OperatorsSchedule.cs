@@ -1262,7 +1262,7 @@ namespace TimeControls
         {
             #region Layout
 
-            RectangleF rectOperator = new RectangleF((Single)m_operatorOffset, _top, (Int32)ColumnStyles[0].Width, m_rowHeight);
+            RectangleF rectOperator = new RectangleF(m_operatorOffset, _top, (Int32)ColumnStyles[0].Width, m_rowHeight);
             RectangleF rectLine = new RectangleF(0, _top - 1, (Int32)(Width - ColumnStyles[2].Width), m_rowHeight + 2);
             RectangleF rectBorder = new RectangleF(0, _top - 1, (Int32)(Width - ColumnStyles[2].Width), m_rowHeight + 1);
             ColorManager.OperatorTasksDescriptor ordesc = ColorManager.Instance.OperatorTask;
