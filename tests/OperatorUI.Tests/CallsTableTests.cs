@@ -189,7 +189,7 @@ namespace OperatorUI.Tests
             Assert.NotNull(Stored(s_call1));
         }
 
-        // Job: closing the progress window during a deletion stops it as "Cancel" does; the program goes on (issue 44, item 2).
+        // Job: closing the progress window during a deletion stops it as "Cancel" does; the program goes on.
         [Fact]
         public void Delete_ProgressWindowClosed_StopsAndKeepsTheRest()
         {
@@ -220,7 +220,7 @@ namespace OperatorUI.Tests
         }
 
         // Job: a right click on a row inside a selection of several calls keeps them selected and opens the menu
-        // for several calls (issue 47, item 1).
+        // for several calls.
         [Fact]
         public void RightClick_InsideASelection_KeepsItAndOpensTheMenuForSeveralCalls()
         {
@@ -240,7 +240,7 @@ namespace OperatorUI.Tests
         }
 
         // Job: a click on a column header of a tab with a filter sorts the list, and the filter keeps the column and
-        // its direction for its next refresh (issue 50, item 1).
+        // its direction for its next refresh.
         [Fact]
         public void HeaderClick_InAFilteredTab_SortsAndKeepsTheSortInTheFilter()
         {

@@ -403,7 +403,7 @@ namespace OperatorUI.Tests
         }
 
         // Rule: code a worker hands to InvokeSafe for a control of the window does not run once the control is
-        // disposed before the window's thread runs it (a calls refresh's screen update as the window closes, issue 50).
+        // disposed before the window's thread runs it (a calls refresh's screen update as the window closes).
         [Fact]
         public void InvokeSafe_DoesNotRunForAControlDisposedBeforeItRuns()
         {
