@@ -1,4 +1,4 @@
--- [report]: the reports the reports tab (014) lists, one per report the console opens by name (ReportActivator) and
+-- [report]: the reports the reports tab (ReportsBrowserPlugin) lists, one per report the console opens by name (ReportActivator) and
 -- one per remaining group, on a report server of this machine (its stand-in: stubs/ReportServer); score colours.
 SET sql_mode = 'MSSQL';
 USE report;

@@ -1,4 +1,4 @@
--- [Score]: a score card template in use and cards filled by it, for the score card and statistics jobs (019, 020).
+-- [Score]: a score card template in use and cards filled by it, for the score card and statistics jobs (ScoreCardUI, ScoreStatistics).
 -- Template "Service" (shared by every department): global parameter "Call reason"; block Greeting (weight 1) with the
 -- question "Greets by name", block Conversation (weight 3) with "Offers help" (weight 1) and "Solves the issue"
 -- (weight 3). Three cards of Operator 1 (db/02) on two days: 2026-03-02 (two cards) and 2026-03-04.

@@ -1,4 +1,4 @@
--- [QM]: the keywords found in two calls of db/30_calls.sql (2026-01-15), for the keyword cleaning job (013).
+-- [QM]: the keywords found in two calls of db/30_calls.sql (2026-01-15), for the keyword cleaning job (QMUI).
 SET sql_mode = 'MSSQL';
 USE QM;
 

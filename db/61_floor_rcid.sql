@@ -1,4 +1,4 @@
--- [dbo]: the registration card number (RCID) of each source, as the channels' RCID reset (023 UCRCIDReset) reads and sets it.
+-- [dbo]: the registration card number (RCID) of each source, as the channels' RCID reset (OperatorUI UCRCIDReset) reads and sets it.
 SET sql_mode = 'MSSQL';
 USE dbo;
 

@@ -1,4 +1,4 @@
--- [dbo]: two more operators for the operators list (023 UCOperatorList): one with a phone that no channel carries
+-- [dbo]: two more operators for the operators list (OperatorUI UCOperatorList): one with a phone that no channel carries
 -- (ready), one without a phone (logged off).
 SET sql_mode = 'MSSQL';
 USE dbo;

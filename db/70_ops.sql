@@ -1,4 +1,4 @@
--- [dbo]: what the operators, groups and phones editors of 023 (Dalc.CTIDALC, ArDalc.SetOperatorsInfo) keep beyond
+-- [dbo]: what the operators, groups and phones editors of OperatorUI (Dalc.CTIDALC, ArDalc.SetOperatorsInfo) keep beyond
 -- the live floor: an operator's CTI id, names, hire date, login (its workstation address) and the fields the CSV
 -- import fills; a group's CTI id; the workstation address of a phone; the operators' screen recording settings.
 SET sql_mode = 'MSSQL';
