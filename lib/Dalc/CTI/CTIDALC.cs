@@ -92,7 +92,7 @@ namespace Dalc
                 IsActual = !Convert.ToBoolean(_row["IsDeleted"]),
                 PhoneAddress = _row.Table.Columns.Contains("PhoneAddress") ? _row["PhoneAddress"] as string : null
             };
-            ReadOperatorOps(op, _row);
+            ReadOperatorDetails(op, _row);
             return op;
         }
 

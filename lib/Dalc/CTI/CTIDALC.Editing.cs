@@ -12,7 +12,7 @@ namespace Dalc
     /// </summary>
     public partial class CTIDALC
     {
-        private static void ReadOperatorOps(CTIOperator _op, DataRow _row)
+        private static void ReadOperatorDetails(CTIOperator _op, DataRow _row)
         {
             if (!_row.Table.Columns.Contains("CTI_ID"))
                 return;
