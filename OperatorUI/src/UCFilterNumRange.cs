@@ -223,13 +223,13 @@ namespace OperatorUI
                     {
                         int edit_min = int.Parse(split[2]);
                         int edit_max = int.Parse(split[6]);
-                        // The upper bound is set before the lower one because each assignment
-                        // fires OnDataChanged, which raises numTo up to numFrom. Setting numFrom
-                        // first to, say, 300 while numTo is still 200 would push numTo to 300
-                        // before the saved maximum arrives; in this order numTo gets 200 and
-                        // numFrom 100 with no clamping in between.
-                        numTo.Value = edit_max;
+                        // The lower bound is set before the upper one because each assignment
+                        // fires OnDataChanged, which raises numTo up to numFrom. Setting numTo
+                        // first to, say, 200 while numFrom still shows 300 would push numTo back
+                        // to 300; in this order numFrom gets 100 and the saved maximum then
+                        // arrives last, so numTo ends at 200.
                         numFrom.Value = edit_min;
+                        numTo.Value = edit_max;
                         return;
                     }
                 }

@@ -195,6 +195,26 @@ INSERT INTO [QM].[TaskResult] ([TaskID], [CallID], [State], [Score]) VALUES (@p3
             }
         }
 
+        // Rule: a range set on the dialog (as a chosen preset is) comes back with both its bounds, also when its maximum
+        // is below the lower bound shown before: an integer range (client speech duration).
+        [Fact]
+        public void FilterDialog_AnotherRange_BelowTheShownOne_KeepsItsBounds()
+        {
+            using (var form = CreateForm())
+            {
+                var state = CallsFilterState.CreateDefaultFilter();
+                state.ClientSpeechDuration = new FilterText { Enabled = true, Text = "ClientSpeechDuration >= 40 AND ClientSpeechDuration <= 60" };
+                form.Filter = state;
+                state = CallsFilterState.CreateDefaultFilter();
+                state.ClientSpeechDuration = new FilterText { Enabled = true, Text = "ClientSpeechDuration >= 10 AND ClientSpeechDuration <= 20" };
+                form.Filter = state;
+
+                var read = form.Filter.ClientSpeechDuration;
+                Assert.Equal(10, Convert.ToInt32(read.MinValue));
+                Assert.Equal(20, Convert.ToInt32(read.MaxValue));
+            }
+        }
+
         // Rule: the QM page of a task whose template has no score ranges, with "completed" ticked, gives its state back
         // (no range to send).
         [Fact]
