@@ -247,10 +247,10 @@ namespace OperatorUI
                     {
                         double edit_min = double.Parse(split[2]);
                         double edit_max = double.Parse(split[6]);
-                        // Same order as the integer branch: the maximum goes in first so
-                        // OnDataChanged never clamps it against a stale lower bound.
-                        numTo.Value = edit_max;
+                        // Same order as the integer branch: the minimum goes in first so
+                        // OnDataChanged never clamps the maximum against a stale lower bound.
                         numFrom.Value = edit_min;
+                        numTo.Value = edit_max;
                     }
                 }
             }

@@ -215,6 +215,25 @@ INSERT INTO [QM].[TaskResult] ([TaskID], [CallID], [State], [Score]) VALUES (@p3
             }
         }
 
+        // Rule: the same for a floating range (operator to client speech ratio).
+        [Fact]
+        public void FilterDialog_AnotherFloatingRange_BelowTheShownOne_KeepsItsBounds()
+        {
+            using (var form = CreateForm())
+            {
+                var state = CallsFilterState.CreateDefaultFilter();
+                state.OperatorToClientSpeechRatio = new FilterText { Enabled = true, Text = "OperatorToClientSpeechRatio >= 40 AND OperatorToClientSpeechRatio <= 60" };
+                form.Filter = state;
+                state = CallsFilterState.CreateDefaultFilter();
+                state.OperatorToClientSpeechRatio = new FilterText { Enabled = true, Text = "OperatorToClientSpeechRatio >= 10 AND OperatorToClientSpeechRatio <= 20" };
+                form.Filter = state;
+
+                var read = form.Filter.OperatorToClientSpeechRatio;
+                Assert.Equal(10d, Convert.ToDouble(read.MinValue));
+                Assert.Equal(20d, Convert.ToDouble(read.MaxValue));
+            }
+        }
+
         // Rule: the QM page of a task whose template has no score ranges, with "completed" ticked, gives its state back
         // (no range to send).
         [Fact]
