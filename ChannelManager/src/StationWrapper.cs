@@ -366,15 +366,17 @@ namespace ChannelManager
         /// </summary>
         private bool PingFunc()
         {
-            // The result is always true. A sound-block ping failure is only logged and never
-            // changes availability.
+            // The result is whether the gateway answers: its bus client gives null for the data
+            // source id when the gateway does not, and the wrapper drops the client after a failed
+            // state read. A sound-block ping failure is only logged and never changes availability.
             var retVal = true;
 
             var gateway = Gateway;
 
             if (gateway != null)
             {
-                retVal = true;
+                var remote = gateway.RemoteGateway;
+                retVal = (remote != null) && (remote.DataSourceTextId != null);
 
                 if (retVal
                     && (SoundBlock != null))

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using ChannelManager;
 using DomainModel;
 using GatewayDataSource;
@@ -116,6 +117,33 @@ namespace ChannelManager.Tests
                 {
                     server.Stop();
                 }
+            }
+        }
+
+        // The station's ping reports it available while its gateway answers, and reports the loss
+        // once the gateway stops answering.
+        [Fact]
+        public void GatewayStopsAnswering_StationAvailabilityChanges()
+        {
+            Station station = ChannelsDalc.Instance.GetStationsModel().Single(x => x.Address == "localhost");
+            station.Name = Dns.GetHostName();
+            var server = new RemoteGatewayBusServer<IRemoteGatewayCSC>(new GatewayCore("GW"));
+            server.Start();
+            int changes = 0;
+            using (var wrapper = new StationWrapper(station))
+            {
+                wrapper.AvailabilityChanged += (sender, e) => Interlocked.Increment(ref changes);
+                try
+                {
+                    wrapper.PingStart();
+                    Assert.True(SoundBlockChannelsTests.WaitFor(() => changes == 1));
+                }
+                finally
+                {
+                    server.Stop();
+                }
+                wrapper.PingPerform();
+                Assert.True(SoundBlockChannelsTests.WaitFor(() => changes == 2));
             }
         }
     }
