@@ -180,9 +180,10 @@ namespace SbCPWrapperCore
                 // before the return.
                 int val = 0;
                 // Writing -1 to the card ID register starts a fresh read. The loop below treats -1
-                // as "no answer yet", so the sentinel must stay the same on both lines.
+                // as "no answer yet", so the sentinel must stay the same on both lines. A board that
+                // gives no answer within 500 polls (about 5 s) leaves -1, and -1 is returned.
                 m_Rdata.SetRegState(-1, ManagedRdata.RegFunc.regCardID, m_Id);
-                while (-1 == (val = m_Rdata.GetRegStateInt(ManagedRdata.RegFunc.regCardID, m_Id))) System.Threading.Thread.Sleep(10);
+                for (int tick = 0; tick < 500 && -1 == (val = m_Rdata.GetRegStateInt(ManagedRdata.RegFunc.regCardID, m_Id)); tick++) System.Threading.Thread.Sleep(10);
                 return val;  
             } 
         }

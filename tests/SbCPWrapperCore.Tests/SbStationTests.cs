@@ -92,6 +92,19 @@ namespace SbCPWrapperCore.Tests
             Assert.Equal(-36, ((IAnalogChannel)m_station.Client.GetChannel(8)).LineVoltagemV);
         }
 
+        // A card that never answers the card ID query: reading the card version gives up with -1
+        // instead of holding the console for good.
+        [Fact]
+        public void CardVersion_CardNotAnswering_ReturnsMinusOne()
+        {
+            var line = (IDigitalChannel)m_station.Client.GetChannel(7);
+            int version = 0;
+            var read = new Thread(() => version = line.CardVersion) { IsBackground = true };
+            read.Start();
+            Assert.True(read.Join(15000));
+            Assert.Equal(-1, version);
+        }
+
         // The call state in AllChannelsState: a ring wins over the direction bits, outgoing needs "defined".
         [Theory]
         [InlineData(16 | 4 | 8, 3)]
