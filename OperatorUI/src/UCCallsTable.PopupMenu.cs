@@ -210,13 +210,14 @@ namespace OperatorUI
             else if (gCalls.Selected.Rows.Count > 1)
             {
                 var _playAll = true;
-                ResourcePrivilegesWrapper _privileges = ResourcePrivilegesWrapper.MaxValue;
-                // Resolving privileges per row is only done for up to 100 selected rows. Larger
-                // selections keep MaxValue, so every privilege-gated item is offered, and _playAll
-                // stays true, so "FilesDemand" is not offered.
+                var _delivered = true;
+                ResourcePrivilegesWrapper _privileges = GetResourcePriveleges(SelectedRows, ref _delivered);
+                // Privileges are resolved per row for every selection, but whether all calls were
+                // delivered is only taken for up to 100 selected rows. Larger selections keep
+                // _playAll true, so "FilesDemand" is not offered.
                 if (gCalls.Selected.Rows.Count <= 100)
                 {
-                    _privileges = GetResourcePriveleges(SelectedRows, ref _playAll);
+                    _playAll = _delivered;
                 }
                 //Get call popup menu item control
                 var _callsTableMenu = (PopupMenuTool)this.ultraToolbarsManager1.Tools["UCCallsTableGroupSelectedMenu"];

@@ -239,6 +239,44 @@ namespace OperatorUI.Tests
             Assert.Contains(menu.Tools.Cast<Infragistics.Win.UltraWinToolbars.ToolBase>(), x => x.Key == "DeleteSelected");
         }
 
+        // Rule: the menu for more than a hundred selected calls offers a user what his rights on them allow, as for fewer:
+        // with the playback right alone, playing and not deleting, printing or export.
+        [Fact]
+        public void GroupMenu_MoreThanAHundredCalls_OffersOnlyTheUsersRights()
+        {
+            var source = new Guid("5a1d0a9e-0000-4000-8000-000000000005");
+            var user = new Dalc.AR.User { UserName = "calls" + Guid.NewGuid().ToString("N"), Password = "pw", Privileges = EnumDescriptors.GlobalPrivileges.GP_ViewBwUnprocessed };
+            Dalc.AR.ArDalc.Instance.SetUser(user);
+            Dalc.AR.ArDalc.Instance.SetAssignment(new Dalc.AR.Assignment { UserID = user.ID, Type = Dalc.AR.Assignment.ResourceType.Source,
+                Privileges = EnumDescriptors.ResourcePrivileges.RP_SoundPlayback, Sources = SourceDALC.Instance.GetSources().Where(x => x.SourceID == source).ToList() });
+            Execute("INSERT INTO [dbo].[Calls] ([CallID], [CallLID], [SourceID], [StartTime], [Duration]) VALUES " + string.Join(", ", Enumerable.Range(0, 101)
+                .Select(i => "('ca120100-0000-4000-8000-" + i.ToString("D12") + "', " + (3100 + i) + ", '" + source + "', '2026-02-11 09:00:00', 45)")));
+            try
+            {
+                m_tab.CallsTable.OnRefresh();
+                Pump(() => AdminTestTools.Field<object>(m_tab.CallsTable, "m_refreshWorker") == null && ListedIds().Contains("3200"));
+                AdminTestTools.Call(Grid.Selected.Rows, "Set", (object)Grid.Rows.Where(r => ((CallBase)r.ListObject).m_SourceID == source).ToArray());
+                Assert.True(Grid.Selected.Rows.Count > 100);
+                Assert.True(ArGui.ArManager.Instance.Login(user.UserName, "pw"));
+
+                AdminTestTools.Call(m_tab.CallsTable, "ShowRowPopupMenu", new Point(5, 5));
+
+                var manager = AdminTestTools.Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(m_tab.CallsTable, "ultraToolbarsManager1");
+                var keys = ((Infragistics.Win.UltraWinToolbars.PopupMenuTool)manager.Tools["UCCallsTableGroupSelectedMenu"]).Tools
+                    .Cast<Infragistics.Win.UltraWinToolbars.ToolBase>().Select(x => x.Key).ToList();
+                Assert.Contains("BatchPlaySelected", keys);
+                Assert.DoesNotContain("DeleteSelected", keys);
+                Assert.DoesNotContain("PrintCalls", keys);
+                Assert.DoesNotContain("Export", keys);
+            }
+            finally
+            {
+                Assert.True(ArGui.ArManager.Instance.Login("admin", "admin"));
+                Execute("DELETE FROM [dbo].[Calls] WHERE [CallID] LIKE 'ca120100-%'");
+                Dalc.AR.ArDalc.Instance.DeleteUser(user.ID);
+            }
+        }
+
         // Job: a click on a column header of a tab with a filter sorts the list, and the filter keeps the column and
         // its direction for its next refresh.
         [Fact]
