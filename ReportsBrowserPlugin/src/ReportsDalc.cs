@@ -349,6 +349,7 @@ namespace ReportsBrowserPlugin
                     string updateScriptPattern =
                         "UPDATE {0}\r\n" +
                         "                                                SET\r\n" +
+                        "                                                    GroupEnumDescriptorId=(SELECT EnumDescriptorID FROM dbo.EnumDescriptor WHERE EnumName = 'ReportGroup' AND Value = @group),\r\n" +
                         "                                                    ServerName=@serverName,\r\n" +
                         "                                                    ServerInstanceName=@serverInstanceName,\r\n" +
                         "                                                    ServerPort=@serverPort,\r\n" +

@@ -63,6 +63,26 @@ namespace ReportsBrowserPlugin.Tests
         }
 
         [Fact]
+        public void SavedReport_MovedToAnotherGroup_IsListedInTheNewGroup()
+        {
+            UCReportsHandler handler = Browser(new UltraTabReportsBrowser()).Handler;
+            List<ReportConfig> reports = handler.DataProvider.LoadReports().ToList();
+            var added = new ReportConfig { Id = Guid.NewGuid(), Group = EnumDescriptors.ReportGroup.Calls, ServerName = "localhost", ServerPort = 8080,
+                                           ProjectName = "Calls", ReportName = "CallsByDay", Name = "Calls by day", UserName = "reports", UserPassword = "" };
+            try
+            {
+                handler.DataProvider.SaveReports(reports.Concat(new[] { added }).ToList());
+                added.Group = EnumDescriptors.ReportGroup.QM;
+                handler.DataProvider.SaveReports(reports.Concat(new[] { added }).ToList());
+                Assert.Equal(EnumDescriptors.ReportGroup.QM, handler.DataProvider.LoadReports().Single(r => r.Id == added.Id).Group);
+            }
+            finally
+            {
+                handler.DataProvider.SaveReports(reports);
+            }
+        }
+
+        [Fact]
         public void Activator_OpensTheNamedReportOnItsServerWithTheCallersParameters()
         {
             var tab = new UltraTabReportsBrowser();
