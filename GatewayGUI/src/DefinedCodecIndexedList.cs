@@ -35,10 +35,10 @@ namespace GatewayGUI
                 return (int)objResult;
 
             int index = m_List.Count;
-            m_Table.Add(codec.Value, index);
             // Throws if a new value reuses an existing display text, because Hashtable.Add rejects
             // duplicate keys.
             m_TableDisplay.Add(codec.DisplayValue, index);
+            m_Table.Add(codec.Value, index);
             m_List.Add(codec);
 
             return index;

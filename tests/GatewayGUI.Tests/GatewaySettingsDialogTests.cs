@@ -57,6 +57,19 @@ namespace GatewayGUI.Tests
                 });
         }
 
+        // A codec that cannot be stored (its display text is another codec's) leaves no index behind
+        // that points past the stored codecs.
+        [Fact]
+        public void CodecList_CodecNotStored_HasNoIndex()
+        {
+            var store = new DefinedCodecIndexedList();
+            store.AddCodec(DefinedCodec.GetCodec("PCM 16 bit|8000|1-Ch"));
+            DefinedCodec same = DefinedCodec.GetCodec("PCM 16 bit|8000|1-Ch|1");
+            Assert.Equal(store[0].DisplayValue, same.DisplayValue);
+            Record.Exception(() => store.AddCodec(same));
+            Assert.Equal(-1, store.IndexOfValue(same.Value));
+        }
+
         // Job: the gateway channel settings dialog (from the channels pane's menu) loads a channel's
         // audio settings from its gateway over the bus; a setting changed in the grid is applied to
         // the gateway and comes back in its state.
