@@ -1096,16 +1096,16 @@ namespace SoundBlock
 				else if (evtOld == EventMask.Undefined && evtNew == EventMask.Hook)
 				{  
 					Trace.WriteLine("трубка снята"); 
-					// The HookOn constant is used when the handset is lifted, and HookOff below
+					// The HookOff constant is used when the handset is lifted, and HookOn below
 					// when it is put down.
-					eventType = (uint)SoundEvents.HookOn; 
+					eventType = (uint)SoundEvents.HookOff; 
 				}
 				else if (evtOld == EventMask.Hook || evtOld == EventMask.Talking)
 				{
 					if (evtNew == EventMask.Undefined)
 					{  
 						Trace.WriteLine("трубка положена"); 
-						eventType = (uint)SoundEvents.HookOff; 
+						eventType = (uint)SoundEvents.HookOn; 
 					}
 				}
 

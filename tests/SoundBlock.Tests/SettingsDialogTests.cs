@@ -76,6 +76,23 @@ namespace SoundBlock.Tests
             return channel;
         }
 
+        // A line's handset lifted raises the channel's 'handset lifted' sound event (HookOff), put
+        // down again its 'handset placed' one (HookOn).
+        [Fact]
+        public void Handset_LiftedThenPutDown_RaisesHookOffThenHookOn()
+        {
+            var channel = (SbChannelEx)Channel(9);
+            var events = new System.Collections.Generic.List<uint>();
+            channel.OnUpdateChannel += (type, hotCall) => events.Add(type);
+            Func<SbChannelEx.EventMask, string> state = direction => string.Concat(new[] { "0", "0", ((int)direction).ToString("X"), "0", "", "" }
+                .Select(field => field.Length.ToString("X8") + ";" + field + ";"));
+
+            channel.OnUpdateChannelState(state(SbChannelEx.EventMask.Undefined));
+            channel.OnUpdateChannelState(state(SbChannelEx.EventMask.Hook));
+            channel.OnUpdateChannelState(state(SbChannelEx.EventMask.Undefined));
+            Assert.Equal(new[] { (uint)SbChannel.SoundEvents.HookOff, (uint)SbChannel.SoundEvents.HookOn }, events);
+        }
+
         // The channel's colour in the console: a channel whose recording is off is grey even on a
         // broken line; a broken line of a recording channel is red.
         [Fact]
