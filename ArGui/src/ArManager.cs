@@ -329,6 +329,8 @@ namespace ArGui
             lock (this)
             {
                 m_User = null;
+                m_GlobalPrivileges = 0;
+                m_Departament = m_DummyDepartament;
             }
             FormUserLogin form = new FormUserLogin(userName, passoword);
             if (topmost)
@@ -393,6 +395,8 @@ namespace ArGui
             lock(this)
             {
                 m_User = null;
+                m_GlobalPrivileges = 0;
+                m_Departament = m_DummyDepartament;
             }
             if (OnRightsChanged != null) OnRightsChanged();
 

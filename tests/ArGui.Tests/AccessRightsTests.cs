@@ -55,6 +55,27 @@ namespace ArGui.Tests
             Assert.Equal(ArManager.LoginErrorType.InvalidUserNameOrPassword, ArManager.Instance.ErrorType);
         }
 
+        // A session ends and the next sign-in fails: nothing of the last user's rights is left.
+        [Fact]
+        public void Login_FailedAfterAnAdministrator_LeavesNoRights()
+        {
+            AccessRights.SignInAdministrator();
+            User admin = AccessRights.NewUser(GlobalPrivileges.GP_Administrator);
+            var departament = new Departament { Name = "dep" + Guid.NewGuid().ToString("N") };
+            ArDalc.Instance.SetDepartament(departament);
+            departament.Users = new List<User> { admin };
+            ArDalc.Instance.SetDepartamentUsers(departament);
+            Assert.True(ArManager.Instance.Login(admin.UserName, admin.Password));
+
+            Assert.False(ArManager.Instance.Login(admin.UserName, "wrong"));
+
+            Assert.Null(ArManager.Instance.User);
+            Assert.False(ArManager.Instance.IsAdministrator);
+            Assert.False(ArManager.Instance.CanShowEventLog);
+            Assert.False(ArManager.Instance.CanShowOperator(Guid.NewGuid()));
+            Assert.False(ArManager.Instance.CanShowDepartament(departament.ID));
+        }
+
         // Job: the sign-in dialog (also Lock and SwitchUser) accepts the user's password and refuses another.
         [Fact]
         public void FormUserLogin_AcceptsPasswordRefusesWrongOne()
