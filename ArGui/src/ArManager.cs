@@ -1250,7 +1250,7 @@ namespace ArGui
             bool needToLogin;
             lock (this)
             {
-                needToLogin = m_AccessRestrictionEnabled && (m_User == null || m_User.IsActual == false);
+                needToLogin = m_AccessRestrictionEnabled && (m_User == null || m_User.IsActual == false || m_User.IsBlocked);
             }
             if (needToLogin)
             {

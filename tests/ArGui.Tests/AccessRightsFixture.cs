@@ -103,6 +103,41 @@ namespace ArGui.Tests
         }
 
         /// <summary>
+        /// Runs the action with a main window shown, whose signed-in user's rights ArManager watches as in the console;
+        /// the window is closed at the end, which stops the watching
+        /// </summary>
+        public static void Watching(Action<Form> _action)
+        {
+            var main = new Form();
+            main.Show();
+            ArManager.Instance.SetMainForm(main);
+            try
+            {
+                _action(main);
+            }
+            finally
+            {
+                if (!main.IsDisposed)
+                    main.Close();
+            }
+        }
+
+        /// <summary>
+        /// Has ArManager look at the signed-in user's rights now, then lets the main window work until _done holds
+        /// (at most 10 s); returns whether it does
+        /// </summary>
+        public static bool RightsChecked(Func<bool> _done)
+        {
+            Call(ArManager.Instance, "UpdateCurrentUser");
+            for (int i = 0; i < 200 && !_done(); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            return _done();
+        }
+
+        /// <summary>
         /// A directory of one domain for the directory stand-in, and the domain in the database
         /// </summary>
         public static LdapDomain NewDomain(string _directoryXml)

@@ -147,5 +147,35 @@ namespace ArGui.Tests
             Assert.False(ArManager.Instance.SetAccessRestrictionEnabled(true, null, true));
             Assert.Null(ArManager.Instance.User);
         }
+
+        // A signed-in user blocked while the console runs is asked to sign in again; signed in by nobody, the console closes.
+        [Fact]
+        public void UserBlockedWhileSignedIn_IsAskedToSignInAgain()
+        {
+            AccessRights.SignInAdministrator();
+            User user = AccessRights.NewUser(GlobalPrivileges.GP_ShowEventLog);
+            Assert.True(ArManager.Instance.Login(user.UserName, user.Password));
+            AccessRights.Watching(main =>
+            {
+                user.IsBlocked = true;
+                ArDalc.Instance.SetUser(user);
+                bool asked = false;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        FormUserLogin login = Application.OpenForms.OfType<FormUserLogin>().FirstOrDefault(f => f.Visible);
+                        if (login == null)
+                            return;
+                        asked = true;
+                        login.DialogResult = DialogResult.Cancel;
+                    };
+                    timer.Start();
+                    Assert.True(AccessRights.RightsChecked(() => main.IsDisposed));
+                }
+                Assert.True(asked);
+                Assert.Null(ArManager.Instance.User);
+            });
+        }
     }
 }
