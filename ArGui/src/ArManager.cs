@@ -373,6 +373,7 @@ namespace ArGui
             ArDalc.Instance.GetUserResourcePrivileges(user);
 
             Departament departament = ArDalc.Instance.GetDepartamentByUser(_userId) ?? m_DummyDepartament;
+            var operatorsGroups = user.GroupPriveleges.Count > 0 ? LoadOperatorsGroups(user.GroupPriveleges.Keys) : new Dictionary<Guid, HashSet<Guid>>();
 
             if (user != null && user.IsActual == true)
             {
@@ -381,6 +382,7 @@ namespace ArGui
                     m_User = user;
                     m_GlobalPrivileges = globalPrivileges;
                     m_Departament = departament;
+                    m_OperatorsGroups = operatorsGroups;
                 }
                 stateChanged = true;
                 if (OnRightsChanged != null) OnRightsChanged(); // user is logged

@@ -177,5 +177,23 @@ namespace ArGui.Tests
                 Assert.Null(ArManager.Instance.User);
             });
         }
+
+        // The operators of a group are shown by the group's right: after switching to a user with that right, and
+        // when the signed-in user gets that right while the console runs.
+        [Fact]
+        public void SwitchUser_ShowsTheOperatorsOfTheOtherUsersGroups()
+        {
+            AccessRights.SignInAdministrator();
+            CTIOperator op = CTIDALC.Instance.GetOperatorsByGroups(true).First();
+            User first = AccessRights.NewUser();
+            User other = AccessRights.NewUser();
+            ArDalc.Instance.SetAssignment(new Assignment { UserID = other.ID, Type = Assignment.ResourceType.Group, Privileges = ResourcePrivileges.RP_StateMonitoring, Groups = new List<CTIGroup> { op.Group } });
+            Assert.True(ArManager.Instance.Login(first.UserName, first.Password));
+            Assert.False(ArManager.Instance.CanShowOperator(op.ID));
+
+            Assert.True(ArManager.Instance.SwitchUser(other.ID));
+
+            Assert.True(ArManager.Instance.CanShowOperator(op.ID));
+        }
     }
 }
