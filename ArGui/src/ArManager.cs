@@ -1300,6 +1300,7 @@ namespace ArGui
                             }
                             ArDalc.Instance.GetUserResourcePrivileges(user);
                             Departament departament = ArDalc.Instance.GetDepartamentByUser(userId) ?? m_DummyDepartament;
+                            var operatorsGroups = user.GroupPriveleges.Count > 0 ? LoadOperatorsGroups(user.GroupPriveleges.Keys) : new Dictionary<Guid, HashSet<Guid>>();
                             lock (this)
                             {
                                 if (
@@ -1315,6 +1316,7 @@ namespace ArGui
                                         departament != null ?
                                         departament :
                                         m_DummyDepartament;
+                                    m_OperatorsGroups = operatorsGroups;
                                     DBLoggerLib.DBLogger.Instance.Write(m_User.UserName, EventType.Info, MessageID.NetUIUserRightsWasChanged);
                                     m_MainForm.BeginInvoke(new MethodInvoker(RightsWasChangedOutside));
                                 }

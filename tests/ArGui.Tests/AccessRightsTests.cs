@@ -195,5 +195,20 @@ namespace ArGui.Tests
 
             Assert.True(ArManager.Instance.CanShowOperator(op.ID));
         }
+
+        [Fact]
+        public void GroupAssignedWhileSignedIn_ShowsItsOperators()
+        {
+            AccessRights.SignInAdministrator();
+            CTIOperator op = CTIDALC.Instance.GetOperatorsByGroups(true).First();
+            User user = AccessRights.NewUser();
+            Assert.True(ArManager.Instance.Login(user.UserName, user.Password));
+            AccessRights.Watching(main =>
+            {
+                ArDalc.Instance.SetAssignment(new Assignment { UserID = user.ID, Type = Assignment.ResourceType.Group, Privileges = ResourcePrivileges.RP_StateMonitoring, Groups = new List<CTIGroup> { op.Group } });
+                Assert.True(AccessRights.RightsChecked(() => ArManager.Instance.CanShowGroup(op.Group.ID)));
+                Assert.True(ArManager.Instance.CanShowOperator(op.ID));
+            });
+        }
     }
 }
