@@ -309,13 +309,13 @@ namespace ArGui
                 {
                     // turn on logging events
                     Log.Information("Access Restriction system was turned on");
-                    DBLoggerLib.DBLogger.Instance.Write(User.UserName, EventType.Info, MessageID.NetUIAdminIsEnabledAccessRestriction);
+                    DBLoggerLib.DBLogger.Instance.Write(User?.UserName, EventType.Info, MessageID.NetUIAdminIsEnabledAccessRestriction);
                 }
                 else
                 {
                     // turn off logging events
                     Log.Information("Access Restriction system was turned off");
-                    DBLoggerLib.DBLogger.Instance.Write(User.UserName, EventType.Info, MessageID.NetUIAdminIsDisabledAccessRestriction);
+                    DBLoggerLib.DBLogger.Instance.Write(User?.UserName, EventType.Info, MessageID.NetUIAdminIsDisabledAccessRestriction);
                     m_User = null;
                 }
                 if (OnRightsChanged != null) OnRightsChanged();

@@ -148,6 +148,25 @@ namespace ArGui.Tests
             Assert.Null(ArManager.Instance.User);
         }
 
+        // Silent switching off while nobody is signed in (as at the console's start) switches it off.
+        [Fact]
+        public void SetAccessRestrictionEnabled_SilentWhileNobodySignedIn()
+        {
+            User admin = AccessRights.SignInAdministrator();
+            Assert.False(ArManager.Instance.Login(admin.UserName, "wrong"));
+            try
+            {
+                Assert.True(ArManager.Instance.SetAccessRestrictionEnabled(false, null, true));
+                Assert.False(ArManager.Instance.AccessRestrictionEnabled);
+                Assert.Equal("aabb3268", ConstantsDalc.GetConstant("AccessRestrictionMode"));
+            }
+            finally
+            {
+                Assert.True(ArManager.Instance.Login(admin.UserName, admin.Password));
+                ArManager.Instance.SetAccessRestrictionEnabled(true, null, true);
+            }
+        }
+
         // A signed-in user blocked while the console runs is asked to sign in again; signed in by nobody, the console closes.
         [Fact]
         public void UserBlockedWhileSignedIn_IsAskedToSignInAgain()
