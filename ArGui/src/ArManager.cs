@@ -504,7 +504,7 @@ namespace ArGui
                 ArDalc.Instance.SyncLdapUserRole(userName, adUserGroups);
 
                 var users = ArDalc.Instance.GetUsers();
-                User curUser = users.FirstOrDefault(u => u.UserName.Equals(userName, StringComparison.InvariantCultureIgnoreCase));
+                User curUser = users.FirstOrDefault(u => u.UserName.Equals(userName, StringComparison.InvariantCultureIgnoreCase) && u.IsActual == true);
 
                 if (curUser != null)
                 {
