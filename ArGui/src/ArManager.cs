@@ -375,7 +375,7 @@ namespace ArGui
             Departament departament = ArDalc.Instance.GetDepartamentByUser(_userId) ?? m_DummyDepartament;
             var operatorsGroups = user.GroupPriveleges.Count > 0 ? LoadOperatorsGroups(user.GroupPriveleges.Keys) : new Dictionary<Guid, HashSet<Guid>>();
 
-            if (user != null && user.IsActual == true)
+            if (user != null && user.IsActual == true && user.IsBlocked == false)
             {
                 lock (this)
                 {

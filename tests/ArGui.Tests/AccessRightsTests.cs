@@ -215,6 +215,23 @@ namespace ArGui.Tests
             Assert.True(ArManager.Instance.CanShowOperator(op.ID));
         }
 
+        // A blocked user is not switched to; the signed-in user stays.
+        [Fact]
+        public void SwitchUser_ToABlockedUser_Refused()
+        {
+            AccessRights.SignInAdministrator();
+            User first = AccessRights.NewUser();
+            User blocked = AccessRights.NewUser(GlobalPrivileges.GP_ShowEventLog);
+            blocked.IsBlocked = true;
+            ArDalc.Instance.SetUser(blocked);
+            Assert.True(ArManager.Instance.Login(first.UserName, first.Password));
+
+            Assert.False(ArManager.Instance.SwitchUser(blocked.ID));
+
+            Assert.Equal(first.ID, ArManager.Instance.User.ID);
+            Assert.False(ArManager.Instance.CanShowEventLog);
+        }
+
         [Fact]
         public void GroupAssignedWhileSignedIn_ShowsItsOperators()
         {
